@@ -1,0 +1,93 @@
+using System.Collections.Generic;
+
+using Android.Content;
+using Android.Views;
+using Android.Widget;
+
+using GarnoLio.Core.DataModel;
+using GarnoLio.DataModel;
+
+namespace GarnoLio.Pages.Adapters
+{
+	/// <summary>
+	/// Renders a small cover page preview for each cookbook layout option.
+	/// </summary>
+	public class CookbookSelectCoverPageLayoutAdapter : BaseAdapter
+	{
+		private readonly Context context;
+
+		private List<CookbookCoverPageLayoutItemWithCookbook> list;
+
+		public CookbookSelectCoverPageLayoutAdapter(Context context, List<CookbookCoverPageLayoutItemWithCookbook> cookbookCoverPageLayoutItemWithCookbooks)
+		{
+			this.context = context;
+			this.list = cookbookCoverPageLayoutItemWithCookbooks;
+		}
+
+		public override int Count
+		{
+			get
+			{
+				return list.Count;
+			}
+		}
+
+		/// <summary>
+		/// GetItem and GetItemId carry no data; callers use the list passed in.
+		/// </summary>
+		public override Java.Lang.Object GetItem(int position)
+		{
+			return null;
+		}
+
+		public override long GetItemId(int position)
+		{
+			return 0;
+		}
+
+		public override View GetView(int position, View convertView, ViewGroup parent)
+		{
+			ViewHolder viewHolder;
+			// Inflate and build the renderer only once per recycled row; later calls reuse them
+			// through the tag.
+			if (convertView == null)
+			{
+				int resourceId = Resource.Layout.PageCookbookSelectLayoutOption;
+
+				LayoutInflater inflater = (LayoutInflater)context.GetSystemService(Context.LayoutInflaterService);
+
+				convertView = inflater.Inflate(resourceId, parent, false);
+
+				viewHolder = new ViewHolder();
+
+				viewHolder.imgCookbookCoverPageView = convertView.FindViewById<ImageView>(Resource.Id.imgCookbookCoverPageView);
+				viewHolder.imageViewCanvasCookbookRenderer = new ImageViewCanvasCookbookRenderer(viewHolder.imgCookbookCoverPageView);
+				convertView.Tag = viewHolder;
+			}
+			else
+			{
+				viewHolder = convertView.Tag as ViewHolder;
+			}
+
+			CookbookCoverPageLayoutItemWithCookbook cookbookLayoutWithCookbook = list[position];
+			viewHolder.cookbookCoverPageLayoutItemWithCookbook = cookbookLayoutWithCookbook;
+
+			// The renderer is re-initialised for each bind so a recycled row does not keep the
+			// previous cookbook's drawing.
+			CookbookCreator cookbookCreator = new CookbookCreator(cookbookLayoutWithCookbook.Cookbook, viewHolder.imageViewCanvasCookbookRenderer, 72);
+			viewHolder.imageViewCanvasCookbookRenderer.Initialise();
+			cookbookCreator.AddCoverPage();
+
+			return convertView;
+		}
+
+		private class ViewHolder : Java.Lang.Object
+		{
+			public CookbookCoverPageLayoutItemWithCookbook cookbookCoverPageLayoutItemWithCookbook;
+
+			public ImageView imgCookbookCoverPageView;
+
+			public ImageViewCanvasCookbookRenderer imageViewCanvasCookbookRenderer;
+		}
+	}
+}

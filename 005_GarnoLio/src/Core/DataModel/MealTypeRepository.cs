@@ -1,0 +1,6 @@
+namespace GarnoLio.Core.DataModel
+{
+    public class MealTypeRepository : RepositoryBase<MealType, MealTypeRepository>
+    {
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using GarnoLio.Common;
+
+/// <summary>
+/// Builds a request to show a shared set of photos.
+/// </summary>
+public class SharePhotosProtocolHandler : ProtocolHandler
+{
+    private const string sharePhotosPath = "sharephotos";
+    public string SharedPhotosId;
+
+    public SharePhotosProtocolHandler(string sharedPhotosId)
+    {
+        SharedPhotosId = sharedPhotosId;
+    }
+
+    public static bool TryParseUri(Uri uri, out ProtocolHandler protocolHandler)
+    {
+        string path = uri.AbsolutePath;
+        string query = uri.Query;
+
+        if (path == sharePhotosPath)
+        {
+            // The id is the text after the first '=', so only the first query parameter is used,
+            // whatever its name.
+            string sharedPhotosId = query.TrimStart('?').Split('=')[1];
+            protocolHandler = new SharePhotosProtocolHandler(sharedPhotosId);
+            return true;
+        }
+
+        protocolHandler = null;
+        return false;
+    }
+}
