@@ -56,11 +56,6 @@ namespace GarnoLio.Core.Sync
                 i => i.ShoppingListSyncRequested = true);
         }
 
-        public void QueueMealSync(bool syncIfPreviouslyRun = true)
-        {
-            Queue(nameof(SyncQueueItem.MealSyncRequested), syncIfPreviouslyRun, () => HasLocalChanges<GarnoLio.Core.DataModel.Meal, MealRepository>(), i => i.MealSyncRequested = true);
-        }
-
         public void QueueMealTypeSync(bool syncIfPreviouslyRun = true)
         {
             Queue(nameof(SyncQueueItem.MealTypeSyncRequested), syncIfPreviouslyRun, () => HasLocalChanges<GarnoLio.Core.DataModel.MealType, MealTypeRepository>(), i => i.MealTypeSyncRequested = true);
@@ -103,7 +98,6 @@ namespace GarnoLio.Core.Sync
         {
             QueueRecipeSync(syncIfPreviouslyRun);
             QueueShoppingListSync(syncIfPreviouslyRun);
-            QueueMealSync(syncIfPreviouslyRun);
             QueueMealTypeSync(syncIfPreviouslyRun);
             QueueMealPlannerSync(syncIfPreviouslyRun);
             QueueCookbookSync(syncIfPreviouslyRun);
