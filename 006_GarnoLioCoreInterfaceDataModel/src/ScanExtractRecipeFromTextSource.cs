@@ -1,0 +1,12 @@
+namespace GarnoLio.Core.Interface.DataModel
+{
+    /// <summary>
+    /// Where the text of a social post sent for recipe extraction comes from.
+    /// </summary>
+    public enum ScanExtractRecipeFromTextSource
+    {
+        FacebookDescription,
+        InstagramDescription,
+        TikTokDescription
+    }
+}
