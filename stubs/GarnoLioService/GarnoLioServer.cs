@@ -16,7 +16,7 @@ namespace GarnoLioService
     /// Serves the calls of GarnoLio.Core.Sync.WebServiceClient over HttpListener: POST /token
     /// (password grant), POST api/account/register and api/account/changepassword, POST api/sync,
     /// POST api/scan and api/scan/extract*, GET api/alexa/skillurl. Bodies are JSON (Newtonsoft).
-    /// Requests are served one at a time.
+    /// Requests are handled one at a time.
     /// </summary>
     public class GarnoLioServer : IDisposable
     {
@@ -25,6 +25,7 @@ namespace GarnoLioService
         private readonly object dataLock = new object();
         private readonly Accounts accounts;
         private readonly SyncStore syncStore;
+        private readonly ScanService scanService = new ScanService();
 
         /// <summary>
         /// What the data file keeps.
@@ -144,6 +145,16 @@ namespace GarnoLioService
                         var errors = accounts.Register((string)request["Email"], (string)request["Password"], (string)request["ConfirmPassword"]);
                         return ValidationAnswer(errors);
                     }
+                case "api/scan/extractrecipe":
+                    return (200, scanService.ExtractRecipe(JsonConvert.DeserializeObject<ScanExtractRecipeRequest>(body)));
+                case "api/scan/extracttext":
+                    return (200, scanService.ExtractText(JsonConvert.DeserializeObject<ScanExtractTextRequest>(body)));
+                case "api/scan/extractrecipefromplaintext":
+                    return (200, scanService.ExtractRecipeFromPlainText(JsonConvert.DeserializeObject<ScanExtractRecipeFromPlainTextRequest>(body)));
+                case "api/scan/extracttextfromplaintext":
+                    return (200, scanService.ExtractTextFromPlainText(JsonConvert.DeserializeObject<ScanExtractTextFromPlainTextRequest>(body)));
+                case "api/scan/extractrecipefromtext":
+                    return (200, scanService.ExtractRecipeFromText(JsonConvert.DeserializeObject<ScanExtractRecipeFromTextRequest>(body)));
             }
 
             var account = accounts.Authenticate(authorization);
@@ -166,6 +177,8 @@ namespace GarnoLioService
                         Save();
                         return (200, syncResponse);
                     }
+                case "api/scan":
+                    return (200, scanService.Scan(JsonConvert.DeserializeObject<ScanRequest>(body)));
             }
 
             return (404, null);

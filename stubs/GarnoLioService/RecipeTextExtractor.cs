@@ -1,5 +1,6 @@
 // Part of the stand-in for the GarnoLio web service: its reading of a recipe out of plain text,
 // by plain line rules.
+using GarnoLio.Core.Interface.DataModel;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,20 +8,6 @@ using System.Text.RegularExpressions;
 
 namespace GarnoLioService
 {
-    /// <summary>
-    /// The parts of a recipe found in a text; a part not found is null (times 0).
-    /// </summary>
-    public class ExtractedRecipe
-    {
-        public string Title { get; set; }
-        public string ServingSize { get; set; }
-        public int PreparationTime { get; set; }
-        public int CookingTime { get; set; }
-        public string Ingredients { get; set; }
-        public string Directions { get; set; }
-        public string Notes { get; set; }
-    }
-
     /// <summary>
     /// Line rules: headings ("Ingredients", "Method", "Notes"...) open a section; "Serves 4",
     /// "Prep time: 10 min", "Cook time: 1 hour" lines give the serving size and times; the
@@ -43,9 +30,12 @@ namespace GarnoLioService
 
         private enum Section { None, Ingredients, Directions, Notes }
 
-        public static ExtractedRecipe Extract(string text)
+        /// <summary>
+        /// The parts of a recipe found in the text; a part not found is null (times 0).
+        /// </summary>
+        public static ScannedRecipe Extract(string text)
         {
-            var recipe = new ExtractedRecipe();
+            var recipe = new ScannedRecipe();
             var ingredients = new List<string>();
             var directions = new List<string>();
             var notes = new List<string>();
@@ -111,19 +101,19 @@ namespace GarnoLioService
         /// The text cleaned for one recipe part: the single line of a title or serving size,
         /// the minutes of a time, the lines (without bullets or step numbers) of the others.
         /// </summary>
-        public static string CleanForPart(string text, string part)
+        public static string CleanForPart(string text, ExtractProperty part)
         {
             var lines = SplitLines(text).Select(l => l.Trim()).Where(l => l.Length > 0).ToList();
             switch (part)
             {
-                case "Title":
-                case "ServingSize":
-                case "Source":
+                case ExtractProperty.Title:
+                case ExtractProperty.ServingSize:
+                case ExtractProperty.Source:
                     return string.Join(" ", lines);
-                case "PreparationTime":
-                case "CookingTime":
+                case ExtractProperty.PreparationTime:
+                case ExtractProperty.CookingTime:
                     return ParseMinutes(string.Join(" ", lines)).ToString();
-                case "Directions":
+                case ExtractProperty.Directions:
                     return Join(lines.Select(l => StepNumber.Replace(Bullet.Replace(l, string.Empty), string.Empty)));
                 default:
                     return Join(lines.Select(l => Bullet.Replace(l, string.Empty)));

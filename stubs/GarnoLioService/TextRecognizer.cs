@@ -1,59 +1,33 @@
 // Part of the stand-in for the GarnoLio web service: the text recognition of its scan call,
 // handed to Debian's tesseract-ocr (the tesseract command).
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
-using System.Globalization;
 using System.IO;
-using System.Linq;
-using System.Text;
+using System.Text.RegularExpressions;
 
 namespace GarnoLioService
 {
     /// <summary>
-    /// A word tesseract found, with its box in the photo's pixels and the line it belongs to.
-    /// </summary>
-    public class RecognizedWord
-    {
-        public string Text { get; set; }
-        public int Left { get; set; }
-        public int Top { get; set; }
-        public int Width { get; set; }
-        public int Height { get; set; }
-        public string LineKey { get; set; }
-    }
-
-    /// <summary>
-    /// Runs `tesseract photo stdout tsv` on a photo and reads the words and their boxes.
+    /// Runs tesseract on a photo: with automatic page segmentation and orientation for its text,
+    /// and with orientation detection alone for the angle the text was found at.
     /// </summary>
     public static class TextRecognizer
     {
         public static bool IsAvailable => FindTesseract() != null;
 
-        public static List<RecognizedWord> Recognize(byte[] photo)
+        /// <summary>
+        /// The photo's text, and its orientation in degrees clockwise (0 when tesseract can't tell).
+        /// </summary>
+        public static (string Text, int OrientationDegrees) Recognize(byte[] photo)
         {
-            var tesseract = FindTesseract() ?? throw new InvalidOperationException("tesseract is not installed (apt-get install tesseract-ocr)");
             var file = Path.GetTempFileName();
             try
             {
                 File.WriteAllBytes(file, photo);
-                var start = new ProcessStartInfo(tesseract) { RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
-                start.ArgumentList.Add(file);
-                start.ArgumentList.Add("stdout");
-                start.ArgumentList.Add("tsv");
-                using (var process = Process.Start(start))
-                {
-                    process.ErrorDataReceived += (s, e) => { };
-                    process.BeginErrorReadLine();
-                    var tsv = process.StandardOutput.ReadToEnd();
-                    process.WaitForExit();
-                    if (process.ExitCode != 0)
-                    {
-                        throw new InvalidOperationException("tesseract failed with exit code " + process.ExitCode);
-                    }
-
-                    return ParseTsv(tsv);
-                }
+                var text = Run(file, "1", true);
+                var osd = Run(file, "0", false);
+                var orientation = Regex.Match(osd ?? string.Empty, @"Orientation in degrees:\s*(\d+)");
+                return (text, orientation.Success ? int.Parse(orientation.Groups[1].Value) : 0);
             }
             finally
             {
@@ -61,44 +35,33 @@ namespace GarnoLioService
             }
         }
 
-        /// <summary>
-        /// The words' text in reading order, one line of the photo per line.
-        /// </summary>
-        public static string ToText(IEnumerable<RecognizedWord> words)
+        private static string Run(string file, string pageSegmentationMode, bool mustSucceed)
         {
-            var text = new StringBuilder();
-            foreach (var line in words.GroupBy(w => w.LineKey))
+            var tesseract = FindTesseract() ?? throw new InvalidOperationException("tesseract is not installed (apt-get install tesseract-ocr)");
+            var start = new ProcessStartInfo(tesseract) { RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
+            foreach (var argument in new[] { file, "stdout", "--psm", pageSegmentationMode })
             {
-                text.AppendLine(string.Join(" ", line.Select(w => w.Text)));
+                start.ArgumentList.Add(argument);
             }
 
-            return text.ToString();
-        }
-
-        // Columns: level page_num block_num par_num line_num word_num left top width height conf text.
-        private static List<RecognizedWord> ParseTsv(string tsv)
-        {
-            var words = new List<RecognizedWord>();
-            foreach (var row in tsv.Split('\n').Skip(1))
+            using (var process = Process.Start(start))
             {
-                var cells = row.TrimEnd('\r').Split('\t');
-                if (cells.Length < 12 || cells[0] != "5" || string.IsNullOrWhiteSpace(cells[11]))
+                process.ErrorDataReceived += (s, e) => { };
+                process.BeginErrorReadLine();
+                var output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                if (process.ExitCode != 0)
                 {
-                    continue;
+                    if (mustSucceed)
+                    {
+                        throw new InvalidOperationException("tesseract failed with exit code " + process.ExitCode);
+                    }
+
+                    return null;
                 }
 
-                words.Add(new RecognizedWord
-                {
-                    Text = cells[11].Trim(),
-                    Left = int.Parse(cells[6], CultureInfo.InvariantCulture),
-                    Top = int.Parse(cells[7], CultureInfo.InvariantCulture),
-                    Width = int.Parse(cells[8], CultureInfo.InvariantCulture),
-                    Height = int.Parse(cells[9], CultureInfo.InvariantCulture),
-                    LineKey = cells[1] + "." + cells[2] + "." + cells[3] + "." + cells[4]
-                });
+                return output;
             }
-
-            return words;
         }
 
         private static string FindTesseract()
