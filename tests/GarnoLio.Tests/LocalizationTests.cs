@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using GarnoLio.Core.Interface.DataModel;
 using Localization.Core;
 using Xunit;
 
@@ -21,6 +23,51 @@ namespace GarnoLio.Tests
         {
             Assert.Equal("Cookbooks", AppResources.App_Cookbooks_abbreviated);
             Assert.Equal("(3 selected)", string.Format("(" + AppResources.AddToShoppingList_NUMBEROFITEMS_selected + ")", 3));
+        }
+
+        [Fact]
+        public void AttributedString_ReadsItsTagsAndWritesThemAsHtml()
+        {
+            var line = new AttributedString("2 <b>cups</b> flour <i>& salt</i>, see https://recipes.example/a?b=1&c=2");
+
+            Assert.Equal("2 cups flour & salt, see https://recipes.example/a?b=1&c=2", line.UnformattedValue);
+            Assert.Equal("2 <b>cups</b> flour <i>&amp; salt</i>, see <a href=\"https://recipes.example/a?b=1&amp;c=2\">https://recipes.example/a?b=1&amp;c=2</a>",
+                line.HtmlFormattedValue);
+            Assert.Equal("2 <b>cups</b> flour <i>& salt</i>, see https://recipes.example/a?b=1&c=2", line.ToFormattedValue());
+        }
+
+        [Fact]
+        public void AttributedString_TagLeftOpenRunsToTheEndAndOtherTagsArePlainText()
+        {
+            var line = new AttributedString("<B>Note: a <u>b</u> c");
+
+            Assert.All(line.Items, i => Assert.True(i.IsBold));
+            Assert.Equal("Note: a <u>b</u> c", line.UnformattedValue);
+            Assert.Equal("<b>Note: a &lt;u&gt;b&lt;/u&gt; c</b>", line.HtmlFormattedValue);
+        }
+
+        [Fact]
+        public void LocalizationCore_TakesTheLanguageOfTheUICultureUnlessItIsNotOneOfTheApps()
+        {
+            var uiCulture = CultureInfo.CurrentUICulture;
+            try
+            {
+                CultureInfo.CurrentUICulture = new CultureInfo("de-AT");
+                Assert.Equal("de", LocalizationCore.Instance.LanguageCode);
+                Assert.True(LocalizationCore.Instance.IsEuropeanLanguage);
+                Assert.False(LocalizationCore.Instance.IsEnglishLanguage);
+
+                CultureInfo.CurrentUICulture = new CultureInfo("zh-TW");
+                Assert.Equal("zh-Hant", LocalizationCore.Instance.LanguageCode);
+
+                CultureInfo.CurrentUICulture = new CultureInfo("ru-RU");
+                Assert.Same(LocalizationCore.Instance.Languages[0], LocalizationCore.Instance.Language);
+                Assert.True(LocalizationCore.Instance.IsEnglishLanguage);
+            }
+            finally
+            {
+                CultureInfo.CurrentUICulture = uiCulture;
+            }
         }
     }
 }
