@@ -5,7 +5,7 @@ using Localization.Core;
 
 using GarnoLio.Core.Interface.DataModel;
 
-using ServiceLocator = GarnoLio.Core.ApplicationManager.ServiceLocator;
+using ServiceLocator = GarnoLio.Core.ServiceLocator;
 
 namespace GarnoLio.Core.DataModel
 {

@@ -1,4 +1,3 @@
-using GarnoLio.Core.Common.Extensions;
 using GarnoLio.Core.Interface.DataModel;
 using GarnoLio.Core.Interface.DataModel.SyncEntities;
 using GarnoLio.Core.Sync;

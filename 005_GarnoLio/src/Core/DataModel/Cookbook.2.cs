@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using SQLite;
-using GarnoLio.Core.DataService;
-using GarnoLio.Core.ImportExport;
 
 namespace GarnoLio.Core.DataModel
 {

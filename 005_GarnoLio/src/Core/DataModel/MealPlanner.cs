@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using System.Runtime.Serialization;
 
 using Sqlite.Core;
-using GarnoLio.Core.Import;
 using GarnoLio.Core.Interface.DataModel.SyncEntities;
 using GarnoLio.Core.Interface.DataModel;
 using GarnoLio.Core.Sync;
@@ -114,7 +113,7 @@ namespace GarnoLio.Core.DataModel
 
         public async Task SaveChanges()
         {
-            var repository = new MealTypeRepository();
+            var repository = new MealPlannerRepository();
             using (var db = repository.BeginTransaction())
             {
                 // LastModified is reloaded from the stored row inside the transaction, so the

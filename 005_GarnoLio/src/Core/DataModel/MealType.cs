@@ -1,7 +1,6 @@
 using GarnoLio.Core.Common;
 using GarnoLio.Core.Interface.DataModel;
 using GarnoLio.Core.Interface.DataModel.SyncEntities;
-using GarnoLio.Core.Service;
 using GarnoLio.Core.Sync;
 using Localization.Core;
 using Sqlite.Core;

@@ -346,5 +346,16 @@ namespace GarnoLio.Core.DataModel
                 return photo;
             }
         }
+
+        /// <summary>
+        /// The photos after the main one, as stored; null when there are none.
+        /// </summary>
+        public byte[] GetAdditionalPhotos(string id)
+        {
+            using (var db = ServiceLocator.SQLiteConnectionFactory.Create(databasePath))
+            {
+                return db.ExecuteScalar<byte[]>("select AdditionalPhotos from Recipes where Id=?;", id);
+            }
+        }
     }
 }

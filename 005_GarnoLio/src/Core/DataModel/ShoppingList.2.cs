@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
 using GarnoLio.Core.Common;
-using GarnoLio.Core.FileService;
 
 namespace GarnoLio.Core.DataModel
 {

@@ -7,7 +7,6 @@ using System.Collections.Specialized;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using Sqlite.Core;
-using GarnoLio.Core.Interface.Sync;
 using GarnoLio.Core.Sync;
 using Localization.Core;
 using System.Net;

@@ -1,4 +1,3 @@
-using GarnoLio.Core.Repository;
 using Sqlite.Core;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,0 +1,710 @@
+using GarnoLio.Core.Interface.DataModel;
+using GarnoLio.Core.Interface.DataModel.SyncEntities;
+using GarnoLio.Core.Sync;
+using Sqlite.Core;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+
+namespace GarnoLio.Core.DataModel
+{
+    /// <summary>
+    /// A recipe, stored in the Recipes table. Its courses, categories, collections and linked
+    /// recipes are rows of their own tables, which RecipeRepository reads and writes with it.
+    /// </summary>
+    [Table("Recipes")]
+    public partial class Recipe : EntityBase<Recipe, RecipeRepository>
+    {
+        public delegate void DataUpdated(Recipe recipe, Recipe previousRecipe, bool raiseCollectionUpdatedEvent);
+
+        /// <summary>
+        /// Raised on the UI thread whenever a recipe is inserted, updated or deleted.
+        /// </summary>
+        [IgnoreDataMember]
+        public static DataUpdated OnDataUpdatedEvent;
+
+        private string title;
+        public string Title { get => title; set => SetProperty(ref title, value); }
+
+        private string course;
+        /// <summary>
+        /// The single course of the first schema versions; a value read from it is moved into
+        /// Courses.
+        /// </summary>
+        public string Course { get => course; set => SetProperty(ref course, value); }
+
+        private string source;
+        public string Source { get => source; set => SetProperty(ref source, value); }
+
+        private string servingSize;
+        public string ServingSize { get => servingSize; set => SetProperty(ref servingSize, value); }
+
+        private int preparationTime;
+        /// <summary>
+        /// Minutes; 0 when not known.
+        /// </summary>
+        public int PreparationTime { get => preparationTime; set => SetProperty(ref preparationTime, value); }
+
+        private int cookingTime;
+        /// <summary>
+        /// Minutes; 0 when not known.
+        /// </summary>
+        public int CookingTime { get => cookingTime; set => SetProperty(ref cookingTime, value); }
+
+        private string ingredients;
+        /// <summary>
+        /// One ingredient per line.
+        /// </summary>
+        public string Ingredients { get => ingredients; set => SetProperty(ref ingredients, value); }
+
+        private string directions;
+        public string Directions { get => directions; set => SetProperty(ref directions, value); }
+
+        private string notes;
+        public string Notes { get => notes; set => SetProperty(ref notes, value); }
+
+        private int rating;
+        /// <summary>
+        /// 0 (not rated) to 5.
+        /// </summary>
+        public int Rating { get => rating; set => SetProperty(ref rating, value); }
+
+        private bool isFavourite;
+        public bool IsFavourite { get => isFavourite; set => SetProperty(ref isFavourite, value); }
+
+        private DateTime? addedDate;
+        /// <summary>
+        /// UTC time the recipe was first saved.
+        /// </summary>
+        public DateTime? AddedDate { get => addedDate; set => SetProperty(ref addedDate, value); }
+
+        private byte[] photo;
+        /// <summary>
+        /// The main photo; null when the recipe has none. The queries that load recipes without
+        /// photos fill only HasPhoto, so a stored photo is read on first use.
+        /// </summary>
+        public byte[] Photo
+        {
+            get
+            {
+                if (photo == null && HasPhoto && !string.IsNullOrEmpty(Id))
+                {
+                    photo = new RecipeRepository().GetPhoto(Id);
+                }
+
+                return photo;
+            }
+            set
+            {
+                SetProperty(ref photo, value);
+                HasPhoto = value != null;
+            }
+        }
+
+        private bool hasPhoto;
+        public bool HasPhoto { get => hasPhoto; set => SetProperty(ref hasPhoto, value); }
+
+        /// <summary>
+        /// The photos after the main one; null until read.
+        /// </summary>
+        private List<byte[]> additionalPhotos;
+
+        private List<byte[]> LoadedAdditionalPhotos
+        {
+            get
+            {
+                if (additionalPhotos == null)
+                {
+                    additionalPhotos = HasPhoto && !string.IsNullOrEmpty(Id)
+                        ? DecodePhotos(new RecipeRepository().GetAdditionalPhotos(Id))
+                        : new List<byte[]>();
+                }
+
+                return additionalPhotos;
+            }
+        }
+
+        /// <summary>
+        /// The photos after the main one, kept in one column as length-prefixed blocks.
+        /// </summary>
+        [IgnoreDataMember]
+        public byte[] AdditionalPhotos
+        {
+            get => EncodePhotos(LoadedAdditionalPhotos);
+            set => additionalPhotos = DecodePhotos(value);
+        }
+
+        /// <summary>
+        /// Every photo, the main one first.
+        /// </summary>
+        [Ignore]
+        [IgnoreDataMember]
+        public List<byte[]> Photos
+        {
+            get
+            {
+                var photos = new List<byte[]>();
+                if (Photo != null)
+                {
+                    photos.Add(Photo);
+                }
+
+                photos.AddRange(LoadedAdditionalPhotos);
+                return photos;
+            }
+        }
+
+        private string shareId;
+        public string ShareId
+        {
+            get => shareId;
+            set
+            {
+                SetProperty(ref shareId, value);
+                OnPropertyChanged(nameof(IsShared));
+            }
+        }
+
+        [Ignore]
+        [IgnoreDataMember]
+        public bool IsShared => !string.IsNullOrEmpty(ShareId);
+
+        private string nutServingSize;
+        public string NutServingSize { get => nutServingSize; set => SetProperty(ref nutServingSize, value); }
+
+        private double? nutCalories;
+        public double? NutCalories { get => nutCalories; set => SetProperty(ref nutCalories, value); }
+
+        private double? nutTotalFat;
+        public double? NutTotalFat { get => nutTotalFat; set => SetProperty(ref nutTotalFat, value); }
+
+        private double? nutSaturatedFat;
+        public double? NutSaturatedFat { get => nutSaturatedFat; set => SetProperty(ref nutSaturatedFat, value); }
+
+        private double? nutCholesterol;
+        public double? NutCholesterol { get => nutCholesterol; set => SetProperty(ref nutCholesterol, value); }
+
+        private double? nutSodium;
+        public double? NutSodium { get => nutSodium; set => SetProperty(ref nutSodium, value); }
+
+        private double? nutTotalCarbohydrate;
+        public double? NutTotalCarbohydrate { get => nutTotalCarbohydrate; set => SetProperty(ref nutTotalCarbohydrate, value); }
+
+        private double? nutDietaryFiber;
+        public double? NutDietaryFiber { get => nutDietaryFiber; set => SetProperty(ref nutDietaryFiber, value); }
+
+        private double? nutSugars;
+        public double? NutSugars { get => nutSugars; set => SetProperty(ref nutSugars, value); }
+
+        private double? nutProtein;
+        public double? NutProtein { get => nutProtein; set => SetProperty(ref nutProtein, value); }
+
+        private List<string> courses = new List<string>();
+        [Ignore]
+        public List<string> Courses { get => courses; set => SetProperty(ref courses, value); }
+
+        private List<string> categories = new List<string>();
+        [Ignore]
+        public List<string> Categories { get => categories; set => SetProperty(ref categories, value); }
+
+        private List<string> collections = new List<string>();
+        [Ignore]
+        public List<string> Collections { get => collections; set => SetProperty(ref collections, value); }
+
+        private List<string> linkedRecipeIds = new List<string>();
+        /// <summary>
+        /// Ids of the recipes linked from this one, in the order they were linked.
+        /// </summary>
+        [Ignore]
+        public List<string> LinkedRecipeIds { get => linkedRecipeIds; set => SetProperty(ref linkedRecipeIds, value); }
+
+        [Ignore]
+        [IgnoreDataMember]
+        public string CoursesList => string.Join(", ", Courses);
+
+        [Ignore]
+        [IgnoreDataMember]
+        public string CategoriesList => string.Join(", ", Categories);
+
+        [Ignore]
+        [IgnoreDataMember]
+        public string CollectionsList => string.Join(", ", Collections);
+
+        [Ignore]
+        [IgnoreDataMember]
+        public bool HasTitle => !string.IsNullOrWhiteSpace(Title);
+
+        [Ignore]
+        [IgnoreDataMember]
+        public bool HasIngredients => !string.IsNullOrWhiteSpace(Ingredients);
+
+        [Ignore]
+        [IgnoreDataMember]
+        public bool HasDirections => !string.IsNullOrWhiteSpace(Directions);
+
+        [Ignore]
+        [IgnoreDataMember]
+        public bool HasServingSize => !string.IsNullOrWhiteSpace(ServingSize);
+
+        [Ignore]
+        [IgnoreDataMember]
+        public bool HasPreparationTime => PreparationTime > 0;
+
+        [Ignore]
+        [IgnoreDataMember]
+        public bool HasCookingTime => CookingTime > 0;
+
+        /// <summary>
+        /// True when any nutrition value is known.
+        /// </summary>
+        [Ignore]
+        [IgnoreDataMember]
+        public bool HasNutrition =>
+            NutCalories.HasValue || NutTotalFat.HasValue || NutSaturatedFat.HasValue || NutCholesterol.HasValue ||
+            NutSodium.HasValue || NutTotalCarbohydrate.HasValue || NutDietaryFiber.HasValue || NutSugars.HasValue ||
+            NutProtein.HasValue;
+
+        private static readonly Regex LineBreak = new Regex(@"\r\n|\r|\n");
+
+        /// <summary>
+        /// The ingredients, one formatted line each.
+        /// </summary>
+        [Ignore]
+        [IgnoreDataMember]
+        public IEnumerable<AttributedString> IngredientsAsLines => AsLines(Ingredients);
+
+        [Ignore]
+        [IgnoreDataMember]
+        public IEnumerable<AttributedString> DirectionsAsLines => AsLines(Directions);
+
+        [Ignore]
+        [IgnoreDataMember]
+        public IEnumerable<AttributedString> NotesAsLines => AsLines(Notes);
+
+        [Ignore]
+        [IgnoreDataMember]
+        public string ShareUri => RecipeSharing.ShareUri(this);
+
+        /// <summary>
+        /// The ingredients with every quantity multiplied by scale ("2" doubles them).
+        /// </summary>
+        public IEnumerable<AttributedString> ScaledIngredientsAsLines(string scale)
+        {
+            return AsLines(Ingredients).Select(line => new AttributedString(RecipeScaler.ScaleText(line.ToFormattedValue(), scale)));
+        }
+
+        /// <summary>
+        /// The serving size with its numbers multiplied by scale.
+        /// </summary>
+        public string ScaledServingSize(string scale)
+        {
+            return RecipeScaler.ScaleServingSize(ServingSize, scale);
+        }
+
+        private static IEnumerable<AttributedString> AsLines(string text)
+        {
+            if (string.IsNullOrEmpty(text))
+            {
+                return new List<AttributedString>();
+            }
+
+            return LineBreak.Split(text).Select(line => new AttributedString(line)).ToList();
+        }
+
+        /// <summary>
+        /// Takes the fields a scan or an extract call found.
+        /// </summary>
+        public void CopyFromScannedRecipe(ScannedRecipe scannedRecipe)
+        {
+            Title = scannedRecipe.Title;
+            Source = scannedRecipe.Source;
+            ServingSize = scannedRecipe.ServingSize;
+            PreparationTime = scannedRecipe.PreparationTime;
+            CookingTime = scannedRecipe.CookingTime;
+            Ingredients = scannedRecipe.Ingredients;
+            Directions = scannedRecipe.Directions;
+            Notes = scannedRecipe.Notes;
+        }
+
+        public void CopyToScannedRecipe(ScannedRecipe scannedRecipe)
+        {
+            scannedRecipe.Title = Title;
+            scannedRecipe.Source = Source;
+            scannedRecipe.ServingSize = ServingSize;
+            scannedRecipe.PreparationTime = PreparationTime;
+            scannedRecipe.CookingTime = CookingTime;
+            scannedRecipe.Ingredients = Ingredients;
+            scannedRecipe.Directions = Directions;
+            scannedRecipe.Notes = Notes;
+        }
+
+        /// <summary>
+        /// Gives the recipe a share id, so it can be shared as a link, and saves it.
+        /// </summary>
+        public async Task CreateShareId()
+        {
+            ShareId = RecipeSharing.CreateShareId();
+            await SaveChanges();
+        }
+
+        public async Task RemoveShareId()
+        {
+            ShareId = null;
+            await SaveChanges();
+        }
+
+        /// <summary>
+        /// The first photo added becomes the main photo, later ones follow it.
+        /// </summary>
+        public void AddPhoto(byte[] photo)
+        {
+            if (Photo == null)
+            {
+                Photo = photo;
+            }
+            else
+            {
+                LoadedAdditionalPhotos.Add(photo);
+            }
+        }
+
+        public void ClearPhotos()
+        {
+            Photo = null;
+            additionalPhotos = new List<byte[]>();
+        }
+
+        public override void CopyFrom(Recipe recipe)
+        {
+            base.CopyFrom(recipe);
+
+            Title = recipe.Title;
+            Course = recipe.Course;
+            Source = recipe.Source;
+            ServingSize = recipe.ServingSize;
+            PreparationTime = recipe.PreparationTime;
+            CookingTime = recipe.CookingTime;
+            Ingredients = recipe.Ingredients;
+            Directions = recipe.Directions;
+            Notes = recipe.Notes;
+            Rating = recipe.Rating;
+            IsFavourite = recipe.IsFavourite;
+            AddedDate = recipe.AddedDate;
+            Photo = recipe.Photo;
+            HasPhoto = recipe.HasPhoto;
+            additionalPhotos = new List<byte[]>(recipe.LoadedAdditionalPhotos);
+            ShareId = recipe.ShareId;
+            NutServingSize = recipe.NutServingSize;
+            NutCalories = recipe.NutCalories;
+            NutTotalFat = recipe.NutTotalFat;
+            NutSaturatedFat = recipe.NutSaturatedFat;
+            NutCholesterol = recipe.NutCholesterol;
+            NutSodium = recipe.NutSodium;
+            NutTotalCarbohydrate = recipe.NutTotalCarbohydrate;
+            NutDietaryFiber = recipe.NutDietaryFiber;
+            NutSugars = recipe.NutSugars;
+            NutProtein = recipe.NutProtein;
+            Courses = new List<string>(recipe.Courses);
+            Categories = new List<string>(recipe.Categories);
+            Collections = new List<string>(recipe.Collections);
+            LinkedRecipeIds = new List<string>(recipe.LinkedRecipeIds);
+        }
+
+        /// <summary>
+        /// Photos are compared by whether they are there, not byte by byte.
+        /// </summary>
+        public override bool ValueEquals(Recipe recipe)
+        {
+            return base.ValueEquals(recipe)
+                && Title == recipe.Title
+                && Course == recipe.Course
+                && Source == recipe.Source
+                && ServingSize == recipe.ServingSize
+                && PreparationTime == recipe.PreparationTime
+                && CookingTime == recipe.CookingTime
+                && Ingredients == recipe.Ingredients
+                && Directions == recipe.Directions
+                && Notes == recipe.Notes
+                && Rating == recipe.Rating
+                && IsFavourite == recipe.IsFavourite
+                && AddedDate == recipe.AddedDate
+                && HasPhoto == recipe.HasPhoto
+                && ShareId == recipe.ShareId
+                && NutServingSize == recipe.NutServingSize
+                && NutCalories == recipe.NutCalories
+                && NutTotalFat == recipe.NutTotalFat
+                && NutSaturatedFat == recipe.NutSaturatedFat
+                && NutCholesterol == recipe.NutCholesterol
+                && NutSodium == recipe.NutSodium
+                && NutTotalCarbohydrate == recipe.NutTotalCarbohydrate
+                && NutDietaryFiber == recipe.NutDietaryFiber
+                && NutSugars == recipe.NutSugars
+                && NutProtein == recipe.NutProtein
+                && Courses.SequenceEqual(recipe.Courses)
+                && Categories.SequenceEqual(recipe.Categories)
+                && Collections.SequenceEqual(recipe.Collections)
+                && LinkedRecipeIds.SequenceEqual(recipe.LinkedRecipeIds);
+        }
+
+        public override void CopyToSyncEntity(SyncEntityBase syncEntity)
+        {
+            var sync = (SyncRecipe)syncEntity;
+
+            CopyToSyncEntityBase(syncEntity);
+
+            sync.Title = Title;
+            sync.Course = Course;
+            sync.Courses = new List<string>(Courses);
+            sync.Categories = new List<string>(Categories);
+            sync.Collections = new List<string>(Collections);
+            sync.Source = Source;
+            sync.ServingSize = ServingSize;
+            sync.PreparationTime = PreparationTime;
+            sync.CookingTime = CookingTime;
+            sync.Ingredients = Ingredients;
+            sync.Directions = Directions;
+            sync.Notes = Notes;
+            sync.Rating = Rating;
+            sync.IsFavourite = IsFavourite;
+            sync.AddedDate = AddedDate;
+            sync.Photo = Photo;
+            sync.Photos = new List<byte[]>(LoadedAdditionalPhotos);
+            sync.ShareId = ShareId;
+            sync.LinkedRecipeIds = new List<string>(LinkedRecipeIds);
+            sync.NutServingSize = NutServingSize;
+            sync.NutCalories = NutCalories;
+            sync.NutTotalFat = NutTotalFat;
+            sync.NutSaturatedFat = NutSaturatedFat;
+            sync.NutCholesterol = NutCholesterol;
+            sync.NutSodium = NutSodium;
+            sync.NutTotalCarbohydrate = NutTotalCarbohydrate;
+            sync.NutDietaryFiber = NutDietaryFiber;
+            sync.NutSugars = NutSugars;
+            sync.NutProtein = NutProtein;
+        }
+
+        /// <summary>
+        /// The sync entity's Photo is the main photo and its Photos the ones after it.
+        /// </summary>
+        public override void CopyFromSyncEntity(SyncEntityBase syncEntity)
+        {
+            var sync = (SyncRecipe)syncEntity;
+
+            CopyFromSyncEntityBase(syncEntity);
+
+            Title = sync.Title;
+            Course = sync.Course;
+            Courses = sync.Courses != null ? new List<string>(sync.Courses) : new List<string>();
+            Categories = sync.Categories != null ? new List<string>(sync.Categories) : new List<string>();
+            Collections = sync.Collections != null ? new List<string>(sync.Collections) : new List<string>();
+            Source = sync.Source;
+            ServingSize = sync.ServingSize;
+            PreparationTime = sync.PreparationTime;
+            CookingTime = sync.CookingTime;
+            Ingredients = sync.Ingredients;
+            Directions = sync.Directions;
+            Notes = sync.Notes;
+            Rating = sync.Rating;
+            IsFavourite = sync.IsFavourite;
+            AddedDate = sync.AddedDate;
+            Photo = sync.Photo;
+            additionalPhotos = sync.Photos != null ? new List<byte[]>(sync.Photos) : new List<byte[]>();
+            ShareId = sync.ShareId;
+            LinkedRecipeIds = sync.LinkedRecipeIds != null ? new List<string>(sync.LinkedRecipeIds) : new List<string>();
+            NutServingSize = sync.NutServingSize;
+            NutCalories = sync.NutCalories;
+            NutTotalFat = sync.NutTotalFat;
+            NutSaturatedFat = sync.NutSaturatedFat;
+            NutCholesterol = sync.NutCholesterol;
+            NutSodium = sync.NutSodium;
+            NutTotalCarbohydrate = sync.NutTotalCarbohydrate;
+            NutDietaryFiber = sync.NutDietaryFiber;
+            NutSugars = sync.NutSugars;
+            NutProtein = sync.NutProtein;
+        }
+
+        /// <summary>
+        /// Saves a recipe made or changed by the user: a new one (no Id) is added with a new id and
+        /// today's AddedDate, an existing one is updated.
+        /// </summary>
+        public async Task AddUpdateRecipe()
+        {
+            if (string.IsNullOrEmpty(Id) && !AddedDate.HasValue)
+            {
+                AddedDate = DateTime.UtcNow;
+            }
+
+            await SaveChanges();
+        }
+
+        /// <summary>
+        /// A soft delete, so the deletion can be synced.
+        /// </summary>
+        public async Task DeleteRecipe()
+        {
+            IsDeleted = true;
+            await SaveChanges();
+        }
+
+        /// <summary>
+        /// Saves a change made in the app: marks the recipe dirty, writes it with its child rows in
+        /// one transaction and queues a recipe sync after the commit. A deleted recipe that was
+        /// never synced is removed outright.
+        /// </summary>
+        public async Task SaveChanges()
+        {
+            var repository = new RecipeRepository();
+
+            using (var db = repository.BeginTransaction())
+            {
+                LastModified = repository.GetCurrentLastModified(Id);
+                IsDirty = true;
+
+                if (!IsDeleted || (IsDeleted && LastModified.HasValue))
+                {
+                    await InsertOrUpdate(db, raiseDataUpdatedEvent: true);
+                }
+                else
+                {
+                    await Delete(db, raiseDataUpdatedEvent: true);
+                }
+
+                repository.Commit(db);
+            }
+
+            SyncManager.Instance.QueueRecipeSync(false);
+        }
+
+        public override async Task InsertOrUpdateFromSync()
+        {
+            var repository = new RecipeRepository();
+
+            using (var db = repository.BeginTransaction())
+            {
+                await InsertOrUpdate(db, raiseDataUpdatedEvent: false);
+                repository.Commit(db);
+            }
+        }
+
+        public async Task InsertOrUpdate(ISQLiteConnection db, bool raiseDataUpdatedEvent)
+        {
+            var previousVersion = InsertOrUpdate(db);
+
+            if (OnDataUpdatedEvent != null)
+            {
+                await ServiceLocator.UIDispatcher.InvokeOnUI(() => OnDataUpdatedEvent(this, previousVersion, raiseDataUpdatedEvent));
+            }
+        }
+
+        public override async Task DeleteFromSync()
+        {
+            var repository = new RecipeRepository();
+
+            using (var db = repository.BeginTransaction())
+            {
+                await Delete(db, raiseDataUpdatedEvent: false);
+                repository.Commit(db);
+            }
+        }
+
+        public async Task Delete(ISQLiteConnection db, bool raiseDataUpdatedEvent)
+        {
+            var previousItem = Delete(db);
+
+            if (OnDataUpdatedEvent != null)
+            {
+                await ServiceLocator.UIDispatcher.InvokeOnUI(() => OnDataUpdatedEvent(this, previousItem, raiseDataUpdatedEvent));
+            }
+        }
+
+        private static byte[] EncodePhotos(List<byte[]> photos)
+        {
+            if (photos.Count == 0)
+            {
+                return null;
+            }
+
+            using (var stream = new MemoryStream())
+            using (var writer = new BinaryWriter(stream))
+            {
+                foreach (var photo in photos)
+                {
+                    writer.Write(photo.Length);
+                    writer.Write(photo);
+                }
+
+                writer.Flush();
+                return stream.ToArray();
+            }
+        }
+
+        private static List<byte[]> DecodePhotos(byte[] data)
+        {
+            var photos = new List<byte[]>();
+            if (data == null)
+            {
+                return photos;
+            }
+
+            using (var reader = new BinaryReader(new MemoryStream(data)))
+            {
+                while (reader.BaseStream.Position < reader.BaseStream.Length)
+                {
+                    var length = reader.ReadInt32();
+                    photos.Add(reader.ReadBytes(length));
+                }
+            }
+
+            return photos;
+        }
+    }
+
+    /// <summary>
+    /// A course of a recipe.
+    /// </summary>
+    [Table("RecipeCourses")]
+    public class RecipeCourse
+    {
+        [PrimaryKey]
+        [AutoIncrement]
+        public int Id { get; set; }
+
+        public string RecipeId { get; set; }
+
+        public string Name { get; set; }
+    }
+
+    /// <summary>
+    /// A collection a recipe belongs to.
+    /// </summary>
+    [Table("RecipeCollections")]
+    public class RecipeCollectionEntity
+    {
+        [PrimaryKey]
+        [AutoIncrement]
+        public int Id { get; set; }
+
+        public string RecipeId { get; set; }
+
+        public string Name { get; set; }
+    }
+
+    /// <summary>
+    /// A link from one recipe to another; row ids keep the order the links were made in.
+    /// </summary>
+    [Table("LinkedRecipes")]
+    public class LinkedRecipe
+    {
+        [PrimaryKey]
+        [AutoIncrement]
+        public int Id { get; set; }
+
+        public string RecipeId { get; set; }
+
+        public string LinkedRecipeId { get; set; }
+    }
+}

@@ -1,0 +1,99 @@
+using Localization.Core;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace GarnoLio.Core.DataModel
+{
+    /// <summary>
+    /// The data a new database starts with: the sample recipes, the default meal types and the
+    /// default shopping list categories with the item names that belong to them.
+    /// </summary>
+    public class RecipeInitialData
+    {
+        /// <summary>
+        /// Runs once, on the first run, after the schema has been created.
+        /// </summary>
+        public static async Task CreateDatabaseData()
+        {
+            foreach (var recipe in SampleRecipes())
+            {
+                await recipe.AddUpdateRecipe();
+            }
+
+            foreach (var defaultMealType in MealTypeData.DefaultMealTypes)
+            {
+                var mealType = new MealType();
+                mealType.CopyFrom(defaultMealType);
+                await mealType.SaveChanges();
+            }
+
+            await ShoppingListCategory.SaveAllChanges(ShoppingListCategoryData.DefaultCategories(), false);
+
+            var shoppingListCategoryItems = ShoppingListCategoryData.DefaultCategoryItems();
+            var repository = new ShoppingListCategoryItemRepository();
+            using (var db = repository.BeginTransaction())
+            {
+                foreach (var shoppingListCategoryItem in shoppingListCategoryItems)
+                {
+                    shoppingListCategoryItem.IsDirty = true;
+                    await shoppingListCategoryItem.InsertOrUpdate(db, false);
+                }
+
+                repository.Commit(db);
+            }
+        }
+
+        /// <summary>
+        /// The six sample recipes of the strings, in the app's language.
+        /// </summary>
+        public static List<Recipe> SampleRecipes()
+        {
+            return new List<Recipe>
+            {
+                new Recipe
+                {
+                    Title = AppResources.SampleRecipe1_Title,
+                    Ingredients = AppResources.SampleRecipe1_Ingredients,
+                    Directions = AppResources.SampleRecipe1_Directions,
+                    ServingSize = AppResources.SampleRecipe1_ServingSize,
+                    NutServingSize = AppResources.SampleRecipe1_NutServingSize
+                },
+                new Recipe
+                {
+                    Title = AppResources.SampleRecipe2_Title,
+                    Ingredients = AppResources.SampleRecipe2_Ingredients,
+                    Directions = AppResources.SampleRecipe2_Directions,
+                    ServingSize = AppResources.SampleRecipe2_ServingSize,
+                    NutServingSize = AppResources.SampleRecipe2_NutServingSize
+                },
+                new Recipe
+                {
+                    Title = AppResources.SampleRecipe3_Title,
+                    Ingredients = AppResources.SampleRecipe3_Ingredients,
+                    Directions = AppResources.SampleRecipe3_Directions,
+                    NutServingSize = AppResources.SampleRecipe3_NutServingSize
+                },
+                new Recipe
+                {
+                    Title = AppResources.SampleRecipe4_Title,
+                    Ingredients = AppResources.SampleRecipe4_Ingredients,
+                    Directions = AppResources.SampleRecipe4_Directions
+                },
+                new Recipe
+                {
+                    Title = AppResources.SampleRecipe5_Title,
+                    Ingredients = AppResources.SampleRecipe5_Ingredients,
+                    Directions = AppResources.SampleRecipe5_Directions,
+                    NutServingSize = AppResources.SampleRecipe5_NutServingSize
+                },
+                new Recipe
+                {
+                    Title = AppResources.SampleRecipe6_Title,
+                    Ingredients = AppResources.SampleRecipe6_Ingredients,
+                    Directions = AppResources.SampleRecipe6_Directions,
+                    NutServingSize = AppResources.SampleRecipe6_NutServingSize
+                }
+            };
+        }
+    }
+}

@@ -1,0 +1,1 @@
+CREATE TABLE Meals (Id varchar primary key not null, IsDeleted integer default 0, IsDirty integer default 0, VersionNo integer default 0, LastModified bigint, MealDate bigint, Title varchar, Scale varchar)

@@ -1,0 +1,1 @@
+CREATE TABLE MealPlanners (Id varchar primary key not null, IsDeleted integer default 0, IsDirty integer default 0, VersionNo integer default 0, LastModified bigint, ShareId varchar, TimeZone varchar)

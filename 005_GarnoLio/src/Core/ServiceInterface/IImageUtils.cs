@@ -1,0 +1,29 @@
+using System.IO;
+using System.Threading.Tasks;
+
+namespace GarnoLio.Core.ServiceInterface
+{
+    /// <summary>
+    /// The platform's image decoding and scaling; scaled images come back as JPEG bytes no wider or
+    /// higher than maxWidthHeight.
+    /// </summary>
+    public interface IImageUtils
+    {
+        Task<byte[]> GetScaledImageFromStream(Stream ms, int maxWidthHeight);
+
+        byte[] GetScaledImageFromBytes(byte[] data, int maxWidthHeight);
+
+        Task<byte[]> GetScaledImageFromUri(string uri, int maxWidthHeight);
+
+        Task<byte[]> GetScaledImageFromUri(string uri, int maxWidthHeight, bool continueOnCaptureContext);
+
+        Task<byte[]> GetImageBytesFromUri(string uri, bool continueOnCaptureContext = true);
+
+        /// <summary>
+        /// The bytes of one of the cover page photos the app ships, by its file name.
+        /// </summary>
+        Task<byte[]> GetCookbookCoverPagePhotoData(string filename);
+
+        Task<byte[]> GetCookbookCoverPagePhotoThumbnailData(byte[] photo, int maxWidthHeight);
+    }
+}

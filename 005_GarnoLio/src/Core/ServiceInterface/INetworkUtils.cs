@@ -1,0 +1,7 @@
+namespace GarnoLio.Core.ServiceInterface
+{
+    public interface INetworkUtils
+    {
+        bool IsInternetConnectionAvailable();
+    }
+}
