@@ -1,5 +1,4 @@
 using System;
-using GarnoLio.Core.Parser;
 using Localization.Core;
 using GarnoLio.Core.Interface;
 
