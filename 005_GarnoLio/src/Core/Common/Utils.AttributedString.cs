@@ -7,12 +7,12 @@ namespace GarnoLio.Core.Common
     public static partial class Utils
     {
         /// <summary>
-        /// The lines without the blank ones at the end; a line is blank when all its items'
-        /// text is white space.
+        /// The lines without the blank ones at the end; a line is blank when its
+        /// plain text is white space.
         /// </summary>
         public static IEnumerable<AttributedString> RemoveTrailingBlankLines(this IEnumerable<AttributedString> lines)
         {
-            return lines.Reverse().SkipWhile(l => l.Items.All(i => string.IsNullOrWhiteSpace(i.Text))).Reverse();
+            return lines.Reverse().SkipWhile(l => string.IsNullOrWhiteSpace(l.UnformattedValue)).Reverse();
         }
     }
 }
