@@ -834,7 +834,7 @@ namespace GarnoLio.Core.DataModel
             // only when every recipe under it was checked. Checked recipes are always removed.
             foreach (var selectableAddToCookbookItem in selectableAddToCookbookItems)
             {
-                if (selectableAddToCookbookItem.Value.ItemType == CookbookItemType.Chapter)
+                if (selectableAddToCookbookItem.Value.ItemType == AddToCookbookItemType.Chapter)
                 {
                     currentChapterTitle = selectableAddToCookbookItem.Value.Title;
                     currentChapter = selectableAddToCookbookItem;

@@ -116,6 +116,107 @@ namespace GarnoLio.Core.DataModel
         }
 
         /// <summary>
+        /// The recipes matching every part of an advanced search that is set, in title order.
+        /// </summary>
+        public List<Recipe> SearchRecipes(AdvancedSearchQuery query)
+        {
+            var nutritionQuery = query.NutritionQuery;
+
+            return List
+                .Where(r => query.AllWordsList.All(w => RecipeContainsWord(r, w)))
+                .Where(r => query.ExactWordsList.All(w => RecipeContainsWord(r, w)))
+                .Where(r => !query.AnyWordsList.Any() || query.AnyWordsList.Any(w => RecipeContainsWord(r, w)))
+                .Where(r => !query.NoneWordsList.Any(w => RecipeContainsWord(r, w)))
+                .Where(r => MatchesValues(r.Courses, query.CourseSearchMode, query.Courses))
+                .Where(r => MatchesValues(r.Categories, query.CategorySearchMode, query.Categories))
+                .Where(r => MatchesValues(r.Collections, query.CollectionSearchMode, query.Collections))
+                .Where(r => !query.HasPrepTime || (r.HasPreparationTime && r.PreparationTime <= query.PrepTime))
+                .Where(r => !query.HasCookTime || (r.HasCookingTime && r.CookingTime <= query.CookTime))
+                .Where(r => !query.HasTotalTime || (r.PreparationTime + r.CookingTime > 0 && r.PreparationTime + r.CookingTime <= query.TotalTime))
+                .Where(r => !query.HasRating || r.Rating >= query.Rating)
+                .Where(r => !query.HasIsFavourite || r.IsFavourite)
+                .Where(r => !query.HasNutrition || MatchesNutrition(r, nutritionQuery))
+                .Where(r => !query.HasExcludeRecipesInMealPlannerDays || !IsInMealPlanner(r, query.ExcludeRecipesInMealPlannerDays))
+                .Where(r => !query.HasIncludeRecipesInMealPlannerDays || IsInMealPlanner(r, query.IncludeRecipesInMealPlannerDays))
+                .OrderBy(r => r.Title, StringComparer.CurrentCultureIgnoreCase)
+                .ToList();
+        }
+
+        /// <summary>
+        /// The recipes a meal plan can be drawn from: those matching its courses, categories and
+        /// collections and holding any of its words.
+        /// </summary>
+        public List<Recipe> SearchRecipes(MealPlanCreatorSearchQuery query)
+        {
+            return List
+                .Where(r => MatchesValues(r.Courses, query.CourseSearchMode, query.Courses))
+                .Where(r => MatchesValues(r.Categories, query.CategorySearchMode, query.Categories))
+                .Where(r => MatchesValues(r.Collections, query.CollectionSearchMode, query.Collections))
+                .Where(r => !query.AnyWordsList.Any() || query.AnyWordsList.Any(w => RecipeContainsWord(r, w)))
+                .OrderBy(r => r.Title, StringComparer.CurrentCultureIgnoreCase)
+                .ToList();
+        }
+
+        /// <summary>
+        /// All: the recipe has every value; Any: it has one of them (or no values are chosen);
+        /// None: it has no value at all.
+        /// </summary>
+        private static bool MatchesValues(List<string> recipeValues, MultipleValueSearchMode searchMode, List<string> values)
+        {
+            switch (searchMode)
+            {
+                case MultipleValueSearchMode.None:
+                    return !recipeValues.Any();
+                case MultipleValueSearchMode.All:
+                    return values.All(v => recipeValues.Contains(v, StringComparer.CurrentCultureIgnoreCase));
+                default:
+                    return !values.Any() || values.Any(v => recipeValues.Contains(v, StringComparer.CurrentCultureIgnoreCase));
+            }
+        }
+
+        /// <summary>
+        /// Each nutrient the query sets must be known for the recipe and below (LessThan) or above
+        /// (MoreThan) the query's amount.
+        /// </summary>
+        private static bool MatchesNutrition(Recipe recipe, NutritionQuery query)
+        {
+            return MatchesNutrient(recipe.NutCalories, query.NutCalories, query.NutCaloriesValueComparer)
+                && MatchesNutrient(recipe.NutTotalFat, query.NutTotalFat, query.NutTotalFatValueComparer)
+                && MatchesNutrient(recipe.NutSaturatedFat, query.NutSaturatedFat, query.NutSaturatedFatValueComparer)
+                && MatchesNutrient(recipe.NutCholesterol, query.NutCholesterol, query.NutCholesterolValueComparer)
+                && MatchesNutrient(recipe.NutSodium, query.NutSodium, query.NutSodiumValueComparer)
+                && MatchesNutrient(recipe.NutTotalCarbohydrate, query.NutTotalCarbohydrate, query.NutTotalCarbohydrateValueComparer)
+                && MatchesNutrient(recipe.NutDietaryFiber, query.NutDietaryFiber, query.NutDietaryFiberValueComparer)
+                && MatchesNutrient(recipe.NutSugars, query.NutSugars, query.NutSugarsValueComparer)
+                && MatchesNutrient(recipe.NutProtein, query.NutProtein, query.NutProteinValueComparer);
+        }
+
+        private static bool MatchesNutrient(double? recipeValue, double? queryValue, ValueComparer valueComparer)
+        {
+            if (!queryValue.HasValue)
+            {
+                return true;
+            }
+
+            if (!recipeValue.HasValue)
+            {
+                return false;
+            }
+
+            return valueComparer == ValueComparer.LessThan ? recipeValue.Value < queryValue.Value : recipeValue.Value > queryValue.Value;
+        }
+
+        /// <summary>
+        /// True when a meal with the recipe's title is planned within the given number of days
+        /// before or after today.
+        /// </summary>
+        private static bool IsInMealPlanner(Recipe recipe, int days)
+        {
+            var today = DateTime.Today;
+            return MealCollection.Instance.List.Any(m => m.Title == recipe.Title && Math.Abs((m.MealDate.Date - today).TotalDays) <= days);
+        }
+
+        /// <summary>
         /// Renames the course in every recipe that has it.
         /// </summary>
         public async Task UpdateRecipeCourses(Course originalCourse, Course course)

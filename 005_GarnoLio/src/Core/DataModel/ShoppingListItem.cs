@@ -27,7 +27,23 @@ namespace GarnoLio.Core.DataModel
         public string ShoppingListId { get => shoppingListId; set => SetProperty(ref shoppingListId, value); }
 
         private string name;
-        public string Name { get => name; set => SetProperty(ref name, value); }
+        public string Name
+        {
+            get => name;
+            set
+            {
+                SetProperty(ref name, value);
+                tokens = null;
+            }
+        }
+
+        private List<RecipeScaler.Token> tokens;
+        /// <summary>
+        /// The name split into text and quantities, so that similar items can be summed.
+        /// </summary>
+        [Ignore]
+        [IgnoreDataMember]
+        public List<RecipeScaler.Token> Tokens => tokens ?? (tokens = RecipeScaler.Tokenize(Name));
 
         private int position;
         public int Position { get => position; set => SetProperty(ref position, value); }
