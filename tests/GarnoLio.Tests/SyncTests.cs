@@ -32,6 +32,7 @@ namespace GarnoLio.Tests
 
         private readonly CoreFixture fixture;
         private readonly List<GarnoLioServer> servers = new List<GarnoLioServer>();
+        private readonly List<Device> devices = new List<Device>();
 
         public SyncTests(CoreFixture fixture)
         {
@@ -52,6 +53,10 @@ namespace GarnoLio.Tests
             ServiceLocator.Application = fixture.Application;
             ServiceLocator.DatabaseFileUtils = new TestDatabaseFileUtils(fixture.DataFolder);
             DatabaseManager.DatabaseFolder = fixture.DataFolder;
+            foreach (var device in devices)
+            {
+                Directory.Delete(device.Folder, true);
+            }
         }
 
         [Fact]
@@ -203,9 +208,13 @@ namespace GarnoLio.Tests
             WebServiceClient.BaseAddress = server.BaseAddress;
         }
 
+        /// <summary>
+        /// Kept in memory where the machine offers it (/dev/shm): a sync writes each item in a
+        /// transaction of its own.
+        /// </summary>
         private sealed class Device
         {
-            public string Folder { get; } = Path.Combine(Path.GetTempPath(), "GarnoLioTests", Guid.NewGuid().ToString("N"));
+            public string Folder { get; } = Path.Combine(Directory.Exists("/dev/shm") ? "/dev/shm" : Path.GetTempPath(), "GarnoLioTests", Guid.NewGuid().ToString("N"));
             public TestAppSettingsUtils Settings { get; } = new TestAppSettingsUtils();
             public TestApplication Application { get; } = new TestApplication();
         }
@@ -213,9 +222,10 @@ namespace GarnoLio.Tests
         /// <summary>
         /// A device started for the first time: a new database with its default data.
         /// </summary>
-        private static async Task<Device> NewDevice()
+        private async Task<Device> NewDevice()
         {
             var device = new Device();
+            devices.Add(device);
             UseDevice(device);
             await device.Application.AppCore.InitializeDatabase();
             await device.Application.AppCore.EnsureDatabaseSchemaUpToDate();
