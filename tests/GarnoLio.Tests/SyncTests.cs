@@ -115,7 +115,7 @@ namespace GarnoLio.Tests
         [Fact]
         public async Task AnExpiredTokenIsRenewedBySigningInAgainOnce()
         {
-            StartService(TimeSpan.FromSeconds(1));
+            StartService(TimeSpan.FromSeconds(2));
             var deviceA = await NewDevice();
             var deviceB = await NewDevice();
             var recipeSync = new SyncQueueItem { RecipeSyncRequested = true };
@@ -123,7 +123,7 @@ namespace GarnoLio.Tests
             UseDevice(deviceA);
             await AccountDetails.Instance.Register("baker@example.com", "secret1", "secret1", CancellationToken.None);
             var expiredToken = AccountDetails.Instance.BearerToken;
-            await Task.Delay(TimeSpan.FromSeconds(1.5));
+            await Task.Delay(TimeSpan.FromSeconds(2.5));
             await new SyncClient().Sync(recipeSync, CancellationToken.None);
             Assert.NotEqual(expiredToken, AccountDetails.Instance.BearerToken);
 
@@ -136,7 +136,7 @@ namespace GarnoLio.Tests
             AccountDetails.Instance.SignOut();
 
             UseDevice(deviceA);
-            await Task.Delay(TimeSpan.FromSeconds(1.5));
+            await Task.Delay(TimeSpan.FromSeconds(2.5));
             await Assert.ThrowsAsync<AuthorizationException>(() => new SyncClient().Sync(recipeSync, CancellationToken.None));
             AccountDetails.Instance.SignOut();
         }
