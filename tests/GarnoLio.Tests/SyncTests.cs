@@ -202,7 +202,8 @@ namespace GarnoLio.Tests
             var port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
 
-            var server = new GarnoLioServer(new ServiceOptions { Port = port, TokenLifetime = tokenLifetime });
+            // Batches of 50 server items: a first sync of the default data takes several rounds.
+            var server = new GarnoLioServer(new ServiceOptions { Port = port, TokenLifetime = tokenLifetime, BatchSize = 50 });
             server.Start();
             servers.Add(server);
             WebServiceClient.BaseAddress = server.BaseAddress;
