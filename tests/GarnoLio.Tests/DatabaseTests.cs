@@ -161,6 +161,43 @@ namespace GarnoLio.Tests
         }
 
         [Fact]
+        public async Task Renaming_a_course_renames_it_in_its_recipes_and_deleting_it_removes_it()
+        {
+            await Course.AddNew("Brunch");
+            var course = CourseCollection.Instance.List.Single(c => c.Name == "Brunch");
+            var recipe = new Recipe { Title = "Pancakes", Courses = { "Brunch", "Dessert" } };
+            await recipe.AddUpdateRecipe();
+
+            var original = new Course();
+            original.CopyFrom(course);
+            course.Name = "Late breakfast";
+            await course.SaveCourseFromEdit(original);
+
+            Assert.Contains("Late breakfast", CourseCollection.Instance.Names);
+            Assert.DoesNotContain("Brunch", CourseCollection.Instance.Names);
+            Assert.Equal(new[] { "Dessert", "Late breakfast" }, new RecipeRepository().GetById(recipe.Id).Courses);
+
+            await course.DeleteCourseFromEdit();
+
+            Assert.DoesNotContain("Late breakfast", CourseCollection.Instance.Names);
+            Assert.Equal(new[] { "Dessert" }, new RecipeRepository().GetById(recipe.Id).Courses);
+        }
+
+        [Fact]
+        public void A_shopping_item_goes_to_the_category_of_its_longest_known_name()
+        {
+            var items = ShoppingListCategoryItemCollection.Instance;
+            var produce = ShoppingListCategoryCollection.Instance.List.Single(c => c.Name == AppResources.ShoppingListCategory_Produce);
+            var frozen = ShoppingListCategoryCollection.Instance.List.Single(c => c.Name == AppResources.ShoppingListCategory_Frozen_Food);
+
+            Assert.Equal(produce.Id, items.GetNearestShoppingListCategoryByName("2 apples").Id);
+            Assert.Equal(produce.Id, items.GetNearestShoppingListCategoryByName("3 ripe bananas").Id);
+            Assert.Equal(frozen.Id, items.GetNearestShoppingListCategoryByName("1 bag frozen peas").Id);
+            Assert.Equal(ShoppingListCategoryData.OtherCategory.Id, items.GetNearestShoppingListCategoryByName("widgets").Id);
+            Assert.Equal(AppResources.SLCI_Apples, items.GetExactShoppingListCategoryItemByName("12 apples").Name);
+        }
+
+        [Fact]
         public void An_upgrade_from_version_1_turns_recipe_course_and_category_ids_into_guids()
         {
             var path = Path.Combine(fixture.DataFolder, "v1.db");

@@ -222,6 +222,21 @@ namespace GarnoLio.Core.DataModel
         [Ignore]
         public List<string> LinkedRecipeIds { get => linkedRecipeIds; set => SetProperty(ref linkedRecipeIds, value); }
 
+        /// <summary>
+        /// Whether the recipe is pinned to the home page; setting it pins or unpins it.
+        /// </summary>
+        [Ignore]
+        [IgnoreDataMember]
+        public bool IsPinned
+        {
+            get => PinnedRecipeCollection.Instance.IsPinned(Id);
+            set
+            {
+                PinnedRecipeCollection.Instance.SetPinned(Id, value);
+                OnPropertyChanged();
+            }
+        }
+
         [Ignore]
         [IgnoreDataMember]
         public string CoursesList => string.Join(", ", Courses);

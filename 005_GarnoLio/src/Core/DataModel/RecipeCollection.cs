@@ -116,6 +116,83 @@ namespace GarnoLio.Core.DataModel
         }
 
         /// <summary>
+        /// Like SearchRecipesForAllWordsOrderedByTitleMatch, without the recipe itself and the
+        /// recipes it already links to.
+        /// </summary>
+        public List<Recipe> SearchRecipesForAllWordsOrderedByTitleMatchExcludingLinkedRecipes(string query, Recipe recipe)
+        {
+            return SearchRecipesForAllWordsOrderedByTitleMatch(query)
+                .Where(r => r.Id != recipe.Id && !recipe.LinkedRecipeIds.Contains(r.Id))
+                .ToList();
+        }
+
+        /// <summary>
+        /// The recipes titled exactly so, ignoring case.
+        /// </summary>
+        public List<Recipe> SearchRecipeTitlesExact(string title)
+        {
+            return List.Where(r => string.Equals(r.Title, title, StringComparison.CurrentCultureIgnoreCase)).ToList();
+        }
+
+        /// <summary>
+        /// The recipes last viewed, latest first, as kept in AppSettings.RecentlyViewedRecipeIds:
+        /// "id=scale" entries separated by commas.
+        /// </summary>
+        public List<Recipe> RecentlyViewedRecipes => RecentlyViewed().Select(e => GetById(e.Key)).Where(r => r != null).ToList();
+
+        public const int MaximumRecentlyViewedRecipes = 20;
+
+        /// <summary>
+        /// Puts the recipe first in the recently viewed list, with the scale it was viewed at.
+        /// </summary>
+        public void AddRecipeToRecentlyViewedList(Recipe recipe, string scale)
+        {
+            var entries = RecentlyViewed().Where(e => e.Key != recipe.Id).ToList();
+            entries.Insert(0, new KeyValuePair<string, string>(recipe.Id, scale ?? "1"));
+            SaveRecentlyViewed(entries.Take(MaximumRecentlyViewedRecipes));
+        }
+
+        /// <summary>
+        /// Keeps the scale the recipe was last viewed at.
+        /// </summary>
+        public void SaveRecipeScale(Recipe recipe, string scale)
+        {
+            var entries = RecentlyViewed();
+            var index = entries.FindIndex(e => e.Key == recipe.Id);
+            if (index < 0)
+            {
+                AddRecipeToRecentlyViewedList(recipe, scale);
+                return;
+            }
+
+            entries[index] = new KeyValuePair<string, string>(recipe.Id, scale ?? "1");
+            SaveRecentlyViewed(entries);
+        }
+
+        /// <summary>
+        /// The scale the recipe was last viewed at; "1" when it has not been viewed.
+        /// </summary>
+        public string GetRecipeScale(string recipeId)
+        {
+            var entry = RecentlyViewed().FirstOrDefault(e => e.Key == recipeId);
+            return entry.Key != null ? entry.Value : "1";
+        }
+
+        private static List<KeyValuePair<string, string>> RecentlyViewed()
+        {
+            return AppSettings.RecentlyViewedRecipeIds
+                .Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)
+                .Select(e => e.Split('='))
+                .Select(p => new KeyValuePair<string, string>(p[0], p.Length > 1 ? p[1] : "1"))
+                .ToList();
+        }
+
+        private static void SaveRecentlyViewed(IEnumerable<KeyValuePair<string, string>> entries)
+        {
+            AppSettings.RecentlyViewedRecipeIds = string.Join(",", entries.Select(e => e.Key + "=" + e.Value));
+        }
+
+        /// <summary>
         /// The recipes matching every part of an advanced search that is set, in title order.
         /// </summary>
         public List<Recipe> SearchRecipes(AdvancedSearchQuery query)
