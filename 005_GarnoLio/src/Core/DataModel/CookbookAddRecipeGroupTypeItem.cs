@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using GarnoLio.Core.Localization;
-using GarnoLio.Localization.Core;
+using Localization.Core;
 
 namespace GarnoLio.Core.DataModel
 {

@@ -4,11 +4,8 @@ using System.Linq;
 using System.Collections.ObjectModel;
 
 using GarnoLio.Core.Common;
-using GarnoLio.Core.Localization;
-using GarnoLio.Core.Logging;
-using GarnoLio.Core.Filtering;
 
-using GarnoLio.Localization.Core;
+using Localization.Core;
 
 namespace GarnoLio.Core.DataModel
 {

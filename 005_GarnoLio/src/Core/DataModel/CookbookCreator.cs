@@ -74,7 +74,7 @@ namespace GarnoLio.Core.DataModel
         {
             get
             {
-                return cookbook.IngredientsDirectionsLayout == CookbookIngredientsDirectionsLayout.SideBySide ||
+                return cookbook.IngredientsDirectionsLayout == CookbookIngredientsDirectionsLayout.SideBySideIngredientsLeftAligned ||
                     cookbook.IngredientsDirectionsLayout == CookbookIngredientsDirectionsLayout.SideBySideIngredientsRightAligned;
             }
         }
@@ -83,7 +83,7 @@ namespace GarnoLio.Core.DataModel
         {
             get
             {
-                if (cookbook.IngredientsDirectionsLayout == CookbookIngredientsDirectionsLayout.SideBySide ||
+                if (cookbook.IngredientsDirectionsLayout == CookbookIngredientsDirectionsLayout.SideBySideIngredientsLeftAligned ||
                     cookbook.IngredientsDirectionsLayout == CookbookIngredientsDirectionsLayout.TopBottomIngredientsLeftAligned)
                 {
                     return CookbookTextAlignment.LeftAligned;
@@ -208,7 +208,7 @@ namespace GarnoLio.Core.DataModel
             printablePageHeight = this.pageHeight - pageMargin * 2;
             // When page numbers are shown, their band is reserved at the bottom, so content stops
             // above it.
-            printableContentPageHeight = (int)(printablePageHeight - (this.cookbook.PageNumbers == PageNumbers.Display ? PageNumberHeight : 0));
+            printableContentPageHeight = (int)(printablePageHeight - (this.cookbook.PageNumbers == CookbookPageNumbers.Included ? PageNumberHeight : 0));
             columnLayout1 = new CookbookColumnLayout();
             columnLayout2 = new CookbookColumnLayout();
             tableOfContentsItems = new List<CookbookTableOfContentsItem>();
@@ -524,7 +524,7 @@ namespace GarnoLio.Core.DataModel
             if (includePageNumber)
             {
                 cookbookPageNumber++;
-                if (cookbook.PageNumbers == PageNumbers.Display)
+                if (cookbook.PageNumbers == CookbookPageNumbers.Included)
                 {
                     AddPageNumber();
                 }
@@ -559,7 +559,7 @@ namespace GarnoLio.Core.DataModel
                     AddTextColumn(1, item.Title, (int)chapterFontSize, true, cookbook.SecondaryTextPortableColour, 
                         0, topMargin + SmallMargin, 0, printablePageWidth - TableOfContentPageNumberColumnWidth,
                         CookbookTextAlignment.LeftAligned);
-                    if (cookbook.PageNumbers == PageNumbers.Display)
+                    if (cookbook.PageNumbers == CookbookPageNumbers.Included)
                     {
                         // The page number sits in its own right-aligned column at the right edge.
                         // The title column is narrowed by the same width so the two never overlap.
@@ -573,7 +573,7 @@ namespace GarnoLio.Core.DataModel
                     AddTextColumn(1, item.Title, (int)TableOfContentsRecipeFontSize, false, cookbook.TextPortableColour,
                         0, topMargin + TableOfContentsRecipeLineSpacing, 0, printablePageWidth - TableOfContentPageNumberColumnWidth,
                         CookbookTextAlignment.LeftAligned);
-                    if (cookbook.PageNumbers == PageNumbers.Display)
+                    if (cookbook.PageNumbers == CookbookPageNumbers.Included)
                     {
                         AddTextColumn(2, item.PageNumber.ToString(), (int)TableOfContentsRecipeFontSize, false, cookbook.TextPortableColour,
                             printablePageWidth - TableOfContentPageNumberColumnWidth,
@@ -669,7 +669,7 @@ namespace GarnoLio.Core.DataModel
                 double photoHeight = (int)PhotoHeight;
                 if (cookbook.PhotoSize == CookbookPhotoSize.Small || cookbook.PhotoSize == CookbookPhotoSize.Medium)
                 {
-                    if (cookbook.PhotoPosition == CookbookPhotoPosition.TopLeft)
+                    if (cookbook.PhotoPosition == CookbookPhotoPosition.Left)
                     {
                         x = 0;
                         y = columnLayout1.yPos;

@@ -11,6 +11,7 @@ using GarnoLio.Core.Common;
 using GarnoLio.Core.Interface;
 using GarnoLio.Core.Sync;
 using ICSharpCode.SharpZipLib.Zip;
+using Formatting = GarnoLio.Core.Common.Formatting;
 
 namespace GarnoLio.Core.DataModel
 {

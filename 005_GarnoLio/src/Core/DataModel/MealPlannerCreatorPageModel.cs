@@ -81,7 +81,7 @@ namespace GarnoLio.Core.DataModel
                 mealDayGroups.Add(new MealDayGroup
                 {
                     Date = meal.MealDate.Date,
-                    FormattedDate = meal.MealDate.Date.FormatWeeklyMealDateWithoutToday(),
+                    FormattedDate = Formatting.FormatWeeklyMealDateWithoutToday(meal.MealDate.Date),
                     Meals = new ObservableCollection<SelectableObject<Meal>>
                     {
                             new SelectableObject<Meal>
@@ -198,13 +198,13 @@ namespace GarnoLio.Core.DataModel
             // A course list only splits recipes into groups in Any mode; in other modes, or with
             // no courses, a single null entry means this course filter is not applied. The same
             // holds for categories, collections and words below.
-            var courses = (MealPlanCreatorSearchQuery.CourseSearchMode != CourseSearchMode.Any) || !MealPlanCreatorSearchQuery.Courses.Any()
+            var courses = (MealPlanCreatorSearchQuery.CourseSearchMode != MultipleValueSearchMode.Any) || !MealPlanCreatorSearchQuery.Courses.Any()
                 ? new List<string> { null }
                 : MealPlanCreatorSearchQuery.Courses;
-            var categories = (MealPlanCreatorSearchQuery.CategorySearchMode != CategorySearchMode.Any) || !MealPlanCreatorSearchQuery.Categories.Any()
+            var categories = (MealPlanCreatorSearchQuery.CategorySearchMode != MultipleValueSearchMode.Any) || !MealPlanCreatorSearchQuery.Categories.Any()
                 ? new List<string> { null }
                 : MealPlanCreatorSearchQuery.Categories;
-            var collections = (MealPlanCreatorSearchQuery.CollectionSearchMode != CategorySearchMode.Any) || !MealPlanCreatorSearchQuery.Collections.Any()
+            var collections = (MealPlanCreatorSearchQuery.CollectionSearchMode != MultipleValueSearchMode.Any) || !MealPlanCreatorSearchQuery.Collections.Any()
                 ? new List<string> { null }
                 : MealPlanCreatorSearchQuery.Collections;
             var words = !MealPlanCreatorSearchQuery.AnyWordsList.Any() ? new List<string> { null } : MealPlanCreatorSearchQuery.AnyWordsList;

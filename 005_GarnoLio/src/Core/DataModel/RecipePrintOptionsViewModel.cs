@@ -26,13 +26,13 @@ namespace GarnoLio.Core.DataModel
             {
                 // Yields null when the saved setting matches no entry, so bindings must tolerate
                 // an empty selection.
-                return AllItems.Where(i => i.Value == AppSettings.RecipePrintTextSize).FirstOrDefault();
+                return AllItems.Where(i => i.Value == ServiceLocator.AppSettingsUtils.GetEnumAppSetting<RecipePrintTextSize>("RecipePrintTextSize", RecipePrintTextSize.Medium)).FirstOrDefault();
             }
             set
             {
                 // Writes straight to the saved settings; a null assignment throws here rather than
                 // being ignored.
-                AppSettings.RecipePrintTextSize = value.Value;
+                ServiceLocator.AppSettingsUtils.SetEnumAppSetting<int>("RecipePrintTextSize", (int)value.Value);
             }
         }
     }
@@ -52,12 +52,12 @@ namespace GarnoLio.Core.DataModel
             get
             {
                 // Yields null when the saved layout matches no entry.
-                return AllItems.Where(i => i.Value == AppSettings.RecipePrintPageLayout).FirstOrDefault();
+                return AllItems.Where(i => i.Value == ServiceLocator.AppSettingsUtils.GetEnumAppSetting<RecipePrintPageLayout>("RecipePrintPageLayout", RecipePrintPageLayout.FullPage)).FirstOrDefault();
             }
             set
             {
                 // Writes straight to the saved settings; a null assignment throws.
-                AppSettings.RecipePrintPageLayout = value.Value;
+                ServiceLocator.AppSettingsUtils.SetEnumAppSetting<int>("RecipePrintPageLayout", (int)value.Value);
             }
         }
     }
