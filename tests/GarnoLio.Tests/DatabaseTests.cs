@@ -184,6 +184,26 @@ namespace GarnoLio.Tests
         }
 
         [Fact]
+        public async Task Recipes_are_grouped_by_course_for_the_home_page_with_the_courseless_last()
+        {
+            var collection = "Grouping test " + Guid.NewGuid().ToString("N");
+            await new Recipe { Title = "B soup", Courses = { "Starter" }, Collections = { collection } }.AddUpdateRecipe();
+            await new Recipe { Title = "A salad", Courses = { "Starter", "Main" }, Collections = { collection }, IsFavourite = true }.AddUpdateRecipe();
+            await new Recipe { Title = "C bread", Collections = { collection } }.AddUpdateRecipe();
+
+            var groups = RecipeCollection.Instance.GetCourseRecipeGroups(CollectionType.User, collection, RecipeGroupType.Course, string.Empty, false);
+
+            Assert.Equal(new[] { "Main", "Starter", AppResources.RecipeList_No_courses }, groups.Select(g => g.Title));
+            Assert.Equal(new[] { "A salad", "B soup" }, groups[1].Recipes.Select(r => r.Title));
+            Assert.Null(groups[1].RecipesWithImages);
+
+            var favourites = RecipeCollection.Instance.GetCourseRecipeGroups(CollectionType.User, collection, RecipeGroupType.Course, AppResources.Recipe_Favorites, true);
+            Assert.All(favourites, g => Assert.Equal(new[] { "A salad" }, g.Recipes.Select(r => r.Title)));
+            var withinStarter = RecipeCollection.Instance.GetCategoryRecipeGroups(CollectionType.User, collection, RecipeGroupType.Course, "Starter", false);
+            Assert.Equal(2, Assert.Single(withinStarter).Recipes.Count);
+        }
+
+        [Fact]
         public void A_shopping_item_goes_to_the_category_of_its_longest_known_name()
         {
             var items = ShoppingListCategoryItemCollection.Instance;

@@ -105,6 +105,14 @@ namespace GarnoLio.Core.DataModel
             }
         }
 
+        /// <summary>
+        /// The main photo as stored, read afresh and not kept on the recipe, for lists that show
+        /// many recipes.
+        /// </summary>
+        [Ignore]
+        [IgnoreDataMember]
+        public byte[] PhotoDb => string.IsNullOrEmpty(Id) || photo != null || !HasPhoto ? photo : new RecipeRepository().GetPhoto(Id);
+
         private bool hasPhoto;
         public bool HasPhoto { get => hasPhoto; set => SetProperty(ref hasPhoto, value); }
 

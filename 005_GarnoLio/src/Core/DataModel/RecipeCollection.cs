@@ -1,3 +1,4 @@
+using Localization.Core;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -113,6 +114,94 @@ namespace GarnoLio.Core.DataModel
                 .OrderBy(r => words.All(w => TextContains(r.Title, w)) ? 0 : 1)
                 .ThenBy(r => r.Title, StringComparer.CurrentCultureIgnoreCase)
                 .ToList();
+        }
+
+        /// <summary>
+        /// The whole library, the favourites, then each of the user's collections.
+        /// </summary>
+        public List<SelectableCollection> SelectableCollections
+        {
+            get
+            {
+                var selectableCollections = new List<SelectableCollection>
+                {
+                    new SelectableCollection(CollectionType.User, string.Empty, List.Count),
+                    new SelectableCollection(CollectionType.Favourites, string.Empty, List.Count(r => r.IsFavourite))
+                };
+
+                selectableCollections.AddRange(CollectionCollection.Instance.Names
+                    .Select(name => new SelectableCollection(CollectionType.User, name, List.Count(r => RecipeContainsCollection(r, name)))));
+
+                return selectableCollections;
+            }
+        }
+
+        /// <summary>
+        /// The recipes of the collection grouped by course; see GetRecipeGroups.
+        /// </summary>
+        public List<RecipeGroup> GetCourseRecipeGroups(CollectionType collectionType, string collection, RecipeGroupType filterGroupType, string filter, bool isFavourite)
+        {
+            return GetRecipeGroups(collectionType, collection, filterGroupType, filter, isFavourite, RecipeGroupType.Course);
+        }
+
+        /// <summary>
+        /// The recipes of the collection grouped by category; see GetRecipeGroups.
+        /// </summary>
+        public List<RecipeGroup> GetCategoryRecipeGroups(CollectionType collectionType, string collection, RecipeGroupType filterGroupType, string filter, bool isFavourite)
+        {
+            return GetRecipeGroups(collectionType, collection, filterGroupType, filter, isFavourite, RecipeGroupType.Category);
+        }
+
+        /// <summary>
+        /// Takes the recipes of the collection (the whole library when it is empty, the favourites
+        /// for CollectionType.Favourites); then only the favourites when isFavourite is set, or
+        /// else only those with the course or category named by filter, when it is not empty. A
+        /// recipe is in the group of each of its courses (or categories); those with none make a
+        /// last group of their own. Groups and their recipes are in name order.
+        /// </summary>
+        private List<RecipeGroup> GetRecipeGroups(CollectionType collectionType, string collection, RecipeGroupType filterGroupType, string filter, bool isFavourite, RecipeGroupType groupType)
+        {
+            var recipes = List.Where(r => collectionType == CollectionType.Favourites ? r.IsFavourite : string.IsNullOrEmpty(collection) || RecipeContainsCollection(r, collection));
+
+            if (isFavourite)
+            {
+                recipes = recipes.Where(r => r.IsFavourite);
+            }
+            else if (!string.IsNullOrEmpty(filter))
+            {
+                recipes = recipes.Where(r => filterGroupType == RecipeGroupType.Course ? RecipeContainsCourse(r, filter) : RecipeContainsCategory(r, filter));
+            }
+
+            var ordered = recipes.OrderBy(r => r.Title, StringComparer.CurrentCultureIgnoreCase).ToList();
+            Func<Recipe, List<string>> names = r => groupType == RecipeGroupType.Course ? r.Courses : r.Categories;
+
+            var groups = ordered
+                .SelectMany(r => names(r).Select(name => new { Name = name, Recipe = r }))
+                .GroupBy(g => g.Name, StringComparer.CurrentCultureIgnoreCase)
+                .OrderBy(g => g.Key, StringComparer.CurrentCultureIgnoreCase)
+                .Select(g => CreateRecipeGroup(groupType, g.Key, g.Select(x => x.Recipe).Distinct().ToList()))
+                .ToList();
+
+            var ungrouped = ordered.Where(r => !names(r).Any()).ToList();
+            if (ungrouped.Any())
+            {
+                groups.Add(CreateRecipeGroup(groupType, groupType == RecipeGroupType.Course ? AppResources.RecipeList_No_courses : AppResources.RecipeList_No_categories, ungrouped));
+            }
+
+            return groups;
+        }
+
+        private static RecipeGroup CreateRecipeGroup(RecipeGroupType recipeGroupType, string title, List<Recipe> recipes)
+        {
+            var recipesWithImages = recipes.Where(r => r.HasPhoto).ToList();
+
+            return new RecipeGroup
+            {
+                RecipeGroupType = recipeGroupType,
+                Title = title,
+                Recipes = recipes,
+                RecipesWithImages = recipesWithImages.Any() ? recipesWithImages : null
+            };
         }
 
         /// <summary>
