@@ -105,6 +105,14 @@ namespace GarnoLio.Core.DataModel
             }
         }
 
+        /// <summary>
+        /// The main photo as stored, read afresh and not kept on the recipe, for lists that show
+        /// many recipes.
+        /// </summary>
+        [Ignore]
+        [IgnoreDataMember]
+        public byte[] PhotoDb => string.IsNullOrEmpty(Id) || photo != null || !HasPhoto ? photo : new RecipeRepository().GetPhoto(Id);
+
         private bool hasPhoto;
         public bool HasPhoto { get => hasPhoto; set => SetProperty(ref hasPhoto, value); }
 
@@ -221,6 +229,21 @@ namespace GarnoLio.Core.DataModel
         /// </summary>
         [Ignore]
         public List<string> LinkedRecipeIds { get => linkedRecipeIds; set => SetProperty(ref linkedRecipeIds, value); }
+
+        /// <summary>
+        /// Whether the recipe is pinned to the home page; setting it pins or unpins it.
+        /// </summary>
+        [Ignore]
+        [IgnoreDataMember]
+        public bool IsPinned
+        {
+            get => PinnedRecipeCollection.Instance.IsPinned(Id);
+            set
+            {
+                PinnedRecipeCollection.Instance.SetPinned(Id, value);
+                OnPropertyChanged();
+            }
+        }
 
         [Ignore]
         [IgnoreDataMember]

@@ -1,3 +1,4 @@
+using Localization.Core;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -113,6 +114,171 @@ namespace GarnoLio.Core.DataModel
                 .OrderBy(r => words.All(w => TextContains(r.Title, w)) ? 0 : 1)
                 .ThenBy(r => r.Title, StringComparer.CurrentCultureIgnoreCase)
                 .ToList();
+        }
+
+        /// <summary>
+        /// The whole library, the favourites, then each of the user's collections.
+        /// </summary>
+        public List<SelectableCollection> SelectableCollections
+        {
+            get
+            {
+                var selectableCollections = new List<SelectableCollection>
+                {
+                    new SelectableCollection(CollectionType.User, string.Empty, List.Count),
+                    new SelectableCollection(CollectionType.Favourites, string.Empty, List.Count(r => r.IsFavourite))
+                };
+
+                selectableCollections.AddRange(CollectionCollection.Instance.Names
+                    .Select(name => new SelectableCollection(CollectionType.User, name, List.Count(r => RecipeContainsCollection(r, name)))));
+
+                return selectableCollections;
+            }
+        }
+
+        /// <summary>
+        /// The recipes of the collection grouped by course; see GetRecipeGroups.
+        /// </summary>
+        public List<RecipeGroup> GetCourseRecipeGroups(CollectionType collectionType, string collection, RecipeGroupType filterGroupType, string filter, bool isFavourite)
+        {
+            return GetRecipeGroups(collectionType, collection, filterGroupType, filter, isFavourite, RecipeGroupType.Course);
+        }
+
+        /// <summary>
+        /// The recipes of the collection grouped by category; see GetRecipeGroups.
+        /// </summary>
+        public List<RecipeGroup> GetCategoryRecipeGroups(CollectionType collectionType, string collection, RecipeGroupType filterGroupType, string filter, bool isFavourite)
+        {
+            return GetRecipeGroups(collectionType, collection, filterGroupType, filter, isFavourite, RecipeGroupType.Category);
+        }
+
+        /// <summary>
+        /// Takes the recipes of the collection (the whole library when it is empty, the favourites
+        /// for CollectionType.Favourites); then only the favourites when isFavourite is set, or
+        /// else only those with the course or category named by filter, when it is not empty. A
+        /// recipe is in the group of each of its courses (or categories); those with none make a
+        /// last group of their own. Groups and their recipes are in name order.
+        /// </summary>
+        private List<RecipeGroup> GetRecipeGroups(CollectionType collectionType, string collection, RecipeGroupType filterGroupType, string filter, bool isFavourite, RecipeGroupType groupType)
+        {
+            var recipes = List.Where(r => collectionType == CollectionType.Favourites ? r.IsFavourite : string.IsNullOrEmpty(collection) || RecipeContainsCollection(r, collection));
+
+            if (isFavourite)
+            {
+                recipes = recipes.Where(r => r.IsFavourite);
+            }
+            else if (!string.IsNullOrEmpty(filter))
+            {
+                recipes = recipes.Where(r => filterGroupType == RecipeGroupType.Course ? RecipeContainsCourse(r, filter) : RecipeContainsCategory(r, filter));
+            }
+
+            var ordered = recipes.OrderBy(r => r.Title, StringComparer.CurrentCultureIgnoreCase).ToList();
+            Func<Recipe, List<string>> names = r => groupType == RecipeGroupType.Course ? r.Courses : r.Categories;
+
+            var groups = ordered
+                .SelectMany(r => names(r).Select(name => new { Name = name, Recipe = r }))
+                .GroupBy(g => g.Name, StringComparer.CurrentCultureIgnoreCase)
+                .OrderBy(g => g.Key, StringComparer.CurrentCultureIgnoreCase)
+                .Select(g => CreateRecipeGroup(groupType, g.Key, g.Select(x => x.Recipe).Distinct().ToList()))
+                .ToList();
+
+            var ungrouped = ordered.Where(r => !names(r).Any()).ToList();
+            if (ungrouped.Any())
+            {
+                groups.Add(CreateRecipeGroup(groupType, groupType == RecipeGroupType.Course ? AppResources.RecipeList_No_courses : AppResources.RecipeList_No_categories, ungrouped));
+            }
+
+            return groups;
+        }
+
+        private static RecipeGroup CreateRecipeGroup(RecipeGroupType recipeGroupType, string title, List<Recipe> recipes)
+        {
+            var recipesWithImages = recipes.Where(r => r.HasPhoto).ToList();
+
+            return new RecipeGroup
+            {
+                RecipeGroupType = recipeGroupType,
+                Title = title,
+                Recipes = recipes,
+                RecipesWithImages = recipesWithImages.Any() ? recipesWithImages : null
+            };
+        }
+
+        /// <summary>
+        /// Like SearchRecipesForAllWordsOrderedByTitleMatch, without the recipe itself and the
+        /// recipes it already links to.
+        /// </summary>
+        public List<Recipe> SearchRecipesForAllWordsOrderedByTitleMatchExcludingLinkedRecipes(string query, Recipe recipe)
+        {
+            return SearchRecipesForAllWordsOrderedByTitleMatch(query)
+                .Where(r => r.Id != recipe.Id && !recipe.LinkedRecipeIds.Contains(r.Id))
+                .ToList();
+        }
+
+        /// <summary>
+        /// The recipes titled exactly so, ignoring case.
+        /// </summary>
+        public List<Recipe> SearchRecipeTitlesExact(string title)
+        {
+            return List.Where(r => string.Equals(r.Title, title, StringComparison.CurrentCultureIgnoreCase)).ToList();
+        }
+
+        /// <summary>
+        /// The recipes last viewed, latest first, as kept in AppSettings.RecentlyViewedRecipeIds:
+        /// "id=scale" entries separated by commas.
+        /// </summary>
+        public List<Recipe> RecentlyViewedRecipes => RecentlyViewed().Select(e => GetById(e.Key)).Where(r => r != null).ToList();
+
+        public const int MaximumRecentlyViewedRecipes = 20;
+
+        /// <summary>
+        /// Puts the recipe first in the recently viewed list, with the scale it was viewed at.
+        /// </summary>
+        public void AddRecipeToRecentlyViewedList(Recipe recipe, string scale)
+        {
+            var entries = RecentlyViewed().Where(e => e.Key != recipe.Id).ToList();
+            entries.Insert(0, new KeyValuePair<string, string>(recipe.Id, scale ?? "1"));
+            SaveRecentlyViewed(entries.Take(MaximumRecentlyViewedRecipes));
+        }
+
+        /// <summary>
+        /// Keeps the scale the recipe was last viewed at.
+        /// </summary>
+        public void SaveRecipeScale(Recipe recipe, string scale)
+        {
+            var entries = RecentlyViewed();
+            var index = entries.FindIndex(e => e.Key == recipe.Id);
+            if (index < 0)
+            {
+                AddRecipeToRecentlyViewedList(recipe, scale);
+                return;
+            }
+
+            entries[index] = new KeyValuePair<string, string>(recipe.Id, scale ?? "1");
+            SaveRecentlyViewed(entries);
+        }
+
+        /// <summary>
+        /// The scale the recipe was last viewed at; "1" when it has not been viewed.
+        /// </summary>
+        public string GetRecipeScale(string recipeId)
+        {
+            var entry = RecentlyViewed().FirstOrDefault(e => e.Key == recipeId);
+            return entry.Key != null ? entry.Value : "1";
+        }
+
+        private static List<KeyValuePair<string, string>> RecentlyViewed()
+        {
+            return AppSettings.RecentlyViewedRecipeIds
+                .Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)
+                .Select(e => e.Split('='))
+                .Select(p => new KeyValuePair<string, string>(p[0], p.Length > 1 ? p[1] : "1"))
+                .ToList();
+        }
+
+        private static void SaveRecentlyViewed(IEnumerable<KeyValuePair<string, string>> entries)
+        {
+            AppSettings.RecentlyViewedRecipeIds = string.Join(",", entries.Select(e => e.Key + "=" + e.Value));
         }
 
         /// <summary>
