@@ -232,6 +232,12 @@ namespace GarnoLio.Core.Sync
             }
             finally
             {
+                // Cleared before the next sync starts, so that its status is not cleared by this one.
+                if (syncQueueItem.ShowStatus)
+                {
+                    await ServiceLocator.UIDispatcher.InvokeOnUI(() => SyncStatusMessage = null);
+                }
+
                 lock (queueLock)
                 {
                     if (cancelled)
@@ -250,11 +256,6 @@ namespace GarnoLio.Core.Sync
                     runningSyncQueueItem = null;
                     runningSyncCancellation = null;
                     StartNextSync();
-                }
-
-                if (syncQueueItem.ShowStatus)
-                {
-                    await ServiceLocator.UIDispatcher.InvokeOnUI(() => SyncStatusMessage = null);
                 }
             }
         }
