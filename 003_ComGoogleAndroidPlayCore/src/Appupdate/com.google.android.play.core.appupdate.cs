@@ -1,7 +1,6 @@
 using System;
 using Android.Runtime;
 using Com.Google.Android.Play.Core.Install;
-using Com.Google.Android.Play.Core.Install.Model;
 using Com.Google.Android.Play.Core.Tasks;
 using Java.Lang;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Android.Runtime;
 using Com.Google.Android.Play.Core.Install;
-using Com.Google.Android.Play.Core.Install.Model;
 using Com.Google.Android.Play.Core.Tasks;
 using Java.Lang;
 

@@ -1,4 +1,4 @@
-// Stand-in for the binding attributes of Mono.Android: RegisterAttribute and GeneratedEnumAttribute.
+// Stand-in for the binding attributes of Mono.Android: RegisterAttribute, GeneratedEnumAttribute and AnnotationAttribute.
 using System;
 
 namespace Android.Runtime
@@ -38,5 +38,19 @@ namespace Android.Runtime
     [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue, AllowMultiple = false)]
     public sealed class GeneratedEnumAttribute : Attribute
     {
+    }
+
+    /// <summary>
+    /// Marks a managed attribute made from the Java annotation of the given name.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
+    public sealed class AnnotationAttribute : Attribute
+    {
+        public AnnotationAttribute(string javaQualifiedName)
+        {
+            JavaQualifiedName = javaQualifiedName;
+        }
+
+        public string JavaQualifiedName { get; }
     }
 }
