@@ -78,5 +78,46 @@ namespace Java.Lang
         {
             handle = IntPtr.Zero;
         }
+
+        /// <summary>
+        /// A .NET string passed where Java takes an object becomes a java.lang.String.
+        /// </summary>
+        public static implicit operator Object(string value)
+        {
+            return value == null ? null : new String(value);
+        }
+
+        /// <summary>
+        /// An array of peers passed where Java takes an object becomes a Java array.
+        /// </summary>
+        public static implicit operator Object(Object[] value)
+        {
+            return value == null ? null : new ObjectArray(value);
+        }
+
+        /// <summary>
+        /// A Java array read back as .NET strings, each element by its ToString.
+        /// </summary>
+        public static explicit operator string[](Object value)
+        {
+            if (value == null)
+            {
+                return null;
+            }
+            return Array.ConvertAll(((ObjectArray)value).Items, item => item?.ToString());
+        }
+
+        /// <summary>
+        /// A Java array of objects.
+        /// </summary>
+        sealed class ObjectArray : Object
+        {
+            public ObjectArray(Object[] items)
+            {
+                Items = items;
+            }
+
+            public Object[] Items { get; }
+        }
     }
 }
