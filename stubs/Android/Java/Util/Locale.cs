@@ -23,15 +23,20 @@ namespace Java.Util
         public string Country { get; }
 
         /// <summary>
-        /// The locale of the current culture, e.g. en_GB.
+        /// The locale of the current culture, e.g. en_GB; the invariant culture of a host with the C
+        /// locale is en_US, as Java reads that locale.
         /// </summary>
         public static Locale Default
         {
             get
             {
                 CultureInfo culture = CultureInfo.CurrentCulture;
+                if (culture.Name.Length == 0)
+                {
+                    return new Locale("en", "US");
+                }
                 string country = "";
-                if (!culture.IsNeutralCulture && culture.Name.Length > 0)
+                if (!culture.IsNeutralCulture)
                 {
                     country = new RegionInfo(culture.Name).TwoLetterISORegionName;
                 }
