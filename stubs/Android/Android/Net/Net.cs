@@ -1,0 +1,118 @@
+// Stand-in for Android.Net.Uri and ConnectivityManager: uris parsed with System.Uri; the device is online.
+using System;
+
+namespace Android.Net
+{
+    /// <summary>
+    /// A uri: scheme, host, path and query of its text; a file uri's path is the file's.
+    /// </summary>
+    public class Uri : Java.Lang.Object
+    {
+        readonly string text;
+        readonly System.Uri parsed;
+
+        Uri(string text)
+        {
+            this.text = text;
+            System.Uri.TryCreate(text, UriKind.Absolute, out parsed);
+        }
+
+        public static Uri Parse(string uriString)
+        {
+            return new Uri(uriString);
+        }
+
+        public static Uri FromFile(Java.IO.File file)
+        {
+            return new Uri(new System.Uri(System.IO.Path.GetFullPath(file.Path)).AbsoluteUri);
+        }
+
+        public string Scheme
+        {
+            get { return parsed != null ? parsed.Scheme : null; }
+        }
+
+        public string Host
+        {
+            get { return parsed != null ? parsed.Host : null; }
+        }
+
+        public string Path
+        {
+            get { return parsed != null ? System.Uri.UnescapeDataString(parsed.AbsolutePath) : text; }
+        }
+
+        public string Query
+        {
+            get { return parsed != null && parsed.Query.Length > 0 ? System.Uri.UnescapeDataString(parsed.Query.Substring(1)) : null; }
+        }
+
+        public string LastPathSegment
+        {
+            get
+            {
+                var path = Path.TrimEnd('/');
+                return path.Substring(path.LastIndexOf('/') + 1);
+            }
+        }
+
+        public string GetQueryParameter(string key)
+        {
+            if (parsed == null || parsed.Query.Length < 2)
+            {
+                return null;
+            }
+            foreach (var pair in parsed.Query.Substring(1).Split('&'))
+            {
+                var parts = pair.Split(new[] { '=' }, 2);
+                if (System.Uri.UnescapeDataString(parts[0]) == key)
+                {
+                    return parts.Length > 1 ? System.Uri.UnescapeDataString(parts[1].Replace('+', ' ')) : string.Empty;
+                }
+            }
+            return null;
+        }
+
+        public override string ToString()
+        {
+            return text;
+        }
+
+        public override bool Equals(object obj)
+        {
+            var other = obj as Uri;
+            return other != null && other.text == text;
+        }
+
+        public override int GetHashCode()
+        {
+            return text.GetHashCode();
+        }
+    }
+
+    /// <summary>
+    /// Network state: connected (the device's network is the host's).
+    /// </summary>
+    public class ConnectivityManager : Java.Lang.Object
+    {
+        public const string ConnectivityAction = "android.net.conn.CONNECTIVITY_CHANGE";
+
+        public NetworkInfo ActiveNetworkInfo
+        {
+            get { return new NetworkInfo(); }
+        }
+    }
+
+    public class NetworkInfo : Java.Lang.Object
+    {
+        public bool IsConnected
+        {
+            get { return true; }
+        }
+
+        public bool IsConnectedOrConnecting
+        {
+            get { return true; }
+        }
+    }
+}
