@@ -277,6 +277,37 @@ namespace Android.StandIn
             activity.PerformDestroy();
         }
 
+        internal static void Recreate(Activity activity)
+        {
+            Looper.MainLooper.Enqueue(() =>
+            {
+                int index = Activities.IndexOf(activity);
+                if (index < 0)
+                {
+                    return;
+                }
+                bool wasResumed = activity.IsResumed;
+                if (wasResumed)
+                {
+                    activity.PerformPause();
+                }
+                activity.PerformStop();
+                activity.PerformDestroy();
+                var created = (Activity)Activator.CreateInstance(activity.GetType(), true);
+                created.Intent = activity.Intent;
+                created.ResultTo = activity.ResultTo;
+                created.RequestCode = activity.RequestCode;
+                created.NoHistory = activity.NoHistory;
+                Activities[index] = created;
+                created.PerformCreate();
+                if (!wasResumed && created.IsResumed)
+                {
+                    created.PerformPause();
+                    created.PerformStop();
+                }
+            }, 0);
+        }
+
         static void Destroy(Activity activity)
         {
             if (activity.IsResumed)

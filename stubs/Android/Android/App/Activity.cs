@@ -148,6 +148,14 @@ namespace Android.App
             }
         }
 
+        /// <summary>
+        /// Makes the activity anew (as a configuration change does): a new instance with the same intent takes its place.
+        /// </summary>
+        public void Recreate()
+        {
+            Device.Recreate(this);
+        }
+
         public void OverridePendingTransition(int enterAnim, int exitAnim)
         {
         }
@@ -238,9 +246,14 @@ namespace Android.App
             return false;
         }
 
+        internal virtual Menu NewMenu()
+        {
+            return new Menu(this);
+        }
+
         void CreateOptionsMenu()
         {
-            var menu = new Menu(this);
+            var menu = NewMenu();
             OnCreateOptionsMenu(menu);
             OnPrepareOptionsMenu(menu);
             optionsMenu = menu;

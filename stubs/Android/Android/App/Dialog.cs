@@ -169,6 +169,8 @@ namespace Android.App
     /// </summary>
     public class AlertDialog : Dialog
     {
+        public const int ThemeHoloLight = 3;
+
         readonly Dictionary<int, Button> buttons = new Dictionary<int, Button>();
 
         protected AlertDialog(Context context)

@@ -44,6 +44,11 @@ namespace Android.App
     /// </summary>
     public class TimePickerDialog : AlertDialog
     {
+        public TimePickerDialog(Context context, int themeResId, IOnTimeSetListener listener, int hourOfDay, int minute, bool is24HourView)
+            : this(context, listener, hourOfDay, minute, is24HourView)
+        {
+        }
+
         public TimePickerDialog(Context context, IOnTimeSetListener listener, int hourOfDay, int minute, bool is24HourView)
             : base(context)
         {

@@ -9,7 +9,7 @@ namespace Android.Graphics
     /// </summary>
     public struct Color : IEquatable<Color>
     {
-        readonly int argb;
+        int argb;
 
         public Color(int argb)
         {
@@ -31,10 +31,15 @@ namespace Android.Graphics
         {
         }
 
-        public byte A { get { return (byte)(argb >> 24); } }
-        public byte R { get { return (byte)(argb >> 16); } }
-        public byte G { get { return (byte)(argb >> 8); } }
-        public byte B { get { return (byte)argb; } }
+        public byte A { get { return (byte)(argb >> 24); } set { argb = (argb & 0x00ffffff) | (value << 24); } }
+        public byte R { get { return (byte)(argb >> 16); } set { argb = (int)((argb & 0xff00ffff) | ((uint)value << 16)); } }
+        public byte G { get { return (byte)(argb >> 8); } set { argb = (int)((argb & 0xffff00ff) | ((uint)value << 8)); } }
+        public byte B { get { return (byte)argb; } set { argb = (int)((argb & 0xffffff00) | value); } }
+
+        public static implicit operator int(Color color)
+        {
+            return color.argb;
+        }
 
         public static Color Transparent { get { return new Color(0); } }
         public static Color Black { get { return new Color(0, 0, 0); } }

@@ -6,8 +6,17 @@ namespace Android.Net
     /// <summary>
     /// A uri: scheme, host, path and query of its text; a file uri's path is the file's.
     /// </summary>
-    public class Uri : Java.Lang.Object
+    public class Uri : Java.Lang.Object, Android.OS.IParcelable
     {
+        public int DescribeContents()
+        {
+            return 0;
+        }
+
+        public void WriteToParcel(Android.OS.Parcel dest, Android.OS.ParcelableWriteFlags flags)
+        {
+        }
+
         readonly string text;
         readonly System.Uri parsed;
 

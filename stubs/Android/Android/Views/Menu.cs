@@ -110,9 +110,15 @@ namespace Android.Views
 
         public IMenuItem Add(int groupId, int itemId, int order, string title)
         {
-            var item = new MenuItem(this, groupId, itemId) { Title = title };
+            var item = NewItem(groupId, itemId);
+            item.Title = title;
             Items.Add(item);
             return item;
+        }
+
+        internal virtual MenuItem NewItem(int groupId, int itemId)
+        {
+            return new MenuItem(this, groupId, itemId);
         }
 
         public void RemoveItem(int id)
@@ -150,7 +156,7 @@ namespace Android.Views
     {
         readonly Menu menu;
 
-        internal MenuItem(Menu menu, int groupId, int itemId)
+        protected internal MenuItem(Menu menu, int groupId, int itemId)
         {
             this.menu = menu;
             GroupId = groupId;

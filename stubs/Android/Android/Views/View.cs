@@ -400,6 +400,10 @@ namespace Android.Views
             return new ViewPropertyAnimator(this);
         }
 
+        public void ClearAnimation()
+        {
+        }
+
         public virtual void Invalidate()
         {
         }

@@ -293,6 +293,8 @@ namespace Android.Widget
 
         public int Max { get; set; } = 100;
 
+        public Drawable IndeterminateDrawable { get; set; } = new ColorDrawable(Color.Black);
+
         public bool Indeterminate { get; set; }
     }
 
@@ -406,9 +408,21 @@ namespace Android.Widget
             Duration = duration;
         }
 
+        public Toast(Context context)
+        {
+        }
+
         public string Text { get; private set; }
 
-        public ToastLength Duration { get; private set; }
+        public ToastLength Duration { get; set; }
+
+        /// <summary>A custom view; its first text view's text is the toast's.</summary>
+        public View View { get; set; }
+
+        public void SetText(string text)
+        {
+            Text = text;
+        }
 
         public static Toast MakeText(Context context, string text, ToastLength duration)
         {
@@ -431,10 +445,51 @@ namespace Android.Widget
 
         public void Show()
         {
+            var text = View == null ? null : View.FindViewWith(v => v is TextView) as TextView;
             lock (Device.Toasts)
             {
-                Device.Toasts.Add(Text);
+                Device.Toasts.Add(text != null ? text.Text : Text);
             }
+        }
+    }
+}
+
+namespace Android.Widget
+{
+    /// <summary>
+    /// A floating view (e.g. a progress message): shown, it stands on the window stack as a window the back
+    /// key does not close.
+    /// </summary>
+    public class PopupWindow : Java.Lang.Object
+    {
+        readonly Android.App.Dialog window;
+
+        public PopupWindow(View contentView, int width, int height, bool focusable)
+        {
+            ContentView = contentView;
+            window = new Android.App.Dialog(contentView.Context);
+            window.SetCancelable(focusable);
+        }
+
+        public View ContentView { get; private set; }
+
+        public bool IsShowing
+        {
+            get { return window.IsShowing; }
+        }
+
+        public void ShowAtLocation(View parent, GravityFlags gravity, int x, int y)
+        {
+            if (ContentView.Parent == null)
+            {
+                window.SetContentView(ContentView);
+            }
+            window.Show();
+        }
+
+        public void Dismiss()
+        {
+            window.Dismiss();
         }
     }
 }

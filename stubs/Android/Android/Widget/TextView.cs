@@ -72,7 +72,9 @@ namespace Android.Widget
 
         public float TextSize { get; set; } = 14;
 
-        public Typeface Typeface { get; private set; }
+        public Typeface Typeface { get; set; }
+
+        public Android.Text.Util.MatchOptions AutoLinkMask { get; set; }
 
         public TypefaceStyle TypefaceStyle { get; private set; }
 
@@ -126,6 +128,11 @@ namespace Android.Widget
             CurrentTextColor = color;
         }
 
+        public void SetTextColor(Android.Content.Res.ColorStateList colors)
+        {
+            CurrentTextColor = new Color(colors.DefaultColor);
+        }
+
         public void SetTextSize(ComplexUnitType unit, float size)
         {
             TextSize = size;
@@ -140,6 +147,11 @@ namespace Android.Widget
         public void SetTypeface(Typeface typeface)
         {
             Typeface = typeface;
+        }
+
+        public void SetSingleLine()
+        {
+            SingleLine = true;
         }
 
         public void SetSingleLine(bool singleLine)

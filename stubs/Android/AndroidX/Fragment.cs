@@ -1,0 +1,538 @@
+// Stand-in for AndroidX.Fragment.App (Fragment, DialogFragment, FragmentActivity, FragmentManager, FragmentPagerAdapter)
+// and AndroidX.AppCompat.App (AppCompatActivity, ActionBar): fragments attached to an activity and run through their lifecycle.
+using System;
+using System.Collections.Generic;
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Views;
+
+namespace AndroidX.Fragment.App
+{
+    /// <summary>
+    /// A part of a page: attached to an activity by its manager, it makes its view in OnCreateView.
+    /// </summary>
+    public class Fragment : Java.Lang.Object
+    {
+        public Fragment()
+        {
+        }
+
+        public Fragment(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer)
+            : base(javaReference, transfer)
+        {
+        }
+
+        public Bundle Arguments { get; set; }
+
+        public string Tag { get; internal set; }
+
+        public bool RetainInstance { get; set; }
+
+        public bool IsAdded { get; internal set; }
+
+        public bool IsResumed { get; internal set; }
+
+        public FragmentManager FragmentManager { get; internal set; }
+
+        public FragmentActivity Activity { get; internal set; }
+
+        public Context Context
+        {
+            get { return Activity; }
+        }
+
+        public View View { get; internal set; }
+
+        public Android.Content.Res.Resources Resources
+        {
+            get { return Activity.Resources; }
+        }
+
+        FragmentManager childFragmentManager;
+
+        public FragmentManager ChildFragmentManager
+        {
+            get { return childFragmentManager ?? (childFragmentManager = new FragmentManager(Activity)); }
+        }
+
+        public LayoutInflater LayoutInflater
+        {
+            get { return new LayoutInflater(Activity); }
+        }
+
+        public FragmentActivity RequireActivity()
+        {
+            return Activity;
+        }
+
+        public Context RequireContext()
+        {
+            return Activity;
+        }
+
+        public string GetString(int resId)
+        {
+            return Resources.GetString(resId);
+        }
+
+        public virtual void OnAttach(Context context)
+        {
+        }
+
+        public virtual void OnCreate(Bundle savedInstanceState)
+        {
+        }
+
+        public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            return null;
+        }
+
+        public virtual void OnViewCreated(View view, Bundle savedInstanceState)
+        {
+        }
+
+        public virtual void OnStart()
+        {
+        }
+
+        public virtual void OnResume()
+        {
+        }
+
+        public virtual void OnPause()
+        {
+        }
+
+        public virtual void OnStop()
+        {
+        }
+
+        public virtual void OnDestroyView()
+        {
+        }
+
+        public virtual void OnDestroy()
+        {
+        }
+
+        public virtual void OnDetach()
+        {
+        }
+
+        public virtual void OnSaveInstanceState(Bundle outState)
+        {
+        }
+
+        /// <summary>
+        /// Attaches, creates and resumes the fragment in the manager's activity; its view goes into the container if one is given.
+        /// </summary>
+        internal virtual void Attach(FragmentManager manager, ViewGroup container, string tag)
+        {
+            FragmentManager = manager;
+            Activity = manager.Activity;
+            Tag = tag;
+            IsAdded = true;
+            manager.Added.Add(this);
+            OnAttach(Activity);
+            OnCreate(null);
+            View = OnCreateView(new LayoutInflater(Activity), container, null);
+            if (View != null)
+            {
+                OnViewCreated(View, null);
+                container?.AddView(View);
+            }
+            OnStart();
+            OnResume();
+            IsResumed = true;
+        }
+
+        internal virtual void Detach()
+        {
+            if (!IsAdded)
+            {
+                return;
+            }
+            IsResumed = false;
+            OnPause();
+            OnStop();
+            if (View != null && View.Parent is ViewGroup)
+            {
+                ((ViewGroup)View.Parent).RemoveView(View);
+            }
+            OnDestroyView();
+            OnDestroy();
+            OnDetach();
+            IsAdded = false;
+            FragmentManager.Added.Remove(this);
+        }
+    }
+
+    /// <summary>
+    /// A fragment shown as a dialog: Show attaches it and shows the dialog OnCreateDialog makes (with the view of
+    /// OnCreateView as its content, if any); Dismiss closes it; the back key cancels it.
+    /// </summary>
+    public class DialogFragment : Fragment, IDialogInterfaceOnCancelListener
+    {
+        public const int StyleNormal = 0;
+        public const int StyleNoTitle = 1;
+        public const int StyleNoFrame = 2;
+
+        public DialogFragment()
+        {
+        }
+
+        public DialogFragment(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer)
+            : base(javaReference, transfer)
+        {
+        }
+
+        public Dialog Dialog { get; private set; }
+
+        public bool Cancelable { get; set; } = true;
+
+        public bool ShowsDialog { get; set; } = true;
+
+        public int Style { get; private set; }
+
+        public int Theme { get; private set; }
+
+        public void SetStyle(int style, int theme)
+        {
+            Style = style;
+            Theme = theme;
+        }
+
+        public virtual Dialog OnCreateDialog(Bundle savedInstanceState)
+        {
+            return new Dialog(Activity);
+        }
+
+        public virtual void OnCancel(IDialogInterface dialog)
+        {
+        }
+
+        public virtual void OnDismiss(IDialogInterface dialog)
+        {
+        }
+
+        void IDialogInterfaceOnCancelListener.OnCancel(IDialogInterface dialog)
+        {
+            OnCancel(dialog);
+        }
+
+        public void Show(FragmentManager manager, string tag)
+        {
+            Attach(manager, null, tag);
+        }
+
+        internal override void Attach(FragmentManager manager, ViewGroup container, string tag)
+        {
+            FragmentManager = manager;
+            Activity = manager.Activity;
+            Tag = tag;
+            IsAdded = true;
+            manager.Added.Add(this);
+            OnAttach(Activity);
+            OnCreate(null);
+            Dialog = OnCreateDialog(null);
+            View = OnCreateView(new LayoutInflater(Activity), null, null);
+            if (View != null)
+            {
+                OnViewCreated(View, null);
+                Dialog.SetContentView(View);
+            }
+            Dialog.SetCancelable(Cancelable);
+            Dialog.SetOnCancelListener(this);
+            Dialog.DismissEvent += Dialog_DismissEvent;
+            Dialog.Show();
+            OnStart();
+            OnResume();
+            IsResumed = true;
+        }
+
+        void Dialog_DismissEvent(object sender, EventArgs e)
+        {
+            Dialog.DismissEvent -= Dialog_DismissEvent;
+            OnDismiss(Dialog);
+            Detach();
+        }
+
+        public void Dismiss()
+        {
+            if (Dialog != null && Dialog.IsShowing)
+            {
+                Dialog.Dismiss();
+            }
+            else
+            {
+                Detach();
+            }
+        }
+
+        public void DismissAllowingStateLoss()
+        {
+            Dismiss();
+        }
+    }
+
+    /// <summary>
+    /// Keeps the fragments added to an activity.
+    /// </summary>
+    public class FragmentManager : Java.Lang.Object
+    {
+        internal readonly List<Fragment> Added = new List<Fragment>();
+
+        protected internal FragmentManager(FragmentActivity activity)
+        {
+            Activity = activity;
+        }
+
+        internal FragmentActivity Activity { get; private set; }
+
+        public IList<Fragment> Fragments
+        {
+            get { return Added.AsReadOnly(); }
+        }
+
+        public Fragment FindFragmentByTag(string tag)
+        {
+            return Added.FindLast(f => f.Tag == tag);
+        }
+
+        public FragmentTransaction BeginTransaction()
+        {
+            return new FragmentTransaction(this);
+        }
+
+        public bool ExecutePendingTransactions()
+        {
+            return false;
+        }
+    }
+
+    /// <summary>
+    /// Adds, replaces and removes fragments; done at once on Commit.
+    /// </summary>
+    public class FragmentTransaction : Java.Lang.Object
+    {
+        readonly FragmentManager manager;
+        readonly List<Action> steps = new List<Action>();
+
+        internal FragmentTransaction(FragmentManager manager)
+        {
+            this.manager = manager;
+        }
+
+        public FragmentTransaction Add(int containerViewId, Fragment fragment, string tag)
+        {
+            steps.Add(() => fragment.Attach(manager, manager.Activity.FindViewById<ViewGroup>(containerViewId), tag));
+            return this;
+        }
+
+        public FragmentTransaction Replace(int containerViewId, Fragment fragment)
+        {
+            steps.Add(() =>
+            {
+                var container = manager.Activity.FindViewById<ViewGroup>(containerViewId);
+                foreach (var old in manager.Added.ToArray())
+                {
+                    if (old.View != null && old.View.Parent == container)
+                    {
+                        old.Detach();
+                    }
+                }
+                fragment.Attach(manager, container, null);
+            });
+            return this;
+        }
+
+        public FragmentTransaction Remove(Fragment fragment)
+        {
+            steps.Add(fragment.Detach);
+            return this;
+        }
+
+        public int Commit()
+        {
+            foreach (var step in steps)
+            {
+                step();
+            }
+            return 0;
+        }
+
+        public int CommitAllowingStateLoss()
+        {
+            return Commit();
+        }
+    }
+
+    /// <summary>
+    /// An activity that holds fragments; its fragments follow its pause and stop.
+    /// </summary>
+    public class FragmentActivity : Activity
+    {
+        FragmentManager fragmentManager;
+
+        public FragmentManager SupportFragmentManager
+        {
+            get { return fragmentManager ?? (fragmentManager = NewFragmentManager()); }
+        }
+
+        internal virtual FragmentManager NewFragmentManager()
+        {
+            return new FragmentManager(this);
+        }
+    }
+
+    /// <summary>
+    /// Pages of fragments for a view pager: the pager asks for a page's fragment, which is attached with its view in the pager.
+    /// </summary>
+    public abstract class FragmentPagerAdapter : AndroidX.ViewPager.Widget.PagerAdapter
+    {
+        readonly FragmentManager manager;
+
+        public const int BehaviorSetUserVisibleHint = 0;
+        public const int BehaviorResumeOnlyCurrentFragment = 1;
+
+        protected FragmentPagerAdapter(FragmentManager fm)
+        {
+            manager = fm;
+        }
+
+        protected FragmentPagerAdapter(FragmentManager fm, int behavior)
+            : this(fm)
+        {
+        }
+
+        public abstract Fragment GetItem(int position);
+
+        public override Java.Lang.Object InstantiateItem(ViewGroup container, int position)
+        {
+            var fragment = GetItem(position);
+            fragment.Attach(manager, container, "android:switcher:" + container.Id + ":" + position);
+            return fragment;
+        }
+
+        public override void DestroyItem(ViewGroup container, int position, Java.Lang.Object item)
+        {
+            ((Fragment)item).Detach();
+        }
+    }
+}
+
+namespace AndroidX.AppCompat.App
+{
+    /// <summary>
+    /// The bar at the top of a page: its title and home button.
+    /// </summary>
+    public class ActionBar : Java.Lang.Object
+    {
+        public string Title { get; set; }
+
+        public string Subtitle { get; set; }
+
+        public bool IsShowing { get; private set; } = true;
+
+        public bool DisplayHomeAsUpEnabled { get; private set; }
+
+        public bool DisplayShowTitleEnabled { get; private set; } = true;
+
+        public float Elevation { get; set; }
+
+        public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp)
+        {
+            DisplayHomeAsUpEnabled = showHomeAsUp;
+        }
+
+        public void SetDisplayShowTitleEnabled(bool showTitle)
+        {
+            DisplayShowTitleEnabled = showTitle;
+        }
+
+        public void SetHomeButtonEnabled(bool enabled)
+        {
+        }
+
+        public void SetHomeAsUpIndicator(int resId)
+        {
+        }
+
+        public void SetHomeAsUpIndicator(Android.Graphics.Drawables.Drawable indicator)
+        {
+        }
+
+        public void Show()
+        {
+            IsShowing = true;
+        }
+
+        public void Hide()
+        {
+            IsShowing = false;
+        }
+    }
+
+    /// <summary>
+    /// An activity with an action bar, made from the toolbar the page sets.
+    /// </summary>
+    public class AppCompatActivity : AndroidX.Fragment.App.FragmentActivity
+    {
+        ActionBar actionBar;
+
+        public ActionBar SupportActionBar
+        {
+            get { return actionBar; }
+        }
+
+        public AndroidX.AppCompat.Widget.Toolbar Toolbar { get; private set; }
+
+        public void SetSupportActionBar(AndroidX.AppCompat.Widget.Toolbar toolbar)
+        {
+            Toolbar = toolbar;
+            actionBar = toolbar == null ? null : toolbar.ActionBar;
+        }
+
+        public override string Title
+        {
+            get { return actionBar != null ? actionBar.Title : base.Title; }
+            set
+            {
+                base.Title = value;
+                if (actionBar != null)
+                {
+                    actionBar.Title = value;
+                }
+            }
+        }
+    }
+}
+
+namespace AndroidX.AppCompat.Widget
+{
+    /// <summary>
+    /// A page's toolbar: it carries the action bar's title.
+    /// </summary>
+    public class Toolbar : Android.Views.ViewGroup
+    {
+        public Toolbar(Context context)
+            : base(context)
+        {
+        }
+
+        public Toolbar(Context context, Android.Util.IAttributeSet attrs)
+            : base(context, attrs)
+        {
+        }
+
+        internal AndroidX.AppCompat.App.ActionBar ActionBar { get; } = new AndroidX.AppCompat.App.ActionBar();
+
+        public string Title
+        {
+            get { return ActionBar.Title; }
+            set { ActionBar.Title = value; }
+        }
+    }
+}

@@ -1,0 +1,329 @@
+// Stand-in for AndroidX.RecyclerView.Widget (RecyclerView with its Adapter, ViewHolder and LayoutManager,
+// LinearLayoutManager, ItemTouchHelper) and AndroidX.ViewPager.Widget (ViewPager, PagerAdapter): rows and pages made on request.
+using System;
+using Android.Content;
+using Android.Util;
+using Android.Views;
+
+namespace AndroidX.RecyclerView.Widget
+{
+    /// <summary>
+    /// A list of an adapter's rows; GetRowView makes (creates and binds) the holder of a position on request.
+    /// </summary>
+    public class RecyclerView : ViewGroup
+    {
+        Adapter adapter;
+        LayoutManager layoutManager;
+
+        public RecyclerView(Context context)
+            : base(context)
+        {
+        }
+
+        public RecyclerView(Context context, IAttributeSet attrs)
+            : base(context, attrs)
+        {
+        }
+
+        public RecyclerView(Context context, IAttributeSet attrs, int defStyleAttr)
+            : base(context, attrs)
+        {
+        }
+
+        public bool HasFixedSize { get; set; }
+
+        public Adapter GetAdapter()
+        {
+            return adapter;
+        }
+
+        public void SetAdapter(Adapter adapter)
+        {
+            this.adapter = adapter;
+        }
+
+        public LayoutManager GetLayoutManager()
+        {
+            return layoutManager;
+        }
+
+        public void SetLayoutManager(LayoutManager layout)
+        {
+            layoutManager = layout;
+        }
+
+        public void SetHasFixedSize(bool hasFixedSize)
+        {
+            HasFixedSize = hasFixedSize;
+        }
+
+        public void ScrollToPosition(int position)
+        {
+        }
+
+        public void SmoothScrollToPosition(int position)
+        {
+        }
+
+        /// <summary>
+        /// The holder of a row: created for its view type and bound to the position.
+        /// </summary>
+        public ViewHolder GetRowHolder(int position)
+        {
+            var holder = adapter.OnCreateViewHolder(this, adapter.GetItemViewType(position));
+            holder.Position = position;
+            adapter.OnBindViewHolder(holder, position);
+            return holder;
+        }
+
+        public abstract class Adapter : Java.Lang.Object
+        {
+            protected Adapter()
+            {
+            }
+
+            protected Adapter(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer)
+                : base(javaReference, transfer)
+            {
+            }
+
+            public abstract int ItemCount { get; }
+
+            public abstract ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType);
+
+            public abstract void OnBindViewHolder(ViewHolder holder, int position);
+
+            public virtual int GetItemViewType(int position)
+            {
+                return 0;
+            }
+
+            public virtual long GetItemId(int position)
+            {
+                return -1;
+            }
+
+            public void NotifyDataSetChanged() { }
+            public void NotifyItemChanged(int position) { }
+            public void NotifyItemInserted(int position) { }
+            public void NotifyItemRemoved(int position) { }
+            public void NotifyItemMoved(int fromPosition, int toPosition) { }
+            public void NotifyItemRangeChanged(int positionStart, int itemCount) { }
+        }
+
+        public abstract class ViewHolder : Java.Lang.Object
+        {
+            protected ViewHolder(View itemView)
+            {
+                ItemView = itemView;
+            }
+
+            public View ItemView { get; private set; }
+
+            internal int Position { get; set; } = -1;
+
+            public int AdapterPosition
+            {
+                get { return Position; }
+            }
+
+            public int LayoutPosition
+            {
+                get { return Position; }
+            }
+
+            public int BindingAdapterPosition
+            {
+                get { return Position; }
+            }
+        }
+
+        public abstract class LayoutManager : Java.Lang.Object
+        {
+            public virtual void ScrollToPosition(int position)
+            {
+            }
+        }
+    }
+
+    public class LinearLayoutManager : RecyclerView.LayoutManager
+    {
+        public const int Horizontal = 0;
+        public const int Vertical = 1;
+
+        public LinearLayoutManager(Context context)
+        {
+        }
+
+        public LinearLayoutManager(Context context, int orientation, bool reverseLayout)
+        {
+            Orientation = orientation;
+        }
+
+        public int Orientation { get; set; } = Vertical;
+
+        public int FindFirstVisibleItemPosition()
+        {
+            return 0;
+        }
+
+        public void ScrollToPositionWithOffset(int position, int offset)
+        {
+        }
+    }
+}
+
+namespace AndroidX.ViewPager.Widget
+{
+    /// <summary>
+    /// Pages for a view pager.
+    /// </summary>
+    public abstract class PagerAdapter : Java.Lang.Object
+    {
+        public abstract int Count { get; }
+
+        public virtual Java.Lang.Object InstantiateItem(ViewGroup container, int position)
+        {
+            throw new NotSupportedException("InstantiateItem");
+        }
+
+        public virtual void DestroyItem(ViewGroup container, int position, Java.Lang.Object item)
+        {
+        }
+
+        public virtual Java.Lang.ICharSequence GetPageTitleFormatted(int position)
+        {
+            return null;
+        }
+
+        public string GetPageTitle(int position)
+        {
+            var title = GetPageTitleFormatted(position);
+            return title == null ? null : title.ToString();
+        }
+
+        public virtual bool IsViewFromObject(View view, Java.Lang.Object item)
+        {
+            return false;
+        }
+
+        public virtual int GetItemPosition(Java.Lang.Object item)
+        {
+            return -1;
+        }
+
+        public void NotifyDataSetChanged()
+        {
+        }
+    }
+
+    /// <summary>
+    /// Shows one page of its adapter at a time: the current page is instantiated when shown, the one shown
+    /// before it is destroyed; a change raises PageSelected.
+    /// </summary>
+    public class ViewPager : ViewGroup
+    {
+        public const int ScrollStateIdle = 0;
+        public const int ScrollStateDragging = 1;
+        public const int ScrollStateSettling = 2;
+
+        PagerAdapter adapter;
+        int currentItem;
+        Java.Lang.Object currentObject;
+
+        public ViewPager(Context context)
+            : base(context)
+        {
+        }
+
+        public ViewPager(Context context, IAttributeSet attrs)
+            : base(context, attrs)
+        {
+        }
+
+        public event EventHandler<PageSelectedEventArgs> PageSelected;
+
+        public event EventHandler<PageScrollStateChangedEventArgs> PageScrollStateChanged;
+
+        public int OffscreenPageLimit { get; set; } = 1;
+
+        public PagerAdapter Adapter
+        {
+            get { return adapter; }
+            set
+            {
+                DestroyCurrent();
+                adapter = value;
+                currentItem = 0;
+                ShowCurrent();
+            }
+        }
+
+        public int CurrentItem
+        {
+            get { return currentItem; }
+            set { SetCurrentItem(value, true); }
+        }
+
+        /// <summary>The object (e.g. fragment) of the page shown.</summary>
+        public Java.Lang.Object CurrentObject
+        {
+            get { return currentObject; }
+        }
+
+        public void SetCurrentItem(int item, bool smoothScroll)
+        {
+            if (adapter == null || item < 0 || item >= adapter.Count)
+            {
+                return;
+            }
+            bool changed = item != currentItem || currentObject == null;
+            if (changed)
+            {
+                PageScrollStateChanged?.Invoke(this, new PageScrollStateChangedEventArgs(ScrollStateSettling));
+                DestroyCurrent();
+                currentItem = item;
+                ShowCurrent();
+                PageSelected?.Invoke(this, new PageSelectedEventArgs(item));
+                PageScrollStateChanged?.Invoke(this, new PageScrollStateChangedEventArgs(ScrollStateIdle));
+            }
+        }
+
+        void ShowCurrent()
+        {
+            if (adapter != null && adapter.Count > 0)
+            {
+                currentObject = adapter.InstantiateItem(this, currentItem);
+            }
+        }
+
+        void DestroyCurrent()
+        {
+            if (adapter != null && currentObject != null)
+            {
+                adapter.DestroyItem(this, currentItem, currentObject);
+            }
+            currentObject = null;
+        }
+
+        public class PageSelectedEventArgs : EventArgs
+        {
+            public PageSelectedEventArgs(int position)
+            {
+                Position = position;
+            }
+
+            public int Position { get; private set; }
+        }
+
+        public class PageScrollStateChangedEventArgs : EventArgs
+        {
+            public PageScrollStateChangedEventArgs(int state)
+            {
+                State = state;
+            }
+
+            public int State { get; private set; }
+        }
+    }
+}

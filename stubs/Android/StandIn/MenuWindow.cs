@@ -1,0 +1,34 @@
+// Stand-in for a popup menu's window on the device: the menu shown over the page, whose item the host picks.
+using System;
+using Android.App;
+using Android.Views;
+
+namespace Android.StandIn
+{
+    /// <summary>
+    /// A shown popup menu on the window stack; picking an item closes it and tells the menu's owner.
+    /// </summary>
+    public sealed class MenuWindow : Dialog
+    {
+        readonly Action<IMenuItem> picked;
+
+        internal MenuWindow(Android.Content.Context context, Menu menu, Action<IMenuItem> picked)
+            : base(context)
+        {
+            Menu = menu;
+            this.picked = picked;
+        }
+
+        public Menu Menu { get; private set; }
+
+        /// <summary>
+        /// Picks the item with the id.
+        /// </summary>
+        public void Pick(int itemId)
+        {
+            var item = Menu.FindItem(itemId);
+            Dismiss();
+            picked?.Invoke(item);
+        }
+    }
+}
