@@ -529,6 +529,13 @@ namespace AndroidX.AppCompat.Widget
 
         internal AndroidX.AppCompat.App.ActionBar ActionBar { get; } = new AndroidX.AppCompat.App.ActionBar();
 
+        public Android.Graphics.Color TitleTextColor { get; private set; }
+
+        public void SetTitleTextColor(Android.Graphics.Color color)
+        {
+            TitleTextColor = color;
+        }
+
         public string Title
         {
             get { return ActionBar.Title; }

@@ -70,7 +70,9 @@ namespace AndroidX.RecyclerView.Widget
         /// </summary>
         public ViewHolder GetRowHolder(int position)
         {
-            var holder = adapter.OnCreateViewHolder(this, adapter.GetItemViewType(position));
+            int viewType = adapter.GetItemViewType(position);
+            var holder = adapter.OnCreateViewHolder(this, viewType);
+            holder.ItemViewType = viewType;
             holder.Position = position;
             adapter.OnBindViewHolder(holder, position);
             return holder;
@@ -121,6 +123,8 @@ namespace AndroidX.RecyclerView.Widget
             public View ItemView { get; private set; }
 
             internal int Position { get; set; } = -1;
+
+            public int ItemViewType { get; internal set; }
 
             public int AdapterPosition
             {

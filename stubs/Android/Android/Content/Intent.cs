@@ -185,11 +185,16 @@ namespace Android.Content
 
         public ClipData(string label, string[] mimeTypes, Item item)
         {
-            Label = label;
+            Description = new ClipDescription(label, mimeTypes);
             items.Add(item);
         }
 
-        public string Label { get; private set; }
+        public string Label
+        {
+            get { return Description.Label; }
+        }
+
+        public ClipDescription Description { get; private set; }
 
         public int ItemCount
         {
@@ -209,6 +214,11 @@ namespace Android.Content
         public static ClipData NewPlainText(string label, string text)
         {
             return new ClipData(label, new[] { "text/plain" }, new Item(text));
+        }
+
+        public static ClipData NewUri(ContentResolver resolver, string label, Android.Net.Uri uri)
+        {
+            return new ClipData(label, new[] { resolver.GetType(uri) ?? "text/uri-list" }, new Item(uri));
         }
 
         public static ClipData NewRawUri(string label, Android.Net.Uri uri)
@@ -245,11 +255,37 @@ namespace Android.Content
     }
 
     /// <summary>
+    /// The label and mime types of clip data.
+    /// </summary>
+    public class ClipDescription : Java.Lang.Object
+    {
+        readonly string[] mimeTypes;
+
+        public ClipDescription(string label, string[] mimeTypes)
+        {
+            Label = label;
+            this.mimeTypes = mimeTypes ?? new string[0];
+        }
+
+        public string Label { get; private set; }
+
+        public bool HasMimeType(string mimeType)
+        {
+            return System.Array.IndexOf(mimeTypes, mimeType) >= 0;
+        }
+    }
+
+    /// <summary>
     /// The device's clipboard.
     /// </summary>
     public class ClipboardManager : Java.Lang.Object
     {
         public ClipData PrimaryClip { get; set; }
+
+        public ClipDescription PrimaryClipDescription
+        {
+            get { return PrimaryClip == null ? null : PrimaryClip.Description; }
+        }
 
         public bool HasPrimaryClip
         {

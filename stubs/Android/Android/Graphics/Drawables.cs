@@ -47,6 +47,11 @@ namespace Android.Graphics.Drawables
             ColorFilter = new PorterDuffColorFilter(color, mode);
         }
 
+        public void ClearColorFilter()
+        {
+            ColorFilter = null;
+        }
+
         public virtual Drawable Mutate()
         {
             return this;

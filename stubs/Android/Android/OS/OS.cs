@@ -5,6 +5,8 @@ namespace Android.OS
 {
     public enum BuildVersionCodes
     {
+        Honeycomb = 11,
+        Kitkat = 19,
         Lollipop = 21,
         LollipopMr1 = 22,
         M = 23,

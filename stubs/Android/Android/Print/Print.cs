@@ -200,6 +200,14 @@ namespace Android.Print
             public int WidthMils { get; private set; }
             public int HeightMils { get; private set; }
 
+            /// <summary>
+            /// The same paper turned: width and height swapped when portrait.
+            /// </summary>
+            public MediaSize AsLandscape()
+            {
+                return WidthMils > HeightMils ? this : new MediaSize(Id, HeightMils, WidthMils);
+            }
+
             public static MediaSize NaLetter { get; } = new MediaSize("NA_LETTER", 8500, 11000);
             public static MediaSize IsoA4 { get; } = new MediaSize("ISO_A4", 8268, 11693);
             public static MediaSize IsoA5 { get; } = new MediaSize("ISO_A5", 5827, 8268);

@@ -344,6 +344,10 @@ namespace Android.Views
         public void Start()
         {
         }
+
+        public void Cancel()
+        {
+        }
     }
 
     /// <summary>

@@ -99,6 +99,11 @@ namespace Android.Views
 
         public bool IsFocused { get; private set; }
 
+        public bool HasFocus
+        {
+            get { return FindFocus() != null; }
+        }
+
         public Java.Lang.Object Tag { get; set; }
 
         public string ContentDescription { get; set; }
@@ -400,6 +405,10 @@ namespace Android.Views
             return new ViewPropertyAnimator(this);
         }
 
+        public void JumpDrawablesToCurrentState()
+        {
+        }
+
         public void ClearAnimation()
         {
         }
@@ -550,5 +559,6 @@ namespace Android.Views
 
     public interface IViewParent
     {
+        void RequestDisallowInterceptTouchEvent(bool disallowIntercept);
     }
 }

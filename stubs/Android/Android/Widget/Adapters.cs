@@ -12,6 +12,7 @@ namespace Android.Widget
     public interface IAdapter : Android.Runtime.IJavaObject
     {
         int Count { get; }
+        bool IsEmpty { get; }
         Java.Lang.Object GetItem(int position);
         long GetItemId(int position);
         View GetView(int position, View convertView, ViewGroup parent);
@@ -141,6 +142,15 @@ namespace Android.Widget
         public override long GetItemId(int position)
         {
             return position;
+        }
+
+        /// <summary>
+        /// The position of the item (compared as text for strings); -1 if absent.
+        /// </summary>
+        public int GetPosition(Java.Lang.Object item)
+        {
+            var text = item == null ? null : item.ToString();
+            return Items.FindIndex(i => Equals(i, item) || (i is string && (string)i == text));
         }
 
         public void SetDropDownViewResource(int resource)
@@ -502,6 +512,8 @@ namespace Android.Widget
         }
 
         public int NumColumns { get; set; } = 1;
+
+        public int ColumnWidth { get; set; }
 
         public void SetNumColumns(int numColumns)
         {
