@@ -39,6 +39,8 @@ namespace Android.App
 
         public bool IsResumed { get; private set; }
 
+        internal bool IsStarted { get; private set; }
+
         public bool IsFinishing { get; private set; }
 
         public bool IsDestroyed { get; private set; }
@@ -267,6 +269,7 @@ namespace Android.App
                 return;
             }
             OnStart();
+            IsStarted = true;
             PerformResume();
             OnAttachedToWindow();
         }
@@ -285,6 +288,7 @@ namespace Android.App
         {
             OnRestart();
             OnStart();
+            IsStarted = true;
             PerformResume();
         }
 
@@ -308,7 +312,11 @@ namespace Android.App
 
         internal void PerformStop()
         {
-            OnStop();
+            if (IsStarted)
+            {
+                IsStarted = false;
+                OnStop();
+            }
         }
 
         internal void PerformDestroy()

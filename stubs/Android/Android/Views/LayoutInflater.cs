@@ -152,8 +152,13 @@ namespace Android.Views
                 IEnumerable<Type> candidates;
                 if (tag.Contains('.'))
                 {
-                    candidates = allViewTypes.Where(t => string.Equals(t.FullName, tag, StringComparison.OrdinalIgnoreCase));
-                    if (!candidates.Any())
+                    candidates = allViewTypes.Where(t => string.Equals(t.FullName, tag, StringComparison.OrdinalIgnoreCase)).ToList();
+                    var exact = candidates.FirstOrDefault();
+                    if (exact != null && exact.Assembly == typeof(View).Assembly)
+                    {
+                        candidates = allViewTypes.Where(t => t.Name == exact.Name && exact.IsAssignableFrom(t)).ToList();
+                    }
+                    else if (exact == null)
                     {
                         var shortName = tag.Substring(tag.LastIndexOf('.') + 1);
                         candidates = allViewTypes.Where(t => t.Name == shortName);
