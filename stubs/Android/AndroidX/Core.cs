@@ -120,21 +120,6 @@ namespace AndroidX.Core.View
                 return 7;
             }
 
-            public static int StatusBars()
-            {
-                return 1;
-            }
-
-            public static int NavigationBars()
-            {
-                return 2;
-            }
-
-            public static int DisplayCutout()
-            {
-                return 128;
-            }
-
             public static int Ime()
             {
                 return 8;
@@ -179,10 +164,6 @@ namespace AndroidX.ExifInterface.Media
     {
         public const string TagOrientation = "Orientation";
         public const int OrientationUndefined = 0;
-        public const int OrientationNormal = 1;
-        public const int OrientationRotate180 = 3;
-        public const int OrientationRotate90 = 6;
-        public const int OrientationRotate270 = 8;
 
         readonly int orientation;
 
@@ -265,7 +246,6 @@ namespace AndroidX.Camera.Core
     public class CameraSelector : Java.Lang.Object
     {
         public static CameraSelector DefaultBackCamera { get; } = new CameraSelector();
-        public static CameraSelector DefaultFrontCamera { get; } = new CameraSelector();
     }
 
     public class ImageCaptureException : Java.Lang.Exception
@@ -325,10 +305,6 @@ namespace AndroidX.Camera.View
         public AndroidX.Camera.Core.CameraSelector CameraSelector { get; set; }
 
         public void BindToLifecycle(Java.Lang.Object lifecycleOwner)
-        {
-        }
-
-        public void Unbind()
         {
         }
 

@@ -61,16 +61,6 @@ namespace AndroidX.Fragment.App
             get { return new LayoutInflater(Activity); }
         }
 
-        public FragmentActivity RequireActivity()
-        {
-            return Activity;
-        }
-
-        public Context RequireContext()
-        {
-            return Activity;
-        }
-
         public string GetString(int resId)
         {
             return Resources.GetString(resId);
@@ -176,8 +166,6 @@ namespace AndroidX.Fragment.App
     public class DialogFragment : Fragment, IDialogInterfaceOnCancelListener
     {
         public const int StyleNormal = 0;
-        public const int StyleNoTitle = 1;
-        public const int StyleNoFrame = 2;
 
         public DialogFragment()
         {
@@ -191,8 +179,6 @@ namespace AndroidX.Fragment.App
         public Dialog Dialog { get; private set; }
 
         public bool Cancelable { get; set; } = true;
-
-        public bool ShowsDialog { get; set; } = true;
 
         public int Style { get; private set; }
 
@@ -271,10 +257,6 @@ namespace AndroidX.Fragment.App
             }
         }
 
-        public void DismissAllowingStateLoss()
-        {
-            Dismiss();
-        }
     }
 
     /// <summary>
@@ -296,77 +278,6 @@ namespace AndroidX.Fragment.App
             get { return Added.AsReadOnly(); }
         }
 
-        public Fragment FindFragmentByTag(string tag)
-        {
-            return Added.FindLast(f => f.Tag == tag);
-        }
-
-        public FragmentTransaction BeginTransaction()
-        {
-            return new FragmentTransaction(this);
-        }
-
-        public bool ExecutePendingTransactions()
-        {
-            return false;
-        }
-    }
-
-    /// <summary>
-    /// Adds, replaces and removes fragments; done at once on Commit.
-    /// </summary>
-    public class FragmentTransaction : Java.Lang.Object
-    {
-        readonly FragmentManager manager;
-        readonly List<Action> steps = new List<Action>();
-
-        internal FragmentTransaction(FragmentManager manager)
-        {
-            this.manager = manager;
-        }
-
-        public FragmentTransaction Add(int containerViewId, Fragment fragment, string tag)
-        {
-            steps.Add(() => fragment.Attach(manager, manager.Activity.FindViewById<ViewGroup>(containerViewId), tag));
-            return this;
-        }
-
-        public FragmentTransaction Replace(int containerViewId, Fragment fragment)
-        {
-            steps.Add(() =>
-            {
-                var container = manager.Activity.FindViewById<ViewGroup>(containerViewId);
-                foreach (var old in manager.Added.ToArray())
-                {
-                    if (old.View != null && old.View.Parent == container)
-                    {
-                        old.Detach();
-                    }
-                }
-                fragment.Attach(manager, container, null);
-            });
-            return this;
-        }
-
-        public FragmentTransaction Remove(Fragment fragment)
-        {
-            steps.Add(fragment.Detach);
-            return this;
-        }
-
-        public int Commit()
-        {
-            foreach (var step in steps)
-            {
-                step();
-            }
-            return 0;
-        }
-
-        public int CommitAllowingStateLoss()
-        {
-            return Commit();
-        }
     }
 
     /// <summary>
@@ -393,9 +304,6 @@ namespace AndroidX.Fragment.App
     public abstract class FragmentPagerAdapter : AndroidX.ViewPager.Widget.PagerAdapter
     {
         readonly FragmentManager manager;
-
-        public const int BehaviorSetUserVisibleHint = 0;
-        public const int BehaviorResumeOnlyCurrentFragment = 1;
 
         protected FragmentPagerAdapter(FragmentManager fm)
         {
@@ -432,8 +340,6 @@ namespace AndroidX.AppCompat.App
     {
         public string Title { get; set; }
 
-        public string Subtitle { get; set; }
-
         public bool IsShowing { get; private set; } = true;
 
         public bool DisplayHomeAsUpEnabled { get; private set; }
@@ -450,10 +356,6 @@ namespace AndroidX.AppCompat.App
         public void SetDisplayShowTitleEnabled(bool showTitle)
         {
             DisplayShowTitleEnabled = showTitle;
-        }
-
-        public void SetHomeButtonEnabled(bool enabled)
-        {
         }
 
         public void SetHomeAsUpIndicator(int resId)

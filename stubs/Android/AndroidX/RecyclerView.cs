@@ -52,11 +52,6 @@ namespace AndroidX.RecyclerView.Widget
             layoutManager = layout;
         }
 
-        public void SetHasFixedSize(bool hasFixedSize)
-        {
-            HasFixedSize = hasFixedSize;
-        }
-
         public void ScrollToPosition(int position)
         {
         }
@@ -110,7 +105,6 @@ namespace AndroidX.RecyclerView.Widget
             public void NotifyItemInserted(int position) { }
             public void NotifyItemRemoved(int position) { }
             public void NotifyItemMoved(int fromPosition, int toPosition) { }
-            public void NotifyItemRangeChanged(int positionStart, int itemCount) { }
         }
 
         public abstract class ViewHolder : Java.Lang.Object
@@ -131,15 +125,6 @@ namespace AndroidX.RecyclerView.Widget
                 get { return Position; }
             }
 
-            public int LayoutPosition
-            {
-                get { return Position; }
-            }
-
-            public int BindingAdapterPosition
-            {
-                get { return Position; }
-            }
         }
 
         public abstract class LayoutManager : Java.Lang.Object
@@ -165,11 +150,6 @@ namespace AndroidX.RecyclerView.Widget
         }
 
         public int Orientation { get; set; } = Vertical;
-
-        public int FindFirstVisibleItemPosition()
-        {
-            return 0;
-        }
 
         public void ScrollToPositionWithOffset(int position, int offset)
         {
@@ -204,16 +184,6 @@ namespace AndroidX.ViewPager.Widget
         {
             var title = GetPageTitleFormatted(position);
             return title == null ? null : title.ToString();
-        }
-
-        public virtual bool IsViewFromObject(View view, Java.Lang.Object item)
-        {
-            return false;
-        }
-
-        public virtual int GetItemPosition(Java.Lang.Object item)
-        {
-            return -1;
         }
 
         public void NotifyDataSetChanged()
@@ -267,12 +237,6 @@ namespace AndroidX.ViewPager.Widget
         {
             get { return currentItem; }
             set { SetCurrentItem(value, true); }
-        }
-
-        /// <summary>The object (e.g. fragment) of the page shown.</summary>
-        public Java.Lang.Object CurrentObject
-        {
-            get { return currentObject; }
         }
 
         public void SetCurrentItem(int item, bool smoothScroll)

@@ -137,11 +137,6 @@ namespace Google.Android.Material.DatePicker
                 return this;
             }
 
-            public Builder SetTitleText(string text)
-            {
-                return this;
-            }
-
             public Builder SetDayViewDecorator(DayViewDecorator decorator)
             {
                 picker.DayViewDecorator = decorator;

@@ -86,12 +86,16 @@ namespace Android.StandIn
         }
 
         /// <summary>
-        /// Creates the app's Application class and runs its OnCreate.
+        /// Makes the calling thread the UI thread (if none is yet), creates the app's Application class and runs its OnCreate.
         /// </summary>
         public static Application StartApplication(Type applicationType)
         {
-            var application = (Application)Activator.CreateInstance(applicationType, true);
-            Application.Current = application;
+            // The first use of the main looper makes the calling thread the UI thread.
+            var uiLooper = Looper.MainLooper;
+            // A Xamarin application class may have only the constructor the runtime calls with a Java handle.
+            var application = applicationType.GetConstructor(Type.EmptyTypes) != null
+                ? (Application)Activator.CreateInstance(applicationType)
+                : (Application)Activator.CreateInstance(applicationType, IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
             application.OnCreate();
             return application;
         }

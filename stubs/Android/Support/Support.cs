@@ -169,10 +169,6 @@ namespace Android.Support.V7.View.Menu
             this.menu = menu;
         }
 
-        public void SetForceShowIcon(bool forceShowIcon)
-        {
-        }
-
         public void Show()
         {
             new MenuWindow(context, menu, menu.Picked).Show();
@@ -289,7 +285,6 @@ namespace Android.Support.V7.Widget.Helper
         public const int Start = 16;
         public const int End = 32;
         public const int ActionStateIdle = 0;
-        public const int ActionStateSwipe = 1;
         public const int ActionStateDrag = 2;
 
         readonly Callback callback;
@@ -303,10 +298,6 @@ namespace Android.Support.V7.Widget.Helper
         public void AttachToRecyclerView(Android.Support.V7.Widget.RecyclerView recyclerView)
         {
             this.recyclerView = recyclerView;
-        }
-
-        public void StartDrag(AndroidX.RecyclerView.Widget.RecyclerView.ViewHolder viewHolder)
-        {
         }
 
         /// <summary>
@@ -473,11 +464,6 @@ namespace Android.Support.Design.Widget
         }
 
         public event EventHandler<TabSelectedEventArgs> TabSelected;
-
-        public int TabCount
-        {
-            get { return tabs.Count; }
-        }
 
         public int SelectedTabPosition { get; private set; }
 

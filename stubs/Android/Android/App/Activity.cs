@@ -162,14 +162,6 @@ namespace Android.App
         {
         }
 
-        public void InvalidateOptionsMenu()
-        {
-            if (optionsMenu != null)
-            {
-                CreateOptionsMenu();
-            }
-        }
-
         public Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter)
         {
             Device.Receivers.Add(Tuple.Create(receiver, filter));

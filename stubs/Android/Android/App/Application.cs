@@ -12,11 +12,13 @@ namespace Android.App
     {
         public Application()
         {
+            Current = this;
         }
 
         public Application(IntPtr javaReference, JniHandleOwnership transfer)
             : base(javaReference, transfer)
         {
+            Current = this;
         }
 
         internal static Application Current { get; set; }

@@ -13,7 +13,6 @@ namespace Android.App
         public bool Exported { get; set; }
         public Android.Content.PM.LaunchMode LaunchMode { get; set; }
         public Android.Content.PM.ScreenOrientation ScreenOrientation { get; set; }
-        public Android.Content.PM.ConfigChanges ConfigurationChanges { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -28,7 +27,6 @@ namespace Android.App
         public string[] Categories { get; set; }
         public string DataMimeType { get; set; }
         public string DataScheme { get; set; }
-        public string DataHost { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]

@@ -79,10 +79,6 @@ namespace Android.App
             Cancelable = flag;
         }
 
-        public void SetCanceledOnTouchOutside(bool cancel)
-        {
-        }
-
         public bool RequestWindowFeature(int featureId)
         {
             return window.RequestFeature((WindowFeatures)featureId);

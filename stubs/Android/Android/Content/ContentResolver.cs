@@ -20,11 +20,6 @@ namespace Android.Content
             return File.OpenRead(FilePath(uri));
         }
 
-        public Stream OpenOutputStream(Android.Net.Uri uri)
-        {
-            return File.Create(FilePath(uri));
-        }
-
         public Android.OS.ParcelFileDescriptor OpenFileDescriptor(Android.Net.Uri uri, string mode)
         {
             return new Android.OS.ParcelFileDescriptor(new Java.IO.FileDescriptor(FilePath(uri)));

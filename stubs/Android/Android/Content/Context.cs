@@ -64,16 +64,6 @@ namespace Android.Content
             get { return new ContentResolver(); }
         }
 
-        public virtual Java.IO.File FilesDir
-        {
-            get { return new Java.IO.File(Device.Folder("files")); }
-        }
-
-        public virtual Java.IO.File CacheDir
-        {
-            get { return new Java.IO.File(Device.Folder("cache")); }
-        }
-
         public virtual Java.IO.File GetDatabasePath(string name)
         {
             return new Java.IO.File(Path.Combine(Device.Folder("databases"), name));

@@ -13,7 +13,6 @@ namespace Android.Content
         public const string ActionSend = "android.intent.action.SEND";
         public const string ActionSendMultiple = "android.intent.action.SEND_MULTIPLE";
         public const string ActionView = "android.intent.action.VIEW";
-        public const string ActionMain = "android.intent.action.MAIN";
         public const string ActionOpenDocument = "android.intent.action.OPEN_DOCUMENT";
         public const string ActionGetContent = "android.intent.action.GET_CONTENT";
         public const string ActionMediaScannerScanFile = "android.intent.action.MEDIA_SCANNER_SCAN_FILE";
@@ -21,14 +20,11 @@ namespace Android.Content
         public const string CategoryDefault = "android.intent.category.DEFAULT";
         public const string CategoryBrowsable = "android.intent.category.BROWSABLE";
         public const string CategoryOpenable = "android.intent.category.OPENABLE";
-        public const string CategoryLauncher = "android.intent.category.LAUNCHER";
         public const string ExtraText = "android.intent.extra.TEXT";
         public const string ExtraSubject = "android.intent.extra.SUBJECT";
         public const string ExtraStream = "android.intent.extra.STREAM";
         public const string ExtraTitle = "android.intent.extra.TITLE";
         public const string ExtraIntent = "android.intent.extra.INTENT";
-        public const string ExtraAllowMultiple = "android.intent.extra.ALLOW_MULTIPLE";
-        public const string ExtraMimeTypes = "android.intent.extra.MIME_TYPES";
 
         Bundle extras = new Bundle();
         readonly List<string> categories = new List<string>();
@@ -96,13 +92,6 @@ namespace Android.Content
             return this;
         }
 
-        public Intent SetDataAndType(Android.Net.Uri data, string type)
-        {
-            Data = data;
-            Type = type;
-            return this;
-        }
-
         public Intent AddFlags(ActivityFlags flags)
         {
             Flags |= flags;
@@ -121,11 +110,6 @@ namespace Android.Content
             return this;
         }
 
-        public bool HasExtra(string name)
-        {
-            return extras.ContainsKey(name);
-        }
-
         public Intent PutExtra(string name, string value) { extras.PutString(name, value); return this; }
         public Intent PutExtra(string name, bool value) { extras.PutBoolean(name, value); return this; }
         public Intent PutExtra(string name, int value) { extras.PutInt(name, value); return this; }
@@ -134,7 +118,6 @@ namespace Android.Content
         public Intent PutExtra(string name, byte[] value) { extras.PutByteArray(name, value); return this; }
         public Intent PutExtra(string name, string[] value) { extras.PutStringArray(name, value); return this; }
         public Intent PutExtra(string name, IParcelable value) { extras.Values[name] = value; return this; }
-        public Intent PutExtras(Bundle values) { foreach (var pair in values.Values) { extras.Values[pair.Key] = pair.Value; } return this; }
 
         public Intent PutParcelableArrayListExtra(string name, IList<IParcelable> value)
         {
@@ -144,9 +127,6 @@ namespace Android.Content
 
         public string GetStringExtra(string name) { return extras.GetString(name); }
         public bool GetBooleanExtra(string name, bool defaultValue) { return extras.GetBoolean(name, defaultValue); }
-        public int GetIntExtra(string name, int defaultValue) { return extras.GetInt(name, defaultValue); }
-        public byte[] GetByteArrayExtra(string name) { return extras.GetByteArray(name); }
-        public string[] GetStringArrayExtra(string name) { return extras.GetStringArray(name); }
         public Java.Lang.Object GetParcelableExtra(string name) { return extras.Get<Java.Lang.Object>(name, null); }
         public IList<IParcelable> GetParcelableArrayListExtra(string name) { return extras.GetParcelableArrayList(name); }
 
@@ -219,11 +199,6 @@ namespace Android.Content
         public static ClipData NewUri(ContentResolver resolver, string label, Android.Net.Uri uri)
         {
             return new ClipData(label, new[] { resolver.GetType(uri) ?? "text/uri-list" }, new Item(uri));
-        }
-
-        public static ClipData NewRawUri(string label, Android.Net.Uri uri)
-        {
-            return new ClipData(label, new[] { "text/uri-list" }, new Item(uri));
         }
 
         public class Item : Java.Lang.Object
@@ -319,11 +294,6 @@ namespace Android.Content
         }
 
         public IntentFilter(string action)
-        {
-            actions.Add(action);
-        }
-
-        public void AddAction(string action)
         {
             actions.Add(action);
         }

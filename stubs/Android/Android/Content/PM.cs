@@ -13,10 +13,6 @@ namespace Android.Content.PM
             return new List<ResolveInfo>();
         }
 
-        public PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags)
-        {
-            return new PackageInfo { PackageName = packageName, VersionName = Android.StandIn.Device.VersionName };
-        }
     }
 
     public class ResolveInfo : Java.Lang.Object
@@ -54,11 +50,5 @@ namespace Android.Content.PM
         SingleTop = 1,
         SingleTask = 2,
         SingleInstance = 3,
-    }
-
-    public enum ConfigChanges
-    {
-        Orientation = 0x80,
-        ScreenSize = 0x400,
     }
 }

@@ -26,20 +26,10 @@ namespace Android.Graphics
 
         public Config BitmapConfig { get; private set; }
 
-        public Config GetConfig()
-        {
-            return BitmapConfig;
-        }
-
         /// <summary>The encoded image the bitmap came from; null for a bitmap made blank.</summary>
         public byte[] SourceBytes { get; private set; }
 
         public bool IsRecycled { get; private set; }
-
-        public int ByteCount
-        {
-            get { return Width * Height * 4; }
-        }
 
         /// <summary>What canvases drew on this bitmap.</summary>
         public System.Collections.Generic.List<string> Drawn { get; } = new System.Collections.Generic.List<string>();
@@ -175,8 +165,6 @@ namespace Android.Graphics
             public int OutHeight;
             public int InDensity;
             public int InTargetDensity;
-            public bool InScaled = true;
-            public bool InMutable;
             public Bitmap.Config InPreferredConfig = Bitmap.Config.Argb8888;
             public string OutMimeType;
         }

@@ -90,24 +90,9 @@ namespace Android.Graphics
             DrawRect(rect.Left, rect.Top, rect.Right, rect.Bottom, paint);
         }
 
-        public void DrawRoundRect(RectF rect, float rx, float ry, Paint paint)
-        {
-            DrawRect(rect, paint);
-        }
-
         public void DrawOval(RectF oval, Paint paint)
         {
             Record("oval " + F(oval.Left + translateX) + " " + F(oval.Top + translateY) + " " + F(oval.Width()) + "x" + F(oval.Height()) + " " + paint.Color);
-        }
-
-        public void DrawCircle(float cx, float cy, float radius, Paint paint)
-        {
-            DrawOval(new RectF(cx - radius, cy - radius, cx + radius, cy + radius), paint);
-        }
-
-        public void DrawLine(float startX, float startY, float stopX, float stopY, Paint paint)
-        {
-            Record("line " + F(startX + translateX) + " " + F(startY + translateY) + " " + F(stopX + translateX) + " " + F(stopY + translateY));
         }
 
         public void DrawColor(Color color)
@@ -162,10 +147,6 @@ namespace Android.Graphics
             Record("scale " + F(sx) + " " + F(sy));
         }
 
-        public bool ClipRect(float left, float top, float right, float bottom)
-        {
-            return true;
-        }
     }
 
     [Flags]
@@ -230,16 +211,10 @@ namespace Android.Graphics
             return filter;
         }
 
-        public float MeasureText(string text)
-        {
-            return (text ?? string.Empty).Length * TextSize / 2;
-        }
-
         public class Style : Java.Lang.Object
         {
             public static readonly Style Fill = new Style();
             public static readonly Style Stroke = new Style();
-            public static readonly Style FillAndStroke = new Style();
         }
     }
 }

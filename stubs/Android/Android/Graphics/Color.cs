@@ -44,9 +44,6 @@ namespace Android.Graphics
         public static Color Transparent { get { return new Color(0); } }
         public static Color Black { get { return new Color(0, 0, 0); } }
         public static Color White { get { return new Color(255, 255, 255); } }
-        public static Color Gray { get { return new Color(136, 136, 136); } }
-        public static Color LightGray { get { return new Color(204, 204, 204); } }
-        public static Color DarkGray { get { return new Color(68, 68, 68); } }
         public static Color Red { get { return new Color(255, 0, 0); } }
         public static Color Green { get { return new Color(0, 255, 0); } }
         public static Color Blue { get { return new Color(0, 0, 255); } }
@@ -55,21 +52,6 @@ namespace Android.Graphics
         {
             return argb;
         }
-
-        public static Color Argb(int alpha, int red, int green, int blue)
-        {
-            return new Color(red, green, blue, alpha);
-        }
-
-        public static Color Rgb(int red, int green, int blue)
-        {
-            return new Color(red, green, blue);
-        }
-
-        public static int GetAlphaComponent(int color) { return (color >> 24) & 0xff; }
-        public static int GetRedComponent(int color) { return (color >> 16) & 0xff; }
-        public static int GetGreenComponent(int color) { return (color >> 8) & 0xff; }
-        public static int GetBlueComponent(int color) { return color & 0xff; }
 
         /// <summary>
         /// Parses #RGB, #RRGGBB or #AARRGGBB.
@@ -194,18 +176,6 @@ namespace Android.Graphics
             return PostRotate(degrees);
         }
 
-        public bool PostScale(float sx, float sy)
-        {
-            ScaleX *= sx;
-            ScaleY *= sy;
-            return true;
-        }
-
-        public void SetRotate(float degrees)
-        {
-            Rotation = degrees;
-        }
-
         public void SetScale(float sx, float sy)
         {
             ScaleX = sx;
@@ -242,10 +212,6 @@ namespace Android.Graphics
         }
 
         public static Typeface Default { get; } = new Typeface("sans-serif", TypefaceStyle.Normal);
-        public static Typeface DefaultBold { get; } = new Typeface("sans-serif", TypefaceStyle.Bold);
-        public static Typeface SansSerif { get; } = new Typeface("sans-serif", TypefaceStyle.Normal);
-        public static Typeface Serif { get; } = new Typeface("serif", TypefaceStyle.Normal);
-        public static Typeface Monospace { get; } = new Typeface("monospace", TypefaceStyle.Normal);
 
         public static Typeface Create(Typeface family, TypefaceStyle style)
         {

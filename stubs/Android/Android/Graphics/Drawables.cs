@@ -52,11 +52,6 @@ namespace Android.Graphics.Drawables
             ColorFilter = null;
         }
 
-        public virtual Drawable Mutate()
-        {
-            return this;
-        }
-
         /// <summary>
         /// The drawable of a resource: a shape drawable XML gives a GradientDrawable, else the resource by id.
         /// </summary>
@@ -177,16 +172,6 @@ namespace Android.Graphics.Drawables
 
         public int IntrinsicHeightValue { get; set; } = -1;
 
-        public void SetIntrinsicWidth(int width)
-        {
-            IntrinsicWidthValue = width;
-        }
-
-        public void SetIntrinsicHeight(int height)
-        {
-            IntrinsicHeightValue = height;
-        }
-
         public override int IntrinsicWidth
         {
             get { return IntrinsicWidthValue; }
@@ -211,7 +196,6 @@ namespace Android.Graphics.Drawables
     public class LayerDrawable : Drawable
     {
         public const int PaddingModeStack = 1;
-        public const int PaddingModeNest = 0;
 
         public LayerDrawable(Drawable[] layers)
         {

@@ -56,32 +56,6 @@ namespace Android.Net
             get { return parsed != null && parsed.Query.Length > 0 ? System.Uri.UnescapeDataString(parsed.Query.Substring(1)) : null; }
         }
 
-        public string LastPathSegment
-        {
-            get
-            {
-                var path = Path.TrimEnd('/');
-                return path.Substring(path.LastIndexOf('/') + 1);
-            }
-        }
-
-        public string GetQueryParameter(string key)
-        {
-            if (parsed == null || parsed.Query.Length < 2)
-            {
-                return null;
-            }
-            foreach (var pair in parsed.Query.Substring(1).Split('&'))
-            {
-                var parts = pair.Split(new[] { '=' }, 2);
-                if (System.Uri.UnescapeDataString(parts[0]) == key)
-                {
-                    return parts.Length > 1 ? System.Uri.UnescapeDataString(parts[1].Replace('+', ' ')) : string.Empty;
-                }
-            }
-            return null;
-        }
-
         public override string ToString()
         {
             return text;
@@ -119,9 +93,5 @@ namespace Android.Net
             get { return true; }
         }
 
-        public bool IsConnectedOrConnecting
-        {
-            get { return true; }
-        }
     }
 }

@@ -25,11 +25,6 @@ namespace Android.OS
             }
         }
 
-        public ICollection<string> KeySet()
-        {
-            return Values.Keys;
-        }
-
         public bool ContainsKey(string key)
         {
             return Values.ContainsKey(key);
@@ -66,6 +61,5 @@ namespace Android.OS
         public byte[] GetByteArray(string key) { return Get<byte[]>(key, null); }
         public string[] GetStringArray(string key) { return Get<string[]>(key, null); }
         public IList<IParcelable> GetParcelableArrayList(string key) { return Get<IList<IParcelable>>(key, null); }
-        public IParcelable GetParcelable(string key) { return Get<IParcelable>(key, null); }
     }
 }

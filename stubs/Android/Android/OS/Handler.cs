@@ -40,11 +40,6 @@ namespace Android.OS
             SynchronizationContext.SetSynchronizationContext(new LooperSynchronizationContext(mainLooper));
         }
 
-        public static Looper MyLooper()
-        {
-            return mainLooper != null && mainLooper.Thread == Thread.CurrentThread ? mainLooper : null;
-        }
-
         public bool IsCurrentThread
         {
             get { return Thread == Thread.CurrentThread; }
@@ -187,9 +182,5 @@ namespace Android.OS
             return true;
         }
 
-        public void RemoveCallbacks(Action action)
-        {
-            looper.Remove(action);
-        }
     }
 }

@@ -28,8 +28,6 @@ namespace Android.OS
     /// </summary>
     public static class Build
     {
-        public static string Manufacturer { get; } = "StandIn";
-        public static string Model { get; } = "StandIn";
         public static string Serial { get; } = "unknown";
 
         public static class VERSION
@@ -46,12 +44,6 @@ namespace Android.OS
     {
         public static string DirectoryDownloads { get; } = "Download";
         public static string DirectoryPictures { get; } = "Pictures";
-        public static string DirectoryDocuments { get; } = "Documents";
-
-        public static Java.IO.File ExternalStorageDirectory
-        {
-            get { return new Java.IO.File(Android.StandIn.Device.Folder("storage")); }
-        }
 
         public static Java.IO.File GetExternalStoragePublicDirectory(string type)
         {

@@ -118,10 +118,6 @@ namespace Android.Print
             Error = error;
         }
 
-        public virtual void OnWriteCancelled()
-        {
-            Error = "cancelled";
-        }
     }
 
     public class PageRange : Java.Lang.Object

@@ -261,11 +261,6 @@ namespace Android.Text
             return (int)(line * lineHeight);
         }
 
-        public int GetLineBottom(int line)
-        {
-            return (int)((line + 1) * lineHeight);
-        }
-
         /// <summary>
         /// Draws the text, a line at a time.
         /// </summary>

@@ -13,17 +13,7 @@ namespace Android.Util
         public float Density { get; set; } = 2.625f;
         public float ScaledDensity { get; set; } = 2.625f;
         public float Xdpi { get; set; } = 420;
-        public float Ydpi { get; set; } = 420;
 
-        public DisplayMetricsDensity DensityDpi
-        {
-            get { return (DisplayMetricsDensity)(int)(Density * 160); }
-        }
-    }
-
-    public enum DisplayMetricsDensity
-    {
-        Default = 160,
     }
 
     public enum ComplexUnitType
@@ -119,10 +109,5 @@ namespace Android.Util
             return text;
         }
 
-        public static byte[] Decode(string str, Base64Flags flags)
-        {
-            var text = str.Replace('-', '+').Replace('_', '/').Trim();
-            return Convert.FromBase64String(text.PadRight(text.Length + (4 - text.Length % 4) % 4, '='));
-        }
     }
 }

@@ -171,11 +171,6 @@ namespace Android.Views
 
         public MotionEventActions Action { get; private set; }
 
-        public MotionEventActions ActionMasked
-        {
-            get { return Action & MotionEventActions.Mask; }
-        }
-
         public float RawX { get; private set; }
 
         public float RawY { get; private set; }
@@ -320,11 +315,6 @@ namespace Android.Views
             return this;
         }
 
-        public ViewPropertyAnimator SetStartDelay(long delay)
-        {
-            return this;
-        }
-
         public ViewPropertyAnimator SetInterpolator(Android.Views.Animations.IInterpolator interpolator)
         {
             return this;
@@ -355,15 +345,7 @@ namespace Android.Views
     /// </summary>
     public class WindowInsets : Java.Lang.Object
     {
-        public int SystemWindowInsetTop
-        {
-            get { return 0; }
-        }
 
-        public int SystemWindowInsetBottom
-        {
-            get { return 0; }
-        }
     }
 }
 

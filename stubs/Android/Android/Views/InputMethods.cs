@@ -41,11 +41,6 @@ namespace Android.Views.InputMethods
             get { return true; }
         }
 
-        public bool IsKeyboardShown
-        {
-            get { return shown; }
-        }
-
         public bool ShowSoftInput(View view, ShowFlags flags)
         {
             shown = true;

@@ -81,19 +81,9 @@ namespace Android.Views
 
         public virtual bool Enabled { get; set; }
 
-        public bool Clickable { get; set; }
-
-        public bool LongClickable { get; set; }
-
         public bool Focusable { get; set; }
 
-        public bool FocusableInTouchMode { get; set; }
-
         public bool Selected { get; set; }
-
-        public bool Activated { get; set; }
-
-        public bool HapticFeedbackEnabled { get; set; }
 
         public bool KeepScreenOn { get; set; }
 
@@ -245,11 +235,6 @@ namespace Android.Views
             Top = (int)y;
         }
 
-        public void SetX(float x)
-        {
-            Left = (int)x;
-        }
-
         public float GetY()
         {
             return Top;
@@ -265,12 +250,6 @@ namespace Android.Views
             outRect.Set(Left, Top, Right, Bottom);
         }
 
-        public void GetLocationOnScreen(int[] location)
-        {
-            location[0] = Left;
-            location[1] = Top;
-        }
-
         public virtual View FindViewById(int id)
         {
             return id == Id ? this : null;
@@ -280,11 +259,6 @@ namespace Android.Views
             where T : View
         {
             return (T)FindViewById(id);
-        }
-
-        public View FindViewWithTag(Java.Lang.Object tag)
-        {
-            return FindViewWith(v => Equals(v.Tag, tag));
         }
 
         internal virtual View FindViewWith(Func<View, bool> match)
@@ -312,15 +286,6 @@ namespace Android.Views
                 FocusChange?.Invoke(this, new FocusChangeEventArgs(true));
             }
             return true;
-        }
-
-        public void ClearFocus()
-        {
-            if (IsFocused)
-            {
-                IsFocused = false;
-                FocusChange?.Invoke(this, new FocusChangeEventArgs(false));
-            }
         }
 
         /// <summary>
@@ -360,7 +325,10 @@ namespace Android.Views
             return keyListener != null && keyListener.OnKey(this, e.KeyCode, e);
         }
 
-        internal void RaiseDrag(DragEvent e)
+        /// <summary>
+        /// A step of a drag over this view: goes to the Drag handlers.
+        /// </summary>
+        public void DispatchDragEvent(DragEvent e)
         {
             Drag?.Invoke(this, new DragEventArgs(true, e));
         }
@@ -395,11 +363,6 @@ namespace Android.Views
             insetsListener = listener;
         }
 
-        public bool StartDragAndDrop(ClipData data, DragShadowBuilder shadowBuilder, Java.Lang.Object myLocalState, int flags)
-        {
-            return true;
-        }
-
         public ViewPropertyAnimator Animate()
         {
             return new ViewPropertyAnimator(this);
@@ -410,14 +373,6 @@ namespace Android.Views
         }
 
         public void ClearAnimation()
-        {
-        }
-
-        public virtual void Invalidate()
-        {
-        }
-
-        public virtual void RequestLayout()
         {
         }
 

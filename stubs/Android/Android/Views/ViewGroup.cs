@@ -42,18 +42,9 @@ namespace Android.Views
             get { return children.Count; }
         }
 
-        public bool ClipToPadding { get; set; }
-
-        public bool ClipChildren { get; set; }
-
         public View GetChildAt(int index)
         {
             return index >= 0 && index < children.Count ? children[index] : null;
-        }
-
-        public int IndexOfChild(View child)
-        {
-            return children.IndexOf(child);
         }
 
         public virtual void AddView(View child)

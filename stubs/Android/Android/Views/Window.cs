@@ -35,15 +35,6 @@ namespace Android.Views
 
         public SoftInput SoftInputMode { get; private set; }
 
-        public int StatusBarColor { get; set; }
-
-        public int NavigationBarColor { get; set; }
-
-        public bool HasFeature(WindowFeatures feature)
-        {
-            return attributes.Features.Contains(feature);
-        }
-
         public bool RequestFeature(WindowFeatures feature)
         {
             attributes.Features.Add(feature);
@@ -75,21 +66,11 @@ namespace Android.Views
             BackgroundDrawable = drawable;
         }
 
-        public void SetLayout(int width, int height)
-        {
-            attributes.Width = width;
-            attributes.Height = height;
-        }
-
         public void SetGravity(GravityFlags gravity)
         {
             attributes.Gravity = gravity;
         }
 
-        public void SetDimAmount(float amount)
-        {
-            attributes.DimAmount = amount;
-        }
     }
 
     /// <summary>

@@ -139,12 +139,6 @@ namespace Android.Webkit
     public class WebSettings : Java.Lang.Object
     {
         public bool JavaScriptEnabled { get; set; }
-        public bool BuiltInZoomControls { get; set; }
-        public bool DisplayZoomControls { get; set; }
-        public bool LoadWithOverviewMode { get; set; }
-        public bool UseWideViewPort { get; set; }
-        public int TextZoom { get; set; } = 100;
-        public string DefaultTextEncodingName { get; set; }
     }
 
     public class WebViewClient : Java.Lang.Object
@@ -153,10 +147,6 @@ namespace Android.Webkit
         {
         }
 
-        public virtual bool ShouldOverrideUrlLoading(WebView view, string url)
-        {
-            return false;
-        }
     }
 
     [AttributeUsage(AttributeTargets.Method)]

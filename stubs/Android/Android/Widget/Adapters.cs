@@ -67,11 +67,6 @@ namespace Android.Widget
             return true;
         }
 
-        public virtual bool HasStableIds
-        {
-            get { return false; }
-        }
-
         public virtual bool IsEmpty
         {
             get { return Count == 0; }
@@ -82,10 +77,6 @@ namespace Android.Widget
             Changed?.Invoke(this, EventArgs.Empty);
         }
 
-        public virtual void NotifyDataSetInvalidated()
-        {
-            NotifyDataSetChanged();
-        }
     }
 
     /// <summary>
@@ -308,11 +299,6 @@ namespace Android.Widget
             get { return RawAdapter == null ? 0 : RawAdapter.Count; }
         }
 
-        public Java.Lang.Object GetItemAtPosition(int position)
-        {
-            return RawAdapter.GetItem(position);
-        }
-
         /// <summary>
         /// The row view of a position, made by the adapter.
         /// </summary>
@@ -439,15 +425,6 @@ namespace Android.Widget
 
         public ChoiceMode ChoiceMode { get; set; }
 
-        public bool FastScrollEnabled { get; set; }
-
-        public bool SmoothScrollbarEnabled { get; set; }
-
-        public int FirstVisiblePosition
-        {
-            get { return 0; }
-        }
-
         public void SetSelection(int position)
         {
         }
@@ -491,7 +468,6 @@ namespace Android.Widget
 
         public int DividerHeight { get; set; }
 
-        public Android.Graphics.Drawables.Drawable Divider { get; set; }
     }
 
     public class GridView : AbsListView
@@ -515,10 +491,6 @@ namespace Android.Widget
 
         public int ColumnWidth { get; set; }
 
-        public void SetNumColumns(int numColumns)
-        {
-            NumColumns = numColumns;
-        }
     }
 
     /// <summary>
@@ -574,11 +546,6 @@ namespace Android.Widget
         public Java.Lang.Object SelectedItem
         {
             get { return selectedPosition < 0 || adapter == null ? null : adapter.GetItem(selectedPosition); }
-        }
-
-        public View SelectedView
-        {
-            get { return selectedPosition < 0 || adapter == null ? null : adapter.GetView(selectedPosition, null, this); }
         }
 
         public void SetSelection(int position)

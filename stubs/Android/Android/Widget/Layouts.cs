@@ -128,10 +128,6 @@ namespace Android.Widget
                 rules[verb] = subject;
             }
 
-            public void RemoveRule(LayoutRules verb)
-            {
-                rules.Remove(verb);
-            }
         }
     }
 
@@ -173,11 +169,6 @@ namespace Android.Widget
             RaiseScrollChange(x, y, oldX, oldY);
         }
 
-        public void SmoothScrollTo(int x, int y)
-        {
-            ScrollTo(x, y);
-        }
-
         public bool FullScroll(FocusSearchDirection direction)
         {
             return true;
@@ -213,8 +204,6 @@ namespace Android.Widget
 
         public ColorFilter ColorFilter { get; private set; }
 
-        public ScaleType CurrentScaleType { get; private set; }
-
         public void SetImageBitmap(Bitmap bitmap)
         {
             Drawable = bitmap == null ? null : new BitmapDrawable(Resources, bitmap);
@@ -223,11 +212,6 @@ namespace Android.Widget
         public void SetImageDrawable(Drawable drawable)
         {
             Drawable = drawable;
-        }
-
-        public void SetImageResource(int resId)
-        {
-            Drawable = resId == 0 ? null : new ResourceDrawable(resId);
         }
 
         public void SetColorFilter(Color color)
@@ -248,19 +232,6 @@ namespace Android.Widget
         public void ClearColorFilter()
         {
             ColorFilter = null;
-        }
-
-        public void SetScaleType(ScaleType scaleType)
-        {
-            CurrentScaleType = scaleType;
-        }
-
-        public class ScaleType : Java.Lang.Object
-        {
-            public static readonly ScaleType CenterCrop = new ScaleType();
-            public static readonly ScaleType CenterInside = new ScaleType();
-            public static readonly ScaleType FitCenter = new ScaleType();
-            public static readonly ScaleType FitXy = new ScaleType();
         }
     }
 
@@ -289,13 +260,10 @@ namespace Android.Widget
         {
         }
 
-        public int Progress { get; set; }
-
         public int Max { get; set; } = 100;
 
         public Drawable IndeterminateDrawable { get; set; } = new ColorDrawable(Color.Black);
 
-        public bool Indeterminate { get; set; }
     }
 
     /// <summary>

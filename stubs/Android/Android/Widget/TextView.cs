@@ -93,14 +93,7 @@ namespace Android.Widget
 
         public ImeAction ImeOptions { get; set; }
 
-        public int MaxLines { get; set; }
-
         public bool SingleLine { get; private set; }
-
-        public IInputFilter[] GetFilters()
-        {
-            return filters;
-        }
 
         IInputFilter[] filters = new IInputFilter[0];
 
@@ -162,16 +155,6 @@ namespace Android.Widget
         public void SetImeActionLabel(string label, ImeAction actionId)
         {
             ImeOptions = actionId;
-        }
-
-        public void SetLines(int lines)
-        {
-            MaxLines = lines;
-        }
-
-        public void SetMaxLines(int maxLines)
-        {
-            MaxLines = maxLines;
         }
 
         public void SetCompoundDrawablesWithIntrinsicBounds(Drawable left, Drawable top, Drawable right, Drawable bottom)
@@ -311,16 +294,6 @@ namespace Android.Widget
         public void SetAdapter(IListAdapter adapter)
         {
             Adapter = adapter;
-        }
-
-        public void ShowDropDown()
-        {
-            IsPopupShowing = true;
-        }
-
-        public void DismissDropDown()
-        {
-            IsPopupShowing = false;
         }
 
         /// <summary>
