@@ -226,6 +226,10 @@ namespace Android.StandIn
             created.ResultTo = requestCode >= 0 ? caller : null;
             created.RequestCode = requestCode;
             created.NoHistory = (attribute != null && attribute.NoHistory) || (flags & ActivityFlags.NoHistory) != 0;
+            if (attribute != null && attribute.Theme != null)
+            {
+                created.SetTheme(ResourceTable.Reference(attribute.Theme));
+            }
             Activities.Add(created);
             created.PerformCreate();
             if (previous != null && Activities.Contains(previous))

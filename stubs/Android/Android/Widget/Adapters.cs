@@ -34,12 +34,11 @@ namespace Android.Widget
     }
 
     /// <summary>
-    /// Base of the app's list adapters; NotifyDataSetChanged tells the views showing it.
+    /// Base of the app's list adapters; the views showing it ask it for rows when they need them, so a
+    /// change needs no notice.
     /// </summary>
     public abstract class BaseAdapter : Java.Lang.Object, IListAdapter, ISpinnerAdapter
     {
-        internal event EventHandler Changed;
-
         public BaseAdapter()
         {
         }
@@ -74,7 +73,6 @@ namespace Android.Widget
 
         public virtual void NotifyDataSetChanged()
         {
-            Changed?.Invoke(this, EventArgs.Empty);
         }
 
     }

@@ -274,11 +274,34 @@ namespace Android.Widget
         public AutoCompleteTextView(Context context)
             : base(context)
         {
+            TextChanged += Typed;
         }
 
         public AutoCompleteTextView(Context context, IAttributeSet attrs)
             : base(context, attrs)
         {
+            TextChanged += Typed;
+        }
+
+        /// <summary>
+        /// Typing at least Threshold characters filters the adapter's suggestions and shows those left.
+        /// </summary>
+        void Typed(object sender, TextChangedEventArgs e)
+        {
+            var filterable = Adapter as IFilterable;
+            if (filterable == null || filterable.Filter == null)
+            {
+                return;
+            }
+            if (Text.Length >= Threshold)
+            {
+                filterable.Filter.InvokeFilter(Text);
+                IsPopupShowing = Adapter.Count > 0;
+            }
+            else
+            {
+                IsPopupShowing = false;
+            }
         }
 
         public event EventHandler<AdapterView.ItemClickEventArgs> ItemClick;
