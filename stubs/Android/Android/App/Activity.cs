@@ -39,6 +39,8 @@ namespace Android.App
 
         public bool IsResumed { get; private set; }
 
+        internal bool IsStarted { get; private set; }
+
         public bool IsFinishing { get; private set; }
 
         public bool IsDestroyed { get; private set; }
@@ -148,6 +150,14 @@ namespace Android.App
             }
         }
 
+        /// <summary>
+        /// Makes the activity anew (as a configuration change does): a new instance with the same intent takes its place.
+        /// </summary>
+        public void Recreate()
+        {
+            Device.Recreate(this);
+        }
+
         public void OverridePendingTransition(int enterAnim, int exitAnim)
         {
         }
@@ -238,9 +248,14 @@ namespace Android.App
             return false;
         }
 
+        internal virtual Menu NewMenu()
+        {
+            return new Menu(this);
+        }
+
         void CreateOptionsMenu()
         {
-            var menu = new Menu(this);
+            var menu = NewMenu();
             OnCreateOptionsMenu(menu);
             OnPrepareOptionsMenu(menu);
             optionsMenu = menu;
@@ -254,6 +269,7 @@ namespace Android.App
                 return;
             }
             OnStart();
+            IsStarted = true;
             PerformResume();
             OnAttachedToWindow();
         }
@@ -272,6 +288,7 @@ namespace Android.App
         {
             OnRestart();
             OnStart();
+            IsStarted = true;
             PerformResume();
         }
 
@@ -295,7 +312,11 @@ namespace Android.App
 
         internal void PerformStop()
         {
-            OnStop();
+            if (IsStarted)
+            {
+                IsStarted = false;
+                OnStop();
+            }
         }
 
         internal void PerformDestroy()
