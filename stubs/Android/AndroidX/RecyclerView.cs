@@ -192,8 +192,9 @@ namespace AndroidX.ViewPager.Widget
     }
 
     /// <summary>
-    /// Shows one page of its adapter at a time: the current page is instantiated when shown, the one shown
-    /// before it is destroyed; a change raises PageSelected.
+    /// Shows one page of its adapter at a time; the pages within OffscreenPageLimit of the current one are
+    /// kept instantiated (made when they come in reach, destroyed when they leave it). A change of page
+    /// raises PageSelected.
     /// </summary>
     public class ViewPager : ViewGroup
     {
@@ -201,9 +202,10 @@ namespace AndroidX.ViewPager.Widget
         public const int ScrollStateDragging = 1;
         public const int ScrollStateSettling = 2;
 
+        readonly System.Collections.Generic.Dictionary<int, Java.Lang.Object> pages = new System.Collections.Generic.Dictionary<int, Java.Lang.Object>();
         PagerAdapter adapter;
         int currentItem;
-        Java.Lang.Object currentObject;
+        int offscreenPageLimit = 1;
 
         public ViewPager(Context context)
             : base(context)
@@ -219,17 +221,29 @@ namespace AndroidX.ViewPager.Widget
 
         public event EventHandler<PageScrollStateChangedEventArgs> PageScrollStateChanged;
 
-        public int OffscreenPageLimit { get; set; } = 1;
+        public int OffscreenPageLimit
+        {
+            get { return offscreenPageLimit; }
+            set
+            {
+                offscreenPageLimit = Math.Max(1, value);
+                Populate();
+            }
+        }
 
         public PagerAdapter Adapter
         {
             get { return adapter; }
             set
             {
-                DestroyCurrent();
+                foreach (var page in pages)
+                {
+                    adapter.DestroyItem(this, page.Key, page.Value);
+                }
+                pages.Clear();
                 adapter = value;
                 currentItem = 0;
-                ShowCurrent();
+                Populate();
             }
         }
 
@@ -241,37 +255,38 @@ namespace AndroidX.ViewPager.Widget
 
         public void SetCurrentItem(int item, bool smoothScroll)
         {
-            if (adapter == null || item < 0 || item >= adapter.Count)
+            if (adapter == null || item < 0 || item >= adapter.Count || item == currentItem)
             {
                 return;
             }
-            bool changed = item != currentItem || currentObject == null;
-            if (changed)
-            {
-                PageScrollStateChanged?.Invoke(this, new PageScrollStateChangedEventArgs(ScrollStateSettling));
-                DestroyCurrent();
-                currentItem = item;
-                ShowCurrent();
-                PageSelected?.Invoke(this, new PageSelectedEventArgs(item));
-                PageScrollStateChanged?.Invoke(this, new PageScrollStateChangedEventArgs(ScrollStateIdle));
-            }
+            PageScrollStateChanged?.Invoke(this, new PageScrollStateChangedEventArgs(ScrollStateSettling));
+            currentItem = item;
+            Populate();
+            PageSelected?.Invoke(this, new PageSelectedEventArgs(item));
+            PageScrollStateChanged?.Invoke(this, new PageScrollStateChangedEventArgs(ScrollStateIdle));
         }
 
-        void ShowCurrent()
+        void Populate()
         {
-            if (adapter != null && adapter.Count > 0)
+            if (adapter == null)
             {
-                currentObject = adapter.InstantiateItem(this, currentItem);
+                return;
             }
-        }
-
-        void DestroyCurrent()
-        {
-            if (adapter != null && currentObject != null)
+            foreach (var position in new System.Collections.Generic.List<int>(pages.Keys))
             {
-                adapter.DestroyItem(this, currentItem, currentObject);
+                if (Math.Abs(position - currentItem) > offscreenPageLimit || position >= adapter.Count)
+                {
+                    adapter.DestroyItem(this, position, pages[position]);
+                    pages.Remove(position);
+                }
             }
-            currentObject = null;
+            for (int position = Math.Max(0, currentItem - offscreenPageLimit); position < adapter.Count && position <= currentItem + offscreenPageLimit; position++)
+            {
+                if (!pages.ContainsKey(position))
+                {
+                    pages[position] = adapter.InstantiateItem(this, position);
+                }
+            }
         }
 
         public class PageSelectedEventArgs : EventArgs

@@ -482,17 +482,24 @@ namespace Android.Support.Design.Widget
                 tabs.Add(new Tab(this, i) { Text = adapter.GetPageTitle(i) });
             }
             SelectedTabPosition = viewPager.CurrentItem;
-            viewPager.PageSelected += (s, e) => SelectedTabPosition = e.Position;
+            viewPager.PageSelected += (s, e) => Select(GetTabAt(e.Position));
         }
 
+        /// <summary>
+        /// Selects a tab other than the selected one: TabSelected is raised and the pager shows its page.
+        /// </summary>
         internal void Select(Tab tab)
         {
+            if (tab == null || tab.Position == SelectedTabPosition)
+            {
+                return;
+            }
             SelectedTabPosition = tab.Position;
+            TabSelected?.Invoke(this, new TabSelectedEventArgs(tab));
             if (viewPager != null)
             {
                 viewPager.CurrentItem = tab.Position;
             }
-            TabSelected?.Invoke(this, new TabSelectedEventArgs(tab));
         }
 
         public class Tab : Java.Lang.Object
