@@ -161,6 +161,27 @@ namespace GarnoLio.Tests
         }
 
         [Fact]
+        public async Task Converting_a_recipe_to_metric_rewrites_its_amounts_and_leaves_other_numbers()
+        {
+            var recipe = new Recipe
+            {
+                Title = "Shortbread",
+                Ingredients = "2 cups flour\n8 oz butter\n2 large eggs",
+                Directions = "Bake at 350°F for 20 minutes."
+            };
+            await recipe.AddUpdateRecipe();
+
+            await recipe.ConvertUnits(RecipeScaler.UnitSystem.Metric);
+
+            var stored = new RecipeRepository().GetById(recipe.Id);
+            Assert.Equal("473 ml flour\n227 g butter\n2 large eggs", stored.Ingredients);
+            Assert.Equal("Bake at 177°C for 20 minutes.", stored.Directions);
+
+            await stored.ConvertUnits(RecipeScaler.UnitSystem.Imperial);
+            Assert.StartsWith("2 cups flour\n", new RecipeRepository().GetById(recipe.Id).Ingredients);
+        }
+
+        [Fact]
         public async Task Renaming_a_course_renames_it_in_its_recipes_and_deleting_it_removes_it()
         {
             await Course.AddNew("Brunch");

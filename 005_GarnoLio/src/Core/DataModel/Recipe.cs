@@ -1,12 +1,16 @@
+using GarnoLio.Core.Common;
 using GarnoLio.Core.Interface.DataModel;
 using GarnoLio.Core.Interface.DataModel.SyncEntities;
 using GarnoLio.Core.Sync;
+using Localization.Core;
 using Sqlite.Core;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 
@@ -378,6 +382,257 @@ namespace GarnoLio.Core.DataModel
         {
             ShareId = null;
             await SaveChanges();
+        }
+
+        public const int MaximumLinkedRecipes = 100;
+
+        [Ignore]
+        [IgnoreDataMember]
+        public bool HasRating => Rating > 0;
+
+        [Ignore]
+        [IgnoreDataMember]
+        public bool HasSource => !string.IsNullOrWhiteSpace(Source);
+
+        /// <summary>
+        /// The courses, then the categories, comma separated.
+        /// </summary>
+        [Ignore]
+        [IgnoreDataMember]
+        public string CourseAndCategoriesList => string.Join(", ", Courses.Concat(Categories));
+
+        /// <summary>
+        /// The linked recipes that still exist, in the order they were linked.
+        /// </summary>
+        [Ignore]
+        [IgnoreDataMember]
+        public List<Recipe> LinkedRecipes => LinkedRecipeIds.Select(id => RecipeCollection.Instance.GetById(id)).Where(r => r != null).ToList();
+
+        /// <summary>
+        /// The day of the latest meal with this recipe's title up to today, formatted; empty when
+        /// it has never been planned.
+        /// </summary>
+        [Ignore]
+        [IgnoreDataMember]
+        public string LastMealDate
+        {
+            get
+            {
+                var meals = MealCollection.Instance.List.Where(m => m.Title == Title && m.MealDate.Date <= DateTime.Today).ToList();
+                return meals.Any() ? Formatting.FormatRecipeLastMealDate(meals.Max(m => m.MealDate)) : string.Empty;
+            }
+        }
+
+        [Ignore]
+        [IgnoreDataMember]
+        public bool HasLastMealDate => !string.IsNullOrEmpty(LastMealDate);
+
+        /// <summary>
+        /// The platform's picture for a recipe without a photo, in lists.
+        /// </summary>
+        public static object DefaultSmallImage => ServiceLocator.ImageUtils.DefaultSmallRecipeImage;
+
+        /// <summary>
+        /// The platform's picture for a recipe without a photo, on its own page.
+        /// </summary>
+        public static object DefaultLargeImage => ServiceLocator.ImageUtils.DefaultLargeRecipeImage;
+
+        /// <summary>
+        /// The size of an image scaled down to fit within maxWidthHeight, keeping its shape; an
+        /// image already within it keeps its size.
+        /// </summary>
+        public static void GetScaledImageSize(int width, int height, int maxWidthHeight, out int scaledWidth, out int scaledHeight)
+        {
+            var scale = Math.Min(1.0, (double)maxWidthHeight / Math.Max(width, height));
+            scaledWidth = Math.Max(1, (int)Math.Round(width * scale));
+            scaledHeight = Math.Max(1, (int)Math.Round(height * scale));
+        }
+
+        /// <summary>
+        /// Keeps a crop rectangle inside the image, then gives the size the crop scales to within
+        /// maxWidthHeight.
+        /// </summary>
+        public static void GetScaledCroppedImageSize(int width, int height, int clipX, int clipY, int clipWidth, int clipHeight, int maxWidthHeight,
+            out int adjustedClipX, out int adjustedClipY, out int adjustedClipWidth, out int adjustedClipHeight, out int scaledWidth, out int scaledHeight)
+        {
+            adjustedClipX = Math.Max(0, Math.Min(clipX, width - 1));
+            adjustedClipY = Math.Max(0, Math.Min(clipY, height - 1));
+            adjustedClipWidth = Math.Max(1, Math.Min(clipWidth, width - adjustedClipX));
+            adjustedClipHeight = Math.Max(1, Math.Min(clipHeight, height - adjustedClipY));
+            GetScaledImageSize(adjustedClipWidth, adjustedClipHeight, maxWidthHeight, out scaledWidth, out scaledHeight);
+        }
+
+        /// <summary>
+        /// False, after telling the user, when the recipe already links the most recipes it may.
+        /// </summary>
+        public async Task<bool> CanAddLinkedRecipe(object sender)
+        {
+            if (LinkedRecipeIds.Count < MaximumLinkedRecipes)
+            {
+                return true;
+            }
+
+            await ServiceLocator.MessageBoxUtils.ShowMessageBox(sender, AppResources.RecipeView_A_maximum_of_100_recipes_can_be_linked, AppResources.RecipeView_Link_to_another_recipe);
+            return false;
+        }
+
+        /// <summary>
+        /// Links the recipe after those already linked; a recipe already linked, or this recipe
+        /// itself, is not linked again.
+        /// </summary>
+        public void AddLinkedRecipe(Recipe recipe)
+        {
+            if (recipe.Id != Id && !LinkedRecipeIds.Contains(recipe.Id))
+            {
+                LinkedRecipeIds = new List<string>(LinkedRecipeIds) { recipe.Id };
+            }
+        }
+
+        public void RemoveLinkedRecipe(Recipe recipe)
+        {
+            LinkedRecipeIds = LinkedRecipeIds.Where(id => id != recipe.Id).ToList();
+        }
+
+        /// <summary>
+        /// Writes the ingredients and serving size at the scale, so the recipe keeps them as
+        /// scaled, and saves it.
+        /// </summary>
+        public async Task ScaleIngredients(string scale)
+        {
+            Ingredients = string.Join(Environment.NewLine, LineBreak.Split(Ingredients ?? string.Empty).Select(line => RecipeScaler.ScaleText(line, scale)));
+            ServingSize = ScaledServingSize(scale);
+            await SaveChanges();
+        }
+
+        /// <summary>
+        /// A unit of measure: the words it is written as, and how many of its system's base unit
+        /// (ml, g, cm for metric; tsp, oz, in for imperial) one of it holds.
+        /// </summary>
+        private class MeasureUnit
+        {
+            public string Name;
+            public string[] Words;
+            public RecipeScaler.UnitSystem System;
+            public string Quantity;
+            public double BaseAmount;
+
+            public MeasureUnit(string name, RecipeScaler.UnitSystem system, string quantity, double baseAmount, params string[] words)
+            {
+                Name = name;
+                System = system;
+                Quantity = quantity;
+                BaseAmount = baseAmount;
+                Words = words;
+            }
+        }
+
+        private static readonly MeasureUnit[] MeasureUnits =
+        {
+            new MeasureUnit("ml", RecipeScaler.UnitSystem.Metric, "volume", 1, "ml", "millilitre", "millilitres", "milliliter", "milliliters"),
+            new MeasureUnit("l", RecipeScaler.UnitSystem.Metric, "volume", 1000, "l", "litre", "litres", "liter", "liters"),
+            new MeasureUnit("g", RecipeScaler.UnitSystem.Metric, "weight", 1, "g", "gram", "grams"),
+            new MeasureUnit("kg", RecipeScaler.UnitSystem.Metric, "weight", 1000, "kg", "kilogram", "kilograms"),
+            new MeasureUnit("cm", RecipeScaler.UnitSystem.Metric, "length", 1, "cm", "centimetre", "centimetres", "centimeter", "centimeters"),
+            new MeasureUnit("tsp", RecipeScaler.UnitSystem.Imperial, "volume", 1, "tsp", "teaspoon", "teaspoons"),
+            new MeasureUnit("tbsp", RecipeScaler.UnitSystem.Imperial, "volume", 3, "tbsp", "tbs", "tablespoon", "tablespoons"),
+            new MeasureUnit("fl oz", RecipeScaler.UnitSystem.Imperial, "volume", 6, "fl oz", "floz", "fluid ounce", "fluid ounces"),
+            new MeasureUnit("cups", RecipeScaler.UnitSystem.Imperial, "volume", 48, "cup", "cups"),
+            new MeasureUnit("pints", RecipeScaler.UnitSystem.Imperial, "volume", 96, "pint", "pints", "pt"),
+            new MeasureUnit("oz", RecipeScaler.UnitSystem.Imperial, "weight", 1, "oz", "ounce", "ounces"),
+            new MeasureUnit("lb", RecipeScaler.UnitSystem.Imperial, "weight", 16, "lb", "lbs", "pound", "pounds"),
+            new MeasureUnit("in", RecipeScaler.UnitSystem.Imperial, "length", 1, "inch", "inches")
+        };
+
+        /// <summary>
+        /// Metric base units per imperial base unit: ml per tsp, g per oz, cm per inch.
+        /// </summary>
+        private static readonly Dictionary<string, double> MetricPerImperial = new Dictionary<string, double>
+        {
+            { "volume", 4.92892 }, { "weight", 28.3495 }, { "length", 2.54 }
+        };
+
+        private static readonly Regex UnitAfterNumber = new Regex(
+            @"^(\s*)(fl\.?\s?oz|fluid ounces?|millilit(?:re|er)s?|lit(?:re|er)s?|kilograms?|grams?|centimet(?:re|er)s?|teaspoons?|tablespoons?|cups?|pints?|ounces?|pounds?|inch(?:es)?|tbsp|tbs|tsp|kg|ml|cm|lbs?|oz|pt|g|l|°\s?[CF])",
+            RegexOptions.IgnoreCase);
+
+        /// <summary>
+        /// Rewrites the amounts of the ingredients, directions and notes in the other unit system
+        /// (cups to ml, g to oz, °F to °C and so on) and saves the recipe.
+        /// </summary>
+        public async Task ConvertUnits(RecipeScaler.UnitSystem unitSystem)
+        {
+            Ingredients = ConvertUnits(Ingredients, unitSystem);
+            Directions = ConvertUnits(Directions, unitSystem);
+            Notes = ConvertUnits(Notes, unitSystem);
+            await SaveChanges();
+        }
+
+        private static string ConvertUnits(string text, RecipeScaler.UnitSystem unitSystem)
+        {
+            if (string.IsNullOrEmpty(text))
+            {
+                return text;
+            }
+
+            var tokens = RecipeScaler.Tokenize(text);
+            var converted = new StringBuilder();
+            for (var i = 0; i < tokens.Count; i++)
+            {
+                var number = tokens[i] as RecipeScaler.NumberToken;
+                var next = i + 1 < tokens.Count ? tokens[i + 1].Text : null;
+                var match = number != null && next != null ? UnitAfterNumber.Match(next) : Match.Empty;
+                if (!match.Success || (match.Length < next.Length && char.IsLetter(next[match.Length])))
+                {
+                    converted.Append(tokens[i].Text);
+                    continue;
+                }
+
+                var unitText = match.Groups[2].Value;
+                string amount;
+                if (unitText.StartsWith("°"))
+                {
+                    var isCelsius = char.ToUpperInvariant(unitText[unitText.Length - 1]) == 'C';
+                    if (isCelsius == (unitSystem == RecipeScaler.UnitSystem.Metric))
+                    {
+                        converted.Append(tokens[i].Text);
+                        continue;
+                    }
+
+                    amount = isCelsius
+                        ? Math.Round(number.Value * 9 / 5 + 32).ToString(CultureInfo.InvariantCulture) + "°F"
+                        : Math.Round((number.Value - 32) * 5 / 9).ToString(CultureInfo.InvariantCulture) + "°C";
+                }
+                else
+                {
+                    var unitWord = Regex.Replace(unitText.ToLowerInvariant().Replace(".", string.Empty), @"\s+", " ");
+                    var unit = MeasureUnits.First(u => u.Words.Contains(unitWord));
+                    if (unit.System == unitSystem)
+                    {
+                        converted.Append(tokens[i].Text);
+                        continue;
+                    }
+
+                    var baseAmount = number.Value * unit.BaseAmount;
+                    var targetBase = unitSystem == RecipeScaler.UnitSystem.Metric
+                        ? baseAmount * MetricPerImperial[unit.Quantity]
+                        : baseAmount / MetricPerImperial[unit.Quantity];
+                    var target = MeasureUnits
+                        .Where(u => u.System == unitSystem && u.Quantity == unit.Quantity && u.Name != "pints" && u.Name != "fl oz")
+                        .OrderByDescending(u => u.BaseAmount)
+                        .FirstOrDefault(u => targetBase / u.BaseAmount >= (unitSystem == RecipeScaler.UnitSystem.Metric ? 1 : 0.25))
+                        ?? MeasureUnits.Where(u => u.System == unitSystem && u.Quantity == unit.Quantity).OrderBy(u => u.BaseAmount).First();
+                    var value = targetBase / target.BaseAmount;
+                    amount = (unitSystem == RecipeScaler.UnitSystem.Metric
+                        ? (value >= 10 ? Math.Round(value).ToString(CultureInfo.InvariantCulture) : Math.Round(value, 1).ToString(CultureInfo.InvariantCulture))
+                        : Formatting.FormatAsNearestFraction((float)value)) + " " + target.Name;
+                }
+
+                converted.Append(amount);
+                converted.Append(next.Substring(match.Length));
+                i++;
+            }
+
+            return converted.ToString();
         }
 
         /// <summary>

@@ -9,6 +9,16 @@ namespace GarnoLio.Core.ServiceInterface
     /// </summary>
     public interface IImageUtils
     {
+        /// <summary>
+        /// The platform's picture shown in lists for a recipe without a photo.
+        /// </summary>
+        object DefaultSmallRecipeImage { get; }
+
+        /// <summary>
+        /// The platform's picture shown on a recipe's page when it has no photo.
+        /// </summary>
+        object DefaultLargeRecipeImage { get; }
+
         Task<byte[]> GetScaledImageFromStream(Stream ms, int maxWidthHeight);
 
         byte[] GetScaledImageFromBytes(byte[] data, int maxWidthHeight);
