@@ -133,7 +133,7 @@ namespace GarnoLio.Core.Common
         /// <summary>
         /// The first number in the text, e.g. "12.5" from "Fat 12.5 g"; null when there is none.
         /// </summary>
-        public static string ExtractFirstDecimalFromString(this string value)
+        public static string ExtractFirstDecimalFromString(string value)
         {
             if (string.IsNullOrEmpty(value))
                 return null;
@@ -355,5 +355,10 @@ namespace GarnoLio.Core.Common
         /// See <see cref="Utils.ParseXMLDuration(string)"/>.
         /// </summary>
         public static int ParseXMLDuration(this string duration) => Utils.ParseXMLDuration(duration);
+
+        /// <summary>
+        /// See <see cref="Utils.ExtractFirstDecimalFromString(string)"/>.
+        /// </summary>
+        public static string ExtractFirstDecimalFromString(this string value) => Utils.ExtractFirstDecimalFromString(value);
     }
 }

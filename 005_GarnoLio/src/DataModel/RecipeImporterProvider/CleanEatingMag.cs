@@ -1,6 +1,5 @@
 using GarnoLio.Core.Common;
 using GarnoLio.Core.DataModel;
-using GarnoLio.Core.DataModel.DefaultData;
 using System;
 using System.Linq;
 using System.Threading.Tasks;

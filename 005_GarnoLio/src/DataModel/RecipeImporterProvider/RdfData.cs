@@ -2,11 +2,12 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using HtmlAgilityPack;
-using Common = GarnoLio.Core.Common;
 using GarnoLio.Core.DataModel;
 
 namespace GarnoLio.DataModel.RecipeImporterProvider
 {
+    using Common = GarnoLio.Core.Common;
+
     /// <summary>
     /// Fills a recipe from RDFa "v:" vocabulary markup; returns false when no Recipe root is
     /// present.

@@ -4,12 +4,11 @@ using HtmlAgilityPack;
 using GarnoLio.Core.Common;
 using GarnoLio.Core.DataModel;
 using GarnoLio.Core.Interface.DataModel;
-using GarnoLio.Core.Logging;
 using GarnoLio.Core.Sync;
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
-using GarnoLio.Core.ServiceLocator;
+using static GarnoLio.Core.ServiceLocator;
 
 namespace GarnoLio.DataModel.RecipeImporterProvider
 {

@@ -29,8 +29,8 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
 				// Skips to the Preparation label and takes the next node, reading the duration
 				// from its first meta content. Labels must match exactly, so text in another
 				// language gives a null time.
-				recipe.PreparationTime = Common.Utils.ParseXMLDuration(data.SkipWhile(n => n.InnerText != "Preparation").Skip(1).Take(1).FirstOrDefault()?.Descendants("meta").FirstOrDefault()?.Attributes["content"].Value);
-				recipe.CookingTime = Common.Utils.ParseXMLDuration(data.SkipWhile(n => n.InnerText != "Cooking").Skip(1).Take(1).FirstOrDefault()?.Descendants("meta").FirstOrDefault()?.Attributes["content"].Value);
+				recipe.PreparationTime = Utils.ParseXMLDuration(data.SkipWhile(n => n.InnerText != "Preparation").Skip(1).Take(1).FirstOrDefault()?.Descendants("meta").FirstOrDefault()?.Attributes["content"].Value);
+				recipe.CookingTime = Utils.ParseXMLDuration(data.SkipWhile(n => n.InnerText != "Cooking").Skip(1).Take(1).FirstOrDefault()?.Descendants("meta").FirstOrDefault()?.Attributes["content"].Value);
 
 				// Serving size is the raw text of the node after the Servings label, not a parsed
 				// number.

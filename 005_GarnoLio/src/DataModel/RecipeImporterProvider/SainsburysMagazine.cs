@@ -2,7 +2,6 @@ using HtmlAgilityPack;
 using Newtonsoft.Json.Linq;
 using GarnoLio.Core.Common;
 using GarnoLio.Core.DataModel;
-using GarnoLio.Core.DataModel.DefaultData;
 using System;
 using System.Linq;
 using System.Threading.Tasks;

@@ -1,6 +1,5 @@
 using HtmlAgilityPack;
 using GarnoLio.Core.DataModel;
-using GarnoLio.Core.Resources;
 using System;
 using System.Threading.Tasks;
 

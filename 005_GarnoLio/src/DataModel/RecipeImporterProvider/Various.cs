@@ -1,7 +1,6 @@
 using HtmlAgilityPack;
 using GarnoLio.Core.Common;
 using GarnoLio.Core.DataModel;
-using GarnoLio.Core.RecipeImporter;
 using System;
 using System.Linq;
 using System.Threading.Tasks;

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using HtmlAgilityPack;
 using GarnoLio.Core.Common;
 using GarnoLio.Core.DataModel;
-using GarnoLio.Core.RecipeImporter;
 
 namespace GarnoLio.DataModel.RecipeImporterProvider
 {
