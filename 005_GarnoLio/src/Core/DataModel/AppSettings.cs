@@ -1202,6 +1202,33 @@ namespace GarnoLio.Core.DataModel
             set { SetAppSetting<bool>(value); }
         }
 
+        /// <summary>
+        /// Should a printed recipe include its notes?
+        /// </summary>
+        public static bool RecipePrintIncludeNotes
+        {
+            get { return GetAppSetting<bool>(true); }
+            set { SetAppSetting<bool>(value); }
+        }
+
+        /// <summary>
+        /// Should a printed recipe include its nutrition?
+        /// </summary>
+        public static bool RecipePrintIncludeNutrition
+        {
+            get { return GetAppSetting<bool>(true); }
+            set { SetAppSetting<bool>(value); }
+        }
+
+        /// <summary>
+        /// Should a printed recipe include its photos?
+        /// </summary>
+        public static bool RecipePrintIncludePhotos
+        {
+            get { return GetAppSetting<bool>(true); }
+            set { SetAppSetting<bool>(value); }
+        }
+
         public static CookbookAddRecipeGroupType CookbookAddRecipeGroupType
         {
             get { return GetEnumAppSetting<CookbookAddRecipeGroupType>(CookbookAddRecipeGroupType.Course); }

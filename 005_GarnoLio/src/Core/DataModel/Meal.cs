@@ -51,6 +51,12 @@ namespace GarnoLio.Core.DataModel
         /// </summary>
         public string Scale { get => scale; set => SetProperty(ref scale, value); }
 
+        private string notes;
+        /// <summary>
+        /// The user's notes on the meal.
+        /// </summary>
+        public string Notes { get => notes; set => SetProperty(ref notes, value); }
+
         [Ignore]
         [IgnoreDataMember]
         public PortableColor MealTypeColor => MealTypeData.MealTypeColour(Colour);
@@ -65,6 +71,7 @@ namespace GarnoLio.Core.DataModel
             Title = meal.Title;
             Colour = meal.Colour;
             Scale = meal.Scale;
+            Notes = meal.Notes;
         }
 
         public override bool ValueEquals(Meal meal)
@@ -75,7 +82,8 @@ namespace GarnoLio.Core.DataModel
                 && MealTypeName == meal.MealTypeName
                 && Title == meal.Title
                 && Colour == meal.Colour
-                && Scale == meal.Scale;
+                && Scale == meal.Scale
+                && Notes == meal.Notes;
         }
 
         public override void CopyToSyncEntity(SyncEntityBase syncEntity)

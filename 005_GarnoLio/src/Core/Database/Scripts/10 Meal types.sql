@@ -5,3 +5,5 @@ GO
 ALTER TABLE Meals ADD COLUMN MealTypeName varchar
 GO
 ALTER TABLE Meals ADD COLUMN Colour integer default 0
+GO
+ALTER TABLE Meals ADD COLUMN Notes varchar
