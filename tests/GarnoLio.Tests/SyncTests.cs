@@ -32,6 +32,7 @@ namespace GarnoLio.Tests
 
         private readonly CoreFixture fixture;
         private readonly List<GarnoLioServer> servers = new List<GarnoLioServer>();
+        private readonly List<Device> devices = new List<Device>();
 
         public SyncTests(CoreFixture fixture)
         {
@@ -52,6 +53,10 @@ namespace GarnoLio.Tests
             ServiceLocator.Application = fixture.Application;
             ServiceLocator.DatabaseFileUtils = new TestDatabaseFileUtils(fixture.DataFolder);
             DatabaseManager.DatabaseFolder = fixture.DataFolder;
+            foreach (var device in devices)
+            {
+                Directory.Delete(device.Folder, true);
+            }
         }
 
         [Fact]
@@ -110,7 +115,7 @@ namespace GarnoLio.Tests
         [Fact]
         public async Task AnExpiredTokenIsRenewedBySigningInAgainOnce()
         {
-            StartService(TimeSpan.FromSeconds(1));
+            StartService(TimeSpan.FromSeconds(2));
             var deviceA = await NewDevice();
             var deviceB = await NewDevice();
             var recipeSync = new SyncQueueItem { RecipeSyncRequested = true };
@@ -118,7 +123,7 @@ namespace GarnoLio.Tests
             UseDevice(deviceA);
             await AccountDetails.Instance.Register("baker@example.com", "secret1", "secret1", CancellationToken.None);
             var expiredToken = AccountDetails.Instance.BearerToken;
-            await Task.Delay(TimeSpan.FromSeconds(1.5));
+            await Task.Delay(TimeSpan.FromSeconds(2.5));
             await new SyncClient().Sync(recipeSync, CancellationToken.None);
             Assert.NotEqual(expiredToken, AccountDetails.Instance.BearerToken);
 
@@ -131,7 +136,7 @@ namespace GarnoLio.Tests
             AccountDetails.Instance.SignOut();
 
             UseDevice(deviceA);
-            await Task.Delay(TimeSpan.FromSeconds(1.5));
+            await Task.Delay(TimeSpan.FromSeconds(2.5));
             await Assert.ThrowsAsync<AuthorizationException>(() => new SyncClient().Sync(recipeSync, CancellationToken.None));
             AccountDetails.Instance.SignOut();
         }
@@ -197,15 +202,20 @@ namespace GarnoLio.Tests
             var port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
 
-            var server = new GarnoLioServer(new ServiceOptions { Port = port, TokenLifetime = tokenLifetime });
+            // Batches of 50 server items: a first sync of the default data takes several rounds.
+            var server = new GarnoLioServer(new ServiceOptions { Port = port, TokenLifetime = tokenLifetime, BatchSize = 50 });
             server.Start();
             servers.Add(server);
             WebServiceClient.BaseAddress = server.BaseAddress;
         }
 
+        /// <summary>
+        /// Kept in memory where the machine offers it (/dev/shm): a sync writes each item in a
+        /// transaction of its own.
+        /// </summary>
         private sealed class Device
         {
-            public string Folder { get; } = Path.Combine(Path.GetTempPath(), "GarnoLioTests", Guid.NewGuid().ToString("N"));
+            public string Folder { get; } = Path.Combine(Directory.Exists("/dev/shm") ? "/dev/shm" : Path.GetTempPath(), "GarnoLioTests", Guid.NewGuid().ToString("N"));
             public TestAppSettingsUtils Settings { get; } = new TestAppSettingsUtils();
             public TestApplication Application { get; } = new TestApplication();
         }
@@ -213,9 +223,10 @@ namespace GarnoLio.Tests
         /// <summary>
         /// A device started for the first time: a new database with its default data.
         /// </summary>
-        private static async Task<Device> NewDevice()
+        private async Task<Device> NewDevice()
         {
             var device = new Device();
+            devices.Add(device);
             UseDevice(device);
             await device.Application.AppCore.InitializeDatabase();
             await device.Application.AppCore.EnsureDatabaseSchemaUpToDate();
