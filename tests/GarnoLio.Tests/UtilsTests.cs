@@ -39,7 +39,7 @@ namespace GarnoLio.Tests
         [Fact]
         public void Text_is_cleaned_and_joined_into_lines()
         {
-            Assert.Equal("2 cups flour", Utils.CleanWhiteSpace("  2\r\n cups\u00A0\tflour "));
+            Assert.Equal("2 cups flour & salt", Utils.CleanWhiteSpace("  2\r\n cups&nbsp;\tflour &amp; salt "));
             Assert.Equal("1. Mix" + Environment.NewLine + "2. Bake", Utils.ConvertListToNumberedLines(new[] { "Mix", "Bake" }, true));
             Assert.Equal("Mix" + Environment.NewLine + "Bake", new[] { "Mix", "Bake" }.ConvertListToNumberedLines(false));
             Assert.Equal(new[] { "a", "", "b" }, new[] { "", " ", "a", "", "b", "  " }.RemoveLeadingAndTrailingBlankLines());

@@ -23,15 +23,16 @@ namespace GarnoLio.Core.Common
         private static readonly Regex DecimalRegex = new Regex(@"\d+(?:\.\d+)?", RegexOptions.Compiled);
 
         /// <summary>
-        /// Collapses every run of white space (line breaks and non-breaking spaces included) to
-        /// one space and trims both ends. Null stays null.
+        /// Decodes HTML entities (text read from a page's nodes keeps them), then collapses every
+        /// run of white space, line breaks and non-breaking spaces included, to one space and
+        /// trims both ends. Null stays null.
         /// </summary>
         public static string CleanWhiteSpace(string value)
         {
             if (value == null)
                 return null;
 
-            return WhiteSpaceRegex.Replace(value, " ").Trim();
+            return WhiteSpaceRegex.Replace(WebUtils.HtmlDecode(value), " ").Trim();
         }
 
         /// <summary>
