@@ -23,15 +23,16 @@ namespace GarnoLio.Core.Common
         private static readonly Regex DecimalRegex = new Regex(@"\d+(?:\.\d+)?", RegexOptions.Compiled);
 
         /// <summary>
-        /// Collapses every run of white space (line breaks and non-breaking spaces included) to
-        /// one space and trims both ends. Null stays null.
+        /// Decodes HTML entities (text read from a page's nodes keeps them), then collapses every
+        /// run of white space, line breaks and non-breaking spaces included, to one space and
+        /// trims both ends. Null stays null.
         /// </summary>
         public static string CleanWhiteSpace(string value)
         {
             if (value == null)
                 return null;
 
-            return WhiteSpaceRegex.Replace(value, " ").Trim();
+            return WhiteSpaceRegex.Replace(WebUtils.HtmlDecode(value), " ").Trim();
         }
 
         /// <summary>
@@ -133,7 +134,7 @@ namespace GarnoLio.Core.Common
         /// <summary>
         /// The first number in the text, e.g. "12.5" from "Fat 12.5 g"; null when there is none.
         /// </summary>
-        public static string ExtractFirstDecimalFromString(this string value)
+        public static string ExtractFirstDecimalFromString(string value)
         {
             if (string.IsNullOrEmpty(value))
                 return null;
@@ -355,5 +356,10 @@ namespace GarnoLio.Core.Common
         /// See <see cref="Utils.ParseXMLDuration(string)"/>.
         /// </summary>
         public static int ParseXMLDuration(this string duration) => Utils.ParseXMLDuration(duration);
+
+        /// <summary>
+        /// See <see cref="Utils.ExtractFirstDecimalFromString(string)"/>.
+        /// </summary>
+        public static string ExtractFirstDecimalFromString(this string value) => Utils.ExtractFirstDecimalFromString(value);
     }
 }
