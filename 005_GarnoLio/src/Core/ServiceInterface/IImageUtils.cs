@@ -10,14 +10,16 @@ namespace GarnoLio.Core.ServiceInterface
     public interface IImageUtils
     {
         /// <summary>
-        /// The platform's picture shown in lists for a recipe without a photo.
+        /// The platform's picture shown in lists for a recipe without a photo; null on a platform
+        /// that has none.
         /// </summary>
-        object DefaultSmallRecipeImage { get; }
+        object DefaultSmallRecipeImage => null;
 
         /// <summary>
-        /// The platform's picture shown on a recipe's page when it has no photo.
+        /// The platform's picture shown on a recipe's page when it has no photo; null on a
+        /// platform that has none.
         /// </summary>
-        object DefaultLargeRecipeImage { get; }
+        object DefaultLargeRecipeImage => null;
 
         Task<byte[]> GetScaledImageFromStream(Stream ms, int maxWidthHeight);
 
