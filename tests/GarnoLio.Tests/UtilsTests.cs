@@ -18,6 +18,7 @@ namespace GarnoLio.Tests
         [InlineData("1 1/2 hours", 90)]
         [InlineData("PT0H15", 15)]
         [InlineData("2 Std. 10 Min.", 130)]
+        [InlineData("10-15 mins", 15)]
         [InlineData("", 0)]
         [InlineData(null, 0)]
         public void ParseTime_reads_free_form_times_into_minutes(string text, int minutes)

@@ -19,6 +19,7 @@ namespace GarnoLio.Core.Common
         private static readonly Regex ClockTimeRegex = new Regex(@"^(\d+):(\d{1,2})(?::\d{1,2})?$", RegexOptions.Compiled);
         private static readonly Regex MixedFractionRegex = new Regex(@"(\d+)\s+(\d+)/(\d+)", RegexOptions.Compiled);
         private static readonly Regex FractionRegex = new Regex(@"(\d+)/(\d+)", RegexOptions.Compiled);
+        private static readonly Regex RangeRegex = new Regex(@"\d+(?:[.,]\d+)?\s*(?:-|\u2013|to)\s*(\d+(?:[.,]\d+)?)", RegexOptions.Compiled);
         private static readonly Regex TimePartRegex = new Regex(@"(\d+(?:[.,]\d+)?)\s*([^\d\s.,:;/()-]*)", RegexOptions.Compiled);
         private static readonly Regex DecimalRegex = new Regex(@"\d+(?:\.\d+)?", RegexOptions.Compiled);
 
@@ -64,7 +65,7 @@ namespace GarnoLio.Core.Common
         /// <summary>
         /// Reads a free-form time such as "1 hr 30 mins", "45 minutes", "1:30", "1 1/2 hours" or
         /// a malformed duration like "PT0H15" into whole minutes. A number without a unit counts
-        /// as minutes; text with no number gives 0.
+        /// as minutes, a range such as "10-15 mins" as its upper end; text with no number gives 0.
         /// </summary>
         public static int ParseTime(string time)
         {
@@ -79,6 +80,7 @@ namespace GarnoLio.Core.Common
 
             text = MixedFractionRegex.Replace(text, m => FormatFraction(double.Parse(m.Groups[1].Value), m.Groups[2].Value, m.Groups[3].Value));
             text = FractionRegex.Replace(text, m => FormatFraction(0, m.Groups[1].Value, m.Groups[2].Value));
+            text = RangeRegex.Replace(text, m => m.Groups[1].Value);
 
             double minutes = 0;
             foreach (Match part in TimePartRegex.Matches(text))
