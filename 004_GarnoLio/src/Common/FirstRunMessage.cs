@@ -1,5 +1,5 @@
 using Android.Content;
-using GarnoLio.App;
+using static GarnoLio.App;
 using System;
 using System.Collections.Generic;
 using Localization.Core;

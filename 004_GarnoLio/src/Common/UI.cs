@@ -2,7 +2,6 @@ using Android.OS;
 using GarnoLio.Core;
 using GarnoLio.Core.DataModel;
 using GarnoLio.Core.ServiceInterface;
-using GarnoLio.Core.Source;
 using GarnoLio.Pages;
 using System;
 using System.Linq;

@@ -5,7 +5,6 @@ using Android.Net;
 using Android.Content;
 using Android.Webkit;
 using Android.Widget;
-using GarnoLio.Pages.Fragments;
 using Android.Database;
 using Android.Provider;
 using Android.OS;

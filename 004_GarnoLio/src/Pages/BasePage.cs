@@ -19,12 +19,8 @@ using Java.Util;
 using GarnoLio.Common;
 using GarnoLio.Core;
 using GarnoLio.Core.DataModel;
-using GarnoLio.Core.Ingredients;
-using GarnoLio.Core.Interface;
 using GarnoLio.Core.Sync;
-using GarnoLio.Core.Units;
 using GarnoLio.DataModel;
-using GarnoLio.Dialogs;
 using GarnoLio.Pages;
 
 namespace GarnoLio.Pages

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 
-using Android.Animation;
 using Android.App;
 using Android.Content;
 using Android.Graphics;
@@ -16,7 +15,6 @@ using Android.Widget;
 using GarnoLio.Common;
 using GarnoLio.Core;
 using GarnoLio.Core.DataModel;
-using GarnoLio.Core.Interface;
 using GarnoLio.DataModel;
 
 namespace GarnoLio.Pages.Adapters

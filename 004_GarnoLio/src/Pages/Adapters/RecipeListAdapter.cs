@@ -6,7 +6,6 @@ using Android.Widget;
 using GarnoLio.Core.DataModel;
 using System.Collections.Generic;
 using GarnoLio.Common;
-using GarnoLio.Core.DataAccess;
 
 namespace GarnoLio.Pages.Adapters
 {
