@@ -11,35 +11,53 @@ using Xunit;
 namespace GarnoLio.Tests
 {
     /// <summary>
-    /// Starts the core as the app does: fills the platform's ServiceLocator slots, then
-    /// initialises the database in a new empty folder (a first run) and brings its schema up to
-    /// date. Tests of the core join the "Core" collection to share it, and so run one at a time.
+    /// Starts the app on the Android stand-in's device with its data in a new empty folder (a first
+    /// run): the app's own Application class fills the ServiceLocator slots, initialises the database
+    /// and brings its schema up to date. Three slots keep test values, because the app's own services
+    /// need a shown page: the UI dispatcher (it runs work on the page's UI thread), and the message
+    /// boxes and the upgrade offer (they open over the page), which stay empty as before. Tests of the core join the "Core" collection to share it, and so run
+    /// one at a time.
     /// </summary>
     public class CoreFixture : IAsyncLifetime
     {
-        public string DataFolder { get; } = Path.Combine(Path.GetTempPath(), "GarnoLioTests", Guid.NewGuid().ToString("N"));
+        public string DeviceFolder { get; } = Path.Combine(Path.GetTempPath(), "GarnoLioTests", Guid.NewGuid().ToString("N"));
 
-        public TestAppSettingsUtils Settings { get; } = new TestAppSettingsUtils();
+        /// <summary>
+        /// The folder of the app's database on the device.
+        /// </summary>
+        public string DataFolder => Path.Combine(DeviceFolder, "databases");
 
-        public TestApplication Application { get; } = new TestApplication();
+        public IAppSettingsUtils Settings { get; private set; }
+
+        public IApplication Application { get; private set; }
 
         /// <summary>
         /// IsFirstRun as InitializeDatabase left it at the start.
         /// </summary>
         public bool WasFirstRun { get; private set; }
 
-        public async Task InitializeAsync()
+        public Task InitializeAsync()
         {
-            ServiceLocator.AppSettingsUtils = Settings;
-            ServiceLocator.DatabaseFileUtils = new TestDatabaseFileUtils(DataFolder);
-            ServiceLocator.SQLiteConnectionFactory = new SQLiteConnectionFactory();
-            ServiceLocator.Application = Application;
-            ServiceLocator.UIDispatcher = new InlineUIDispatcher();
-            ServiceLocator.TileUtils = new NoTileUtils();
+            WasFirstRun = StartApp();
+            return Task.CompletedTask;
+        }
 
-            await Application.AppCore.InitializeDatabase();
-            WasFirstRun = Application.AppCore.IsFirstRun;
-            await Application.AppCore.EnsureDatabaseSchemaUpToDate();
+        /// <summary>
+        /// Starts the app (again) on the device folder, as a tap on its icon after the process ended;
+        /// returns whether the app saw a first run.
+        /// </summary>
+        public bool StartApp()
+        {
+            Android.StandIn.Device.DataFolder = DeviceFolder;
+            Android.StandIn.Device.StartApplication(typeof(App));
+            App.WaitForAppInitializationToFinish();
+
+            Settings = ServiceLocator.AppSettingsUtils;
+            Application = App.Current;
+            ServiceLocator.UIDispatcher = new InlineUIDispatcher();
+            ServiceLocator.MessageBoxUtils = null;
+            ServiceLocator.Licensing = null;
+            return App.Current.AppCore.IsFirstRun;
         }
 
         public Task DisposeAsync()
