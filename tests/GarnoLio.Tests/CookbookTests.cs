@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using GarnoLio.Core;
+using GarnoLio.Core.Common;
 using GarnoLio.Core.DataModel;
 using GarnoLio.Core.Interface.DataModel;
 using GarnoLio.Core.ServiceInterface;
@@ -37,6 +38,8 @@ namespace GarnoLio.Tests
             Assert.Equal(new[] { CookbookItemType.Chapter, CookbookItemType.Recipe }, cookbook.CookbookItems.Select(i => i.ItemType));
             Assert.StartsWith("1 ", toast);
 
+            // The preview page gets the cookbook through a temp file.
+            cookbook = ObjectSerializer.Deserialize<Cookbook>(ObjectSerializer.Serialize(cookbook));
             var renderer = new RecordingRenderer();
             var creator = new CookbookCreator(cookbook, renderer, 72);
             creator.CreateCookbook(new CancellationTokenSource(), true, null, true, false, true);
