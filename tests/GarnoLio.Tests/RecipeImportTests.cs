@@ -29,6 +29,7 @@ namespace GarnoLio.Tests
         private readonly HttpListener listener = new HttpListener();
         private readonly Dictionary<string, (string ContentType, byte[] Body)> pages = new Dictionary<string, (string, byte[])>();
         private readonly string baseAddress;
+        private readonly IImageUtils previousImageUtils = ServiceLocator.ImageUtils;
 
         public RecipeImportTests()
         {
@@ -48,6 +49,7 @@ namespace GarnoLio.Tests
         public void Dispose()
         {
             listener.Close();
+            ServiceLocator.ImageUtils = previousImageUtils;
         }
 
         [Fact]
@@ -207,6 +209,10 @@ namespace GarnoLio.Tests
         /// </summary>
         private sealed class DownloadingImageUtils : IImageUtils
         {
+            public object DefaultSmallRecipeImage => null;
+
+            public object DefaultLargeRecipeImage => null;
+
             public Task<byte[]> GetScaledImageFromUri(string uri, int maxWidthHeight) => GetImageBytesFromUri(uri);
 
             public Task<byte[]> GetScaledImageFromUri(string uri, int maxWidthHeight, bool continueOnCaptureContext) => GetImageBytesFromUri(uri);
