@@ -44,6 +44,7 @@ namespace GarnoLio.Tests
 
         public Task DisposeAsync()
         {
+            Directory.Delete(DataFolder, true);
             return Task.CompletedTask;
         }
     }
