@@ -624,7 +624,7 @@ namespace GarnoLio.Core.DataModel
                     var value = targetBase / target.BaseAmount;
                     amount = (unitSystem == RecipeScaler.UnitSystem.Metric
                         ? (value >= 10 ? Math.Round(value).ToString(CultureInfo.InvariantCulture) : Math.Round(value, 1).ToString(CultureInfo.InvariantCulture))
-                        : Formatting.FormatAsNearestFraction((float)value)) + " " + target.Name;
+                        : Formatting.FormatAsNearestFraction((float)value)) + " " + (value <= 1 && target.Name == "cups" ? "cup" : target.Name);
                 }
 
                 converted.Append(amount);
