@@ -113,6 +113,8 @@ namespace GarnoLio.Tests
             Assert.Equal(320, stored.NutCalories);
             Assert.True(stored.IsDirty);
             Assert.Equal(new[] { photo1, photo2 }, stored.Photos);
+            Assert.Equal(photo2, stored.Photo1);
+            Assert.Null(stored.Photo2);
 
             // The recipe list is loaded without photos; they are read when first used.
             var listed = RecipeCollection.Instance.GetById(recipe.Id);

@@ -121,37 +121,73 @@ namespace GarnoLio.Core.DataModel
         public bool HasPhoto { get => hasPhoto; set => SetProperty(ref hasPhoto, value); }
 
         /// <summary>
-        /// The photos after the main one; null until read.
+        /// The photos after the main one, Photo1 to Photo9; null until read.
         /// </summary>
-        private List<byte[]> additionalPhotos;
+        private byte[][] additionalPhotos;
 
-        private List<byte[]> LoadedAdditionalPhotos
+        /// <summary>
+        /// The queries that load recipes without photos leave the photos after the main one
+        /// unread; they are read together on first use.
+        /// </summary>
+        private byte[][] AdditionalPhotoSlots
         {
             get
             {
                 if (additionalPhotos == null)
                 {
                     additionalPhotos = HasPhoto && !string.IsNullOrEmpty(Id)
-                        ? DecodePhotos(new RecipeRepository().GetAdditionalPhotos(Id))
-                        : new List<byte[]>();
+                        ? new RecipeRepository().GetAdditionalPhotos(Id)
+                        : new byte[MaximumPhotos - 1][];
                 }
 
                 return additionalPhotos;
             }
         }
 
-        /// <summary>
-        /// The photos after the main one, kept in one column as length-prefixed blocks.
-        /// </summary>
-        [IgnoreDataMember]
-        public byte[] AdditionalPhotos
+        private byte[] GetAdditionalPhoto(int number)
         {
-            get => EncodePhotos(LoadedAdditionalPhotos);
-            set => additionalPhotos = DecodePhotos(value);
+            return AdditionalPhotoSlots[number - 1];
         }
 
         /// <summary>
-        /// Every photo, the main one first.
+        /// Setting one photo slot (as reading a stored row does) takes the others as read too.
+        /// </summary>
+        private void SetAdditionalPhoto(int number, byte[] value)
+        {
+            if (additionalPhotos == null)
+            {
+                additionalPhotos = new byte[MaximumPhotos - 1][];
+            }
+
+            additionalPhotos[number - 1] = value;
+            OnPropertyChanged("Photo" + number);
+        }
+
+        /// <summary>
+        /// A recipe holds the main photo and nine more.
+        /// </summary>
+        public const int MaximumPhotos = 10;
+
+        public byte[] Photo1 { get => GetAdditionalPhoto(1); set => SetAdditionalPhoto(1, value); }
+
+        public byte[] Photo2 { get => GetAdditionalPhoto(2); set => SetAdditionalPhoto(2, value); }
+
+        public byte[] Photo3 { get => GetAdditionalPhoto(3); set => SetAdditionalPhoto(3, value); }
+
+        public byte[] Photo4 { get => GetAdditionalPhoto(4); set => SetAdditionalPhoto(4, value); }
+
+        public byte[] Photo5 { get => GetAdditionalPhoto(5); set => SetAdditionalPhoto(5, value); }
+
+        public byte[] Photo6 { get => GetAdditionalPhoto(6); set => SetAdditionalPhoto(6, value); }
+
+        public byte[] Photo7 { get => GetAdditionalPhoto(7); set => SetAdditionalPhoto(7, value); }
+
+        public byte[] Photo8 { get => GetAdditionalPhoto(8); set => SetAdditionalPhoto(8, value); }
+
+        public byte[] Photo9 { get => GetAdditionalPhoto(9); set => SetAdditionalPhoto(9, value); }
+
+        /// <summary>
+        /// Every photo there is, the main one first.
         /// </summary>
         [Ignore]
         [IgnoreDataMember]
@@ -165,7 +201,7 @@ namespace GarnoLio.Core.DataModel
                     photos.Add(Photo);
                 }
 
-                photos.AddRange(LoadedAdditionalPhotos);
+                photos.AddRange(AdditionalPhotoSlots.Where(p => p != null));
                 return photos;
             }
         }
@@ -636,24 +672,29 @@ namespace GarnoLio.Core.DataModel
         }
 
         /// <summary>
-        /// The first photo added becomes the main photo, later ones follow it.
+        /// The first photo added becomes the main photo, later ones fill Photo1 to Photo9; a photo
+        /// beyond those is not kept.
         /// </summary>
         public void AddPhoto(byte[] photo)
         {
             if (Photo == null)
             {
                 Photo = photo;
+                return;
             }
-            else
+
+            var slots = AdditionalPhotoSlots;
+            var free = Array.IndexOf(slots, null);
+            if (free >= 0)
             {
-                LoadedAdditionalPhotos.Add(photo);
+                SetAdditionalPhoto(free + 1, photo);
             }
         }
 
         public void ClearPhotos()
         {
             Photo = null;
-            additionalPhotos = new List<byte[]>();
+            additionalPhotos = new byte[MaximumPhotos - 1][];
         }
 
         public override void CopyFrom(Recipe recipe)
@@ -674,7 +715,7 @@ namespace GarnoLio.Core.DataModel
             AddedDate = recipe.AddedDate;
             Photo = recipe.Photo;
             HasPhoto = recipe.HasPhoto;
-            additionalPhotos = new List<byte[]>(recipe.LoadedAdditionalPhotos);
+            additionalPhotos = (byte[][])recipe.AdditionalPhotoSlots.Clone();
             ShareId = recipe.ShareId;
             NutServingSize = recipe.NutServingSize;
             NutCalories = recipe.NutCalories;
@@ -750,7 +791,7 @@ namespace GarnoLio.Core.DataModel
             sync.IsFavourite = IsFavourite;
             sync.AddedDate = AddedDate;
             sync.Photo = Photo;
-            sync.Photos = new List<byte[]>(LoadedAdditionalPhotos);
+            sync.Photos = new List<byte[]>(AdditionalPhotoSlots);
             sync.ShareId = ShareId;
             sync.LinkedRecipeIds = new List<string>(LinkedRecipeIds);
             sync.NutServingSize = NutServingSize;
@@ -790,7 +831,14 @@ namespace GarnoLio.Core.DataModel
             IsFavourite = sync.IsFavourite;
             AddedDate = sync.AddedDate;
             Photo = sync.Photo;
-            additionalPhotos = sync.Photos != null ? new List<byte[]>(sync.Photos) : new List<byte[]>();
+            additionalPhotos = new byte[MaximumPhotos - 1][];
+            if (sync.Photos != null)
+            {
+                for (var i = 0; i < sync.Photos.Count && i < additionalPhotos.Length; i++)
+                {
+                    additionalPhotos[i] = sync.Photos[i];
+                }
+            }
             ShareId = sync.ShareId;
             LinkedRecipeIds = sync.LinkedRecipeIds != null ? new List<string>(sync.LinkedRecipeIds) : new List<string>();
             NutServingSize = sync.NutServingSize;
@@ -897,47 +945,6 @@ namespace GarnoLio.Core.DataModel
             {
                 await ServiceLocator.UIDispatcher.InvokeOnUI(() => OnDataUpdatedEvent(this, previousItem, raiseDataUpdatedEvent));
             }
-        }
-
-        private static byte[] EncodePhotos(List<byte[]> photos)
-        {
-            if (photos.Count == 0)
-            {
-                return null;
-            }
-
-            using (var stream = new MemoryStream())
-            using (var writer = new BinaryWriter(stream))
-            {
-                foreach (var photo in photos)
-                {
-                    writer.Write(photo.Length);
-                    writer.Write(photo);
-                }
-
-                writer.Flush();
-                return stream.ToArray();
-            }
-        }
-
-        private static List<byte[]> DecodePhotos(byte[] data)
-        {
-            var photos = new List<byte[]>();
-            if (data == null)
-            {
-                return photos;
-            }
-
-            using (var reader = new BinaryReader(new MemoryStream(data)))
-            {
-                while (reader.BaseStream.Position < reader.BaseStream.Length)
-                {
-                    var length = reader.ReadInt32();
-                    photos.Add(reader.ReadBytes(length));
-                }
-            }
-
-            return photos;
         }
     }
 

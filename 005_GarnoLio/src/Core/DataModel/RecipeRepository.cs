@@ -348,13 +348,17 @@ namespace GarnoLio.Core.DataModel
         }
 
         /// <summary>
-        /// The photos after the main one, as stored; null when there are none.
+        /// The stored photos after the main one, Photo1 to Photo9, with null for an empty slot
+        /// (all null when the id matches no row).
         /// </summary>
-        public byte[] GetAdditionalPhotos(string id)
+        public byte[][] GetAdditionalPhotos(string id)
         {
             using (var db = ServiceLocator.SQLiteConnectionFactory.Create(databasePath))
             {
-                return db.ExecuteScalar<byte[]>("select AdditionalPhotos from Recipes where Id=?;", id);
+                var recipe = db.Query<Recipe>("select Id, Photo1, Photo2, Photo3, Photo4, Photo5, Photo6, Photo7, Photo8, Photo9 from Recipes where Id=?;", id).FirstOrDefault();
+                return recipe == null
+                    ? new byte[Recipe.MaximumPhotos - 1][]
+                    : new[] { recipe.Photo1, recipe.Photo2, recipe.Photo3, recipe.Photo4, recipe.Photo5, recipe.Photo6, recipe.Photo7, recipe.Photo8, recipe.Photo9 };
             }
         }
     }
