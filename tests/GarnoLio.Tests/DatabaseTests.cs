@@ -53,12 +53,14 @@ namespace GarnoLio.Tests
                 Assert.Contains(mealTypes, m => m.Id == defaultMealType.Id && m.Name == defaultMealType.Name && m.MealTime == defaultMealType.MealTime);
             }
 
-            var categories = new ShoppingListCategoryRepository().GetAllExceptDeleted();
+            var defaultCategoryIds = ShoppingListCategoryData.DefaultCategories().Select(c => c.Id).ToList();
+            var categories = new ShoppingListCategoryRepository().GetAllExceptDeleted().Where(c => defaultCategoryIds.Contains(c.Id)).ToList();
             Assert.Equal(19, categories.Count);
             Assert.Equal(AppResources.ShoppingListCategory_Produce, categories.OrderByDescending(c => c.Position).First().Name);
             Assert.All(categories, c => Assert.True(c.Position > ShoppingListCategoryData.OtherCategory.Position));
 
-            var items = new ShoppingListCategoryItemRepository().GetAllExceptDeleted();
+            var defaultItemIds = ShoppingListCategoryData.DefaultCategoryItems().Select(i => i.Id).ToList();
+            var items = new ShoppingListCategoryItemRepository().GetAllExceptDeleted().Where(i => defaultItemIds.Contains(i.Id)).ToList();
             Assert.Equal(768, items.Count);
             var apples = Assert.Single(items, i => i.Name == AppResources.SLCI_Apples);
             Assert.Equal(categories.Single(c => c.Name == AppResources.ShoppingListCategory_Produce).Id, apples.ShoppingListCategoryId);
@@ -224,6 +226,22 @@ namespace GarnoLio.Tests
             Assert.All(favourites, g => Assert.Equal(new[] { "A salad" }, g.Recipes.Select(r => r.Title)));
             var withinStarter = RecipeCollection.Instance.GetCategoryRecipeGroups(CollectionType.User, collection, RecipeGroupType.Course, "Starter", false);
             Assert.Equal(2, Assert.Single(withinStarter).Recipes.Count);
+        }
+
+        [Fact]
+        public async Task An_edited_shopping_item_keeps_the_category_the_user_chose_for_its_name()
+        {
+            var housewares = ShoppingListCategoryCollection.Instance.List.Single(c => c.Name == AppResources.ShoppingListCategory_Housewares);
+            var shoppingList = ShoppingListCollection.Instance.List.First();
+            await shoppingList.AddNewShoppingListItem("Picture hooks");
+            var item = shoppingList.ShoppingListItems.Single(i => i.Name == "Picture hooks");
+            Assert.Equal(ShoppingListCategoryData.OtherCategory.Id, ShoppingListCategoryItemCollection.Instance.GetNearestShoppingListCategoryByName("Picture hooks").Id);
+
+            await item.SaveEditedShoppingListItem(housewares);
+
+            Assert.Equal(housewares.Id, ShoppingListCategoryItemCollection.Instance.GetNearestShoppingListCategoryByName("2 picture hooks").Id);
+            Assert.Equal("Picture hooks", new ShoppingListItemRepository().GetById(item.Id).Name);
+            await ShoppingListItem.DeleteShoppingListItems(new[] { item });
         }
 
         [Fact]

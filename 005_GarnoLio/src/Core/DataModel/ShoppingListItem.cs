@@ -111,6 +111,16 @@ namespace GarnoLio.Core.DataModel
             RecipeId = sync.RecipeId;
         }
 
+        /// <summary>
+        /// Saves an item edited by the user, who chose its category: the category is remembered
+        /// for the item's name first, so the item is shown under it.
+        /// </summary>
+        public async Task SaveEditedShoppingListItem(ShoppingListCategory shoppingListCategory)
+        {
+            await ShoppingListCategoryItem.AddOrUpdateShoppingListCategoryItemForEditItem(Name, shoppingListCategory.Id);
+            await SaveChanges();
+        }
+
         public async Task SaveChanges()
         {
             await SaveAllChanges(new List<ShoppingListItem> { this }, true);
