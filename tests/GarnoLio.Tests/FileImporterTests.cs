@@ -1,0 +1,272 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using GarnoLio.Core.DataModel;
+using GarnoLio.Core.DataModel.FileImporters;
+using Xunit;
+
+namespace GarnoLio.Tests
+{
+    /// <summary>
+    /// Import of other apps' export files and restore of the app's own backup, each file made
+    /// here in the format the importer reads.
+    /// </summary>
+    [Collection("Core")]
+    public class FileImporterTests
+    {
+        private static readonly string NL = Environment.NewLine;
+
+        [Fact]
+        public async Task A_backup_exported_by_the_app_restores_its_recipes()
+        {
+            var cake = new Recipe
+            {
+                Title = "Backup cake",
+                Ingredients = "<b>Cake</b>" + NL + "2 cups flour & sugar" + NL + "See https://example.org/flour",
+                Directions = "Mix." + NL + NL + "Bake at 180°C.",
+                Notes = "Keeps <i>three</i> days.",
+                Courses = new List<string> { "Desserts", "Baking" },
+                Categories = new List<string> { "Cakes", "Family" },
+                Collections = new List<string> { "Sunday" },
+                Source = "https://example.org/cake",
+                ServingSize = "8 slices",
+                PreparationTime = 90,
+                CookingTime = 45,
+                Rating = 4,
+                IsFavourite = true,
+                NutServingSize = "1 slice",
+                NutCalories = 250.5,
+                NutProtein = 3,
+            };
+            cake.AddPhoto(new byte[] { 1, 2, 3 });
+            cake.AddPhoto(new byte[] { 4, 5 });
+            await cake.AddUpdateRecipe();
+            var icing = new Recipe { Title = "Backup icing", Ingredients = "1 cup sugar", LinkedRecipeIds = new List<string> { cake.Id } };
+            await icing.AddUpdateRecipe();
+
+            byte[] backup;
+            using (var stream = new MemoryStream())
+            {
+                Assert.Equal(2, await new FileExporterBase().ExportRecipesAsHtml(new[] { cake, icing }, stream, CancellationToken.None));
+                backup = stream.ToArray();
+            }
+
+            cake.Title = "Changed cake";
+            cake.IsFavourite = false;
+            await cake.SaveChanges();
+            await icing.DeleteRecipe();
+
+            Assert.Equal(2, FileImporterGarnoLio.ImportFromFileStream("GarnoLio.zip", new MemoryStream(backup), null, false, CancellationToken.None).Count());
+            var saved = await FileImporter.SaveAllRecipes(FileImporterGarnoLio.ImportFromFileStream("GarnoLio.zip", new MemoryStream(backup), null, true, CancellationToken.None), CancellationToken.None);
+
+            Assert.Equal(2, saved);
+            var restored = new RecipeRepository().GetById(cake.Id);
+            Assert.Equal("Backup cake", restored.Title);
+            Assert.Equal(cake.Ingredients, restored.Ingredients);
+            Assert.Equal(cake.Directions, restored.Directions);
+            Assert.Equal(cake.Notes, restored.Notes);
+            Assert.Equal(new[] { "Baking", "Desserts" }, restored.Courses.OrderBy(c => c));
+            Assert.Equal(new[] { "Cakes", "Family" }, restored.Categories.OrderBy(c => c));
+            Assert.Equal(new[] { "Sunday" }, restored.Collections);
+            Assert.Equal((cake.Source, cake.ServingSize, 90, 45, 4, true), (restored.Source, restored.ServingSize, restored.PreparationTime, restored.CookingTime, restored.Rating, restored.IsFavourite));
+            Assert.Equal(("1 slice", 250.5, 3.0, (double?)null), (restored.NutServingSize, restored.NutCalories, restored.NutProtein, restored.NutSodium));
+            Assert.Equal(new[] { new byte[] { 1, 2, 3 }, new byte[] { 4, 5 } }, restored.Photos);
+            var restoredIcing = Assert.Single(new RecipeRepository().GetAllExceptDeleted(), r => r.Id == icing.Id);
+            Assert.Equal(new[] { cake.Id }, new RecipeRepository().GetById(restoredIcing.Id).LinkedRecipeIds);
+        }
+
+        [Fact]
+        public void A_file_of_the_wrong_format_is_refused()
+        {
+            Func<MemoryStream> textFile = () => new MemoryStream(Encoding.UTF8.GetBytes("Soup" + NL + "1 onion"));
+
+            Assert.Throws<InvalidDataException>(() => Import(FileImporterGarnoLio.ImportFromFileStream, Zip(("Soup.paprikarecipe", Gzip("{\"name\":\"Soup\"}")))));
+            Assert.ThrowsAny<Exception>(() => Import(FileImporterPaprika.ImportFromFileStream, textFile()));
+            Assert.Throws<InvalidDataException>(() => Import(FileImporterMealMaster.ImportFromFileStream, textFile()));
+            Assert.Throws<InvalidDataException>(() => Import(FileImporterMasterCook.ImportFromFileStream, textFile()));
+        }
+
+        [Fact]
+        public void Meal_Master_text_gives_its_recipes_with_sections_columns_and_continued_lines()
+        {
+            var text = string.Join(NL,
+                "MMMMM----- Recipe via Meal-Master (tm) v8.05",
+                " ",
+                "      Title: Lemon Bars",
+                " Categories: Desserts, Cookies",
+                "      Yield: 16 servings",
+                " ",
+                "      1 c  Flour".PadRight(40) + "      2    Eggs",
+                "    1/2 c  Butter",
+                "           -softened",
+                " ",
+                "MMMMM---------------------------TOPPING--------------------------",
+                "      2 tb Lemon juice",
+                " ",
+                "  Mix the flour and butter and press",
+                "  into a pan.",
+                " ",
+                "  Bake at 350F.",
+                "MMMMM",
+                "",
+                "MMMMM----- Recipe via Meal-Master (tm) v8.05",
+                "      Title: Toast",
+                "      1    Slice bread",
+                "",
+                "  Toast it.",
+                "MMMMM");
+
+            var recipes = Import(FileImporterMealMaster.ImportFromFileStream, new MemoryStream(Encoding.Latin1.GetBytes(text)));
+
+            Assert.Equal(new[] { "Lemon Bars", "Toast" }, recipes.Select(r => r.Title));
+            var bars = recipes[0];
+            Assert.Equal(new[] { "Cookies", "Desserts" }, bars.Categories);
+            Assert.Equal("16 servings", bars.ServingSize);
+            Assert.Equal(string.Join(NL, "1 c Flour", "2 Eggs", "1/2 c Butter softened", "TOPPING", "2 tb Lemon juice"), bars.Ingredients);
+            Assert.Equal("Mix the flour and butter and press into a pan." + NL + "Bake at 350F.", bars.Directions);
+            Assert.Equal(("1 Slice bread", "Toast it."), (recipes[1].Ingredients, recipes[1].Directions));
+        }
+
+        [Fact]
+        public void MasterCook_xml_and_text_give_the_same_recipe()
+        {
+            var mx2 = "<?xml version=\"1.0\" encoding=\"UTF-8\" standalone=\"yes\"?>" + NL +
+                "<mx2 source=\"MasterCook 5.0\"><Summ><Nam>Pancakes</Nam></Summ>" +
+                "<RcpE name=\"Pancakes\" author=\"\"><Serv qty=\"4\"/><PrpT elapsed=\"0:15\"/>" +
+                "<CatS><CatT>Breakfast</CatT><CatT>Quick</CatT></CatS>" +
+                "<IngR name=\"flour\" unit=\"cups\" qty=\"2\"><IPrp>sifted</IPrp></IngR><IngR name=\"milk\" unit=\"cup\" qty=\"1\"/>" +
+                "<DirS><DirT>Whisk.</DirT><DirT>Fry.</DirT></DirS><Natn>Serve warm.</Natn><TTim elapsed=\"0:45\"/></RcpE></mx2>";
+            var mxp = string.Join(NL,
+                "                     *  Exported from  MasterCook  *",
+                "",
+                "                                Pancakes",
+                "",
+                "Recipe By     : ",
+                "Serving Size  : 4     Preparation Time :0:15",
+                "Categories    : Breakfast                        Quick",
+                "",
+                "  Amount  Measure       Ingredient -- Preparation Method",
+                "--------  ------------  --------------------------------",
+                "   2      cups          flour -- sifted",
+                "   1      cup           milk",
+                "",
+                "Whisk.",
+                "Fry.",
+                "",
+                "                   - - - - - - - - - - - - - - - - - - ",
+                "",
+                "NOTES : Serve warm.");
+
+            foreach (var file in new[] { mx2, mxp })
+            {
+                var recipe = Assert.Single(Import(FileImporterMasterCook.ImportFromFileStream, new MemoryStream(Encoding.UTF8.GetBytes(file))));
+                Assert.Equal(("Pancakes", "4", 15), (recipe.Title, recipe.ServingSize, recipe.PreparationTime));
+                Assert.Equal(new[] { "Breakfast", "Quick" }, recipe.Categories);
+                Assert.Equal("2 cups flour, sifted" + NL + "1 cup milk", recipe.Ingredients);
+                Assert.Equal(("Whisk." + NL + "Fry.", "Serve warm."), (recipe.Directions, recipe.Notes));
+            }
+        }
+
+        [Fact]
+        public void Paprika_export_of_gzipped_json_gives_its_recipes()
+        {
+            var json = "{\"name\":\"Tomato Soup\",\"ingredients\":\"4 tomatoes\\n1 onion\",\"directions\":\"Chop.\\nSimmer.\"," +
+                "\"description\":\"A classic.\",\"notes\":\"Freezes well.\",\"servings\":\"4\",\"prep_time\":\"10 mins\",\"cook_time\":\"1 hr 5 mins\"," +
+                "\"source\":\"Grandma\",\"source_url\":\"\",\"categories\":[\"Vegetarian\",\"Soups\"],\"rating\":5,\"photo_data\":null}";
+            var file = Zip(("Tomato Soup.paprikarecipe", Gzip(json)), ("Bread.paprikarecipe", Gzip("{\"name\":\"Bread\"}")));
+
+            var recipes = Import(FileImporterPaprika.ImportFromFileStream, file);
+
+            Assert.Equal(new[] { "Tomato Soup", "Bread" }, recipes.Select(r => r.Title));
+            var soup = recipes[0];
+            Assert.Equal(("4 tomatoes\n1 onion", "Chop.\nSimmer.", "A classic." + NL + NL + "Freezes well."), (soup.Ingredients, soup.Directions, soup.Notes));
+            Assert.Equal(("4", 10, 65, "Grandma", 5), (soup.ServingSize, soup.PreparationTime, soup.CookingTime, soup.Source, soup.Rating));
+            Assert.Equal(new[] { "Soups", "Vegetarian" }, soup.Categories);
+        }
+
+        [Fact]
+        public void ChefTap_zip_of_text_files_gives_title_source_ingredients_and_directions()
+        {
+            var text = string.Join(NL, "Banana Bread", "https://example.org/banana", "Moist and easy.", "", "3 bananas", "1 cup sugar", "salt", "", "1. Mash the bananas.", "2. Bake 1 hour.");
+            var file = Zip(("Banana Bread.txt", Encoding.UTF8.GetBytes(text)), ("photo.jpg", new byte[] { 1 }));
+
+            var recipe = Assert.Single(Import(FileImporterChefTap.ImportFromFileStream, file));
+
+            Assert.Equal(("Banana Bread", "https://example.org/banana", "Moist and easy."), (recipe.Title, recipe.Source, recipe.Notes));
+            Assert.Equal(string.Join(NL, "3 bananas", "1 cup sugar", "salt"), recipe.Ingredients);
+            Assert.Equal(string.Join(NL, "1. Mash the bananas.", "2. Bake 1 hour."), recipe.Directions);
+        }
+
+        [Fact]
+        public void Recipe_Pad_backup_of_an_sqlite_database_gives_its_recipes()
+        {
+            var databasePath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".sqlite");
+            using (var db = new SQLite.SQLiteConnection(databasePath))
+            {
+                db.CreateTable<FileImporterRecipePad.RPRecipe>();
+                db.CreateTable<FileImporterRecipePad.GroupedIngredients>();
+                db.CreateTable<FileImporterRecipePad.Ingredients>();
+                db.CreateTable<FileImporterRecipePad.Procedure>();
+                db.CreateTable<FileImporterRecipePad.RecipeTags>();
+                db.CreateTable<FileImporterRecipePad.Tags>();
+                db.CreateTable<FileImporterRecipePad.Photos>();
+                db.Insert(new FileImporterRecipePad.RPRecipe { Z_PK = "1", ZNAME = "Pad pie", ZRATING = 3, ZISFAVORITE = 1, ZSERVINGS = "6", ZMYNOTES = "Crisp.", ZRECIPESOURCEURL = "https://example.org/pie" });
+                db.Insert(new FileImporterRecipePad.GroupedIngredients { Z_PK = "10", ZRECIPE = "1" });
+                db.Insert(new FileImporterRecipePad.Ingredients { Z_PK = "21", ZINDEXORDER = 2, ZINGREDIENTGROUP = "10", ZQUANTITY = "1", ZINGREDIENT = "egg" });
+                db.Insert(new FileImporterRecipePad.Ingredients { Z_PK = "20", ZINDEXORDER = 1, ZINGREDIENTGROUP = "10", ZQUANTITY = "2", ZUNIT = "cups", ZINGREDIENT = "apples" });
+                db.Insert(new FileImporterRecipePad.Procedure { Z_PK = "30", ZINDEXORDER = 1, ZRECIPE = "1", ZINSTRUCTION = "Fill." });
+                db.Insert(new FileImporterRecipePad.RecipeTags { Z_PK = "40", ZTAGNAME = "Desserts" });
+                db.Insert(new FileImporterRecipePad.Tags { Z_8RECIPES = "1", Z_9TAGS = "40" });
+            }
+
+            var file = Zip(("Backup/RPRecipes.sqlite", File.ReadAllBytes(databasePath)));
+            File.Delete(databasePath);
+
+            var recipe = Assert.Single(Import(FileImporterRecipePad.ImportFromFileStream, file));
+
+            Assert.Equal(("Pad pie", "6", 3, true, "Crisp.", "https://example.org/pie"), (recipe.Title, recipe.ServingSize, recipe.Rating, recipe.IsFavourite, recipe.Notes, recipe.Source));
+            Assert.Equal("2 cups apples" + NL + "1 egg", recipe.Ingredients);
+            Assert.Equal(("Fill.", "Desserts"), (recipe.Directions, Assert.Single(recipe.Courses)));
+        }
+
+        private static List<Recipe> Import(Func<string, Stream, Func<string, Task<MemoryStream>>, bool, CancellationToken, IEnumerable<Recipe>> importer, Stream file)
+        {
+            file.Position = 0;
+            return importer("file", file, null, true, CancellationToken.None).ToList();
+        }
+
+        private static MemoryStream Zip(params (string Name, byte[] Bytes)[] files)
+        {
+            var stream = new MemoryStream();
+            using (var zip = new ZipArchive(stream, ZipArchiveMode.Create, true))
+            {
+                foreach (var file in files)
+                {
+                    using (var entry = zip.CreateEntry(file.Name).Open())
+                    {
+                        entry.Write(file.Bytes, 0, file.Bytes.Length);
+                    }
+                }
+            }
+
+            return stream;
+        }
+
+        private static byte[] Gzip(string text)
+        {
+            var stream = new MemoryStream();
+            using (var gzip = new GZipStream(stream, CompressionMode.Compress))
+            {
+                var bytes = Encoding.UTF8.GetBytes(text);
+                gzip.Write(bytes, 0, bytes.Length);
+            }
+
+            return stream.ToArray();
+        }
+    }
+}
