@@ -205,6 +205,18 @@ namespace GarnoLio.Core.DataModel.FileImporters
             }
         }
 
+        /// <summary>
+        /// Adds a photo kept in the file as base64 text; text that is no base64 adds nothing.
+        /// </summary>
+        public static void AddBase64Photo(Recipe recipe, string photo)
+        {
+            var bytes = new byte[photo?.Length ?? 0];
+            if (Convert.TryFromBase64String(photo ?? string.Empty, bytes, out var length))
+            {
+                AddPhoto(recipe, bytes.Take(length).ToArray());
+            }
+        }
+
         public static void AddPhotoFromUrl(Recipe recipe, string imageUrl)
         {
             if (Utils.IsValidHttpUrl(imageUrl))

@@ -49,10 +49,9 @@ namespace GarnoLio.Core.DataModel.FileImporters
                     Notes = FileImporterHelper.JoinLines(node.Descendants().Where(n => n.Name == "RecipeTip" || n.Name == "RecipeAuthorNote" || n.Name == "Comments").Select(n => n.Value)),
                 };
 
-                var image = node.Descendants("RecipeImage").Select(i => i.Value.Trim()).FirstOrDefault(i => i.Length > 0);
-                if (loadPhotos && image != null)
+                if (loadPhotos)
                 {
-                    FileImporterHelper.AddPhoto(recipe, Convert.FromBase64String(image));
+                    FileImporterHelper.AddBase64Photo(recipe, node.Descendants("RecipeImage").Select(i => i.Value).FirstOrDefault());
                 }
 
                 recipe = FileImporterHelper.Cleaned(recipe);

@@ -73,9 +73,9 @@ namespace GarnoLio.Core.DataModel.FileImporters
                     Rating = rating,
                 };
 
-                if (loadPhotos && !string.IsNullOrEmpty(photo_data))
+                if (loadPhotos)
                 {
-                    FileImporterHelper.AddPhoto(recipe, Convert.FromBase64String(photo_data));
+                    FileImporterHelper.AddBase64Photo(recipe, photo_data);
                 }
 
                 return FileImporterHelper.Cleaned(recipe);
