@@ -220,7 +220,7 @@ namespace GarnoLio.Pages.Adapters
                 }
                 else
                 {
-                    holder.ImgPhoto1.SetImageBitmap(Recipe.DefaultLargeImage);
+                    holder.ImgPhoto1.SetImageBitmap((Bitmap)Recipe.DefaultLargeImage);
                 }
             }
 
