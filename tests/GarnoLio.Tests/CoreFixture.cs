@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using System.Threading.Tasks;
 using GarnoLio.Core;
 using GarnoLio.Core.DataModel;
@@ -48,8 +49,12 @@ namespace GarnoLio.Tests
         /// </summary>
         public bool StartApp()
         {
+            // The device makes the first thread that starts an app its UI thread, with a context that
+            // posts to the UI queue; the tests' own context stays on this thread.
+            var context = SynchronizationContext.Current;
             Android.StandIn.Device.DataFolder = DeviceFolder;
             Android.StandIn.Device.StartApplication(typeof(App));
+            SynchronizationContext.SetSynchronizationContext(context);
             App.WaitForAppInitializationToFinish();
 
             Settings = ServiceLocator.AppSettingsUtils;
