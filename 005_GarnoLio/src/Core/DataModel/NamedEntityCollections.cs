@@ -2,13 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Threading.Tasks;
+using GarnoLio.Core.Common.Controls;
 
 namespace GarnoLio.Core.DataModel
 {
     /// <summary>
     /// The courses in use, loaded once and kept current from Course's data-updated event.
     /// </summary>
-    public class CourseCollection
+    public class CourseCollection : IEditableList<Course>
     {
         private static CourseCollection instance;
         public static CourseCollection Instance => instance ?? (instance = new CourseCollection());
@@ -36,12 +38,16 @@ namespace GarnoLio.Core.DataModel
         public List<string> Names => List.Select(c => c.Name).ToList();
 
         public Course GetById(string id) => List.FirstOrDefault(c => c.Id == id);
+
+        public bool ContainsName(string name) => List.Any(c => string.Equals(c.Name, name, StringComparison.CurrentCultureIgnoreCase));
+
+        public Task CreateItem(string name) => Course.AddNew(name);
     }
 
     /// <summary>
     /// The categories in use, loaded once and kept current from Category's data-updated event.
     /// </summary>
-    public class CategoryCollection
+    public class CategoryCollection : IEditableList<Category>
     {
         private static CategoryCollection instance;
         public static CategoryCollection Instance => instance ?? (instance = new CategoryCollection());
@@ -66,13 +72,17 @@ namespace GarnoLio.Core.DataModel
         public List<string> Names => List.Select(c => c.Name).ToList();
 
         public Category GetById(string id) => List.FirstOrDefault(c => c.Id == id);
+
+        public bool ContainsName(string name) => List.Any(c => string.Equals(c.Name, name, StringComparison.CurrentCultureIgnoreCase));
+
+        public Task CreateItem(string name) => Category.AddNew(name);
     }
 
     /// <summary>
     /// The user's recipe collections, loaded once and kept current from Collection's data-updated
     /// event.
     /// </summary>
-    public class CollectionCollection
+    public class CollectionCollection : IEditableList<Collection>
     {
         private static CollectionCollection instance;
         public static CollectionCollection Instance => instance ?? (instance = new CollectionCollection());
@@ -97,6 +107,10 @@ namespace GarnoLio.Core.DataModel
         public List<string> Names => List.Select(c => c.Name).ToList();
 
         public Collection GetById(string id) => List.FirstOrDefault(c => c.Id == id);
+
+        public bool ContainsName(string name) => List.Any(c => string.Equals(c.Name, name, StringComparison.CurrentCultureIgnoreCase));
+
+        public Task CreateItem(string name) => Collection.AddNew(name);
     }
 
     /// <summary>
