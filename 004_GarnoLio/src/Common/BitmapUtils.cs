@@ -10,7 +10,7 @@ namespace GarnoLio.Common
         /// <summary>
         /// Clears the view's image and recycles its bitmap.
         /// </summary>
-        public static void RecycleBitmap(ImageView imageView)
+        public static void RecycleBitmap(this ImageView imageView)
         {
             var bitmap = (imageView?.Drawable as BitmapDrawable)?.Bitmap;
             imageView?.SetImageDrawable(null);

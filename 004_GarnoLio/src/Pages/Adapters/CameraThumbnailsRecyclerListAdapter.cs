@@ -54,7 +54,7 @@ public class CameraThumbnailsRecyclerListAdapter : RecyclerView.Adapter
         byte[] scaled = ImageUtils.ScaleBitmap(context.ContentResolver.OpenFileDescriptor(ph, "r").FileDescriptor,
                                                UI.DPtoPx(CameraThumbnailHeight),
                                                MediaUtils.GetImageRotationFromUriExif(context, ph));
-        ImageUtils.SetImageViewBitmapFromData(holder.ImgPhoto, scaled);
+        ImageUtils.SetImageViewBitmapFromData(holder.ImgPhoto, scaled, 0, Bitmap.Config.Argb8888);
     }
 
     public class ItemViewHolder : RecyclerView.ViewHolder

@@ -75,7 +75,7 @@ namespace GarnoLio.Pages.Adapters
             }
             else
             {
-                holder.ImgPhoto.SetImageBitmap(Recipe.DefaultSmallImage);
+                holder.ImgPhoto.SetImageBitmap((Bitmap)Recipe.DefaultSmallImage);
             }
 
             holder.txtTitle.Text = pinnedRecipe.Recipe.Title;

@@ -206,7 +206,7 @@ namespace GarnoLio.Pages.Adapters
                         // that image.
                         try
                         {
-							holder.ImgPhoto1.SetImageViewBitmapFromData(photo, DisplayPhotoSizePixels, Bitmap.Config.Rgb565);
+							ImageUtils.SetImageViewBitmapFromData(holder.ImgPhoto1, photo, DisplayPhotoSizePixels, Bitmap.Config.Rgb565);
                         }
                         catch
                         {
@@ -220,7 +220,7 @@ namespace GarnoLio.Pages.Adapters
                 }
                 else
                 {
-                    holder.ImgPhoto1.SetImageBitmap(Recipe.DefaultLargeImage);
+                    holder.ImgPhoto1.SetImageBitmap((Bitmap)Recipe.DefaultLargeImage);
                 }
             }
 
@@ -324,7 +324,7 @@ namespace GarnoLio.Pages.Adapters
                     }
 
                     var photo = holder.RecipeGroup.RecipesWithImages[holder.PhotoIndex].PhotoDb;
-					holder.ImgPhoto2.SetImageViewBitmapFromData(photo, DisplayPhotoSizePixels, Bitmap.Config.Rgb565);
+					ImageUtils.SetImageViewBitmapFromData(holder.ImgPhoto2, photo, DisplayPhotoSizePixels, Bitmap.Config.Rgb565);
 					// ImgPhoto2 starts one tile height below and slides up while ImgPhoto1 slides
 					// out above it.
 					holder.ImgPhoto1.SetY(0);

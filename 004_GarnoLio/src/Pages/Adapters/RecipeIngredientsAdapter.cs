@@ -78,7 +78,7 @@ namespace GarnoLio.Pages.Adapters
 
             // Selection is not passed here because the checked state is shown by the colour span
             // added below.
-            var textFormatted = Common.StringUtils.GetSpannableString(selectableAttributedString.Value, checkedForSelection: false);
+            var textFormatted = Common.StringUtils.GetSpannableString(selectableAttributedString.Value, false);
 
             var color = (selectableAttributedString.IsChecked) ? new Android.Graphics.Color(ContextCompat.GetColor(this.context, Resource.Color.element_text_shopping_list))
                                                                : GarnoLio.Common.UI.ThemeAttributeColour(this.context, this.context.Theme, global::Android.Resource.Attribute.ColorForeground);

@@ -87,7 +87,7 @@ namespace GarnoLio.Pages.Adapters
             // Set on every call so recycled rows pick up a size change.
             textView.SetTextSize(this.fontUnitType, this.fontSize);
 
-            var textFormatted = Common.StringUtils.GetSpannableString(attributedString, checkedForSelection: false);
+            var textFormatted = Common.StringUtils.GetSpannableString(attributedString, false);
 
             textView.TextFormatted = textFormatted;
 

@@ -1,7 +1,6 @@
 using AndroidX.RecyclerView.Widget;
 using Android.Views;
 using Android.Graphics;
-using _Microsoft.Android.Resource.Designer;
 using Android.Content;
 using GarnoLio.Common;
 using System.Collections.ObjectModel;

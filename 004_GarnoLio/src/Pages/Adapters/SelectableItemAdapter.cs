@@ -1,6 +1,5 @@
 using AndroidX.RecyclerView.Widget;
 using Android.Views;
-using _Microsoft.Android.Resource.Designer;
 using Android.Content;
 using System.Collections.ObjectModel;
 using Android.Widget;

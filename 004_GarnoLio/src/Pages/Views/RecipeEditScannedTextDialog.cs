@@ -13,20 +13,6 @@ using Localization.Core;
 namespace GarnoLio.Pages.Views
 {
     /// <summary>
-    /// Cancel is reported with an empty string, so the text passed with Cancel carries no edit.
-    /// </summary>
-    public enum RecipeEditScannedTextDialogResult { Cancel, Accept }
-
-    public interface IRecipeEditScannedTextDialogListener
-    {
-        /// <summary>
-        /// With Accept, text is the field's current contents and may be null if the field was never
-        /// created.
-        /// </summary>
-        void RecipeEditScannedTextDialogDismissed(RecipeEditScannedTextDialogResult result, string text);
-    }
-
-    /// <summary>
     /// Dialog to preview a scanned photo and confirm or edit the text scanned from it.
     /// </summary>
     public class RecipeEditScannedTextDialog : Android.Support.V4.App.DialogFragment, View.IOnTouchListener

@@ -14,15 +14,6 @@ using GarnoLio.Pages.Adapters;
 namespace GarnoLio.Pages.Views
 {
     /// <summary>
-    /// Host activity must implement this to get the chosen item; text is never the empty
-    /// placeholder.
-    /// </summary>
-    public interface IRecipeListEditDialogListener
-    {
-        void RecipeListEditDialogDismissed(RecipeListEditMode recipeListEditMode, string text);
-    }
-
-    /// <summary>
     /// Dialog to display properties on a recipe item. This dialog will be used to display and manage
     /// Course, Category, and Collection lists. The text to display in the header, update button, and
     /// list being displayed will differ depending on the RecipeListEditMode selected when invoking

@@ -300,7 +300,7 @@ namespace GarnoLio.Pages.Views
 				var imageView = view.FindViewById<ImageView>(Resource.Id.imageView);
 				if (Recipe.Photo != null)
 				{
-					imageView.SetImageViewBitmapFromData(Recipe.Photo, displayPhotoSizePixels, Bitmap.Config.Argb8888);
+					ImageUtils.SetImageViewBitmapFromData(imageView, Recipe.Photo, displayPhotoSizePixels, Bitmap.Config.Argb8888);
 					view.FindViewById<LinearLayout>(Resource.Id.lblNoPhoto).Visibility = ViewStates.Visible;
 				}
 				else
@@ -515,12 +515,12 @@ namespace GarnoLio.Pages.Views
 				{
 					// Notes are shown one line per list row. They cannot be ticked, so there is no
 					// click handler.
-					noteslist.Adapter = new RecipeNotesAdapter(view.Context, Recipe.NotesAsLines, 
+					noteslist.Adapter = new RecipeNotesAdapter(view.Context, Recipe.NotesAsLines.ToList(), 
 						Android.Util.ComplexUnitType.Sp, ZoomedMediumFontSizeSP);
 				}
 				else
 				{
-					(noteslist.Adapter as RecipeNotesAdapter).UpdateDataSet(Recipe.NotesAsLines);
+					(noteslist.Adapter as RecipeNotesAdapter).UpdateDataSet(Recipe.NotesAsLines.ToList());
 				}
 			}
 
