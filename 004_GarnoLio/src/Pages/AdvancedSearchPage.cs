@@ -4,7 +4,6 @@ using Android.App;
 using Android.OS;
 using Android.Widget;
 using Android.Views.Animations;
-using Android.Support.V4.Content.Res;
 using Android.Views;
 using Android.Support.Design.Widget;
 using GarnoLio.Pages.Adapters;
