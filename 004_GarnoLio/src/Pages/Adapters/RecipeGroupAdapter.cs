@@ -206,7 +206,7 @@ namespace GarnoLio.Pages.Adapters
                         // that image.
                         try
                         {
-							ImageUtils.SetImageViewBitmapFromData(holder.ImgPhoto1, photo, DisplayPhotoSizePixels, Bitmap.Config.Rgb565);
+							holder.ImgPhoto1.SetImageViewBitmapFromData(photo, DisplayPhotoSizePixels, Bitmap.Config.Rgb565);
                         }
                         catch
                         {
@@ -324,7 +324,7 @@ namespace GarnoLio.Pages.Adapters
                     }
 
                     var photo = holder.RecipeGroup.RecipesWithImages[holder.PhotoIndex].PhotoDb;
-					ImageUtils.SetImageViewBitmapFromData(holder.ImgPhoto2, photo, DisplayPhotoSizePixels, Bitmap.Config.Rgb565);
+					holder.ImgPhoto2.SetImageViewBitmapFromData(photo, DisplayPhotoSizePixels, Bitmap.Config.Rgb565);
 					// ImgPhoto2 starts one tile height below and slides up while ImgPhoto1 slides
 					// out above it.
 					holder.ImgPhoto1.SetY(0);
