@@ -729,8 +729,8 @@ namespace GarnoLio.Pages
                                   string.Empty,
                                   Localization.Core.AppResources.App_Delete,
                                   Localization.Core.AppResources.App_Cancel,
-                                  showNegativeButton: true,
-                                  dialogTag: dialogDeleteRecipe);
+                                  notifyDismiss: true,
+                                  tag: dialogDeleteRecipe);
         }
 
         public void MessageBoxDialogDismissed(string dialogTag, CustomMessageBoxResult result)
@@ -773,7 +773,7 @@ namespace GarnoLio.Pages
                 dialog.Window.AddFlags(WindowManagerFlags.KeepScreenOn);
 
             var imgPhoto = inflatedView.FindViewById<ScaleImageView>(Resource.Id.ImgPhoto);
-            ImageUtils.SetImageViewBitmapFromData(imgPhoto, photo);
+            ImageUtils.SetImageViewBitmapFromData(imgPhoto, photo, 0, Bitmap.Config.Argb8888);
 
             inflatedView.FindViewById<ImageButton>(Resource.Id.BtnClose).Click += (s, e) => dialog.Dismiss();
             // The bitmap is recycled when the dialog closes to free its memory. The view must not
