@@ -91,7 +91,7 @@ namespace GarnoLio.Pages.Adapters
 
                 // Padding is applied only when the view is first inflated, so a recycled view
                 // keeps whatever the calendar type was at that time.
-                if (calendarType == MealPlannerCalendarType.Month)
+                if (calendarType == MealPlannerCalendarType.Monthly)
                 {
                     int padding = UI.DPtoPx(UI.IsTablet ? 5 : 2);
                     convertView.SetPadding(padding, 0, padding, 0);
@@ -119,7 +119,7 @@ namespace GarnoLio.Pages.Adapters
             
             // Month cells always set a background, today or not, because a recycled cell may still
             // carry the highlight of another day.
-            if (calendarType == MealPlannerCalendarType.Month)
+            if (calendarType == MealPlannerCalendarType.Monthly)
             {
                 if (mealDayGroup.Date == DateTime.Today)
                     convertView.SetBackgroundColor(UI.WithOpacity(UI.ThemeAttributeColour(context.Theme, Resource.Attribute.colorAccentLight), 0.12));
@@ -129,7 +129,7 @@ namespace GarnoLio.Pages.Adapters
 
             viewHolder.mealDayGroup = mealDayGroup;
             viewHolder.txtDate.Text = mealDayGroup.FormattedDate;
-            if (calendarType == MealPlannerCalendarType.Month)
+            if (calendarType == MealPlannerCalendarType.Monthly)
             {
                 (viewHolder.txtDate.LayoutParameters as ViewGroup.MarginLayoutParams)?.SetMargins(0, UI.DPtoPx(2), 0, 0);
             }
@@ -139,7 +139,7 @@ namespace GarnoLio.Pages.Adapters
                     ? UI.ThemeAttributeColour(context.Theme, Resource.Attribute.colorAccentLight) 
                     : new Color(ContextCompat.GetColor(context, Resource.Color.dayGroupTextColor)));
             }
-            viewHolder.btnAddMeal.Visibility = calendarType == MealPlannerCalendarType.Week ? ViewStates.Visible : ViewStates.Gone;
+            viewHolder.btnAddMeal.Visibility = calendarType == MealPlannerCalendarType.Weekly ? ViewStates.Visible : ViewStates.Gone;
             viewHolder.btnAddMeal.Text = "+ " + mealPlannerPageModel.AddButtonText;
             viewHolder.btnAddMeal.Enabled = mealPlannerPageModel.IsAddButtonEnabled;
 
@@ -162,7 +162,7 @@ namespace GarnoLio.Pages.Adapters
                 {
 					// A reused meal view keeps the layout it was inflated with, even if the
 					// calendar type changed since.
-					int mealLayoutId = calendarType == MealPlannerCalendarType.Week ? Resource.Layout.listitem_mealplanner_meal_tall : UI.IsTablet ? Resource.Layout.listitem_mealplanner_meal_compact_tablet : Resource.Layout.listitem_mealplanner_meal_compact_phone;
+					int mealLayoutId = calendarType == MealPlannerCalendarType.Weekly ? Resource.Layout.listitem_mealplanner_meal_tall : UI.IsTablet ? Resource.Layout.listitem_mealplanner_meal_compact_tablet : Resource.Layout.listitem_mealplanner_meal_compact_phone;
 
 					// Inflated without a parent, so the root's layout params from the XML are not
 					// applied before AddView.
@@ -194,13 +194,13 @@ namespace GarnoLio.Pages.Adapters
 				}
 				if (mealViewHolder.vwMealTypeCircle != null)
 				{
-					mealViewHolder.vwMealTypeCircle.Visibility = calendarType == MealPlannerCalendarType.Month && UI.IsPhone && mealPlannerPageModel.IsCheckboxVisible ? ViewStates.Gone : ViewStates.Visible;
+					mealViewHolder.vwMealTypeCircle.Visibility = calendarType == MealPlannerCalendarType.Monthly && UI.IsPhone && mealPlannerPageModel.IsCheckboxVisible ? ViewStates.Gone : ViewStates.Visible;
 
 				}
                 if (mealViewHolder.txtMealType != null)
                 {
                     mealViewHolder.txtMealType.Text = meal.Value.MealTypeName;
-                    mealViewHolder.txtMealType.Visibility = calendarType == MealPlannerCalendarType.Week ? ViewStates.Visible : ViewStates.Gone;
+                    mealViewHolder.txtMealType.Visibility = calendarType == MealPlannerCalendarType.Weekly ? ViewStates.Visible : ViewStates.Gone;
                 }
 
                 // A new oval is built on every bind so each meal's type colour is set on its own
@@ -212,7 +212,7 @@ namespace GarnoLio.Pages.Adapters
                 mealViewHolder.vwMealTypeCircle.Background = mealTypeCircle;
 
                 mealViewHolder.txtTitle.Text = meal.Value.Title;
-                mealViewHolder.txtTitle.SetSingleLine(calendarType == MealPlannerCalendarType.Month);
+                mealViewHolder.txtTitle.SetSingleLine(calendarType == MealPlannerCalendarType.Monthly);
 				mealViewHolder.txtTitle.SetTypeface(null, meal.IsChecked ? TypefaceStyle.Bold : TypefaceStyle.Normal);
 				if (mealViewHolder.txtNotes != null)
 				{
@@ -228,7 +228,7 @@ namespace GarnoLio.Pages.Adapters
 			}
 
 			// Fit five week rows into the available height
-			if (calendarType == MealPlannerCalendarType.Month)
+			if (calendarType == MealPlannerCalendarType.Monthly)
             {
                 // Five rows share the parent height minus four 1dp gaps between them. Example:
                 // parent 1000px at 1dp = 3px gives (1000 - 12) / 5 = 197px per row.

@@ -74,7 +74,7 @@ namespace GarnoLio.Pages.Adapters
                 holder.btnDelete = convertView.FindViewById<ImageButton>(Resource.Id.btnDelete);
                 // The delete icon is tinted with the theme colour once, when the row is created,
                 // because the tint does not depend on the item.
-                holder.btnDelete.SetColorFilter(GarnoLio.Common.AppTheme.Instance.ImageButtonColour);
+                holder.btnDelete.SetColorFilter(GarnoLio.AppTheme.Instance.ImageButtonColour);
                 // Attached once per inflated row; the handler finds the item through the holder
                 // rather than capturing position, which would go stale when rows are recycled.
                 holder.btnDelete.Click += btnDelete_Click;

@@ -7,7 +7,6 @@ using Android.Graphics;
 using GarnoLio.Core.DataModel;
 using GarnoLio.Common;
 using Android.Text;
-using GarnoLio.Core.DataAccess;
 
 namespace GarnoLio.Pages.Adapters
 {

@@ -67,7 +67,7 @@ namespace GarnoLio.Pages.Views
 		/// <param name="year">The selected year.</param>
 		/// <param name="month">The selected month.</param>
 		/// <param name="day">The selected day.</param>
-		public void OnDateSet(DatePicker view, int year, int month, int day)
+		public void OnDateSet(Android.Widget.DatePicker view, int year, int month, int day)
 		{
 			//NOTE: Month has to be incremented by 1, as the month numbers in C# and Java are different
 			callback(year, month + 1, day);

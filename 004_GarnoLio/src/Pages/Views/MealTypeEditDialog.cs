@@ -13,14 +13,6 @@ using Localization.Core;
 namespace GarnoLio.Pages.Views
 {
     /// <summary>
-    /// Called only after a meal with a non-blank name has been saved.
-    /// </summary>
-    public interface IMealTypeEditDialogListener
-    {
-        void MealTypeEditDialogDismissed();
-    }
-
-    /// <summary>
     /// Dialog to edit the properties regarding a meal. Allows the meal's name, time, and color
     /// to be edited.
     /// </summary>

@@ -117,6 +117,29 @@ namespace GarnoLio.Core.DataModel
         }
 
         /// <summary>
+        /// True when the item was added from a recipe.
+        /// </summary>
+        [Ignore]
+        [IgnoreDataMember]
+        public bool HasRecipeTitle => !string.IsNullOrEmpty(RecipeId);
+
+        /// <summary>
+        /// The title of the recipe the item was added from.
+        /// </summary>
+        [Ignore]
+        [IgnoreDataMember]
+        public string RecipeTitle => HasRecipeTitle ? RecipeCollection.Instance.GetRecipeTitle(RecipeId) : string.Empty;
+
+        /// <summary>
+        /// Saves an item edited by the user and files its name under the category chosen for it.
+        /// </summary>
+        public async Task SaveEditedShoppingListItem(ShoppingListCategory shoppingListCategory)
+        {
+            await SaveChanges();
+            await ShoppingListCategoryItem.AddOrUpdateShoppingListCategoryItemForEditItem(Name, shoppingListCategory.Id);
+        }
+
+        /// <summary>
         /// Saves changes made in the app in one transaction, each item marked dirty; a deleted item
         /// that was never synced is removed outright. A shopping list sync is queued after the
         /// commit.
