@@ -19,10 +19,8 @@ using Android.Views.InputMethods;
 using GarnoLio.Core.DataModel;
 using GarnoLio.Common;
 using GarnoLio.Core.Sync;
-using GarnoLio.Core.Sync.ApiInterface.ResponseEntities;
 using GarnoLio.Pages.Adapters;
 using GarnoLio.Pages.Views;
-using static GarnoLio.Core.Common.ExceptionLogger;
 
 namespace GarnoLio.Pages
 {
@@ -622,7 +620,7 @@ namespace GarnoLio.Pages
 
         public void ShoppingListItemEditSelectDialogDismissed(string tag, ShoppingListItemEditSelectDialogResult result, ShoppingListItem shoppingListItem)
         {
-            if (result == ShoppingListItemEditSelectDialogResult.OK)
+            if (result == ShoppingListItemEditSelectDialogResult.ItemSelected)
             {
                 EditShoppingListItem(shoppingListItem);
             }
@@ -651,7 +649,7 @@ namespace GarnoLio.Pages
         {
             if (SelectedShoppingList != null)
             {
-                MessageBoxDialog.Show(this, Localization.Core.AppResources.ShoppingList_Delete_all_items_from_this_list, string.Empty, Localization.Core.AppResources.ShoppingList_Delete_all_items, Localization.Core.AppResources.App_Cancel, isCancelButtonDestructive: true, dialogTag: dialogDeleteAllShoppingListItems);
+                MessageBoxDialog.Show(this, Localization.Core.AppResources.ShoppingList_Delete_all_items_from_this_list, string.Empty, Localization.Core.AppResources.ShoppingList_Delete_all_items, Localization.Core.AppResources.App_Cancel, notifyDismiss: true, tag: dialogDeleteAllShoppingListItems);
             }
         }
 
@@ -779,7 +777,7 @@ namespace GarnoLio.Pages
                 }
 
                 string message = SelectedShoppingList.GetDeleteConfirmationMessage();
-                MessageBoxDialog.Show(this, Localization.Core.AppResources.ShoppingList_Delete_shopping_list_caption, message, Localization.Core.AppResources.App_Delete, Localization.Core.AppResources.App_Cancel, true, dialogTag: dialogDeleteShoppingList);
+                MessageBoxDialog.Show(this, Localization.Core.AppResources.ShoppingList_Delete_shopping_list_caption, message, Localization.Core.AppResources.App_Delete, Localization.Core.AppResources.App_Cancel, true, tag: dialogDeleteShoppingList);
             }
         }
 
@@ -794,7 +792,7 @@ namespace GarnoLio.Pages
             {
                 // Dialog results are routed by tag. A tag matching no case is ignored.
                 case dialogDeleteAllShoppingListItems:
-                    if (result == CustomMessageBoxResult.OK)
+                    if (result == CustomMessageBoxResult.PositiveButton)
                     {
                         await SelectedShoppingList.DeleteAllShoppingListItems();
                         shoppingListItemsAdapter.NotifyDataSetChanged();
@@ -802,7 +800,7 @@ namespace GarnoLio.Pages
                     break;
 
                 case dialogDeleteShoppingList:
-                    if (result == CustomMessageBoxResult.OK)
+                    if (result == CustomMessageBoxResult.PositiveButton)
                     {
                         await SelectedShoppingList.DeleteList();
                         // The spinner is refreshed before reselecting so the deleted list's
@@ -819,7 +817,7 @@ namespace GarnoLio.Pages
             switch (dialogTag)
             {
                 case dialogNewShoppingList:
-                    if (result == CustomMessageBoxResult.OK)
+                    if (result == CustomMessageBoxResult.PositiveButton)
                     {
                         // Add it to the list
                         var newShoppingList = await ShoppingList.AddNew(value);
@@ -832,7 +830,7 @@ namespace GarnoLio.Pages
                     break;
 
                 case dialogRenameShoppingList:
-                    if (result == CustomMessageBoxResult.OK)
+                    if (result == CustomMessageBoxResult.PositiveButton)
                     {
                         // Update its name 
                         await SelectedShoppingList.RenameList(value);

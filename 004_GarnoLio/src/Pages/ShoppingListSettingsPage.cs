@@ -125,8 +125,8 @@ namespace GarnoLio.Pages
 
         private void CreateShoppingListCategoryData()
         {
-            // Uses the collection's EditableList directly, not a copy, so the adapter and the
-            // collection work on the same object.
+            // The collection's EditableList is a copy: the adapter reorders it and the reorder
+            // hands it back to be saved.
             EditableList = ShoppingListCategoryCollection.Instance.EditableList;
         }
 

@@ -34,7 +34,7 @@ namespace GarnoLio.Core.DataModel
         /// <summary>
         /// A copy of List to reorder and hand back to ReorderShoppingListCategories.
         /// </summary>
-        public List<ShoppingListCategory> EditableList => new List<ShoppingListCategory>(List);
+        public ObservableCollection<ShoppingListCategory> EditableList => new ObservableCollection<ShoppingListCategory>(List);
 
         /// <summary>
         /// The categories an item can be put in: List, then Other.
