@@ -111,6 +111,16 @@ namespace GarnoLio.Core.DataModel
             RecipeId = sync.RecipeId;
         }
 
+        /// <summary>
+        /// Saves an item edited by the user, who chose its category: the category is remembered
+        /// for the item's name first, so the item is shown under it.
+        /// </summary>
+        public async Task SaveEditedShoppingListItem(ShoppingListCategory shoppingListCategory)
+        {
+            await ShoppingListCategoryItem.AddOrUpdateShoppingListCategoryItemForEditItem(Name, shoppingListCategory.Id);
+            await SaveChanges();
+        }
+
         public async Task SaveChanges()
         {
             await SaveAllChanges(new List<ShoppingListItem> { this }, true);
@@ -129,15 +139,6 @@ namespace GarnoLio.Core.DataModel
         [Ignore]
         [IgnoreDataMember]
         public string RecipeTitle => HasRecipeTitle ? RecipeCollection.Instance.GetRecipeTitle(RecipeId) : string.Empty;
-
-        /// <summary>
-        /// Saves an item edited by the user and files its name under the category chosen for it.
-        /// </summary>
-        public async Task SaveEditedShoppingListItem(ShoppingListCategory shoppingListCategory)
-        {
-            await SaveChanges();
-            await ShoppingListCategoryItem.AddOrUpdateShoppingListCategoryItemForEditItem(Name, shoppingListCategory.Id);
-        }
 
         /// <summary>
         /// Saves changes made in the app in one transaction, each item marked dirty; a deleted item
