@@ -195,13 +195,13 @@ namespace GarnoLio.DataModel
         {
             switch (cookbookTextAlignment)
             {
-                case CookbookTextAlignment.Left:
+                case CookbookTextAlignment.LeftAligned:
                     return Layout.Alignment.AlignNormal;
 
-                case CookbookTextAlignment.Center:
+                case CookbookTextAlignment.Centered:
                     return Layout.Alignment.AlignCenter;
 
-                case CookbookTextAlignment.Right:
+                case CookbookTextAlignment.RightAligned:
                     return Layout.Alignment.AlignOpposite;
 
                 default:

@@ -23,12 +23,12 @@ namespace GarnoLio.DataModel
         }
 
         /// <summary>
-        /// Unless the table of contents is custom, a first layout pass works out page numbers for
+        /// Unless there is no table of contents, a first layout pass works out page numbers for
         /// it and the second pass draws the pages.
         /// </summary>
         public void CreatePDFDocumentFromCookbook(CancellationTokenSource cancellationTokenSource, Android.OS.CancellationSignal cancellationSignal)
         {
-            var passCount = cookbookCreator.cookbook.TableOfContentsLayout == CookbookTableOfContentsLayout.Custom ? 1 : 2;
+            var passCount = cookbookCreator.cookbook.TableOfContentsLayout == CookbookTableOfContentsLayout.None ? 1 : 2;
             for (int i = 0; i < passCount; i++)
             {
                 // isFirstPass is true for every pass except the last one.

@@ -78,7 +78,7 @@ namespace GarnoLio.DataModel
             // No Android cancellation signal is passed, so only the token can cancel.
             cookbookPdfCreator.CreatePDFDocumentFromCookbook(cancellationTokenSource, null);
 
-            string exportFile = Path.Combine(CookbookPrintFolder, cookbook.CookbookPrintFileName());
+            string exportFile = Path.Combine(CookbookPrintFolder, CookbookFormatting.CookbookPrintFileName(cookbook));
 
             using (var stream = File.Create(exportFile))
             {
@@ -185,7 +185,7 @@ namespace GarnoLio.DataModel
                     // A document with no pages is reported as a layout failure.
                     if (pageCount > 0)
                     {
-                        var printInfo = new PrintDocumentInfo.Builder(cookbook.CookbookPrintFileName())
+                        var printInfo = new PrintDocumentInfo.Builder(CookbookFormatting.CookbookPrintFileName(cookbook))
                             .SetContentType(PrintContentType.Document)
                             .SetPageCount(pageCount)
                             .Build();

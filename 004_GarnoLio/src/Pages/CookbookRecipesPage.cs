@@ -243,7 +243,7 @@ namespace GarnoLio.Pages
         /// </summary>
         public void CookbookChapterDialogDismissed(string tag, CookbookChapterDialogResult result, int cookbookItemIndex, string title)
         {
-            if (result == CookbookChapterDialogResult.Done)
+            if (result == CookbookChapterDialogResult.Save)
             {
                 if (cookbookItemIndex >= 0)
                 {
@@ -273,7 +273,7 @@ namespace GarnoLio.Pages
         /// </summary>
         public void CookbookTextPageDialogDismissed(string tag, CookbookTextPageDialogResult result, int cookbookItemIndex, string title)
         {
-            if (result == CookbookTextPageDialogResult.Done)
+            if (result == CookbookTextPageDialogResult.Save)
             {
                 if (cookbookItemIndex >= 0)
                 {

@@ -6,7 +6,6 @@ using Android.Content;
 using Android.OS;
 using Android.Provider;
 using Android.Widget;
-using Android.Support.V4.Widget;
 using Android.Support.V7.App;
 using Android.Support.V7.Widget;
 using Android.Support.V7.Widget.Helper;

@@ -40,8 +40,8 @@ namespace GarnoLio.Pages
 
         void gridView_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
-            // Only items of type Page open a detail screen; taps on any other type do nothing.
-            if (HelpItems[e.Position].HelpItemType == Core.DataModel.HelpItemType.Page)
+            // Only items of type Item open a detail screen; taps on any other type do nothing.
+            if (HelpItems[e.Position].HelpItemType == Core.DataModel.HelpItemType.Item)
             {
                 var title = HelpItems[e.Position].Title;
                 // The title is the only value passed, so HelpItemPage must be able to find the

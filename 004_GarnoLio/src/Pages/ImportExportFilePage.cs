@@ -9,6 +9,7 @@ using Android.Content;
 using Android.Database;
 using Android.Net;
 using Android.OS;
+using Android.Provider;
 using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;
@@ -73,59 +74,81 @@ namespace GarnoLio.Pages
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameBigOvenZip).Text = FileImporterBigOvenZip.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameCarta).Text = FileImporterCarta.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameChefTap).Text = FileImporterChefTap.FileNameDescription;
+            // Lines under OTHER_APP_IMPORTERS name importers of apps whose file formats have no
+            // public description. Those importers are not written, so the lines stay out of the build.
+#if OTHER_APP_IMPORTERS
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameComputerCuisineDeluxe).Text = FileImporterComputerCuisineDeluxe.FileNameDescription;
+#endif
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameCookBook).Text = FileImporterCookBook.FileNameDescription;
+#if OTHER_APP_IMPORTERS
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameCookbookManager).Text = FileImporterCookbookManager.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameCookbookWizard).Text = FileImporterCookbookWizard.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameCookMe).Text = FileImporterCookMe.FileNameDescription;
+#endif
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameCookn).Text = FileImporterCookn.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameCopyMeThat).Text = FileImporterCopyMeThat.FileNameDescription;
+#if OTHER_APP_IMPORTERS
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameEasyRecipeDeluxe).Text = FileImporterEasyRecipeDeluxe.FileNameDescription;
+#endif
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameFoodNetworkRecipeManager).Text = FileImporterFoodNetworkRecipeManager.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameFoodPlanner).Text = FileImporterFoodPlanner.FileNameDescription;
+#if OTHER_APP_IMPORTERS
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameHandyCookbook).Text = FileImporterHandyCookBook.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameHomeCookin).Text = FileImporterHomeCookin.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameHotPotRecipeManager).Text = FileImporterHotPotRecipeManager.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameiRecipeBook).Text = FileImporteriRecipeBook.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameKalorio).Text = FileImporterKalorio.FileNameDescription;
+#endif
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameKochbuch).Text = FileImporterKochbuch.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameLivingCookbook).Text = FileImporterLivingCookbook.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameMacGourmet).Text = FileImporterMacGourmet.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameMasterCook).Text = FileImporterMasterCook.FileNameDescription;
+#if OTHER_APP_IMPORTERS
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameMatildasCookbook).Text = FileImporterMatildasCookbook.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameMealBoard).Text = FileImporterMealBoard.FileNameDescription;
+#endif
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameMealMaster).Text = FileImporterMealMaster.FileNameDescription;
+#if OTHER_APP_IMPORTERS
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameMeasuringCup).Text = FileImporterMeasuringCup.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameMenuPlanner).Text = FileImporterMenuPlanner.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameMjumRecipeScannerManager).Text = FileImporterMjumRecipeScannerManager.FileNameDescription;
+#endif
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameMyCookbook).Text = FileImporterMyCookbook.FileNameDescription;
+#if OTHER_APP_IMPORTERS
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameMyCookBox).Text = FileImporterMyCookBox.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameMyRecipeBible).Text = FileImporterMyRecipeBible.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameMyRecipeBook).Text = FileImporterMyRecipeBook.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameOnetsp).Text = FileImporterOnetsp.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameOrganzimEat).Text = FileImporterOrganizEat.FileNameDescription;
+#endif
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNamePaprika).Text = FileImporterPaprika.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNamePepperplate).Text = FileImporterPepperplate.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNamePlanToEat).Text = FileImporterPlanToEat.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameRecetteTek).Text = FileImporterRecetteTek.FileNameDescription;
+#if OTHER_APP_IMPORTERS
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameRecipeBoxWindows).Text = FileImporterRecipeBoxWindows.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameRecipeBoxiOS).Text = FileImporterRecipeBoxiOSSqlite.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameRecipeChef).Text = FileImporterRecipeChef.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameRecipeManagerServingSizer).Text = FileImporterRecipeManagerServingSizer.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameRecipeMaster).Text = FileImporterRecipeMaster.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameRecipeMinion).Text = FileImporterRecipeMinion.FileNameDescription;
+#endif
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameRecipePad).Text = FileImporterRecipePad.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameRecipeSage).Text = FileImporterRecipeSage.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameRecipeWizard).Text = FileImporterRecipeWizard.FileNameDescription;
+#if OTHER_APP_IMPORTERS
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameResortBistro).Text = FileImporterResortBistro.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameRezeptbuch).Text = FileImporterRezeptbuch.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameRezepte5).Text = FileImporterRezepte5.FileNameDescription;
+#endif
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameRezkonSuite).Text = FileImporterRezkonvSuite.FileNameDescription;
+#if OTHER_APP_IMPORTERS
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameShopNCook).Text = FileImporterShopNCook.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameSavouryPot).Text = FileImporterSavouryPot.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameTheRecipeManager).Text = FileImporterTheRecipeManager.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameWhatsForDinner).Text = FileImporterWhatsForDinner.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameYum).Text = FileImporterYum.FileNameDescription;
+#endif
             this.FindViewById<TextView>(Resource.Id.button_ImportFile_FileNameYummySoup).Text = FileImporterYummySoup.FileNameDescription;
             this.FindViewById<TextView>(Resource.Id.text_ImportFile_If_you_would_like_GarnoLio_to_support_importing_from_other_apps_then_please_email_our_support_line).Text = AppResources.ImportFile_If_you_would_like_GarnoLio_to_support_importing_from_other_apps_then_please_email_our_support_line;
 
@@ -136,60 +159,82 @@ namespace GarnoLio.Pages
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameBigOvenZip).Click += this.ImportBigOvenZip_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameCarta).Click += this.ImportCarta_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameChefTap).Click += this.ImportChefTap_Click;
+#if OTHER_APP_IMPORTERS
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameComputerCuisineDeluxe).Click += this.ImportComputerCuisineDeluxe_Click;
+#endif
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameCookBook).Click += this.ImportCookBook_Click;
+#if OTHER_APP_IMPORTERS
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameCookbookManager).Click += this.ImportCookbookManager_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameCookbookWizard).Click += this.ImportCookbookWizard_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameCookMe).Click += this.ImportCookMe_Click;
+#endif
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameCookn).Click += this.ImportCookn_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameCopyMeThat).Click += this.ImportCopyMeThat_Click;
+#if OTHER_APP_IMPORTERS
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameEasyRecipeDeluxe).Click += this.ImportEasyRecipeDeluxe_Click;
+#endif
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameFoodNetworkRecipeManager).Click += this.ImportFoodNetworkRecipeManager_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameFoodPlanner).Click += this.ImportFoodPlanner_Click;
+#if OTHER_APP_IMPORTERS
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameHandyCookbook).Click += this.ImportHandyCookbook_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameHomeCookin).Click += this.ImportHomeCookin_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameHotPotRecipeManager).Click += this.ImportHotPotRecipeManager_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameiRecipeBook).Click += this.ImportiRecipeBook_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameKalorio).Click += this.ImportKalorio_Click;
+#endif
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameKochbuch).Click += this.ImportKochbuch_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameLivingCookbook).Click += this.ImportLivingCookbook_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameMacGourmet).Click += this.ImportMacGourmet_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameMasterCook).Click += this.ImportMasterCook_Click;
+#if OTHER_APP_IMPORTERS
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameMatildasCookbook).Click += this.ImportMatildasCookbook_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameMealBoard).Click += this.ImportMealBoard_Click;
+#endif
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameMealMaster).Click += this.ImportMealMaster_Click;
+#if OTHER_APP_IMPORTERS
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameMeasuringCup).Click += this.ImportMeasuringCup_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameMenuPlanner).Click += this.ImportMenuPlanner_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameMjumRecipeScannerManager).Click += this.ImportMjumRecipeScannerManager_Click;
+#endif
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameMyCookbook).Click += this.ImportMyCookBook_Click;
+#if OTHER_APP_IMPORTERS
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameMyCookBox).Click += this.ImportMyCookBox_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameMyRecipeBible).Click += this.ImportMyRecipeBible_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameMyRecipeBook).Click += this.ImportMyRecipeBook_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameOnetsp).Click += this.ImportOnetsp_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameOrganzimEat).Click += this.ImportOrganizEat_Click;
+#endif
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNamePaprika).Click += this.ImportPaprika_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNamePepperplate).Click += this.ImportPepperplate_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNamePlanToEat).Click += this.ImportPlanToEat_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameRecetteTek).Click += this.ImportRecetteTek_Click;
+#if OTHER_APP_IMPORTERS
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameRecipeBoxiOS).Click += this.ImportRecipeBoxiOS_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameRecipeBoxWindows).Click += this.ImportRecipeBoxWindows_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameRecipeChef).Click += this.ImportRecipeChef_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameRecipeMaster).Click += this.ImportRecipeMaster_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameRecipeMinion).Click += this.ImportRecipeMinion_Click;
+#endif
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameRecipePad).Click += this.ImportRecipePad_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameRecipeSage).Click += this.ImportRecipeSage_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameRecipeWizard).Click += this.ImportRecipeWizard_Click;
+#if OTHER_APP_IMPORTERS
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameResortBistro).Click += this.ImportResortBistro_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameRezeptbuch).Click += this.ImportRezeptBuch_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameRezepte5).Click += this.ImportRezepte5_Click;
+#endif
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameRezkonSuite).Click += this.ImportRezkonvSuite_Click;
+#if OTHER_APP_IMPORTERS
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameSavouryPot).Click += this.ImportSavouryPot_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameShopNCook).Click += this.ImportShopNCook_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameTheRecipeManager).Click += this.ImportTheRecipeManager_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameWhatsForDinner).Click += this.ImportWhatsForDinner_Click;
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameYum).Click += this.ImportYum_Click;
+#endif
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameYummySoup).Click += this.ImportYummySoup_Click;
+#if OTHER_APP_IMPORTERS
             this.FindViewById<Button>(Resource.Id.button_ImportFile_FileNameRecipeManagerServingSizer).Click += this.ImportRecipeManagerServingSizer_Click;
+#endif
 
             // This handles a zip shared at the moment the page is first created.
             this.HandleAnyIntent(this.Intent);
@@ -260,39 +305,51 @@ namespace GarnoLio.Pages
 
         private void ImportChefTap_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterChefTap.ImportFromFileStream);
 
+#if OTHER_APP_IMPORTERS
         private void ImportComputerCuisineDeluxe_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterComputerCuisineDeluxe.ImportFromFileStream);
+#endif
 
         private void ImportCookBook_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterCookBook.ImportFromFileStream);
 
+#if OTHER_APP_IMPORTERS
         private void ImportCookbookManager_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterCookbookManager.ImportFromFileStream);
 
         private void ImportCookbookWizard_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterCookbookWizard.ImportFromFileStream);
 
         private void ImportCookMe_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterCookMe.ImportFromFileStream);
+#endif
 
         private void ImportCookn_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterCookn.ImportFromFileStream);
 
         private void ImportCopyMeThat_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterCopyMeThat.ImportFromFileStream);
 
+#if OTHER_APP_IMPORTERS
         private void ImportEasyRecipeDeluxe_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterEasyRecipeDeluxe.ImportFromFileStream);
+#endif
 
         private void ImportFoodNetworkRecipeManager_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterFoodNetworkRecipeManager.ImportFromFileStream);
 
         private void ImportFoodPlanner_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterFoodPlanner.ImportFromFileStream);
 
+#if OTHER_APP_IMPORTERS
         private void ImportHandyCookbook_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterHandyCookBook.ImportFromFileStream);
+#endif
 
         private void ImportLivingCookbook_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterLivingCookbook.ImportFromFileStream);
 
+#if OTHER_APP_IMPORTERS
         private void ImportHomeCookin_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterHomeCookin.ImportFromFileStream);
 
         private void ImportHotPotRecipeManager_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterHotPotRecipeManager.ImportFromFileStream);
+#endif
 
         // iRecipeBook, like the other importers wired to the copied variant, is also given a
         // temp-file path instead of just the display name.
+#if OTHER_APP_IMPORTERS
         private void ImportiRecipeBook_Click(object sender, EventArgs e) => this.ImportRecipesFromFileCopiedToTempFolder(FileImporteriRecipeBook.ImportFromFileStream);
 
         private void ImportKalorio_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterKalorio.ImportFromFileStream);
+#endif
 
         private void ImportKochbuch_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterKochbuch.ImportFromFileStream);
 
@@ -300,20 +357,25 @@ namespace GarnoLio.Pages
 
         private void ImportMasterCook_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterMasterCook.ImportFromFileStream);
 
+#if OTHER_APP_IMPORTERS
         private void ImportMatildasCookbook_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterMatildasCookbook.ImportFromFileStream);
 
         private void ImportMealBoard_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterMealBoard.ImportFromFileStream);
+#endif
 
         private void ImportMealMaster_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterMealMaster.ImportFromFileStream);
 
+#if OTHER_APP_IMPORTERS
         private void ImportMeasuringCup_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterMeasuringCup.ImportFromFileStream);
 
         private void ImportMenuPlanner_Click(object sender, EventArgs e) => this.ImportRecipesFromFileCopiedToTempFolder(FileImporterMenuPlanner.ImportFromFileStream);
 
         private void ImportMjumRecipeScannerManager_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterMjumRecipeScannerManager.ImportFromFileStream);
+#endif
 
         private void ImportMyCookBook_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterMyCookbook.ImportFromFileStream);
 
+#if OTHER_APP_IMPORTERS
         private void ImportMyCookBox_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterMyCookBox.ImportFromFileStream);
 
         private void ImportMyRecipeBible_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterMyRecipeBible.ImportFromFileStream);
@@ -323,6 +385,7 @@ namespace GarnoLio.Pages
         private void ImportOnetsp_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterOnetsp.ImportFromFileStream);
 
         private void ImportOrganizEat_Click(object sender, EventArgs e) => this.ImportRecipesFromFileCopiedToTempFolder(FileImporterOrganizEat.ImportFromFileStream);
+#endif
 
         private void ImportPaprika_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterPaprika.ImportFromFileStream);
 
@@ -332,6 +395,7 @@ namespace GarnoLio.Pages
 
         private void ImportRecetteTek_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterRecetteTek.ImportFromFileStream);
 
+#if OTHER_APP_IMPORTERS
         private void ImportRecipeBoxiOS_Click(object sender, EventArgs e) => this.ImportRecipesFromFileCopiedToTempFolder(FileImporterRecipeBoxiOSSqlite.ImportFromFileStream);
 
         private void ImportRecipeBoxWindows_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterRecipeBoxWindows.ImportFromFileStream);
@@ -343,6 +407,7 @@ namespace GarnoLio.Pages
         private void ImportRecipeMaster_Click(object sender, EventArgs e) => this.ImportRecipesFromFileCopiedToTempFolder(FileImporterRecipeMaster.ImportFromFileStream);
 
         private void ImportRecipeMinion_Click(object sender, EventArgs e) => this.ImportRecipesFromFileCopiedToTempFolder(FileImporterRecipeMinion.ImportFromFileStream);
+#endif
 
         private void ImportRecipePad_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterRecipePad.ImportFromFileStream);
 
@@ -350,14 +415,17 @@ namespace GarnoLio.Pages
 
         private void ImportRecipeWizard_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterRecipeWizard.ImportFromFileStream);
 
+#if OTHER_APP_IMPORTERS
         private void ImportResortBistro_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterResortBistro.ImportFromFileStream);
 
         private void ImportRezeptBuch_Click(object sender, EventArgs e) => this.ImportRecipesFromFileCopiedToTempFolder(FileImporterRezeptbuch.ImportFromFileStream);
 
         private void ImportRezepte5_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterRezepte5.ImportFromFileStream);
+#endif
 
         private void ImportRezkonvSuite_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterRezkonvSuite.ImportFromFileStream);
 
+#if OTHER_APP_IMPORTERS
         private void ImportSavouryPot_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterSavouryPot.ImportFromFileStream);
 
         private void ImportShopNCook_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterShopNCook.ImportFromFileStream);
@@ -367,6 +435,7 @@ namespace GarnoLio.Pages
         private void ImportWhatsForDinner_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterWhatsForDinner.ImportFromFileStream);
 
         private void ImportYum_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterYum.ImportFromFileStream);
+#endif
 
         private void ImportYummySoup_Click(object sender, EventArgs e) => this.ImportRecipesFromFile(FileImporterYummySoup.ImportFromFileStream);
 
@@ -572,7 +641,7 @@ namespace GarnoLio.Pages
         // parsed recipes unsaved.
         public async void MessageBoxDialogDismissed(string dialogTag, CustomMessageBoxResult result)
         {
-            if (dialogTag == dialogConfirmImport && result == CustomMessageBoxResult.Button1)
+            if (dialogTag == dialogConfirmImport && result == CustomMessageBoxResult.PositiveButton)
             {
                 PopupWindow popup = null;
                 int recipeCount = 0;

@@ -6,6 +6,7 @@ using Android.Widget;
 using Localization.Core;
 using GarnoLio.Common;
 using GarnoLio.Core.DataModel;
+using GarnoLio.Core.Sync;
 using Toolbar = Android.Support.V7.Widget.Toolbar;
 
 namespace GarnoLio.Pages

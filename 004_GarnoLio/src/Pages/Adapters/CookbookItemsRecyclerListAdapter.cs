@@ -61,11 +61,11 @@ namespace GarnoLio.Pages.Adapters
             // Text-type entries are drawn bold and all other types normal. Both branches set a
             // style, so a recycled row never keeps the wrong one.
             holder.txtDescription.SetTypeface(null,
-                item.ItemType == CookbookItemType.Text ? TypefaceStyle.Bold : TypefaceStyle.Normal);
+                item.ItemType == CookbookItemType.TextPage ? TypefaceStyle.Bold : TypefaceStyle.Normal);
             // Recipe title rows show only the delete button, and every other type shows only the
             // edit button. Both visibilities are set on every bind because holders are reused.
-            holder.btnDeleteItem.Visibility = item.ItemType == CookbookItemType.RecipeTitle ? ViewStates.Visible : ViewStates.Gone;
-            holder.btnEditItem.Visibility = item.ItemType == CookbookItemType.RecipeTitle ? ViewStates.Gone : ViewStates.Visible;
+            holder.btnDeleteItem.Visibility = item.ItemType == CookbookItemType.Recipe ? ViewStates.Visible : ViewStates.Gone;
+            holder.btnEditItem.Visibility = item.ItemType == CookbookItemType.Recipe ? ViewStates.Gone : ViewStates.Visible;
         }
 
         /// <summary>

@@ -1,4 +1,3 @@
-using GarnoLio.Core.Account;
 using GarnoLio.Core.DataModel;
 
 namespace GarnoLio.Pages.Views
