@@ -165,6 +165,16 @@ namespace GarnoLio.Core.Common
         }
 
         /// <summary>
+        /// The first web address in text shared to the app (a browser shares the page's title and
+        /// address), or null when it holds none.
+        /// </summary>
+        public static Uri GetUriFromSharedText(string text)
+        {
+            var url = text.Split((char[])null, StringSplitOptions.RemoveEmptyEntries).FirstOrDefault(IsValidHttpUrl);
+            return url != null ? new Uri(url) : null;
+        }
+
+        /// <summary>
         /// True when both arrays hold the same bytes, or both are null.
         /// </summary>
         public static bool ByteArrayCompare(byte[] a, byte[] b)
