@@ -515,12 +515,12 @@ namespace GarnoLio.Pages.Views
 				{
 					// Notes are shown one line per list row. They cannot be ticked, so there is no
 					// click handler.
-					noteslist.Adapter = new RecipeNotesAdapter(view.Context, Recipe.NotesAsLines, 
+					noteslist.Adapter = new RecipeNotesAdapter(view.Context, Recipe.NotesAsLines.ToList(), 
 						Android.Util.ComplexUnitType.Sp, ZoomedMediumFontSizeSP);
 				}
 				else
 				{
-					(noteslist.Adapter as RecipeNotesAdapter).UpdateDataSet(Recipe.NotesAsLines);
+					(noteslist.Adapter as RecipeNotesAdapter).UpdateDataSet(Recipe.NotesAsLines.ToList());
 				}
 			}
 
