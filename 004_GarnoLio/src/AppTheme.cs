@@ -1,4 +1,5 @@
 using Android.Graphics;
+using Android.Views;
 using GarnoLio.Common;
 using GarnoLio.Core.DataModel;
 
@@ -41,6 +42,28 @@ namespace GarnoLio
         public void SetColourScheme(ColourScheme colourScheme)
         {
             AppThemeCore.Instance.CurrentColourScheme = colourScheme;
+        }
+
+        /// <summary>
+        /// White status bar icons, for a toolbar that lies over a photo.
+        /// </summary>
+        public void DisableLightStatusBar(Activity activity)
+        {
+            var decorView = activity.Window.DecorView;
+            decorView.SystemUiVisibility = (StatusBarVisibility)((SystemUiFlags)decorView.SystemUiVisibility & ~SystemUiFlags.LightStatusBar);
+        }
+
+        /// <summary>
+        /// The scheme's own status bar icons: dark on the light scheme, white on the dark one.
+        /// </summary>
+        public void SetDefaultLightStatusBar(Activity activity)
+        {
+            DisableLightStatusBar(activity);
+            if (AppThemeCore.Instance.CurrentColourScheme != ColourScheme.Dark)
+            {
+                var decorView = activity.Window.DecorView;
+                decorView.SystemUiVisibility = (StatusBarVisibility)((SystemUiFlags)decorView.SystemUiVisibility | SystemUiFlags.LightStatusBar);
+            }
         }
     }
 }

@@ -6,9 +6,19 @@ namespace GarnoLio.Common
 {
     public static class FileUtils
     {
-        static string TempFile(string tempfilename)
+        /// <summary>
+        /// The folder that holds the app's temp files.
+        /// </summary>
+        public static string TempFolder => Path.GetTempPath();
+
+        public static string TempFile(string tempfilename)
         {
-            return Path.Combine(Path.GetTempPath(), tempfilename);
+            return Path.Combine(TempFolder, tempfilename);
+        }
+
+        public static bool TempFileExists(string tempfilename)
+        {
+            return Exists(TempFile(tempfilename));
         }
 
         public static void CreateTempFileFromByteArray(string tempfilename, byte[] data)

@@ -63,6 +63,15 @@ namespace GarnoLio.Common
             return ScaleBitmapFromBitmap(bitmap, maxWidthHeight, RecipePhotoScannngJpegQuality, 0);
         }
 
+        /// <summary>
+        /// The preview of a photo taken to be scanned, kept sharp enough to read its text.
+        /// </summary>
+        public static byte[] ScaleBitmapForMultipleCameraPhotoPreview(FileDescriptor fileDescriptor, int maxWidthHeight, int rotate)
+        {
+            return ScaleBitmapUsingDecodeJpg(options => BitmapFactory.DecodeFileDescriptor(fileDescriptor, null, options),
+                () => { }, maxWidthHeight, RecipePhotoScannngJpegQuality, rotate);
+        }
+
         public static byte[] ScaleBitmapForCookbookCoverPage(FileDescriptor fileDescriptor, int maxWidthHeight, int rotate)
         {
             return ScaleBitmapUsingDecodeJpg(options => BitmapFactory.DecodeFileDescriptor(fileDescriptor, null, options),

@@ -72,6 +72,15 @@ namespace GarnoLio.Pages
         }
 
         /// <summary>
+        /// Pads the top view clear of the status bar, and the bottom view clear of the navigation
+        /// bar and the keyboard.
+        /// </summary>
+        protected void SetWindowInsetsListenerForTopAndBottom(View topView, View bottomView)
+        {
+            WindowInsetsListener.ApplyToTopAndBottomViews(Window.DecorView, topView, bottomView);
+        }
+
+        /// <summary>
         /// Call after the content view is set, because the views are looked up by id. The badge is
         /// inflated against the navigation view for its layout params, but it is added only to the
         /// shopping item.

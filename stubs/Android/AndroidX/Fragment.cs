@@ -66,6 +66,11 @@ namespace AndroidX.Fragment.App
             return Resources.GetString(resId);
         }
 
+        public void StartActivity(Intent intent)
+        {
+            Activity.StartActivity(intent);
+        }
+
         public virtual void OnAttach(Context context)
         {
         }

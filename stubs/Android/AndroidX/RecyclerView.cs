@@ -206,6 +206,7 @@ namespace AndroidX.ViewPager.Widget
         PagerAdapter adapter;
         int currentItem;
         int offscreenPageLimit = 1;
+        bool laidOut;
 
         public ViewPager(Context context)
             : base(context)
@@ -243,6 +244,15 @@ namespace AndroidX.ViewPager.Widget
                 pages.Clear();
                 adapter = value;
                 currentItem = 0;
+                if (!laidOut)
+                {
+                    // As on a device, the first pages are made at the first layout, after the page's OnCreate and OnResume.
+                    Post(() =>
+                    {
+                        laidOut = true;
+                        Populate();
+                    });
+                }
                 Populate();
             }
         }
@@ -268,7 +278,7 @@ namespace AndroidX.ViewPager.Widget
 
         void Populate()
         {
-            if (adapter == null)
+            if (adapter == null || !laidOut)
             {
                 return;
             }

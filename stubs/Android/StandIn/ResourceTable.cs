@@ -132,7 +132,9 @@ namespace Android.StandIn
             {
                 kind = typeNames[kind];
             }
-            return ids.TryGetValue(kind + "/" + name.Replace('.', '_'), out id) ? id : 0;
+            // Names that differ only in case (GridView, gridView) are different ids: the exact one first.
+            id = names.FirstOrDefault(n => n.Key >> 24 == 0x7f && n.Value.Item1 == kind && n.Value.Item2 == name.Replace('.', '_')).Key;
+            return id != 0 ? id : ids.TryGetValue(kind + "/" + name.Replace('.', '_'), out id) ? id : 0;
         }
 
         /// <summary>

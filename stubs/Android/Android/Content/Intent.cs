@@ -154,6 +154,8 @@ namespace Android.Content
         NoAnimation = 0x00010000,
         ClearTask = 0x00008000,
         ReorderToFront = 0x00020000,
+        NewDocument = 0x00080000,
+        MultipleTask = 0x08000000,
     }
 
     /// <summary>

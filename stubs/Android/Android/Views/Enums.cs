@@ -11,6 +11,18 @@ namespace Android.Views
     }
 
     [Flags]
+    public enum StatusBarVisibility
+    {
+        Visible = 0,
+    }
+
+    [Flags]
+    public enum SystemUiFlags
+    {
+        LightStatusBar = 0x2000,
+    }
+
+    [Flags]
     public enum GravityFlags
     {
         NoGravity = 0,

@@ -79,6 +79,9 @@ namespace Android.Views
 
         public virtual ViewStates Visibility { get; set; }
 
+        /// <summary>The window's system bar flags (e.g. light status bar), kept on the decor view.</summary>
+        public StatusBarVisibility SystemUiVisibility { get; set; }
+
         public virtual bool Enabled { get; set; }
 
         public bool Focusable { get; set; }
