@@ -444,8 +444,8 @@ namespace GarnoLio.Pages
 
             // The titles are set in code from the localised resources, replacing any titles in the
             // menu XML.
-            menu.FindItem(Resource.Id.MenuItemNew).SetTitle(App_New_recipe);
-            menu.FindItem(Resource.Id.MenuItemSearch).SetTitle(App_Search);
+            menu.FindItem(Resource.Id.item_add).SetTitle(App_New_recipe);
+            menu.FindItem(Resource.Id.item_search).SetTitle(App_Search);
 
             return base.OnCreateOptionsMenu(menu);
         }

@@ -391,7 +391,9 @@ namespace Android.Support.Design.Widget
                 new MenuInflater(context).Inflate(ResourceTable.Reference(menuAttribute), menu);
                 for (int i = 0; i < menu.Size(); i++)
                 {
-                    AddView(new Android.Support.Design.Internal.BottomNavigationItemView(context) { Id = menu.GetItem(i).ItemId });
+                    var itemView = new Android.Support.Design.Internal.BottomNavigationItemView(context) { Id = menu.GetItem(i).ItemId };
+                    itemView.Click += (sender, e) => SelectedItemId = itemView.Id;
+                    AddView(itemView);
                 }
             }
         }
