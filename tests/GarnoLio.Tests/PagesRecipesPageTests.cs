@@ -1,0 +1,199 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+using Android.App;
+using Android.Content;
+using Android.StandIn;
+using Android.Views;
+using Android.Widget;
+using GarnoLio.Core.DataModel;
+using GarnoLio.Core.Sync;
+using GarnoLio.Pages;
+using GarnoLioService;
+using Xunit;
+
+namespace GarnoLio.Tests
+{
+    /// <summary>
+    /// The recipe pages on the device, as a user works them: add a recipe and find it by a search,
+    /// view it and scale it, import one from a garnolio: link to a web page on 127.0.0.1, and make
+    /// one from shared text through the web service's stand-in.
+    /// </summary>
+    [Collection("Core")]
+    public class PagesRecipesPageTests : IDisposable
+    {
+        private readonly Core.ServiceInterface.IUIDispatcher testDispatcher;
+
+        public PagesRecipesPageTests(CoreFixture fixture)
+        {
+            testDispatcher = Core.ServiceLocator.UIDispatcher;
+        }
+
+        /// <summary>
+        /// Backs out of every page the test opened.
+        /// </summary>
+        public void Dispose()
+        {
+            for (int i = 0; i < 20 && (Device.TopActivity != null || Device.TopWindow != null); i++)
+            {
+                Device.Back();
+                Device.RunUntilIdle();
+            }
+
+            Core.ServiceLocator.UIDispatcher = testDispatcher;
+        }
+
+        [Fact]
+        public void A_recipe_added_on_the_edit_page_is_found_by_the_search_and_opens_in_the_view_page()
+        {
+            Open(new Intent(Application.Context, typeof(RecipeEditPage)));
+            Type("txtTitle", "Page test barley risotto");
+            Type("txtIngredients", "300 g pearl barley");
+            TapMenu("menuItem_save");
+            Assert.Contains(RecipeCollection.Instance.List, r => r.Title == "Page test barley risotto");
+
+            Open(new Intent(Application.Context, typeof(RecipeListPage)));
+            Type("txtSearch", "barley risotto");
+            Find<View>("btnSearch").PerformClick();
+            Device.RunUntilIdle();
+            var list = Find<ListView>("lsvRecipes");
+            Assert.Equal(1, list.Adapter.Count);
+
+            list.PerformItemClick(null, 0, 0);
+            Device.RunUntilIdle();
+            Assert.IsType<RecipeViewPage>(Device.TopActivity);
+            Assert.Equal("Page test barley risotto", Find<TextView>("LblTitle").Text);
+        }
+
+        [Fact]
+        public async Task A_viewed_recipe_scaled_to_twice_its_servings_shows_twice_the_quantities()
+        {
+            var recipe = new Recipe { Title = "Page test scaled stew", ServingSize = "4", Ingredients = "200 g beans" };
+            await recipe.AddUpdateRecipe();
+
+            RecipeViewPage.ViewRecipe(Open(new Intent(Application.Context, typeof(RecipeListPage))), recipe.Id);
+            Device.RunUntilIdle();
+            Find<View>("lblScale").PerformClick();
+            Device.RunUntilIdle();
+            Type("txtScale", "8");
+            ((AlertDialog)Device.TopWindow).GetButton((int)DialogButtonType.Positive).PerformClick();
+            Device.RunUntilIdle();
+
+            Assert.Equal("8", Find<TextView>("lblServingSize").Text);
+            Assert.Equal("2", RecipeCollection.Instance.GetRecipeScale(recipe.Id));
+        }
+
+        [Fact]
+        public void A_garnolio_link_to_a_web_page_imports_its_recipe_into_the_edit_page()
+        {
+            using (var server = new HttpListener())
+            {
+                var address = "http://127.0.0.1:" + FreePort() + "/";
+                server.Prefixes.Add(address);
+                server.Start();
+                _ = Task.Run(async () =>
+                {
+                    var context = await server.GetContextAsync();
+                    var page = Encoding.UTF8.GetBytes(@"<html><head><script type=""application/ld+json"">{""@context"": ""https://schema.org"", ""@type"": ""Recipe"",
+ ""name"": ""Page test linked pie"", ""recipeIngredient"": [""3 apples""], ""recipeInstructions"": [{""@type"": ""HowToStep"", ""text"": ""Bake.""}]}</script></head></html>");
+                    context.Response.ContentType = "text/html";
+                    context.Response.OutputStream.Write(page, 0, page.Length);
+                    context.Response.Close();
+                });
+
+                Open(new Intent(Intent.ActionView, Android.Net.Uri.Parse("garnolio:adduri=" + address + "pie.html")));
+                WaitFor<RecipeEditPage>();
+
+                Assert.IsType<RecipeEditPage>(Device.TopActivity);
+                Assert.Equal("Page test linked pie", Find<EditText>("txtTitle").Text);
+                Assert.Equal("3 apples", Find<EditText>("txtIngredients").Text);
+                TapMenu("menuItem_save");
+                Assert.Contains(RecipeCollection.Instance.List, r => r.Title == "Page test linked pie" && r.Source == address + "pie.html");
+            }
+        }
+
+        [Fact]
+        public void Text_shared_to_the_app_becomes_a_recipe_through_the_web_service()
+        {
+            using (var server = new GarnoLioServer(new ServiceOptions { Port = FreePort() }))
+            {
+                server.Start();
+                var previous = WebServiceClient.BaseAddress;
+                WebServiceClient.BaseAddress = server.BaseAddress;
+                try
+                {
+                    var share = new Intent(Intent.ActionSend).SetType("text/plain");
+                    share.PutExtra(Intent.ExtraText, "Page test shared flapjack\nIngredients\n100 g oats\n50 g butter\nMethod\nMix and bake.");
+                    Open(share);
+                    WaitFor<RecipeEditPage>();
+
+                    Assert.IsType<RecipeEditPage>(Device.TopActivity);
+                    Assert.Equal("Page test shared flapjack", Find<EditText>("txtTitle").Text);
+                    Assert.Contains("100 g oats", Find<EditText>("txtIngredients").Text);
+                }
+                finally
+                {
+                    WebServiceClient.BaseAddress = previous;
+                }
+            }
+        }
+
+        /// <summary>
+        /// From the first page on, work runs through the app's own dispatcher, which the page shown owns.
+        /// </summary>
+        private static Activity Open(Intent intent)
+        {
+            if (!(Core.ServiceLocator.UIDispatcher is Common.UIDispatcher))
+            {
+                Core.ServiceLocator.UIDispatcher = new Common.UIDispatcher();
+            }
+
+            Device.StartActivity(intent, null, -1);
+            Device.RunUntilIdle();
+            return Device.TopActivity;
+        }
+
+        /// <summary>
+        /// A page that opens when a call to a server has answered.
+        /// </summary>
+        private static void WaitFor<T>() where T : Activity
+        {
+            for (int i = 0; i < 100 && !(Device.TopActivity is T); i++)
+            {
+                System.Threading.Thread.Sleep(50);
+                Device.RunUntilIdle(50);
+            }
+        }
+
+        private static T Find<T>(string idName) where T : View
+        {
+            int id = ResourceTable.Id("id", idName);
+            return (T)(Device.TopWindow?.FindViewById(id) ?? Device.TopActivity.FindViewById(id));
+        }
+
+        private static void Type(string idName, string text)
+        {
+            Find<TextView>(idName).Text = text;
+        }
+
+        private static void TapMenu(string idName)
+        {
+            var activity = Device.TopActivity;
+            activity.OnOptionsItemSelected(activity.OptionsMenu.FindItem(ResourceTable.Id("id", idName)));
+            Device.RunUntilIdle();
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+    }
+}
