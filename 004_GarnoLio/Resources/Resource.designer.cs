@@ -82,7 +82,7 @@ namespace GarnoLio
 
         public partial class Id
         {
-            public const int AddToCookbook = 0x7f08028b;
+            public const int AddToCookbook = 0x7f080292;
             public const int BtnAddToShoppingList = 0x7f0801b7;
             public const int BtnClose = 0x7f0800dd;
             public const int BtnFavourites = 0x7f0801ba;
@@ -93,12 +93,12 @@ namespace GarnoLio
             public const int BtnPrint = 0x7f0801b9;
             public const int BtnTextSize = 0x7f0801bb;
             public const int CboCollections = 0x7f080012;
-            public const int ConvertToMetric = 0x7f08028e;
-            public const int ConvertToUSImperial = 0x7f08028d;
-            public const int ConvertUnits = 0x7f08028c;
+            public const int ConvertToMetric = 0x7f080295;
+            public const int ConvertToUSImperial = 0x7f080294;
+            public const int ConvertUnits = 0x7f080293;
             public const int CoordinatorLayout = 0x7f0801b6;
-            public const int DeleteRecipe = 0x7f080290;
-            public const int DuplicateRecipe = 0x7f08028f;
+            public const int DeleteRecipe = 0x7f080297;
+            public const int DuplicateRecipe = 0x7f080296;
             public const int FrmMain = 0x7f08011f;
             public const int GridView = 0x7f080095;
             public const int GridViewRecipe = 0x7f080019;
@@ -121,14 +121,14 @@ namespace GarnoLio
             public const int Licensing_txtUnlimitedRecipes = 0x7f08025c;
             public const int Licensing_txtUnlockFeaturesMessage = 0x7f08025b;
             public const int Licensing_txtUpgradeToGarnoLioPro = 0x7f08025a;
-            public const int LinkToAnotherRecipe = 0x7f08028a;
+            public const int LinkToAnotherRecipe = 0x7f080291;
             public const int LnrToolbarBackgroundGradient = 0x7f0801bf;
             public const int MenuItemNew = 0x7f080274;
             public const int MenuItemSearch = 0x7f080275;
             public const int MessageBoxDialog_EditText = 0x7f080257;
             public const int PageLayoutLabel = 0x7f0801a5;
             public const int PageLayoutSpinner = 0x7f0801a6;
-            public const int PinToHomeScreen = 0x7f080288;
+            public const int PinToHomeScreen = 0x7f08028f;
             public const int PopupProgressBar_Progress = 0x7f080184;
             public const int PopupProgressBar_TextView_Message = 0x7f080183;
             public const int PrintOptionLabel = 0x7f0801a9;
@@ -157,7 +157,7 @@ namespace GarnoLio
             public const int ToastMessage = 0x7f080259;
             public const int ToastParent = 0x7f080258;
             public const int Toolbar = 0x7f08000e;
-            public const int UnPinFromHomeScreen = 0x7f080289;
+            public const int UnPinFromHomeScreen = 0x7f080290;
             public const int ViewPager = 0x7f0801c0;
             public const int ViewPagerTabs = 0x7f080014;
             public const int ViewPinnedRecipesGridFooter = 0x7f080016;
@@ -353,13 +353,13 @@ namespace GarnoLio
             public const int img_search = 0x7f080201;
             public const int img_thumbnail = 0x7f080200;
             public const int item_add = 0x7f080000;
-            public const int item_edit = 0x7f080286;
+            public const int item_edit = 0x7f08028d;
             public const int item_import = 0x7f08026e;
             public const int item_new_recipe = 0x7f08026d;
             public const int item_scan = 0x7f08026f;
             public const int item_scanpdf = 0x7f080270;
             public const int item_search = 0x7f080001;
-            public const int item_share = 0x7f080287;
+            public const int item_share = 0x7f08028e;
             public const int layEdit = 0x7f08009b;
             public const int lbl = 0x7f080236;
             public const int lblAddSelectedRecipes = 0x7f080073;
@@ -532,11 +532,18 @@ namespace GarnoLio
             public const int lytSyncSettings = 0x7f080225;
             public const int lytUpgradeSettings = 0x7f08020b;
             public const int menuItem_add = 0x7f08026b;
+            public const int menuItem_add_category = 0x7f080289;
+            public const int menuItem_add_collection = 0x7f08028b;
+            public const int menuItem_add_course = 0x7f080287;
             public const int menuItem_advanced_search = 0x7f080285;
             public const int menuItem_delete = 0x7f080273;
             public const int menuItem_duplicate = 0x7f080272;
+            public const int menuItem_remove_category = 0x7f08028a;
+            public const int menuItem_remove_collection = 0x7f08028c;
+            public const int menuItem_remove_course = 0x7f080288;
             public const int menuItem_save = 0x7f080271;
             public const int menuItem_search = 0x7f08026c;
+            public const int menuItem_select = 0x7f080286;
             public const int menu_item_copy_clipboard = 0x7f08027f;
             public const int menu_item_delete_all = 0x7f080277;
             public const int menu_item_delete_checked = 0x7f080276;
@@ -597,10 +604,10 @@ namespace GarnoLio
             public const int text_ImportExportFile_Export_recipes_to = 0x7f0800df;
             public const int text_ImportExportFile_Import_recipes_from = 0x7f0800e1;
             public const int text_ImportFile_If_you_would_like_GarnoLio_to_support_importing_from_other_apps_then_please_email_our_support_line = 0x7f08011e;
-            public const int textsize_extra_large = 0x7f080294;
-            public const int textsize_large = 0x7f080293;
-            public const int textsize_medium = 0x7f080292;
-            public const int textsize_small = 0x7f080291;
+            public const int textsize_extra_large = 0x7f08029b;
+            public const int textsize_large = 0x7f08029a;
+            public const int textsize_medium = 0x7f080299;
+            public const int textsize_small = 0x7f080298;
             public const int toolbar = 0x7f080002;
             public const int toolbarLayout = 0x7f080055;
             public const int toolbar_ImportExportFile = 0x7f0800de;

@@ -70,6 +70,32 @@ namespace GarnoLio.Tests
         }
 
         [Fact]
+        public async Task A_course_added_to_the_selected_recipes_of_a_list_is_saved_with_them_only()
+        {
+            var chosen = new Recipe { Title = "Page test bulk chosen" };
+            var other = new Recipe { Title = "Page test bulk other" };
+            await chosen.AddUpdateRecipe();
+            await other.AddUpdateRecipe();
+            await CourseCollection.Instance.CreateItem("Page test bulk course");
+
+            Open(new Intent(Application.Context, typeof(RecipeListPage)));
+            Type("txtSearch", "page test bulk");
+            Find<View>("btnSearch").PerformClick();
+            TapMenu("menuItem_select");
+            var list = Find<ListView>("lsvRecipes");
+            int position = RecipeCollection.Instance.SearchRecipesForAllWordsOrderedByTitleMatch("page test bulk").FindIndex(r => r.Id == chosen.Id);
+            list.PerformItemClick(null, position, position);
+            TapMenu("menuItem_add_course");
+            // The dialog's list starts with an empty placeholder, then the course names.
+            Find<Spinner>("cboItems").SetSelection(CourseCollection.Instance.Names.IndexOf("Page test bulk course") + 1);
+            ((AlertDialog)Device.TopWindow).GetButton((int)DialogButtonType.Positive).PerformClick();
+            Device.RunUntilIdle();
+
+            Assert.Contains("Page test bulk course", new RecipeRepository().GetById(chosen.Id).Courses);
+            Assert.DoesNotContain("Page test bulk course", new RecipeRepository().GetById(other.Id).Courses);
+        }
+
+        [Fact]
         public async Task A_viewed_recipe_scaled_to_twice_its_servings_shows_twice_the_quantities()
         {
             var recipe = new Recipe { Title = "Page test scaled stew", ServingSize = "4", Ingredients = "200 g beans" };

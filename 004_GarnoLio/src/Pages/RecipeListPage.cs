@@ -7,6 +7,7 @@ using Android.Widget;
 using GarnoLio.Common;
 using GarnoLio.Core.DataModel;
 using GarnoLio.Pages.Adapters;
+using GarnoLio.Pages.Views;
 using Localization.Core;
 
 namespace GarnoLio.Pages
@@ -48,13 +49,17 @@ namespace GarnoLio.Pages
 
     /// <summary>
     /// A list of recipes: the result of a search, with the recent searches to run again, or the
-    /// recipes of a course and category. Tapping a recipe views it, paging through the list.
+    /// recipes of a course and category. Tapping a recipe views it, paging through the list; in
+    /// selection mode a tap selects it, and the menu adds a course, category or collection to the
+    /// selected recipes or removes one from them.
     /// </summary>
     [Activity(Label = "RecipeListPage")]
-    public class RecipeListPage : BasePage
+    public class RecipeListPage : BasePage, IRecipeListEditDialogListener
     {
         private RecipeListPageNavigationParameters parameters;
         private List<Recipe> recipes = new List<Recipe>();
+        private List<SelectableObject<Recipe>> selectableRecipes = new List<SelectableObject<Recipe>>();
+        private bool isSelectionActive;
         private EditText txtSearch;
         private ListView lsvRecipes;
         private ListView lsvRecentSearches;
@@ -127,7 +132,7 @@ namespace GarnoLio.Pages
             txtNoRecipes = FindViewById<TextView>(Resource.Id.txtNoRecipes);
             txtNoRecipes.Text = AppResources.RecipeList_No_recipes_found;
             lsvRecipes = FindViewById<ListView>(Resource.Id.lsvRecipes);
-            lsvRecipes.ItemClick += (s, e) => RecipeViewPage.ViewRecipe(this, e.Position, recipes.Select(r => r.Id).ToList(), null);
+            lsvRecipes.ItemClick += Recipe_Click;
 
             switch (parameters.Mode)
             {
@@ -157,6 +162,13 @@ namespace GarnoLio.Pages
             MenuInflater.Inflate(Resource.Menu.recipe_list_page, menu);
             menu.FindItem(Resource.Id.menuItem_advanced_search).SetTitle(AppResources.App_Search + "...");
             menu.FindItem(Resource.Id.menuItem_add).SetTitle(AppResources.App_New_recipe);
+            menu.FindItem(Resource.Id.menuItem_select).SetTitle(AppResources.RecipeList_Select_recipes);
+            menu.FindItem(Resource.Id.menuItem_add_course).SetTitle(AppResources.RecipeList_Add_course);
+            menu.FindItem(Resource.Id.menuItem_remove_course).SetTitle(AppResources.RecipeList_Remove_course);
+            menu.FindItem(Resource.Id.menuItem_add_category).SetTitle(AppResources.RecipeList_Add_category);
+            menu.FindItem(Resource.Id.menuItem_remove_category).SetTitle(AppResources.RecipeList_Remove_category);
+            menu.FindItem(Resource.Id.menuItem_add_collection).SetTitle(AppResources.RecipeList_Add_collection);
+            menu.FindItem(Resource.Id.menuItem_remove_collection).SetTitle(AppResources.RecipeList_Remove_collection);
             return base.OnCreateOptionsMenu(menu);
         }
 
@@ -169,6 +181,30 @@ namespace GarnoLio.Pages
                     return true;
                 case Resource.Id.menuItem_add:
                     _ = RecipeEditPage.NewRecipe(this);
+                    return true;
+                case Resource.Id.menuItem_select:
+                    isSelectionActive = !isSelectionActive;
+                    selectableRecipes.ForEach(r => r.IsChecked = false);
+                    ((RecipeListAdapter)lsvRecipes.Adapter).SetSelectionActive(isSelectionActive);
+                    ((RecipeListAdapter)lsvRecipes.Adapter).NotifyDataSetChanged();
+                    return true;
+                case Resource.Id.menuItem_add_course:
+                    RecipeListEditDialog.ShowAddCourse(this);
+                    return true;
+                case Resource.Id.menuItem_remove_course:
+                    RecipeListEditDialog.ShowRemoveCourse(this, SelectedRecipes);
+                    return true;
+                case Resource.Id.menuItem_add_category:
+                    RecipeListEditDialog.ShowAddCategory(this);
+                    return true;
+                case Resource.Id.menuItem_remove_category:
+                    RecipeListEditDialog.ShowRemoveCategory(this, SelectedRecipes);
+                    return true;
+                case Resource.Id.menuItem_add_collection:
+                    RecipeListEditDialog.ShowAddCollection(this);
+                    return true;
+                case Resource.Id.menuItem_remove_collection:
+                    RecipeListEditDialog.ShowRemoveCollection(this, SelectedRecipes);
                     return true;
                 default:
                     return base.OnOptionsItemSelected(item);
@@ -214,7 +250,7 @@ namespace GarnoLio.Pages
             ((RecentSearchesListAdapter)lsvRecentSearches.Adapter).UpdateDataSet();
             txtNoRecipes.Visibility = !showRecentSearches && recipes.Count == 0 ? ViewStates.Visible : ViewStates.Gone;
 
-            var selectableRecipes = recipes.ToSelectableObjectList();
+            selectableRecipes = recipes.ToSelectableObjectList();
             if (lsvRecipes.Adapter == null)
             {
                 lsvRecipes.Adapter = new RecipeListAdapter(this, selectableRecipes, AppSettings.RecipeListViewSize);
@@ -223,6 +259,52 @@ namespace GarnoLio.Pages
             {
                 ((RecipeListAdapter)lsvRecipes.Adapter).UpdateDataSet(selectableRecipes);
             }
+        }
+
+        private List<Recipe> SelectedRecipes => selectableRecipes.Where(r => r.IsChecked).Select(r => r.Value).ToList();
+
+        private void Recipe_Click(object sender, AdapterView.ItemClickEventArgs e)
+        {
+            if (isSelectionActive)
+            {
+                selectableRecipes[e.Position].IsChecked = !selectableRecipes[e.Position].IsChecked;
+                ((RecipeListAdapter)lsvRecipes.Adapter).NotifyDataSetChanged();
+            }
+            else
+            {
+                RecipeViewPage.ViewRecipe(this, e.Position, recipes.Select(r => r.Id).ToList(), null);
+            }
+        }
+
+        /// <summary>
+        /// Adds the course, category or collection chosen to each selected recipe, or removes it.
+        /// </summary>
+        public async void RecipeListEditDialogDismissed(RecipeListEditMode recipeListEditMode, string text)
+        {
+            foreach (var recipe in SelectedRecipes)
+            {
+                var list = recipeListEditMode == RecipeListEditMode.AddCourse || recipeListEditMode == RecipeListEditMode.RemoveCourse ? recipe.Courses
+                    : recipeListEditMode == RecipeListEditMode.AddCategory || recipeListEditMode == RecipeListEditMode.RemoveCategory ? recipe.Categories
+                    : recipe.Collections;
+                bool isAdd = recipeListEditMode == RecipeListEditMode.AddCourse || recipeListEditMode == RecipeListEditMode.AddCategory || recipeListEditMode == RecipeListEditMode.AddCollection;
+                if (isAdd == list.Contains(text))
+                {
+                    continue;
+                }
+
+                if (isAdd)
+                {
+                    list.Add(text);
+                }
+                else
+                {
+                    list.Remove(text);
+                }
+
+                await recipe.SaveChanges();
+            }
+
+            LoadRecipes();
         }
 
         private void PinRecentSearch(RecentSearch recentSearch)
