@@ -79,7 +79,7 @@ namespace GarnoLio.Pages
         }
 
         /// <summary>
-        /// Sends the pages to the scan call, then their text to the extract call.
+        /// Sends the pages to the scan call, then asks for the recipe found in the scan.
         /// </summary>
         private async Task Scan(List<byte[]> photos)
         {
@@ -89,7 +89,7 @@ namespace GarnoLio.Pages
             {
                 var scanClient = new ScanClient();
                 var scanResponse = await scanClient.Scan(new ScanRequest { Photos = photos }, CancellationToken.None);
-                var extractResponse = await scanClient.ExtractRecipeFromPlainText(new ScanExtractRecipeFromPlainTextRequest { Text = scanResponse.Text, Recipe = new ScannedRecipe() }, CancellationToken.None);
+                var extractResponse = await scanClient.ExtractRecipe(new ScanExtractRecipeRequest { ScanId = scanResponse.ScanId, Recipe = new ScannedRecipe() }, CancellationToken.None);
                 var recipe = new Recipe();
                 recipe.CopyFromScannedRecipe(extractResponse.CombinedRecipe ?? extractResponse.ScannedRecipe);
                 RecipeEditPage.AddRecipe(this, recipe);
