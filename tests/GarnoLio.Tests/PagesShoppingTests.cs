@@ -80,9 +80,15 @@ namespace GarnoLio.Tests
             Device.RunUntilIdle(50);
         }
 
-        private static ShoppingList FirstShoppingList()
+        /// <summary>
+        /// Closes a message box shown once (a first-run hint), if it is up.
+        /// </summary>
+        private static void CloseMessageBox()
         {
-            return ShoppingListCollection.Instance.List[0];
+            if (Device.TopWindow is Android.App.AlertDialog)
+            {
+                PressDialogButton(DialogButtonType.Positive);
+            }
         }
 
         [Fact]
@@ -232,6 +238,148 @@ namespace GarnoLio.Tests
             Assert.Equal(expected, ShoppingListCollection.Instance.List.Select(sl => sl.Id).ToList());
             var stored = new ShoppingListRepository().GetAll(sl => sl.IsDeleted == false).OrderBy(sl => sl.Position).Select(sl => sl.Id).ToList();
             Assert.Equal(expected, stored);
+        }
+
+        [Fact]
+        public void A_meal_plan_created_from_a_search_is_added_to_the_planner()
+        {
+            var recipe = RecipeCollection.Instance.List.First(r => r.HasIngredients);
+            var word = recipe.Title.Split(' ').OrderByDescending(w => w.Length).First();
+            Open(typeof(MealPlannerPage));
+            var planner = (MealPlannerPage)Device.TopActivity;
+            Tap(Resource.Id.btnCreateMealPlan);
+            var creator = Assert.IsType<MealPlanCreatorPage>(Device.TopActivity);
+            CloseMessageBox();
+
+            Type(Resource.Id.txtNumberOfDays, "3");
+            Type(Resource.Id.txtAnyWords, word);
+            ViewOf<CheckBox>(Resource.Id.cbxExcludeWeekends).Checked = false;
+            Tap(Resource.Id.btnCreate);
+            CloseMessageBox();
+
+            var meals = creator.PageModel.MealDayGroups.Select(mdg => mdg.Meals.Single().Value).ToList();
+            Assert.Equal(new[] { DateTime.Today, DateTime.Today.AddDays(1), DateTime.Today.AddDays(2) }, meals.Select(m => m.MealDate));
+            Assert.All(meals, m => Assert.True(RecipeCollection.RecipeContainsWord(RecipeCollection.Instance.SearchRecipeTitlesExact(m.Title).First(), word)));
+            Assert.Equal(3, ViewOf<ListView>(Resource.Id.lvwMeals).Count);
+
+            Tap(Resource.Id.btnAddToMealPlanner);
+
+            Assert.Same(planner, Device.TopActivity);
+            Assert.All(meals, m => Assert.Contains(MealCollection.Instance.GetMealsForDate(m.MealDate), stored => stored.Title == m.Title));
+        }
+
+        [Fact]
+        public void The_planner_is_shared_as_a_calendar_link_only_in_the_paid_version()
+        {
+            Open(typeof(MealPlannerPage));
+            Tap(Resource.Id.btnShare);
+            var shareDialog = (Android.App.AlertDialog)Device.TopWindow;
+            PressDialogButton(DialogButtonType.Positive);
+
+            // The free version offers the upgrade instead of a link.
+            Assert.Equal(Localization.Core.AppResources.Licensing_SharingMealPlannerNotAvailableInFreeVersion, ((Android.App.AlertDialog)Device.TopWindow).Message);
+            PressDialogButton(DialogButtonType.Positive);
+            Assert.False(MealPlanner.GetDefaultMealPlanner().IsShared);
+
+            Purchases.BillingClient.GrantPurchaseForTest("garnolio_pro_upgrade", true);
+            try
+            {
+                DataModel.Licensing.Instance.PromptToUpgrade(null).Wait();
+                Assert.Same(shareDialog, Device.TopWindow);
+                PressDialogButton(DialogButtonType.Positive);
+                var mealPlanner = MealPlanner.GetDefaultMealPlanner();
+                Assert.True(mealPlanner.IsShared);
+                Assert.EndsWith("/mealplanner/" + mealPlanner.ShareId + "/mealplanner.ics", mealPlanner.ShareUri);
+                Assert.Equal(mealPlanner.ShareUri, ViewOf<TextView>(Resource.Id.ShareMealPlanner_txtShareUri).Text);
+
+                // Share sends the link to another app.
+                PressDialogButton(DialogButtonType.Positive);
+                var chooser = Device.ExternalIntents.Last();
+                Assert.Equal(mealPlanner.ShareUri, ((Intent)chooser.GetParcelableExtra(Intent.ExtraIntent)).GetStringExtra(Intent.ExtraText));
+
+                MealPlannerSharing.StopSharing(mealPlanner).Wait();
+                Assert.False(MealPlanner.GetDefaultMealPlanner().IsShared);
+            }
+            finally
+            {
+                Purchases.BillingClient.GrantPurchaseForTest("garnolio_pro_upgrade", false);
+                DataModel.Licensing.Instance.PromptToUpgrade(null).Wait();
+            }
+        }
+
+        [Fact]
+        public void The_planner_settings_set_the_first_day_of_the_week_and_a_deleted_meal_type_is_no_longer_offered()
+        {
+            var firstDayOfWeek = MealCollection.Instance.FirstDayOfWeek;
+            var mealType = MealType.CreateNewMealType("Elevenses");
+            Open(typeof(MealPlannerPage));
+            mealType.SaveMealTypeFromEdit().Wait();
+            Tap(Resource.Id.btnSettings);
+            var settings = Assert.IsType<MealPlannerSettingsPage>(Device.TopActivity);
+            try
+            {
+                ViewOf<Spinner>(Resource.Id.cboStartWeekOn).SetSelection((int)DayOfWeek.Wednesday);
+                Device.RunUntilIdle(50);
+                Assert.Equal(DayOfWeek.Wednesday, MealCollection.Instance.FirstDayOfWeek);
+
+                int position = settings.MealTypes.ToList().FindIndex(mt => mt.Name == "Elevenses");
+                ViewOf<ListView>(Resource.Id.lvwMealTypes).GetRowView(position).FindViewById<ImageButton>(Resource.Id.btnDelete).PerformClick();
+                Device.RunUntilIdle(50);
+                Assert.DoesNotContain(settings.MealTypes, mt => mt.Name == "Elevenses");
+                Assert.True(new MealTypeRepository().GetAll(mt => mt.Name == "Elevenses").Single().IsHidden);
+
+                Device.Back();
+                Device.RunUntilIdle(50);
+                var planner = Assert.IsType<MealPlannerPage>(Device.TopActivity);
+                if (MealCollection.Instance.CalendarType == MealPlannerCalendarType.Weekly)
+                {
+                    Assert.Equal(DayOfWeek.Wednesday, planner.PageModel.MealDayGroups[0].Date.DayOfWeek);
+                }
+                MealEditPage.AddMeal(planner, "Toast", "1", DateTime.Today, false);
+                Device.RunUntilIdle(50);
+                var mealTypes = (ArrayAdapter)ViewOf<Spinner>(Resource.Id.cboMealType).Adapter;
+                Assert.True(mealTypes.Count > 0);
+                Assert.DoesNotContain(Enumerable.Range(0, mealTypes.Count), i => mealTypes.GetItem(i).ToString().EndsWith("Elevenses"));
+            }
+            finally
+            {
+                MealCollection.Instance.FirstDayOfWeek = firstDayOfWeek;
+            }
+        }
+
+        [Fact]
+        public void Items_are_copied_to_another_list_and_pasted_from_the_clipboard()
+        {
+            Open(typeof(ShoppingListPage));
+            var page = (ShoppingListPage)Device.TopActivity;
+            var source = page.SelectedShoppingList;
+            Type(Resource.Id.txtNewItem, "Baking soda");
+            Tap(Resource.Id.btnAdd);
+            var target = ShoppingList.AddNew("Copy target").Result;
+            Device.RunUntilIdle(50);
+
+            // Copying offers the other lists and the source's unchecked items, all checked.
+            Tap(Resource.Id.btnFilter);
+            var addPage = Assert.IsType<AddToShoppingListPage>(Device.TopActivity);
+            var lists = (ArrayAdapter)ViewOf<Spinner>(Resource.Id.cboShoppingLists).Adapter;
+            Assert.DoesNotContain(source.Name, Enumerable.Range(0, lists.Count).Select(i => lists.GetItem(i).ToString()));
+            ViewOf<Spinner>(Resource.Id.cboShoppingLists).SetSelection(ShoppingListCollection.Instance.List.Where(sl => sl.Id != source.Id).ToList().IndexOf(target));
+            Assert.Contains(addPage.Items, i => i.Name == "Baking soda" && i.IsChecked);
+            Tap(Resource.Id.btnAdd);
+            Assert.Contains(new ShoppingListItemRepository().GetAll(i => i.ShoppingListId == target.Id), i => i.Name == "Baking soda");
+
+            // Pasting offers one item per line of the clipboard's text.
+            Device.Clipboard.PrimaryClip = ClipData.NewPlainText("Text", "Rice\r\n\r\n  Oat milk ");
+            Tap(Resource.Id.btnOverflow);
+            ((MenuWindow)Device.TopWindow).Pick(Resource.Id.menu_item_paste_clipboard);
+            Device.RunUntilIdle(50);
+            addPage = Assert.IsType<AddToShoppingListPage>(Device.TopActivity);
+            Assert.Equal(new[] { "Rice", "Oat milk" }, addPage.Items.Select(i => i.Name));
+            Assert.Equal(source, addPage.SelectedShoppingList);
+            Tap(Resource.Id.btnAdd);
+            var pasted = new ShoppingListItemRepository().GetAll(i => i.ShoppingListId == source.Id).Select(i => i.Name).ToList();
+            Assert.Contains("Rice", pasted);
+            Assert.Contains("Oat milk", pasted);
         }
     }
 }
