@@ -381,5 +381,61 @@ namespace GarnoLio.Tests
             Assert.Contains("Rice", pasted);
             Assert.Contains("Oat milk", pasted);
         }
+
+        [Fact]
+        public void An_item_edited_in_its_dialog_is_renamed_and_filed_under_the_category_chosen_and_checked_items_are_deleted()
+        {
+            Open(typeof(ShoppingListPage));
+            var page = (ShoppingListPage)Device.TopActivity;
+            var shoppingList = page.SelectedShoppingList;
+            Type(Resource.Id.txtNewItem, "Flour");
+            Tap(Resource.Id.btnAdd);
+
+            var list = ViewOf<AndroidX.RecyclerView.Widget.RecyclerView>(Resource.Id.lvwShoppingListItems);
+            int position = page.SelectedShoppingListShoppingListDisplayItems.ToList().FindIndex(d => d.Name == "Flour");
+            list.GetRowHolder(position).ItemView.FindViewById<ImageButton>(Resource.Id.btnEditItem).PerformClick();
+            Device.RunUntilIdle(50);
+            var category = ShoppingListCategoryCollection.Instance.List.Last();
+            Type(Resource.Id.ShoppingListItemEdit_txtName, "Bread flour");
+            ViewOf<Spinner>(Resource.Id.ShoppingListItemEdit_cboCategories).SetSelection(ShoppingListCategoryCollection.Instance.UserSelectableList.FindIndex(c => c.Id == category.Id));
+            PressDialogButton(DialogButtonType.Positive);
+
+            var item = new ShoppingListItemRepository().GetAll(i => i.ShoppingListId == shoppingList.Id && i.Name == "Bread flour" && i.IsDeleted == false).Single();
+            Assert.Equal(category.Id, ShoppingListCategoryItemCollection.Instance.GetNearestShoppingListCategoryByName("Bread flour").Id);
+
+            position = page.SelectedShoppingListShoppingListDisplayItems.ToList().FindIndex(d => d.Name == "Bread flour");
+            list.GetRowHolder(position).ItemView.FindViewById<CheckBox>(Resource.Id.cbkItemChecked).PerformClick();
+            Device.RunUntilIdle(400);
+            Tap(Resource.Id.btnDelete);
+            ((MenuWindow)Device.TopWindow).Pick(Resource.Id.menu_item_delete_checked);
+            Device.RunUntilIdle(50);
+
+            Assert.DoesNotContain(new ShoppingListItemRepository().GetAll(i => i.ShoppingListId == shoppingList.Id && i.IsDeleted == false), i => i.Id == item.Id);
+            Assert.DoesNotContain(page.SelectedShoppingListShoppingListDisplayItems, d => d.Name == "Bread flour");
+        }
+
+        [Fact]
+        public void The_shopping_list_settings_add_a_category_and_keep_the_display_switches()
+        {
+            bool combineSimilarItems = ShoppingListCollection.ShoppingListCombineSimilarItems;
+            Open(typeof(ShoppingListSettingsPage));
+            try
+            {
+                Type(Resource.Id.txtNewItem, "Garden centre");
+                Tap(Resource.Id.imgAdd);
+                Assert.Contains(ShoppingListCategoryCollection.Instance.List, c => c.Name == "Garden centre");
+                Assert.Contains(new ShoppingListCategoryRepository().GetAll(c => c.IsDeleted == false), c => c.Name == "Garden centre");
+                var categories = ViewOf<AndroidX.RecyclerView.Widget.RecyclerView>(Resource.Id.recycler_list);
+                Assert.Equal(ShoppingListCategoryCollection.Instance.List.Count, categories.GetAdapter().ItemCount);
+
+                var swtCombineSimilarItems = ViewOf<Switch>(Resource.Id.swtCombineSimilarItems);
+                swtCombineSimilarItems.PerformClick();
+                Assert.Equal(!combineSimilarItems, ShoppingListCollection.ShoppingListCombineSimilarItems);
+            }
+            finally
+            {
+                ShoppingListCollection.ShoppingListCombineSimilarItems = combineSimilarItems;
+            }
+        }
     }
 }
