@@ -4,7 +4,6 @@ using Android.App;
 using Android.OS;
 using Android.Widget;
 using Android.Views.Animations;
-using Android.Support.V4.Content.Res;
 using Android.Views;
 using Android.Support.Design.Widget;
 using GarnoLio.Pages.Adapters;
@@ -45,9 +44,9 @@ namespace GarnoLio.Pages
             txtExactWords.Text,
             txtAnyWords.Text,
             txtNoneWords.Text,
-            cboCourses.SelectedItems,
-            cboCategories.SelectedItems,
-            cboCollections.SelectedItems,
+            AdvancedSearchQuery.CourseSearchMode, cboCourses.SelectedItems,
+            AdvancedSearchQuery.CategorySearchMode, cboCategories.SelectedItems,
+            AdvancedSearchQuery.CollectionSearchMode, cboCollections.SelectedItems,
             AdvancedSearchQuery.SelectableTimes[cboPrepTime.SelectedItemPosition].Minutes,
             AdvancedSearchQuery.SelectableTimes[cboCookTime.SelectedItemPosition].Minutes,
             AdvancedSearchQuery.SelectableTimes[cboTotalTime.SelectedItemPosition].Minutes,

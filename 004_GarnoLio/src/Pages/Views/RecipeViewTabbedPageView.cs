@@ -300,7 +300,7 @@ namespace GarnoLio.Pages.Views
 				var imageView = view.FindViewById<ImageView>(Resource.Id.imageView);
 				if (Recipe.Photo != null)
 				{
-					ImageUtils.SetImageViewBitmapFromData(imageView, Recipe.Photo, displayPhotoSizePixels, Bitmap.Config.Argb8888);
+					imageView.SetImageViewBitmapFromData(Recipe.Photo, displayPhotoSizePixels, Bitmap.Config.Argb8888);
 					view.FindViewById<LinearLayout>(Resource.Id.lblNoPhoto).Visibility = ViewStates.Visible;
 				}
 				else
