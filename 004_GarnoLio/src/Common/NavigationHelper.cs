@@ -58,6 +58,11 @@ namespace GarnoLio.Common
             activity.StartActivity(intent);
         }
 
+        public static void Navigate(this Activity activity, Intent intent)
+        {
+            activity.StartActivity(intent);
+        }
+
         public static void NavigateWithNoTransition(this Activity activity, Type type, string parameters)
         {
             var intent = new Intent(activity, type);
