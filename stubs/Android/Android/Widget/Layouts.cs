@@ -351,6 +351,9 @@ namespace Android.Widget
 
         public long MaxDate { get; set; }
 
+        /// <summary>The first day of a week in the calendar: 1 Sunday, 2 Monday ... 7 Saturday.</summary>
+        public int FirstDayOfWeek { get; set; } = 1;
+
         public void UpdateDate(int year, int month, int dayOfMonth)
         {
             Year = year;
