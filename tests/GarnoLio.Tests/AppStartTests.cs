@@ -1,5 +1,7 @@
 using System;
+using System.Diagnostics;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using GarnoLio.Common;
@@ -83,6 +85,66 @@ namespace GarnoLio.Tests
                 DataModel.Licensing.Instance.OnIsProUpgradeLicenseActiveChangedEvent -= changed;
             }
             Assert.False(LicensingCore.IsPro);
+        }
+
+        [Fact]
+        public void The_start_command_runs_a_script_from_the_splash_through_the_first_run_to_the_home_page_and_into_a_page()
+        {
+            var folder = Path.Combine(fixture.DeviceFolder, "start-command");
+            var screens = RunStartCommand(folder, "tap btnNext", "tap btnNext", "tap btnNext", "tap btnNext", "tap miBottomNavigationShopping");
+
+            Assert.Equal(6, screens.Length);
+            Assert.Contains("page: OnboardingPage", screens[0]);
+            var samples = RecipeInitialData.SampleRecipes().Count;
+            Assert.Contains("page: HomePage", screens[4]);
+            Assert.Contains("row 0: " + Localization.Core.AppResources.RecipeList_No_courses + " | " + samples, screens[4]);
+            Assert.Contains("page: ShoppingListPage", screens[5]);
+        }
+
+        [Fact]
+        public void A_second_start_on_the_same_data_folder_shows_the_home_page_without_the_first_run_onboarding()
+        {
+            var folder = Path.Combine(fixture.DeviceFolder, "second-start");
+            Assert.Contains("page: OnboardingPage", RunStartCommand(folder)[0]);
+
+            var again = RunStartCommand(folder)[0];
+
+            Assert.Contains("page: HomePage", again);
+            Assert.DoesNotContain("OnboardingPage", again);
+        }
+
+        /// <summary>
+        /// The README's start command (the solution's build made it) on the data folder with the
+        /// script's actions; the screens it printed, one per action after the start.
+        /// </summary>
+        private static string[] RunStartCommand(string dataFolder, params string[] actions)
+        {
+            var root = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "GarnoLio.sln")))
+            {
+                root = Path.GetDirectoryName(root);
+            }
+            var script = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllLines(script, actions);
+            try
+            {
+                var start = new ProcessStartInfo("dotnet") { WorkingDirectory = root, RedirectStandardOutput = true, UseShellExecute = false };
+                foreach (var argument in new[] { "run", "--no-build", "--project", "stubs/AndroidHost", "--", "--data", dataFolder, script })
+                {
+                    start.ArgumentList.Add(argument);
+                }
+                using (var process = Process.Start(start))
+                {
+                    var output = process.StandardOutput.ReadToEnd();
+                    Assert.True(process.WaitForExit(120000));
+                    Assert.True(process.ExitCode == 0, output);
+                    return output.Split("\n== ").Select(screen => screen.TrimStart('=', ' ')).ToArray();
+                }
+            }
+            finally
+            {
+                File.Delete(script);
+            }
         }
     }
 }

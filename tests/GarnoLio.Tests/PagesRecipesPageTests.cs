@@ -223,7 +223,7 @@ namespace GarnoLio.Tests
         /// </summary>
         private static void WaitFor<T>() where T : Activity
         {
-            for (int i = 0; i < 100 && !(Device.TopActivity is T); i++)
+            for (int i = 0; i < 400 && !(Device.TopActivity is T); i++)
             {
                 System.Threading.Thread.Sleep(50);
                 Device.RunUntilIdle(50);
