@@ -188,7 +188,7 @@ namespace GarnoLio.Pages
             // Allow time for animation to run
             previewView.PostDelayed(() =>
             {
-                var outputOptions = new ImageCapture.OutputFileOptions.Builder(new File(RecipePhotoFileUtils.GetCameraPhotoTempFileNameAndPath())).Build();
+                var outputOptions = new ImageCapture.OutputFileOptions.Builder(new Java.IO.File(RecipePhotoFileUtils.GetCameraPhotoTempFileNameAndPath())).Build();
 
                 // With the main executor, the save callbacks run on the UI thread.
                 cameraController.TakePicture(
