@@ -437,5 +437,45 @@ namespace GarnoLio.Tests
                 ShoppingListCollection.ShoppingListCombineSimilarItems = combineSimilarItems;
             }
         }
+
+        [Fact]
+        public void The_planner_shows_a_week_or_a_month_and_steps_forward_and_back()
+        {
+            var calendarType = MealCollection.Instance.CalendarType;
+            MealCollection.Instance.CalendarType = MealPlannerCalendarType.Weekly;
+            MealCollection.Instance.CurrentDate = new DateTime(2026, 3, 18);
+            try
+            {
+                Open(typeof(MealPlannerPage));
+                var planner = (MealPlannerPage)Device.TopActivity;
+                Assert.Equal(7, planner.PageModel.MealDayGroups.Count);
+                Assert.Equal(1, ViewOf<GridView>(Resource.Id.gvwMealDayGroups).NumColumns);
+                var weekStart = planner.PageModel.MealDayGroups[0].Date;
+                Tap(Resource.Id.btnForward);
+                Assert.Equal(weekStart.AddDays(7), planner.PageModel.MealDayGroups[0].Date);
+                Assert.Equal(MealCollection.Instance.CalendarShortDateDescription, ViewOf<TextView>(Resource.Id.txtPageTitle).Text);
+
+                Tap(Resource.Id.btnCalendarType);
+                Assert.Equal(MealPlannerCalendarType.Monthly, MealCollection.Instance.CalendarType);
+                Assert.Equal(new DateTime(2026, 3, 1), planner.PageModel.MealDayGroups[0].Date);
+                Assert.Equal(31, planner.PageModel.MealDayGroups.Count);
+                Assert.Equal(7, ViewOf<GridView>(Resource.Id.gvwMealDayGroups).NumColumns);
+                Tap(Resource.Id.btnBackward);
+                Assert.Equal(new DateTime(2026, 2, 1), planner.PageModel.MealDayGroups[0].Date);
+                Assert.Equal(28, ViewOf<GridView>(Resource.Id.gvwMealDayGroups).Count);
+
+                // The date picker of the title jumps to the day chosen.
+                Tap(Resource.Id.txtPageTitle);
+                var picker = (Google.Android.Material.DatePicker.MaterialDatePicker)((AndroidX.Fragment.App.FragmentActivity)planner).SupportFragmentManager.Fragments.Last();
+                picker.Selection = new DateTimeOffset(new DateTime(2026, 7, 4, 0, 0, 0, DateTimeKind.Utc)).ToUnixTimeMilliseconds();
+                PressDialogButton(DialogButtonType.Positive);
+                Assert.Equal(new DateTime(2026, 7, 1), planner.PageModel.MealDayGroups[0].Date);
+            }
+            finally
+            {
+                MealCollection.Instance.CalendarType = calendarType;
+                MealCollection.Instance.CurrentDate = DateTime.Today;
+            }
+        }
     }
 }
