@@ -348,7 +348,7 @@ namespace GarnoLio.Tests
         }
 
         [Fact]
-        public void Items_are_copied_to_another_list_and_pasted_from_the_clipboard()
+        public void Items_are_copied_to_another_list_pasted_from_the_clipboard_and_added_from_the_favourites()
         {
             Open(typeof(ShoppingListPage));
             var page = (ShoppingListPage)Device.TopActivity;
@@ -380,6 +380,20 @@ namespace GarnoLio.Tests
             var pasted = new ShoppingListItemRepository().GetAll(i => i.ShoppingListId == source.Id).Select(i => i.Name).ToList();
             Assert.Contains("Rice", pasted);
             Assert.Contains("Oat milk", pasted);
+
+            // The favourites are the items added before, most used first, none checked.
+            var favouriteItem = new ShoppingListItemRepository().GetAll(i => i.ShoppingListId == source.Id && i.Name == "Baking soda").Single();
+            favouriteItem.IsDeleted = true;
+            favouriteItem.SaveChanges().Wait();
+            Tap(Resource.Id.btnAddFavourites);
+            addPage = Assert.IsType<AddToShoppingListPage>(Device.TopActivity);
+            Assert.All(addPage.Items, i => Assert.False(i.IsChecked));
+            int position = addPage.Items.FindIndex(i => string.Equals(i.Name, "Baking soda", StringComparison.OrdinalIgnoreCase));
+            Assert.True(position >= 0, string.Join(", ", addPage.Items.Select(i => i.Name)));
+            ViewOf<ListView>(Resource.Id.lvwItems).GetRowView(position).FindViewById<CheckBox>(Resource.Id.cbxIsChecked).PerformClick();
+            Assert.Equal(string.Format(Localization.Core.AppResources.AddToShoppingList_NUMBEROFITEMS_selected, 1), ViewOf<TextView>(Resource.Id.txtSelectedCount).Text);
+            Tap(Resource.Id.btnAdd);
+            Assert.Contains(new ShoppingListItemRepository().GetAll(i => i.ShoppingListId == source.Id && i.IsDeleted == false), i => string.Equals(i.Name, "Baking soda", StringComparison.OrdinalIgnoreCase));
         }
 
         [Fact]
