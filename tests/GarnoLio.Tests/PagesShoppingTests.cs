@@ -491,5 +491,26 @@ namespace GarnoLio.Tests
                 MealCollection.Instance.CurrentDate = DateTime.Today;
             }
         }
+
+        [Fact]
+        public void A_shopping_list_is_shared_as_text_and_printed()
+        {
+            Open(typeof(ShoppingListPage));
+            var page = (ShoppingListPage)Device.TopActivity;
+            Type(Resource.Id.txtNewItem, "Sparkling water");
+            Tap(Resource.Id.btnAdd);
+
+            Tap(Resource.Id.btnShare);
+            var shared = (Intent)Device.ExternalIntents.Last().GetParcelableExtra(Intent.ExtraIntent);
+            Assert.Equal(Intent.ActionSend, shared.Action);
+            Assert.Equal(page.SelectedShoppingList.GetTextDescription(true), shared.GetStringExtra(Intent.ExtraText));
+            Assert.Contains("Sparkling water", shared.GetStringExtra(Intent.ExtraText));
+
+            int printed = Android.Print.PrintManager.PrintedFiles.Count;
+            Tap(Resource.Id.btnPrint);
+            Assert.Equal(printed + 1, Android.Print.PrintManager.PrintedFiles.Count);
+            Assert.Equal(page.SelectedShoppingList.Description + ".pdf", System.IO.Path.GetFileName(Android.Print.PrintManager.PrintedFiles.Last()));
+            Assert.StartsWith("%PDF", System.IO.File.ReadAllText(Android.Print.PrintManager.PrintedFiles.Last()));
+        }
     }
 }
