@@ -512,5 +512,38 @@ namespace GarnoLio.Tests
             Assert.Equal(page.SelectedShoppingList.Description + ".pdf", System.IO.Path.GetFileName(Android.Print.PrintManager.PrintedFiles.Last()));
             Assert.StartsWith("%PDF", System.IO.File.ReadAllText(Android.Print.PrintManager.PrintedFiles.Last()));
         }
+
+        [Fact]
+        public void A_meal_tapped_on_the_planner_is_edited_and_then_deleted()
+        {
+            Open(typeof(MealPlannerPage));
+            var planner = (MealPlannerPage)Device.TopActivity;
+            var date = planner.PageModel.MealDayGroups[3].Date;
+            var meal = new Meal { Title = "Pancakes", MealDate = date, MealTypeName = "Breakfast", Scale = "1" };
+            meal.SaveChanges().Wait();
+            Device.RunUntilIdle(50);
+            planner.Refresh();
+
+            ViewOf<GridView>(Resource.Id.gvwMealDayGroups).GetRowView(3).FindViewById<LinearLayout>(Resource.Id.lnrMeals).GetChildAt(0).PerformClick();
+            Device.RunUntilIdle(50);
+            var editPage = Assert.IsType<MealEditPage>(Device.TopActivity);
+            Assert.Equal("Pancakes", ViewOf<TextView>(Resource.Id.txtTitle).Text);
+            Type(Resource.Id.txtTitle, "Blueberry pancakes");
+            Type(Resource.Id.txtNotes, "Double batch");
+            Tap(Resource.Id.btnSave);
+
+            var edited = Assert.Single(MealCollection.Instance.GetMealsForDate(date), m => m.Id == meal.Id);
+            Assert.Equal("Blueberry pancakes", edited.Title);
+            Assert.Equal("Double batch", edited.Notes);
+            Assert.Equal("Blueberry pancakes", planner.PageModel.MealDayGroups[3].Meals.Single(m => m.Value.Id == meal.Id).Value.Title);
+
+            ViewOf<GridView>(Resource.Id.gvwMealDayGroups).GetRowView(3).FindViewById<LinearLayout>(Resource.Id.lnrMeals).GetChildAt(0).PerformClick();
+            Device.RunUntilIdle(50);
+            Tap(Resource.Id.btnDelete);
+
+            Assert.Same(planner, Device.TopActivity);
+            Assert.DoesNotContain(MealCollection.Instance.GetMealsForDate(date), m => m.Id == meal.Id);
+            Assert.True(new MealRepository().GetAll(m => m.Id == meal.Id).All(m => m.IsDeleted));
+        }
     }
 }
