@@ -96,6 +96,45 @@ namespace GarnoLio.Tests
         }
 
         [Fact]
+        public async Task An_advanced_search_lists_the_recipes_with_all_the_words_given()
+        {
+            await new Recipe { Title = "Page test advanced fennel tart", Ingredients = "1 fennel bulb" }.AddUpdateRecipe();
+            await new Recipe { Title = "Page test advanced fennel soup", Ingredients = "2 leeks" }.AddUpdateRecipe();
+
+            Open(new Intent(Application.Context, typeof(AdvancedSearchPage)));
+            Type("txtAllWords", "advanced fennel tart");
+            Find<View>("btnSearch").PerformClick();
+            Device.RunUntilIdle();
+
+            Assert.IsType<RecipeListPage>(Device.TopActivity);
+            var list = Find<ListView>("lsvRecipes");
+            Assert.Equal(1, list.Adapter.Count);
+        }
+
+        [Fact]
+        public async Task A_course_opens_its_categories_and_a_category_lists_the_course_recipes_in_it()
+        {
+            await new Recipe { Title = "Page test course lamb", Courses = { "Page test mains" }, Categories = { "Page test meat" } }.AddUpdateRecipe();
+            await new Recipe { Title = "Page test course beef", Courses = { "Page test mains" }, Categories = { "Page test meat" } }.AddUpdateRecipe();
+            await new Recipe { Title = "Page test course dal", Courses = { "Page test mains" }, Categories = { "Page test vegetarian" } }.AddUpdateRecipe();
+            await new Recipe { Title = "Page test course trifle", Courses = { "Page test puddings" }, Categories = { "Page test meat" } }.AddUpdateRecipe();
+
+            CoursePage.NavigateToCourse((Android.Support.V7.App.AppCompatActivity)Open(new Intent(Application.Context, typeof(RecipeListPage))),
+                CollectionType.User, null, RecipeGroupType.Course, false, "Page test mains");
+            Device.RunUntilIdle();
+            Assert.IsType<CoursePage>(Device.TopActivity);
+            var groups = Find<GridView>("gridView");
+            var titles = ((CoursePage)Device.TopActivity).RecipeGroups.Select(g => g.Title).ToList();
+            Assert.Equal(new[] { "Page test meat", "Page test vegetarian" }, titles);
+
+            groups.PerformItemClick(null, 0, 0);
+            Device.RunUntilIdle();
+
+            Assert.IsType<RecipeListPage>(Device.TopActivity);
+            Assert.Equal(2, Find<ListView>("lsvRecipes").Adapter.Count);
+        }
+
+        [Fact]
         public async Task A_viewed_recipe_scaled_to_twice_its_servings_shows_twice_the_quantities()
         {
             var recipe = new Recipe { Title = "Page test scaled stew", ServingSize = "4", Ingredients = "200 g beans" };
