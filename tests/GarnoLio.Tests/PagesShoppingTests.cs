@@ -348,7 +348,7 @@ namespace GarnoLio.Tests
         }
 
         [Fact]
-        public void Items_are_copied_to_another_list_and_pasted_from_the_clipboard()
+        public void Items_are_copied_to_another_list_pasted_from_the_clipboard_and_added_from_the_favourites()
         {
             Open(typeof(ShoppingListPage));
             var page = (ShoppingListPage)Device.TopActivity;
@@ -380,6 +380,20 @@ namespace GarnoLio.Tests
             var pasted = new ShoppingListItemRepository().GetAll(i => i.ShoppingListId == source.Id).Select(i => i.Name).ToList();
             Assert.Contains("Rice", pasted);
             Assert.Contains("Oat milk", pasted);
+
+            // The favourites are the items added before, most used first, none checked.
+            var favouriteItem = new ShoppingListItemRepository().GetAll(i => i.ShoppingListId == source.Id && i.Name == "Baking soda").Single();
+            favouriteItem.IsDeleted = true;
+            favouriteItem.SaveChanges().Wait();
+            Tap(Resource.Id.btnAddFavourites);
+            addPage = Assert.IsType<AddToShoppingListPage>(Device.TopActivity);
+            Assert.All(addPage.Items, i => Assert.False(i.IsChecked));
+            int position = addPage.Items.FindIndex(i => string.Equals(i.Name, "Baking soda", StringComparison.OrdinalIgnoreCase));
+            Assert.True(position >= 0, string.Join(", ", addPage.Items.Select(i => i.Name)));
+            ViewOf<ListView>(Resource.Id.lvwItems).GetRowView(position).FindViewById<CheckBox>(Resource.Id.cbxIsChecked).PerformClick();
+            Assert.Equal(string.Format(Localization.Core.AppResources.AddToShoppingList_NUMBEROFITEMS_selected, 1), ViewOf<TextView>(Resource.Id.txtSelectedCount).Text);
+            Tap(Resource.Id.btnAdd);
+            Assert.Contains(new ShoppingListItemRepository().GetAll(i => i.ShoppingListId == source.Id && i.IsDeleted == false), i => string.Equals(i.Name, "Baking soda", StringComparison.OrdinalIgnoreCase));
         }
 
         [Fact]
@@ -436,6 +450,100 @@ namespace GarnoLio.Tests
             {
                 ShoppingListCollection.ShoppingListCombineSimilarItems = combineSimilarItems;
             }
+        }
+
+        [Fact]
+        public void The_planner_shows_a_week_or_a_month_and_steps_forward_and_back()
+        {
+            var calendarType = MealCollection.Instance.CalendarType;
+            MealCollection.Instance.CalendarType = MealPlannerCalendarType.Weekly;
+            MealCollection.Instance.CurrentDate = new DateTime(2026, 3, 18);
+            try
+            {
+                Open(typeof(MealPlannerPage));
+                var planner = (MealPlannerPage)Device.TopActivity;
+                Assert.Equal(7, planner.PageModel.MealDayGroups.Count);
+                Assert.Equal(1, ViewOf<GridView>(Resource.Id.gvwMealDayGroups).NumColumns);
+                var weekStart = planner.PageModel.MealDayGroups[0].Date;
+                Tap(Resource.Id.btnForward);
+                Assert.Equal(weekStart.AddDays(7), planner.PageModel.MealDayGroups[0].Date);
+                Assert.Equal(MealCollection.Instance.CalendarShortDateDescription, ViewOf<TextView>(Resource.Id.txtPageTitle).Text);
+
+                Tap(Resource.Id.btnCalendarType);
+                Assert.Equal(MealPlannerCalendarType.Monthly, MealCollection.Instance.CalendarType);
+                Assert.Equal(new DateTime(2026, 3, 1), planner.PageModel.MealDayGroups[0].Date);
+                Assert.Equal(31, planner.PageModel.MealDayGroups.Count);
+                Assert.Equal(7, ViewOf<GridView>(Resource.Id.gvwMealDayGroups).NumColumns);
+                Tap(Resource.Id.btnBackward);
+                Assert.Equal(new DateTime(2026, 2, 1), planner.PageModel.MealDayGroups[0].Date);
+                Assert.Equal(28, ViewOf<GridView>(Resource.Id.gvwMealDayGroups).Count);
+
+                // The date picker of the title jumps to the day chosen.
+                Tap(Resource.Id.txtPageTitle);
+                var picker = (Google.Android.Material.DatePicker.MaterialDatePicker)((AndroidX.Fragment.App.FragmentActivity)planner).SupportFragmentManager.Fragments.Last();
+                picker.Selection = new DateTimeOffset(new DateTime(2026, 7, 4, 0, 0, 0, DateTimeKind.Utc)).ToUnixTimeMilliseconds();
+                PressDialogButton(DialogButtonType.Positive);
+                Assert.Equal(new DateTime(2026, 7, 1), planner.PageModel.MealDayGroups[0].Date);
+            }
+            finally
+            {
+                MealCollection.Instance.CalendarType = calendarType;
+                MealCollection.Instance.CurrentDate = DateTime.Today;
+            }
+        }
+
+        [Fact]
+        public void A_shopping_list_is_shared_as_text_and_printed()
+        {
+            Open(typeof(ShoppingListPage));
+            var page = (ShoppingListPage)Device.TopActivity;
+            Type(Resource.Id.txtNewItem, "Sparkling water");
+            Tap(Resource.Id.btnAdd);
+
+            Tap(Resource.Id.btnShare);
+            var shared = (Intent)Device.ExternalIntents.Last().GetParcelableExtra(Intent.ExtraIntent);
+            Assert.Equal(Intent.ActionSend, shared.Action);
+            Assert.Equal(page.SelectedShoppingList.GetTextDescription(true), shared.GetStringExtra(Intent.ExtraText));
+            Assert.Contains("Sparkling water", shared.GetStringExtra(Intent.ExtraText));
+
+            int printed = Android.Print.PrintManager.PrintedFiles.Count;
+            Tap(Resource.Id.btnPrint);
+            Assert.Equal(printed + 1, Android.Print.PrintManager.PrintedFiles.Count);
+            Assert.Equal(page.SelectedShoppingList.Description + ".pdf", System.IO.Path.GetFileName(Android.Print.PrintManager.PrintedFiles.Last()));
+            Assert.StartsWith("%PDF", System.IO.File.ReadAllText(Android.Print.PrintManager.PrintedFiles.Last()));
+        }
+
+        [Fact]
+        public void A_meal_tapped_on_the_planner_is_edited_and_then_deleted()
+        {
+            Open(typeof(MealPlannerPage));
+            var planner = (MealPlannerPage)Device.TopActivity;
+            var date = planner.PageModel.MealDayGroups[3].Date;
+            var meal = new Meal { Title = "Pancakes", MealDate = date, MealTypeName = "Breakfast", Scale = "1" };
+            meal.SaveChanges().Wait();
+            Device.RunUntilIdle(50);
+            planner.Refresh();
+
+            ViewOf<GridView>(Resource.Id.gvwMealDayGroups).GetRowView(3).FindViewById<LinearLayout>(Resource.Id.lnrMeals).GetChildAt(0).PerformClick();
+            Device.RunUntilIdle(50);
+            var editPage = Assert.IsType<MealEditPage>(Device.TopActivity);
+            Assert.Equal("Pancakes", ViewOf<TextView>(Resource.Id.txtTitle).Text);
+            Type(Resource.Id.txtTitle, "Blueberry pancakes");
+            Type(Resource.Id.txtNotes, "Double batch");
+            Tap(Resource.Id.btnSave);
+
+            var edited = Assert.Single(MealCollection.Instance.GetMealsForDate(date), m => m.Id == meal.Id);
+            Assert.Equal("Blueberry pancakes", edited.Title);
+            Assert.Equal("Double batch", edited.Notes);
+            Assert.Equal("Blueberry pancakes", planner.PageModel.MealDayGroups[3].Meals.Single(m => m.Value.Id == meal.Id).Value.Title);
+
+            ViewOf<GridView>(Resource.Id.gvwMealDayGroups).GetRowView(3).FindViewById<LinearLayout>(Resource.Id.lnrMeals).GetChildAt(0).PerformClick();
+            Device.RunUntilIdle(50);
+            Tap(Resource.Id.btnDelete);
+
+            Assert.Same(planner, Device.TopActivity);
+            Assert.DoesNotContain(MealCollection.Instance.GetMealsForDate(date), m => m.Id == meal.Id);
+            Assert.True(new MealRepository().GetAll(m => m.Id == meal.Id).All(m => m.IsDeleted));
         }
     }
 }
