@@ -297,7 +297,9 @@ namespace GarnoLio.Tests
                 var chooser = Device.ExternalIntents.Last();
                 Assert.Equal(mealPlanner.ShareUri, ((Intent)chooser.GetParcelableExtra(Intent.ExtraIntent)).GetStringExtra(Intent.ExtraText));
 
-                MealPlannerSharing.StopSharing(mealPlanner).Wait();
+                // Stop sharing removes the link.
+                Tap(Resource.Id.btnShare);
+                PressDialogButton(DialogButtonType.Neutral);
                 Assert.False(MealPlanner.GetDefaultMealPlanner().IsShared);
             }
             finally
