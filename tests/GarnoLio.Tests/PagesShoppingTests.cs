@@ -23,10 +23,12 @@ namespace GarnoLio.Tests
     {
         private readonly IUIDispatcher fixtureDispatcher;
         private readonly IMessageBoxUtils fixtureMessageBoxUtils;
+        private readonly System.Threading.SynchronizationContext testContext;
 
         public PagesShoppingTests(CoreFixture fixture)
         {
             // The pages run on this thread's looper with the app's own dispatcher and message boxes.
+            testContext = System.Threading.SynchronizationContext.Current;
             Android.OS.Looper.PrepareMainLooper();
             ResourceTable.ResourceClass = typeof(Resource);
             Device.ResourcesFolder = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(App).Assembly.Location), "Resources");
@@ -46,6 +48,7 @@ namespace GarnoLio.Tests
             Device.RunUntilIdle(50);
             ServiceLocator.UIDispatcher = fixtureDispatcher;
             ServiceLocator.MessageBoxUtils = fixtureMessageBoxUtils;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(testContext);
         }
 
         private static void Open(Type page, string parameters = null)
