@@ -32,19 +32,20 @@ namespace GarnoLio
 
         public partial class Color
         {
-            public const int AppBlackTextLight = 0x7f060000;
-            public const int AppShadowMid = 0x7f060001;
-            public const int AppWhite = 0x7f060002;
-            public const int Primary = 0x7f060003;
-            public const int PrimaryLight = 0x7f060005;
-            public const int TranslucentPrimary = 0x7f060004;
-            public const int darkBlue = 0x7f060006;
-            public const int darkGreen = 0x7f060007;
-            public const int dayGroupBorder = 0x7f060008;
-            public const int dayGroupTextColor = 0x7f060009;
-            public const int element_text_shopping_list = 0x7f06000a;
-            public const int textDescriptionColor = 0x7f06000b;
-            public const int textDescriptionColorDark = 0x7f06000c;
+            public const int AppBlack = 0x7f060000;
+            public const int AppBlackTextLight = 0x7f060001;
+            public const int AppShadowMid = 0x7f060002;
+            public const int AppWhite = 0x7f060003;
+            public const int Primary = 0x7f060004;
+            public const int PrimaryLight = 0x7f060006;
+            public const int TranslucentPrimary = 0x7f060005;
+            public const int darkBlue = 0x7f060007;
+            public const int darkGreen = 0x7f060008;
+            public const int dayGroupBorder = 0x7f060009;
+            public const int dayGroupTextColor = 0x7f06000a;
+            public const int element_text_shopping_list = 0x7f06000b;
+            public const int textDescriptionColor = 0x7f06000c;
+            public const int textDescriptionColorDark = 0x7f06000d;
         }
 
         public partial class Dimension

@@ -217,7 +217,8 @@ namespace Android.StandIn
         }
 
         /// <summary>
-        /// The value of the item a style (or the styles it inherits from) gives the attribute; null if none.
+        /// The value of the item a style (or the styles it inherits from) gives the attribute, as written (a reference
+        /// stays one); null if none.
         /// </summary>
         public static string StyleItem(int styleId, int attributeId)
         {
@@ -240,7 +241,7 @@ namespace Android.StandIn
                     var name = ((string)item.Attribute("name") ?? string.Empty).Replace("android:", string.Empty);
                     if (string.Equals(name, attribute, StringComparison.OrdinalIgnoreCase))
                     {
-                        return Resolve(item.Value.Trim());
+                        return item.Value.Trim();
                     }
                 }
                 var parent = (string)element.Attribute("parent");

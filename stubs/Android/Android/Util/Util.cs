@@ -37,8 +37,9 @@ namespace Android.Util
 
         internal void Set(string value, DisplayMetrics metrics)
         {
-            String = value;
             ResourceId = Android.StandIn.ResourceTable.Reference(value);
+            value = Android.StandIn.ResourceTable.Resolve(value);
+            String = value;
             if (value.StartsWith("#", StringComparison.Ordinal))
             {
                 Data = Android.Graphics.Color.ParseColor(value).ToArgb();
