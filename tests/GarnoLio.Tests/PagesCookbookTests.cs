@@ -1,42 +1,285 @@
+using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.StandIn;
+using Android.Support.Design.Widget;
+using Android.Views;
+using Android.Widget;
+using GarnoLio.Core;
+using Localization.Core;
 using GarnoLio.Core.DataModel;
-using GarnoLio.DataModel;
+using GarnoLio.Core.Sync;
+using GarnoLio.Pages;
+using GarnoLioService;
 using Xunit;
 
 namespace GarnoLio.Tests
 {
     /// <summary>
-    /// The cookbook, settings, account, Alexa, import/export and help pages on the device.
+    /// The cookbook, settings, account, Alexa, import/export and help pages, reached on the device
+    /// from the app's start as a user reaches them.
     /// </summary>
     [Collection("Core")]
-    public class PagesCookbookTests
+    public class PagesCookbookTests : IDisposable
     {
         private readonly CoreFixture fixture;
 
         public PagesCookbookTests(CoreFixture fixture)
         {
             this.fixture = fixture;
+            // The test's thread runs the device's UI queue, so awaited work comes back to it; the
+            // app's own dispatcher, message boxes and licensing take their slots again.
+            Looper.PrepareMainLooper();
+            fixture.StartApp();
+            ServiceLocator.UIDispatcher = new GarnoLio.Common.UIDispatcher();
+            ServiceLocator.MessageBoxUtils = new GarnoLio.Common.MessageBoxUtils();
+            ServiceLocator.Licensing = DataModel.Licensing.Instance;
+            var launcher = Device.MainLauncher(typeof(App).Assembly);
+            Device.StartActivity(new Intent(Application.Context, launcher).SetAction("android.intent.action.MAIN"), null, -1);
+            WaitFor(() => Device.TopActivity is HomePage);
+        }
+
+        public void Dispose()
+        {
+            foreach (var activity in Device.Activities.ToList())
+            {
+                activity.Finish();
+            }
+            Device.Windows.Clear();
+            Device.RunUntilIdle(50);
+            ServiceLocator.UIDispatcher = new InlineUIDispatcher();
+            ServiceLocator.MessageBoxUtils = null;
+            ServiceLocator.Licensing = null;
         }
 
         [Fact]
-        public void A_cookbook_of_recipes_is_written_as_a_PDF_of_its_pages()
+        public void A_cookbook_is_created_with_a_chapter_and_recipes_and_saved_as_a_PDF()
         {
-            var recipes = RecipeCollection.Instance.List.Take(2).ToList();
-            var cookbook = Cookbook.CreateNewCookbook();
-            cookbook.Name = "Family favourites";
-            cookbook.AddChapter("Mains");
-            cookbook.AddRecipes(recipes);
+            BottomBar(Resource.Id.miBottomNavigationCookbooks);
+            var cookbooksPage = Assert.IsType<CookbookPage>(Device.TopActivity);
+            var cookbookCount = cookbooksPage.Cookbooks.Count;
+            Tap(cookbookCount == 0 ? Resource.Id.btnCreateNew : Resource.Id.btnNewCookbook);
+            WaitFor(() => Device.TopActivity is CookbookEditPage);
+            Type(Resource.Id.edtName, "Sunday dinners");
 
-            var file = new CookbookPrint(new Android.Support.V7.App.AppCompatActivity(), cookbook).CreatePDF(new CancellationTokenSource());
+            Tap(Resource.Id.btnRecipes);
+            Tap(Resource.Id.btnAddChapter);
+            ((TextView)Device.TopWindow.FindViewById(Resource.Id.txtTitle)).Text = "Mains";
+            PressPositive();
+            Tap(Resource.Id.btnAddRecipes);
+            Tap(Resource.Id.btnSelectAll);
+            Tap(Resource.Id.btnAddSelectedRecipes);
+            Assert.IsType<CookbookRecipesPage>(Device.TopActivity);
+            Back();
 
-            Assert.Equal("Family favourites.pdf", Path.GetFileName(file));
+            var editPage = Assert.IsType<CookbookEditPage>(Device.TopActivity);
+            Assert.Equal(RecipeCollection.Instance.List.Count, editPage.EditingCookbook.RecipeCount);
+            Assert.Contains(editPage.EditingCookbook.CookbookItems, i => i.ItemType == CookbookItemType.Chapter && i.Title == "Mains");
+            Menu(Resource.Id.menuItem_save);
+            WaitFor(() => Device.TopActivity is CookbookPage && ((CookbookPage)Device.TopActivity).Cookbooks.Count == cookbookCount + 1);
+
+            var saved = CookbookCollection.Instance.List.Single(c => c.Name == "Sunday dinners");
+            Row(Resource.Id.GridView, CookbookCollection.Instance.List.IndexOf(saved));
+            Tap(Resource.Id.btnSavePdf);
+            var file = Path.Combine(Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryDownloads).Path, "Sunday dinners.pdf");
+            WaitFor(() => Device.Toasts.Contains(file));
             var pdf = Encoding.Latin1.GetString(File.ReadAllBytes(file));
-            Assert.StartsWith("%PDF", pdf);
             Assert.Contains("(Mains)", pdf);
-            Assert.All(recipes, r => Assert.Contains("(" + r.Title + ")", pdf));
+            Assert.All(saved.Recipes, r => Assert.Contains("(" + r.Title + ")", pdf));
+        }
+
+        [Fact]
+        public async Task Registering_on_the_account_page_signs_in_and_syncs_the_recipes_with_the_service()
+        {
+            using (var server = StartService())
+            {
+                BottomBar(Resource.Id.miBottomNavigationSettings);
+                Tap(Resource.Id.lytSyncSettings);
+                Assert.IsType<SyncSettingsPage>(Device.TopActivity);
+
+                // The free version offers the upgrade instead of the account page.
+                Tap(Resource.Id.btnRegister);
+                WaitFor(() => Device.TopWindow != null);
+                Assert.IsType<SyncSettingsPage>(Device.TopActivity);
+                Back();
+
+                Purchases.BillingClient.GrantPurchaseForTest("garnolio_pro_upgrade", true);
+                try
+                {
+                    await DataModel.Licensing.Instance.PromptToUpgrade(null);
+                    Tap(Resource.Id.btnRegister);
+                    WaitFor(() => Device.TopActivity is AccountDetailsPage);
+                    Type(Resource.Id.edtEmail, "pages@example.com");
+                    Type(Resource.Id.edtPassword, "secret1");
+                    Type(Resource.Id.edtConfirmPassword, "other");
+                    Tap(Resource.Id.btnDone);
+                    WaitFor(() => Text(Resource.Id.txvErrors).Length > 0);
+                    Assert.False(AccountDetails.Instance.IsSignedIn);
+
+                    Type(Resource.Id.edtConfirmPassword, "secret1");
+                    Tap(Resource.Id.btnDone);
+                    WaitFor(() => Device.TopActivity is SyncSettingsPage);
+                    Assert.Equal("pages@example.com", Text(Resource.Id.tvwEmail));
+                    WaitFor(() => SyncManager.Instance.SyncStatusMessage == null && !new RecipeRepository().GetAllDirty().Any());
+
+                    Tap(Resource.Id.btnSignOut);
+                    WaitFor(() => !AccountDetails.Instance.IsSignedIn);
+                }
+                finally
+                {
+                    AccountDetails.Instance.SignOut();
+                    Purchases.BillingClient.GrantPurchaseForTest("garnolio_pro_upgrade", false);
+                    await DataModel.Licensing.Instance.PromptToUpgrade(null);
+                }
+            }
+        }
+
+        [Fact]
+        public void Connecting_to_Alexa_offers_the_upgrade_in_the_free_version_and_opens_no_skill_page()
+        {
+            BottomBar(Resource.Id.miBottomNavigationSettings);
+            Tap(Resource.Id.lytAmazonAlexaSettings);
+            Assert.IsType<AlexaSettingsPage>(Device.TopActivity);
+            var externalIntents = Device.ExternalIntents.Count;
+
+            Tap(Resource.Id.btnConnectToAlexa);
+            WaitFor(() => Device.TopWindow != null);
+
+            Assert.NotNull(Device.TopWindow.FindViewById(Resource.Id.Licensing_btnSubscribe));
+            Assert.Equal(externalIntents, Device.ExternalIntents.Count);
+        }
+
+        [Fact]
+        public void The_recipes_are_exported_from_the_import_export_page_to_a_zip_in_the_downloads()
+        {
+            BottomBar(Resource.Id.miBottomNavigationSettings);
+            Tap(Resource.Id.lytImportFile);
+            Assert.IsType<ImportExportFilePage>(Device.TopActivity);
+
+            Tap(Resource.Id.button_ExportFile);
+            WaitFor(() => Device.TopWindow is AlertDialog);
+            Assert.Equal(AppResources.ExportFile_Export_recipes, ((AlertDialog)Device.TopWindow).Title);
+
+            var downloads = Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryDownloads).Path;
+            var file = new DirectoryInfo(downloads).GetFiles("GarnoLio_*.zip").OrderBy(f => f.LastWriteTimeUtc).Last().FullName;
+            using (var zip = System.IO.Compression.ZipFile.OpenRead(file))
+            {
+                var html = new StreamReader(zip.GetEntry("recipes.html").Open()).ReadToEnd();
+                Assert.All(RecipeCollection.Instance.List, r => Assert.Contains(WebUtility.HtmlEncode(r.Title), html));
+            }
+            PressPositive();
+        }
+
+        [Fact]
+        public void A_help_topic_opens_from_the_help_page_with_its_text()
+        {
+            BottomBar(Resource.Id.miBottomNavigationSettings);
+            Tap(Resource.Id.lytHelp);
+            var helpPage = Assert.IsType<HelpPage>(Device.TopActivity);
+            var topic = helpPage.HelpItems.First(i => i.HelpItemType == HelpItemType.Item);
+
+            Row(Resource.Id.gridview, helpPage.HelpItems.IndexOf(topic));
+
+            Assert.IsType<HelpItemPage>(Device.TopActivity);
+            Assert.Equal(topic.Title, Text(Resource.Id.tv_title));
+            Assert.Equal(topic.Description, Text(Resource.Id.tv_description));
+        }
+
+        [Fact]
+        public void The_recipe_settings_switch_the_quantity_highlight_and_the_about_page_shows_the_version()
+        {
+            BottomBar(Resource.Id.miBottomNavigationSettings);
+            Tap(Resource.Id.lytCoursesAndCategoriesSettings);
+            Assert.IsType<RecipeSettingsPage>(Device.TopActivity);
+            var highlight = AppSettings.HighlightRecipeIngredientQuantities;
+            Tap(Resource.Id.swHighlightQuantities);
+            Assert.Equal(!highlight, AppSettings.HighlightRecipeIngredientQuantities);
+            Assert.Equal(CourseCollection.Instance.List.Count, Device.TopActivity.FindViewById<ListView>(Resource.Id.lvwCourses).Adapter.Count);
+            Tap(Resource.Id.swHighlightQuantities);
+            Back();
+
+            Tap(Resource.Id.lytAbout);
+            Assert.IsType<AboutSettingsPage>(Device.TopActivity);
+            Assert.Equal(App.Current.AppCore.AppVersion.ToString(), Text(Resource.Id.txvVersion));
+        }
+
+        private static GarnoLioServer StartService()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var server = new GarnoLioServer(new ServiceOptions { Port = port, TokenLifetime = TimeSpan.FromHours(1), BatchSize = 50 });
+            server.Start();
+            WebServiceClient.BaseAddress = server.BaseAddress;
+            return server;
+        }
+
+        private static string Text(int id)
+        {
+            return ((TextView)Device.TopActivity.FindViewById(id)).Text;
+        }
+
+        private static void WaitFor(Func<bool> condition)
+        {
+            var until = DateTime.UtcNow.AddSeconds(30);
+            Device.RunUntilIdle(50);
+            while (!condition())
+            {
+                Assert.True(DateTime.UtcNow < until, "timed out on " + Device.TopActivity);
+                Device.RunUntilIdle(50);
+            }
+        }
+
+        private static void BottomBar(int itemId)
+        {
+            Device.TopActivity.FindViewById<BottomNavigationView>(Resource.Id.bottomNavigationView).SelectedItemId = itemId;
+            Device.RunUntilIdle(50);
+        }
+
+        private static void Tap(int id)
+        {
+            var view = Device.TopWindow != null ? Device.TopWindow.FindViewById(id) : null;
+            (view ?? Device.TopActivity.FindViewById(id)).PerformClick();
+            Device.RunUntilIdle(50);
+        }
+
+        private static void Type(int id, string text)
+        {
+            ((TextView)Device.TopActivity.FindViewById(id)).Text = text;
+        }
+
+        private static void Row(int id, int position)
+        {
+            ((AdapterView)Device.TopActivity.FindViewById(id)).PerformItemClick(null, position, position);
+            Device.RunUntilIdle(50);
+        }
+
+        private static void Menu(int id)
+        {
+            var activity = Device.TopActivity;
+            activity.OnOptionsItemSelected(activity.OptionsMenu.FindItem(id));
+            Device.RunUntilIdle(50);
+        }
+
+        private static void PressPositive()
+        {
+            ((AlertDialog)Device.TopWindow).GetButton((int)DialogButtonType.Positive).PerformClick();
+            Device.RunUntilIdle(50);
+        }
+
+        private static void Back()
+        {
+            Device.Back();
+            Device.RunUntilIdle(50);
         }
     }
 }

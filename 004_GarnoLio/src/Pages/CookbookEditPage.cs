@@ -105,7 +105,7 @@ namespace GarnoLio.Pages
             SetUpSpinner(Resource.Id.spnTextSize, CookbookTextSizeItem.AllItems.Select(i => i.Description),
                 CookbookTextSizeItem.AllItems.FindIndex(i => i.Value == this.EditingCookbook.TextSize));
 
-            var fontItems = CookbookFontItem.CreateCookbookFontItems(FontUtils.GetSystemFonts(), this.EditingCookbook.Font);
+            var fontItems = CookbookFontItem.CreateCookbookFontItems(GetSystemFonts(), this.EditingCookbook.Font);
             var spnFont = FindViewById<Spinner>(Resource.Id.spnFont);
             spnFont.Adapter = new DynamicWidthCookbookFontAdapter(this, fontItems, spnFont);
             spnFont.SetSelection(Math.Max(0, fontItems.FindIndex(i => i.Value == this.EditingCookbook.Font)));
@@ -133,6 +133,21 @@ namespace GarnoLio.Pages
             FindViewById<Button>(Resource.Id.btnPrint).Click += Print_Click;
 
             UpdateRecipesButton();
+        }
+
+        /// <summary>
+        /// A device without a system font folder offers the default font only.
+        /// </summary>
+        static List<string> GetSystemFonts()
+        {
+            try
+            {
+                return FontUtils.GetSystemFonts();
+            }
+            catch (System.IO.DirectoryNotFoundException)
+            {
+                return new List<string>();
+            }
         }
 
         void SetUpSpinner(int resourceId, IEnumerable<string> descriptions, int selectedIndex)
