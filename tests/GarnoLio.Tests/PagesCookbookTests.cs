@@ -97,7 +97,7 @@ namespace GarnoLio.Tests
         }
 
         [Fact]
-        public async Task Registering_on_the_account_page_signs_in_and_syncs_the_recipes_with_the_service()
+        public async Task Registering_on_the_account_page_signs_in_and_syncs_then_the_password_is_changed_and_used_to_sign_in_again()
         {
             using (var server = StartService())
             {
@@ -130,8 +130,23 @@ namespace GarnoLio.Tests
                     Assert.Equal("pages@example.com", Text(Resource.Id.tvwEmail));
                     WaitFor(() => SyncManager.Instance.SyncStatusMessage == null && !new RecipeRepository().GetAllDirty().Any());
 
+                    Tap(Resource.Id.btnChangePassword);
+                    WaitFor(() => Device.TopActivity is AccountDetailsPage);
+                    Type(Resource.Id.edtPassword, "secret1");
+                    Type(Resource.Id.edtNewPassword, "secret2");
+                    Type(Resource.Id.edtConfirmPassword, "secret2");
+                    Tap(Resource.Id.btnDone);
+                    WaitFor(() => Device.TopActivity is SyncSettingsPage);
+
                     Tap(Resource.Id.btnSignOut);
                     WaitFor(() => !AccountDetails.Instance.IsSignedIn);
+                    Tap(Resource.Id.btnSignIn);
+                    WaitFor(() => Device.TopActivity is AccountDetailsPage);
+                    Type(Resource.Id.edtEmail, "pages@example.com");
+                    Type(Resource.Id.edtPassword, "secret2");
+                    Tap(Resource.Id.btnDone);
+                    WaitFor(() => Device.TopActivity is SyncSettingsPage);
+                    Assert.True(AccountDetails.Instance.IsSignedIn);
                 }
                 finally
                 {
@@ -209,6 +224,71 @@ namespace GarnoLio.Tests
             Tap(Resource.Id.lytAbout);
             Assert.IsType<AboutSettingsPage>(Device.TopActivity);
             Assert.Equal(App.Current.AppCore.AppVersion.ToString(), Text(Resource.Id.txvVersion));
+        }
+
+        [Fact]
+        public void A_cover_layout_is_chosen_and_the_cookbook_previewed()
+        {
+            BottomBar(Resource.Id.miBottomNavigationCookbooks);
+            Tap(((CookbookPage)Device.TopActivity).Cookbooks.Count == 0 ? Resource.Id.btnCreateNew : Resource.Id.btnNewCookbook);
+            WaitFor(() => Device.TopActivity is CookbookEditPage);
+
+            Tap(Resource.Id.btnCoverPageLayout);
+            Assert.IsType<CookbookSelectCoverPageLayoutPage>(Device.TopActivity);
+            Row(Resource.Id.cookbookCoverPageLayoutGridView, CookbookCoverPageLayoutItem.AllItems.FindIndex(i => i.Value == CookbookCoverPageLayout.Middle));
+            var editPage = Assert.IsType<CookbookEditPage>(Device.TopActivity);
+            Assert.Equal(CookbookCoverPageLayout.Middle, editPage.EditingCookbook.CoverPageLayout);
+
+            Tap(Resource.Id.btnPreview);
+            var previewPage = Assert.IsType<CookbookPreviewPage>(Device.TopActivity);
+            WaitFor(() => previewPage.PageCount > 0);
+            Assert.Equal(CookbookCoverPageLayout.Middle, previewPage.EditingCookbook.CoverPageLayout);
+        }
+
+        [Fact]
+        public void A_recipe_goes_from_its_page_into_a_new_cookbook_and_a_second_into_that_cookbook()
+        {
+            var recipes = RecipeCollection.Instance.List.Take(2).ToList();
+            RecipeViewPage.ViewRecipe(Device.TopActivity, recipes[0].Id);
+            WaitFor(() => Device.TopActivity is RecipeViewPage);
+            Tap(Resource.Id.BtnOverflow);
+            ((MenuWindow)Device.TopWindow).Pick(Resource.Id.AddToCookbook);
+            WaitFor(() => Device.TopWindow is AlertDialog);
+            ((AlertDialog)Device.TopWindow).GetButton((int)DialogButtonType.Neutral).PerformClick();
+            WaitFor(() => Device.TopActivity is CookbookEditPage);
+
+            var editPage = (CookbookEditPage)Device.TopActivity;
+            Assert.Equal(new[] { recipes[0].Id }, editPage.EditingCookbook.Recipes.Select(r => r.Id));
+            Type(Resource.Id.edtName, "From the recipe page");
+            Menu(Resource.Id.menuItem_save);
+            WaitFor(() => CookbookCollection.Instance.List.Any(c => c.Name == "From the recipe page"));
+            var cookbook = CookbookCollection.Instance.List.Single(c => c.Name == "From the recipe page");
+
+            RecipeViewPage.ViewRecipe(Device.TopActivity, recipes[1].Id);
+            WaitFor(() => Device.TopActivity is RecipeViewPage);
+            Tap(Resource.Id.BtnOverflow);
+            ((MenuWindow)Device.TopWindow).Pick(Resource.Id.AddToCookbook);
+            WaitFor(() => Device.TopWindow is AlertDialog);
+            ((Spinner)Device.TopWindow.FindViewById(Resource.Id.cboItems)).SetSelection(CookbookCollection.Instance.List.IndexOf(cookbook) + 1);
+            PressPositive();
+            WaitFor(() => CookbookCollection.Instance.GetById(cookbook.Id).RecipeCount == 2);
+        }
+
+        [Fact]
+        public void Onboarding_pages_through_its_introduction_and_returns_home()
+        {
+            GarnoLio.Common.NavigationHelper.NavigateWithNoTransition(Device.TopActivity, typeof(OnboardingPage));
+            WaitFor(() => Device.TopActivity is OnboardingPage);
+            Assert.Equal(AppResources.Onboarding_Welcome_to_GarnoLio, Text(Resource.Id.txvTitle));
+
+            while (Text(Resource.Id.btnNext) != AppResources.Onboarding_Lets_get_started)
+            {
+                Tap(Resource.Id.btnNext);
+            }
+            Assert.Equal(AppResources.Onboarding_Available_on_all_your_devices, Text(Resource.Id.txvTitle));
+            Tap(Resource.Id.btnNext);
+
+            Assert.IsType<HomePage>(Device.TopActivity);
         }
 
         private static GarnoLioServer StartService()
