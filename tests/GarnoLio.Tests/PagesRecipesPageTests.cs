@@ -258,11 +258,11 @@ namespace GarnoLio.Tests
         }
 
         /// <summary>
-        /// A page that opens when a call to a server has answered.
+        /// A page that opens when a call to a server has answered (a scan takes some seconds).
         /// </summary>
         private static void WaitFor<T>() where T : Activity
         {
-            for (int i = 0; i < 100 && !(Device.TopActivity is T); i++)
+            for (int i = 0; i < 600 && !(Device.TopActivity is T); i++)
             {
                 System.Threading.Thread.Sleep(50);
                 Device.RunUntilIdle(50);
