@@ -206,7 +206,7 @@ namespace GarnoLio.Pages
             var title = FindViewById<EditText>(Resource.Id.txtTitle).Text;
             if (string.IsNullOrWhiteSpace(title))
             {
-                ToastHelper.ShowToast(this, AppResources.Recipe_Title);
+                ToastHelper.ShowToast(this, AppResources.RecipeEdit_Enter_a_name_for_the_recipe);
                 return;
             }
 
