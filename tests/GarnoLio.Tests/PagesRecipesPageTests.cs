@@ -70,6 +70,71 @@ namespace GarnoLio.Tests
         }
 
         [Fact]
+        public async Task A_course_added_to_the_selected_recipes_of_a_list_is_saved_with_them_only()
+        {
+            var chosen = new Recipe { Title = "Page test bulk chosen" };
+            var other = new Recipe { Title = "Page test bulk other" };
+            await chosen.AddUpdateRecipe();
+            await other.AddUpdateRecipe();
+            await CourseCollection.Instance.CreateItem("Page test bulk course");
+
+            Open(new Intent(Application.Context, typeof(RecipeListPage)));
+            Type("txtSearch", "page test bulk");
+            Find<View>("btnSearch").PerformClick();
+            TapMenu("menuItem_select");
+            var list = Find<ListView>("lsvRecipes");
+            int position = RecipeCollection.Instance.SearchRecipesForAllWordsOrderedByTitleMatch("page test bulk").FindIndex(r => r.Id == chosen.Id);
+            list.PerformItemClick(null, position, position);
+            TapMenu("menuItem_add_course");
+            // The dialog's list starts with an empty placeholder, then the course names.
+            Find<Spinner>("cboItems").SetSelection(CourseCollection.Instance.Names.IndexOf("Page test bulk course") + 1);
+            ((AlertDialog)Device.TopWindow).GetButton((int)DialogButtonType.Positive).PerformClick();
+            Device.RunUntilIdle();
+
+            Assert.Contains("Page test bulk course", new RecipeRepository().GetById(chosen.Id).Courses);
+            Assert.DoesNotContain("Page test bulk course", new RecipeRepository().GetById(other.Id).Courses);
+        }
+
+        [Fact]
+        public async Task An_advanced_search_lists_the_recipes_with_all_the_words_given()
+        {
+            await new Recipe { Title = "Page test advanced fennel tart", Ingredients = "1 fennel bulb" }.AddUpdateRecipe();
+            await new Recipe { Title = "Page test advanced fennel soup", Ingredients = "2 leeks" }.AddUpdateRecipe();
+
+            Open(new Intent(Application.Context, typeof(AdvancedSearchPage)));
+            Type("txtAllWords", "advanced fennel tart");
+            Find<View>("btnSearch").PerformClick();
+            Device.RunUntilIdle();
+
+            Assert.IsType<RecipeListPage>(Device.TopActivity);
+            var list = Find<ListView>("lsvRecipes");
+            Assert.Equal(1, list.Adapter.Count);
+        }
+
+        [Fact]
+        public async Task A_course_opens_its_categories_and_a_category_lists_the_course_recipes_in_it()
+        {
+            await new Recipe { Title = "Page test course lamb", Courses = { "Page test mains" }, Categories = { "Page test meat" } }.AddUpdateRecipe();
+            await new Recipe { Title = "Page test course beef", Courses = { "Page test mains" }, Categories = { "Page test meat" } }.AddUpdateRecipe();
+            await new Recipe { Title = "Page test course dal", Courses = { "Page test mains" }, Categories = { "Page test vegetarian" } }.AddUpdateRecipe();
+            await new Recipe { Title = "Page test course trifle", Courses = { "Page test puddings" }, Categories = { "Page test meat" } }.AddUpdateRecipe();
+
+            CoursePage.NavigateToCourse((Android.Support.V7.App.AppCompatActivity)Open(new Intent(Application.Context, typeof(RecipeListPage))),
+                CollectionType.User, null, RecipeGroupType.Course, false, "Page test mains");
+            Device.RunUntilIdle();
+            Assert.IsType<CoursePage>(Device.TopActivity);
+            var groups = Find<GridView>("gridView");
+            var titles = ((CoursePage)Device.TopActivity).RecipeGroups.Select(g => g.Title).ToList();
+            Assert.Equal(new[] { "Page test meat", "Page test vegetarian" }, titles);
+
+            groups.PerformItemClick(null, 0, 0);
+            Device.RunUntilIdle();
+
+            Assert.IsType<RecipeListPage>(Device.TopActivity);
+            Assert.Equal(2, Find<ListView>("lsvRecipes").Adapter.Count);
+        }
+
+        [Fact]
         public async Task A_viewed_recipe_scaled_to_twice_its_servings_shows_twice_the_quantities()
         {
             var recipe = new Recipe { Title = "Page test scaled stew", ServingSize = "4", Ingredients = "200 g beans" };
@@ -142,6 +207,41 @@ namespace GarnoLio.Tests
             }
         }
 
+        [TesseractFact]
+        public async Task A_photo_shared_to_the_app_is_scanned_into_a_recipe_through_the_web_service()
+        {
+            using (var server = new GarnoLioServer(new ServiceOptions { Port = FreePort() }))
+            {
+                server.Start();
+                var previous = WebServiceClient.BaseAddress;
+                WebServiceClient.BaseAddress = server.BaseAddress;
+                try
+                {
+                    await AccountDetails.Instance.Register("page-scanner@example.com", "secret1", "secret1", System.Threading.CancellationToken.None);
+                    var photo = Path.Combine(Device.Folder("files"), "shared-recipe.png");
+                    using (var stream = typeof(PagesRecipesPageTests).Assembly.GetManifestResourceStream("GarnoLio.Tests.Resources.PrintedRecipe.png"))
+                    using (var file = File.Create(photo))
+                    {
+                        stream.CopyTo(file);
+                    }
+
+                    var share = new Intent(Intent.ActionSend).SetType("image/png");
+                    share.PutExtra(Intent.ExtraStream, Android.Net.Uri.FromFile(new Java.IO.File(photo)));
+                    Open(share);
+                    WaitFor<RecipeEditPage>();
+
+                    Assert.IsType<RecipeEditPage>(Device.TopActivity);
+                    Assert.Equal("Lemon Pancakes", Find<EditText>("txtTitle").Text);
+                    Assert.Contains("2 eggs", Find<EditText>("txtIngredients").Text);
+                }
+                finally
+                {
+                    AccountDetails.Instance.SignOut();
+                    WebServiceClient.BaseAddress = previous;
+                }
+            }
+        }
+
         /// <summary>
         /// From the first page on, work runs through the app's own dispatcher, which the page shown owns.
         /// </summary>
@@ -158,11 +258,11 @@ namespace GarnoLio.Tests
         }
 
         /// <summary>
-        /// A page that opens when a call to a server has answered.
+        /// A page that opens when a call to a server has answered (a scan takes some seconds).
         /// </summary>
         private static void WaitFor<T>() where T : Activity
         {
-            for (int i = 0; i < 100 && !(Device.TopActivity is T); i++)
+            for (int i = 0; i < 600 && !(Device.TopActivity is T); i++)
             {
                 System.Threading.Thread.Sleep(50);
                 Device.RunUntilIdle(50);
