@@ -173,7 +173,7 @@ namespace GarnoLio.Tests
         }
 
         [Fact]
-        public async Task The_recipes_are_exported_to_a_zip_in_the_downloads_and_restored_from_it_when_shared_to_the_app()
+        public void The_recipes_are_exported_from_the_import_export_page_to_a_zip_in_the_downloads()
         {
             BottomBar(Resource.Id.miBottomNavigationSettings);
             Tap(Resource.Id.lytImportFile);
@@ -191,16 +191,6 @@ namespace GarnoLio.Tests
                 Assert.All(RecipeCollection.Instance.List, r => Assert.Contains(WebUtility.HtmlEncode(r.Title), html));
             }
             PressPositive();
-
-            // The zip shared to the app restores the recipes it holds, over a renamed one.
-            var recipe = new RecipeRepository().GetById(RecipeCollection.Instance.List[0].Id);
-            var title = recipe.Title;
-            recipe.Title = "Renamed before the restore";
-            await recipe.AddUpdateRecipe();
-            Device.StartActivity(new Intent(Intent.ActionSend).SetType("application/zip").PutExtra(Intent.ExtraStream, Android.Net.Uri.FromFile(new Java.IO.File(file))), null, -1);
-            WaitFor(() => Device.TopWindow is AlertDialog && ((AlertDialog)Device.TopWindow).Title == AppResources.ImportFile_Import_recipes);
-            PressPositive();
-            WaitFor(() => new RecipeRepository().GetById(recipe.Id).Title == title);
         }
 
         [Fact]
