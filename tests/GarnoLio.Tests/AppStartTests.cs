@@ -88,17 +88,18 @@ namespace GarnoLio.Tests
         }
 
         [Fact]
-        public void The_start_command_runs_a_script_from_the_splash_through_the_first_run_to_the_home_page_and_into_a_page()
+        public void The_start_command_runs_a_script_from_the_splash_through_the_first_run_to_the_home_page_and_into_a_recipe_list()
         {
             var folder = Path.Combine(fixture.DeviceFolder, "start-command");
-            var screens = RunStartCommand(folder, "tap btnNext", "tap btnNext", "tap btnNext", "tap btnNext", "tap miBottomNavigationShopping");
+            var screens = RunStartCommand(folder, "tap btnNext", "tap btnNext", "tap btnNext", "tap btnNext", "row GridViewRecipeGroup 0");
 
             Assert.Equal(6, screens.Length);
             Assert.Contains("page: OnboardingPage", screens[0]);
-            var samples = RecipeInitialData.SampleRecipes().Count;
+            var samples = RecipeInitialData.SampleRecipes();
             Assert.Contains("page: HomePage", screens[4]);
-            Assert.Contains("row 0: " + Localization.Core.AppResources.RecipeList_No_courses + " | " + samples, screens[4]);
-            Assert.Contains("page: ShoppingListPage", screens[5]);
+            Assert.Contains("row 0: " + Localization.Core.AppResources.RecipeList_No_courses + " | " + samples.Count, screens[4]);
+            Assert.Contains("page: RecipeListPage", screens[5]);
+            Assert.All(samples, recipe => Assert.Contains(": " + recipe.Title + "\n", screens[5]));
         }
 
         [Fact]

@@ -155,7 +155,8 @@ namespace GarnoLio.Core.DataModel
         /// <summary>
         /// Takes the recipes of the collection (the whole library when it is empty, the favourites
         /// for CollectionType.Favourites); then only the favourites when isFavourite is set, or
-        /// else only those with the course or category named by filter, when it is not empty. A
+        /// else only those with the course or category named by filter, when it is not empty (those
+        /// with none for the title of the last group below). A
         /// recipe is in the group of each of its courses (or categories); those with none make a
         /// last group of their own. Groups and their recipes are in name order.
         /// </summary>
@@ -169,7 +170,10 @@ namespace GarnoLio.Core.DataModel
             }
             else if (!string.IsNullOrEmpty(filter))
             {
-                recipes = recipes.Where(r => filterGroupType == RecipeGroupType.Course ? RecipeContainsCourse(r, filter) : RecipeContainsCategory(r, filter));
+                // The title of the last group (no courses, no categories) picks the recipes without any.
+                recipes = recipes.Where(r => filterGroupType == RecipeGroupType.Course
+                    ? (filter == AppResources.RecipeList_No_courses ? !r.Courses.Any() : RecipeContainsCourse(r, filter))
+                    : (filter == AppResources.RecipeList_No_categories ? !r.Categories.Any() : RecipeContainsCategory(r, filter)));
             }
 
             var ordered = recipes.OrderBy(r => r.Title, StringComparer.CurrentCultureIgnoreCase).ToList();
