@@ -159,6 +159,12 @@ namespace AndroidHost
 
         static void PickRow(View view, int position)
         {
+            var spinner = view as Spinner;
+            if (spinner != null)
+            {
+                spinner.Select(position);
+                return;
+            }
             var list = view as AdapterView;
             if (list != null)
             {

@@ -1,7 +1,9 @@
-// Stand-in for Android.Webkit: a WebView keeps the page it is given (and prints its text), WebViewClient, WebSettings,
+// Stand-in for Android.Webkit: a WebView keeps the page it is given (and prints its text), runs javascript: calls of
+// its interfaces, WebViewClient, WebSettings,
 // [JavascriptInterface] and MimeTypeMap.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Android.Content;
 using Android.OS;
@@ -48,6 +50,14 @@ namespace Android.Webkit
 
         public void LoadUrl(string url)
         {
+            var script = Regex.Match(url, @"^javascript:\s*(?:window\.)?(\w+)\.(\w+)\((.*)\)\s*;?\s*$", RegexOptions.Singleline);
+            if (script.Success)
+            {
+                // A script loads no page: it calls the named method of a registered interface (later, as a device
+                // runs it), with the one argument the app's scripts pass.
+                new Handler().Post(() => CallInterface(script.Groups[1].Value, script.Groups[2].Value, script.Groups[3].Value.Trim()));
+                return;
+            }
             Url = url;
             Html = null;
             Loaded();
@@ -56,7 +66,7 @@ namespace Android.Webkit
         public void LoadData(string data, string mimeType, string encoding)
         {
             Url = null;
-            Html = data;
+            Html = encoding == "base64" ? System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(data.PadRight((data.Length + 3) / 4 * 4, '='))) : data;
             Loaded();
         }
 
@@ -71,6 +81,35 @@ namespace Android.Webkit
         {
             var url = Url;
             new Handler().Post(() => client?.OnPageFinished(this, url));
+        }
+
+        /// <summary>
+        /// Calls an interface's [JavascriptInterface] method; the argument is a literal or the page's
+        /// document innerHTML / outerHTML, or its length.
+        /// </summary>
+        void CallInterface(string interfaceName, string methodName, string argument)
+        {
+            Java.Lang.Object target;
+            if (!interfaces.TryGetValue(interfaceName, out target))
+            {
+                return;
+            }
+            var html = Html ?? string.Empty;
+            var root = Regex.Match(html, "<html[^>]*>(.*)</html>", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+            object value = argument.Length == 0 ? null
+                : Regex.IsMatch(argument, "^(['\"]).*\\1$") ? argument.Substring(1, argument.Length - 2)
+                : argument.Contains(".innerHTML") ? (root.Success ? root.Groups[1].Value : html)
+                : argument.Contains(".outerHTML") ? (root.Success ? root.Value : "<html>" + html + "</html>")
+                : (object)argument;
+            if (argument.EndsWith(".length"))
+            {
+                value = ((string)value).Length;
+            }
+            var method = target.GetType().GetMethods().FirstOrDefault(m => m.Name == methodName
+                && m.GetCustomAttributes(typeof(JavascriptInterfaceAttribute), true).Length > 0
+                && m.GetParameters().Length == (value == null ? 0 : 1));
+            var parameters = method?.GetParameters();
+            method?.Invoke(target, value == null ? new object[0] : new[] { Convert.ChangeType(value, parameters[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) });
         }
 
         public void Destroy()

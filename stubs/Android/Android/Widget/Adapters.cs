@@ -499,6 +499,7 @@ namespace Android.Widget
     {
         ISpinnerAdapter adapter;
         int selectedPosition = InvalidPosition;
+        int reportedPosition = InvalidPosition;
 
         public Spinner(Context context)
             : base(context)
@@ -521,9 +522,9 @@ namespace Android.Widget
             set
             {
                 adapter = value;
-                int position = value != null && value.Count > 0 ? 0 : InvalidPosition;
-                selectedPosition = position;
-                new Android.OS.Handler().Post(() => RaiseItemSelected(position));
+                selectedPosition = value != null && value.Count > 0 ? 0 : InvalidPosition;
+                reportedPosition = InvalidPosition;
+                new Android.OS.Handler().Post(ReportSelection);
             }
         }
 
@@ -551,7 +552,19 @@ namespace Android.Widget
             if (position != selectedPosition)
             {
                 selectedPosition = position;
-                new Android.OS.Handler().Post(() => RaiseItemSelected(position));
+                new Android.OS.Handler().Post(ReportSelection);
+            }
+        }
+
+        /// <summary>
+        /// At layout: ItemSelected once for the selection it finds, when that differs from the one last reported.
+        /// </summary>
+        void ReportSelection()
+        {
+            if (selectedPosition != reportedPosition)
+            {
+                reportedPosition = selectedPosition;
+                RaiseItemSelected(selectedPosition);
             }
         }
 
@@ -561,12 +574,15 @@ namespace Android.Widget
         }
 
         /// <summary>
-        /// The host picking a row: selects it and raises ItemSelected at once.
+        /// The host picking a row: selects it and raises ItemSelected at once, when it is another row.
         /// </summary>
         public void Select(int position)
         {
-            selectedPosition = position;
-            RaiseItemSelected(position);
+            if (position != selectedPosition)
+            {
+                selectedPosition = reportedPosition = position;
+                RaiseItemSelected(position);
+            }
         }
     }
 }
