@@ -166,7 +166,27 @@ namespace AndroidHost
                 return;
             }
 
-            ((RecyclerView)view).GetRowHolder(position).ItemView.PerformClick();
+            // A finger on the row lands on the view that takes taps: the row, else the first of its views with a handler.
+            var itemView = ((RecyclerView)view).GetRowHolder(position).ItemView;
+            (ClickableView(itemView) ?? itemView).PerformClick();
+        }
+
+        static View ClickableView(View view)
+        {
+            if (view.HasOnClickListeners)
+            {
+                return view;
+            }
+            var group = view as ViewGroup;
+            for (int i = 0; group != null && i < group.ChildCount; i++)
+            {
+                var clickable = ClickableView(group.GetChildAt(i));
+                if (clickable != null)
+                {
+                    return clickable;
+                }
+            }
+            return null;
         }
 
         static void PressDialogButton(string which)

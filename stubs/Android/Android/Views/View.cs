@@ -292,6 +292,14 @@ namespace Android.Views
         }
 
         /// <summary>
+        /// Whether the app set a click handler.
+        /// </summary>
+        public bool HasOnClickListeners
+        {
+            get { return Click != null; }
+        }
+
+        /// <summary>
         /// A tap: raises Click, or runs the view's own click action when the app set no handler.
         /// </summary>
         public virtual bool PerformClick()
