@@ -313,16 +313,21 @@ namespace GarnoLio.Tests
         }
 
         [Fact]
-        public void The_planner_settings_set_the_first_day_of_the_week_and_a_deleted_meal_type_is_no_longer_offered()
+        public void The_planner_settings_set_the_first_day_of_the_week_and_add_and_delete_meal_types()
         {
             var firstDayOfWeek = MealCollection.Instance.FirstDayOfWeek;
-            var mealType = MealType.CreateNewMealType("Elevenses");
             Open(typeof(MealPlannerPage));
-            mealType.SaveMealTypeFromEdit().Wait();
             Tap(Resource.Id.btnSettings);
             var settings = Assert.IsType<MealPlannerSettingsPage>(Device.TopActivity);
             try
             {
+                // A meal type added in its dialog is stored and listed.
+                Tap(Resource.Id.btnAddMealType);
+                Type(Resource.Id.txtName, "Elevenses");
+                PressDialogButton(DialogButtonType.Positive);
+                Assert.Equal(720, settings.MealTypes.Single(mt => mt.Name == "Elevenses").MealTime);
+                Assert.Contains(new MealTypeRepository().GetAll(mt => mt.IsHidden == false), mt => mt.Name == "Elevenses");
+
                 ViewOf<Spinner>(Resource.Id.cboStartWeekOn).SetSelection((int)DayOfWeek.Wednesday);
                 Device.RunUntilIdle(50);
                 Assert.Equal(DayOfWeek.Wednesday, MealCollection.Instance.FirstDayOfWeek);
