@@ -164,7 +164,7 @@ namespace GarnoLio.Pages
             this.MenuInflater.Inflate(Resource.Menu.CategoryMenu, menu);
 
             //Localization
-            menu.FindItem(Resource.Id.menuItem_add).SetTitle(Localization.Core.AppResources.App_New_recipe);
+            menu.FindItem(Resource.Id.item_add).SetTitle(Localization.Core.AppResources.App_New_recipe);
             menu.FindItem(Resource.Id.menuItem_search).SetTitle(Localization.Core.AppResources.App_Search);
            
             // Only search is handled in OnOptionsItemSelected. The add item is titled here but
