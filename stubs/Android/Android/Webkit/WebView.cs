@@ -1,6 +1,5 @@
-// Stand-in for Android.Webkit: a WebView keeps the page it is given (and prints its text), runs javascript: calls of
-// its interfaces, WebViewClient, WebSettings,
-// [JavascriptInterface] and MimeTypeMap.
+// Stand-in for Android.Webkit: a WebView keeps the page it is given (and prints its text) and runs javascript: calls
+// of its interfaces; WebViewClient, WebSettings, [JavascriptInterface] and MimeTypeMap.
 using System;
 using System.Collections.Generic;
 using System.Linq;
