@@ -1,0 +1,209 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Threading.Tasks;
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.StandIn;
+using Android.Support.Design.Widget;
+using Android.Widget;
+using GarnoLio.Core;
+using GarnoLio.Core.DataModel;
+using GarnoLio.Core.Sync;
+using GarnoLio.Pages;
+using GarnoLioService;
+using Xunit;
+
+namespace GarnoLio.Tests
+{
+    /// <summary>
+    /// The appearance and Alexa settings pages, reached on the device from the app's start.
+    /// </summary>
+    [Collection("Core")]
+    public class SettingsJobsTests : IDisposable
+    {
+        public SettingsJobsTests(CoreFixture fixture)
+        {
+            Looper.PrepareMainLooper();
+            fixture.StartApp();
+            ServiceLocator.UIDispatcher = new GarnoLio.Common.UIDispatcher();
+            ServiceLocator.MessageBoxUtils = new GarnoLio.Common.MessageBoxUtils();
+            ServiceLocator.Licensing = DataModel.Licensing.Instance;
+            var launcher = Device.MainLauncher(typeof(App).Assembly);
+            Device.StartActivity(new Intent(Application.Context, launcher).SetAction("android.intent.action.MAIN"), null, -1);
+            WaitFor(() => Device.TopActivity is HomePage);
+        }
+
+        public void Dispose()
+        {
+            foreach (var activity in Device.Activities.ToList())
+            {
+                activity.Finish();
+            }
+            Device.Windows.Clear();
+            Device.RunUntilIdle(50);
+            ServiceLocator.UIDispatcher = new InlineUIDispatcher();
+            ServiceLocator.MessageBoxUtils = null;
+            ServiceLocator.Licensing = null;
+        }
+
+        [Fact]
+        public void A_colour_theme_and_the_dark_scheme_are_kept_and_the_pages_take_them()
+        {
+            var theme = AppSettings.ColourTheme;
+            var scheme = AppSettings.ColourScheme;
+            try
+            {
+                BottomBar(Resource.Id.miBottomNavigationSettings);
+                Tap(Resource.Id.lytAppearanceSettings);
+                Assert.IsType<AppearanceSettingsPage>(Device.TopActivity);
+
+                Row(Resource.Id.colour_grid, 4);
+                Assert.Equal(4, AppSettings.ColourTheme);
+                Assert.Equal(GarnoLio.Common.UI.ColorFromPortableColour(AppThemeCore.Instance.ColourThemes[4].PrimaryColour), AppTheme.Instance.PrimaryColour);
+                var swtDarkMode = Device.TopActivity.FindViewById<Switch>(Resource.Id.swtDarkMode);
+                if (swtDarkMode.Checked)
+                {
+                    Tap(Resource.Id.swtDarkMode);
+                }
+                Tap(Resource.Id.swtDarkMode);
+                Assert.Equal(ColourScheme.Dark, AppSettings.ColourScheme);
+                Assert.Equal(Resource.Style.AppTheme_Dark, AppTheme.Instance.CurrentTheme);
+                Assert.True(Device.TopActivity.FindViewById<Switch>(Resource.Id.swtDarkMode).Checked);
+
+                Back();
+                WaitFor(() => Device.TopActivity is HomePage);
+            }
+            finally
+            {
+                AppSettings.ColourTheme = theme;
+                AppSettings.ColourScheme = scheme;
+            }
+        }
+
+        [Fact]
+        public void With_the_upgrade_and_an_account_Alexa_opens_the_services_skill_page_and_keeps_the_chosen_lists()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var skillUrl = "https://alexa.example.com/skills/garnolio";
+            using (var server = new GarnoLioServer(new ServiceOptions { Port = port, TokenLifetime = TimeSpan.FromHours(1), BatchSize = 50, AlexaSkillUrl = skillUrl }))
+            {
+                server.Start();
+                WebServiceClient.BaseAddress = server.BaseAddress;
+                Purchases.BillingClient.GrantPurchaseForTest("garnolio_pro_upgrade", true);
+                ShoppingList alexaList = null;
+                try
+                {
+                    Run(DataModel.Licensing.Instance.PromptToUpgrade(null));
+                    Run(AccountDetails.Instance.Register("alexa@example.com", "secret1", "secret1", CancellationToken.None));
+                    alexaList = Run(ShoppingList.AddNew("Alexa shopping list"));
+                    alexaList.ExternalListType = ExternalListType.Alexa;
+                    alexaList.IsSyncedToExternalList = false;
+                    Run(alexaList.SaveChanges());
+
+                    BottomBar(Resource.Id.miBottomNavigationSettings);
+                    Tap(Resource.Id.lytAmazonAlexaSettings);
+                    var page = Assert.IsType<AlexaSettingsPage>(Device.TopActivity);
+                    Assert.True(page.IsConnectedToAlexa);
+
+                    var externalIntents = Device.ExternalIntents.Count;
+                    Tap(Resource.Id.btnConnectToAlexa);
+                    WaitFor(() => Device.TopWindow is AlertDialog);
+                    ((AlertDialog)Device.TopWindow).GetButton((int)DialogButtonType.Positive).PerformClick();
+                    WaitFor(() => Device.ExternalIntents.Count > externalIntents);
+                    Assert.Equal(Intent.ActionView, Device.ExternalIntents.Last().Action);
+                    Assert.Equal(skillUrl, Device.ExternalIntents.Last().Data.ToString());
+
+                    var row = page.FindViewById<ListView>(Resource.Id.lvwShoppingLists).GetRowView(page.ShoppingLists.FindIndex(l => l.Id == alexaList.Id));
+                    row.FindViewById<Switch>(Resource.Id.swtIsSyncedToExternalList).PerformClick();
+                    WaitFor(() => new ShoppingListRepository().GetByPK(alexaList.Id).IsSyncedToExternalList == true);
+                }
+                finally
+                {
+                    if (alexaList != null)
+                    {
+                        Run(alexaList.DeleteList());
+                    }
+                    AccountDetails.Instance.SignOut();
+                    Purchases.BillingClient.GrantPurchaseForTest("garnolio_pro_upgrade", false);
+                    Run(DataModel.Licensing.Instance.PromptToUpgrade(null));
+                }
+            }
+        }
+
+        [Fact]
+        public void The_upgrade_offer_from_the_settings_ends_unpaid_on_the_store_and_stays_offered()
+        {
+            BottomBar(Resource.Id.miBottomNavigationSettings);
+            var settingsPage = Assert.IsType<SettingsPage>(Device.TopActivity);
+            Assert.Equal(Android.Views.ViewStates.Visible, settingsPage.FindViewById(Resource.Id.lytUpgradeSettings).Visibility);
+
+            Tap(Resource.Id.lytUpgradeSettings);
+            WaitFor(() => Device.TopWindow != null);
+            var dialog = Device.TopWindow;
+            Assert.Equal(Localization.Core.AppResources.Licensing_Upgrade_to_GarnoLio_Pro, ((TextView)dialog.FindViewById(Resource.Id.Licensing_txtUpgradeToGarnoLioPro)).Text);
+            Tap(Resource.Id.Licensing_btnSubscribe);
+            WaitFor(() => Device.TopWindow == null);
+
+            Assert.False(LicensingCore.IsPro);
+            Assert.Equal(Android.Views.ViewStates.Visible, settingsPage.FindViewById(Resource.Id.lytUpgradeSettings).Visibility);
+        }
+
+        /// <summary>
+        /// Runs the device's queue until the app's task ends, as its work comes back to the UI thread.
+        /// </summary>
+        private static void Run(Task task)
+        {
+            WaitFor(() => task.IsCompleted);
+            task.GetAwaiter().GetResult();
+        }
+
+        private static T Run<T>(Task<T> task)
+        {
+            Run((Task)task);
+            return task.Result;
+        }
+
+        private static void WaitFor(Func<bool> condition)
+        {
+            var until = DateTime.UtcNow.AddSeconds(30);
+            Device.RunUntilIdle(50);
+            while (!condition())
+            {
+                Assert.True(DateTime.UtcNow < until, "timed out on " + Device.TopActivity);
+                Device.RunUntilIdle(50);
+            }
+        }
+
+        private static void BottomBar(int itemId)
+        {
+            Device.TopActivity.FindViewById<BottomNavigationView>(Resource.Id.bottomNavigationView).SelectedItemId = itemId;
+            Device.RunUntilIdle(50);
+        }
+
+        private static void Tap(int id)
+        {
+            var view = Device.TopWindow != null ? Device.TopWindow.FindViewById(id) : null;
+            (view ?? Device.TopActivity.FindViewById(id)).PerformClick();
+            Device.RunUntilIdle(50);
+        }
+
+        private static void Row(int id, int position)
+        {
+            ((AdapterView)Device.TopActivity.FindViewById(id)).PerformItemClick(null, position, position);
+            Device.RunUntilIdle(50);
+        }
+
+        private static void Back()
+        {
+            Device.Back();
+            Device.RunUntilIdle(50);
+        }
+    }
+}
