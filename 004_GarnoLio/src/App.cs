@@ -68,6 +68,9 @@ namespace GarnoLio
 
             RegisterServices();
 
+            // The language chosen on LanguageSettingsPage; with none stored the UI culture's stays.
+            LocalizationCore.Instance.Language = LocalizationCore.Instance.Languages.Find(l => l.Code == AppSettings.LanguageCode);
+
             Task.Run(InitializeAsync);
         }
 

@@ -60,7 +60,7 @@ namespace GarnoLio.Tests
         }
 
         [Fact]
-        public async Task TwoDevicesOfOneAccountSyncARecipeAShoppingListItemAndAMealBothWaysAndADeletion()
+        public async Task TwoDevicesOfOneAccountSyncARecipeAShoppingListItemAndAMealWithItsNotesBothWaysAndADeletion()
         {
             StartService(TimeSpan.FromHours(1));
             var deviceA = await NewDevice();
@@ -74,7 +74,7 @@ namespace GarnoLio.Tests
             await recipe.AddUpdateRecipe();
             var item = new ShoppingListItem { ShoppingListId = DefaultShoppingListId, Name = "Lemons" };
             await item.SaveChanges();
-            var meal = new Meal { MealDate = DateTime.Today, MealTypeName = "Dinner", Title = "Lemon Pancakes", Scale = "1" };
+            var meal = new Meal { MealDate = DateTime.Today, MealTypeName = "Dinner", Title = "Lemon Pancakes", Scale = "1", Notes = "Zest first" };
             await Meal.AddMeals(new[] { meal });
             await SyncNow();
 
@@ -82,10 +82,16 @@ namespace GarnoLio.Tests
             var signIn = await AccountDetails.Instance.SignIn("cook@example.com", "secret1", CancellationToken.None);
             Assert.Null(signIn.error);
             SyncManager.Instance.DisableSync(false);
+            var recipesUpdated = 0;
+            Action onRecipesUpdated = () => recipesUpdated++;
+            RecipeCollection.Instance.CollectionUpdatedEvent += onRecipesUpdated;
             await SyncNow();
+            RecipeCollection.Instance.CollectionUpdatedEvent -= onRecipesUpdated;
             Assert.Equal("Lemon Pancakes", new RecipeRepository().GetById(recipe.Id).Title);
+            Assert.True(recipesUpdated > 0);
             Assert.Equal("Lemons", new ShoppingListItemRepository().GetById(item.Id).Name);
             Assert.Equal("Dinner", new MealRepository().GetById(meal.Id).MealTypeName);
+            Assert.Equal("Zest first", new MealRepository().GetById(meal.Id).Notes);
 
             // Device B changes the recipe, checks the item and deletes the meal.
             SyncManager.Instance.DisableSync(false);

@@ -47,6 +47,7 @@ namespace GarnoLio.Pages
             // e.Position indexes Languages directly, which holds only while the list keeps the
             // order the adapter was built from.
             LocalizationCore.Instance.Language = LocalizationCore.Instance.Languages.ElementAt(e.Position);
+            AppSettings.LanguageCode = LocalizationCore.Instance.Language.Code;
         }
     }
 }

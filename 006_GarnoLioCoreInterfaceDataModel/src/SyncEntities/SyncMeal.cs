@@ -13,5 +13,6 @@ namespace GarnoLio.Core.Interface.DataModel.SyncEntities
         public string Title { get; set; }
         public int Colour { get; set; }
         public string Scale { get; set; }
+        public string Notes { get; set; }
     }
 }

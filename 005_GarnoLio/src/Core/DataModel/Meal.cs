@@ -98,6 +98,7 @@ namespace GarnoLio.Core.DataModel
             sync.Title = Title;
             sync.Colour = Colour;
             sync.Scale = Scale;
+            sync.Notes = Notes;
         }
 
         public override void CopyFromSyncEntity(SyncEntityBase syncEntity)
@@ -112,6 +113,7 @@ namespace GarnoLio.Core.DataModel
             Title = sync.Title;
             Colour = sync.Colour;
             Scale = sync.Scale;
+            Notes = sync.Notes;
         }
 
         /// <summary>

@@ -22,6 +22,11 @@ namespace GarnoLio.Core.DataModel
         /// </summary>
         public event Action CollectionUpdatedEvent;
 
+        /// <summary>
+        /// Raised by SyncManager once a sync has brought changes, since sync writes don't raise it.
+        /// </summary>
+        public void RaiseCollectionUpdatedEvent() => CollectionUpdatedEvent?.Invoke();
+
         private MealCollection()
         {
             List = new MealRepository().GetAll(m => m.IsDeleted == false);

@@ -19,6 +19,11 @@ namespace GarnoLio.Core.DataModel
 
         public event Action CollectionUpdatedEvent;
 
+        /// <summary>
+        /// Raised by SyncManager once a sync has brought changes, since sync writes don't raise it.
+        /// </summary>
+        public void RaiseCollectionUpdatedEvent() => CollectionUpdatedEvent?.Invoke();
+
         private CourseCollection()
         {
             List = new ObservableCollection<Course>(new CourseRepository().GetAllExceptDeleted().OrderBy(c => c.Name, StringComparer.CurrentCultureIgnoreCase));
@@ -56,6 +61,11 @@ namespace GarnoLio.Core.DataModel
 
         public event Action CollectionUpdatedEvent;
 
+        /// <summary>
+        /// Raised by SyncManager once a sync has brought changes, since sync writes don't raise it.
+        /// </summary>
+        public void RaiseCollectionUpdatedEvent() => CollectionUpdatedEvent?.Invoke();
+
         private CategoryCollection()
         {
             List = new ObservableCollection<Category>(new CategoryRepository().GetAllExceptDeleted().OrderBy(c => c.Name, StringComparer.CurrentCultureIgnoreCase));
@@ -90,6 +100,11 @@ namespace GarnoLio.Core.DataModel
         public ObservableCollection<Collection> List { get; }
 
         public event Action CollectionUpdatedEvent;
+
+        /// <summary>
+        /// Raised by SyncManager once a sync has brought changes, since sync writes don't raise it.
+        /// </summary>
+        public void RaiseCollectionUpdatedEvent() => CollectionUpdatedEvent?.Invoke();
 
         private CollectionCollection()
         {

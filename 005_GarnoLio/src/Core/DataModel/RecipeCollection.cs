@@ -20,9 +20,14 @@ namespace GarnoLio.Core.DataModel
         public ObservableCollection<Recipe> List { get; }
 
         /// <summary>
-        /// Raised after a change saved in the app (not one from sync) has been applied to List.
+        /// Raised after a change saved in the app has been applied to List (for sync, see RaiseCollectionUpdatedEvent).
         /// </summary>
         public event Action CollectionUpdatedEvent;
+
+        /// <summary>
+        /// Raised by SyncManager once a sync has brought changes, since sync writes don't raise it.
+        /// </summary>
+        public void RaiseCollectionUpdatedEvent() => CollectionUpdatedEvent?.Invoke();
 
         private RecipeCollection()
         {

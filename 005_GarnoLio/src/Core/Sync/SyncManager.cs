@@ -208,7 +208,23 @@ namespace GarnoLio.Core.Sync
                     await ServiceLocator.UIDispatcher.InvokeOnUI(() => SyncStatusMessage = "Syncing");
                 }
 
-                await new SyncClient().Sync(syncQueueItem, cancellationToken);
+                var syncResult = await new SyncClient().Sync(syncQueueItem, cancellationToken);
+
+                // Sync writes don't raise the collections' updated events item by item, so each
+                // collection that received changes raises it once here.
+                await ServiceLocator.UIDispatcher.InvokeOnUI(() =>
+                {
+                    if (syncResult.RecipeChangesFound)
+                        RecipeCollection.Instance.RaiseCollectionUpdatedEvent();
+                    if (syncResult.MealChangesFound)
+                        MealCollection.Instance.RaiseCollectionUpdatedEvent();
+                    if (syncResult.CourseChangesFound)
+                        CourseCollection.Instance.RaiseCollectionUpdatedEvent();
+                    if (syncResult.CategoryChangesFound)
+                        CategoryCollection.Instance.RaiseCollectionUpdatedEvent();
+                    if (syncResult.CollectionChangesFound)
+                        CollectionCollection.Instance.RaiseCollectionUpdatedEvent();
+                });
 
                 lock (queueLock)
                 {
