@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
@@ -53,6 +54,8 @@ namespace GarnoLio.Tests
             ServiceLocator.Application = fixture.Application;
             ServiceLocator.DatabaseFileUtils = new TestDatabaseFileUtils(fixture.DataFolder);
             DatabaseManager.DatabaseFolder = fixture.DataFolder;
+            // RecipeCollection holds the recipes of the device it was loaded on: it loads again from the fixture's.
+            typeof(RecipeCollection).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             foreach (var device in devices)
             {
                 Directory.Delete(device.Folder, true);

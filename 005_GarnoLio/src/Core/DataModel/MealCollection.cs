@@ -23,9 +23,10 @@ namespace GarnoLio.Core.DataModel
         public event Action CollectionUpdatedEvent;
 
         /// <summary>
-        /// Raised by SyncManager once a sync has brought changes, since sync writes don't raise it.
+        /// Called by SyncManager once a sync has brought changes, since sync writes don't raise the
+        /// event. A collection not loaded yet has no listeners.
         /// </summary>
-        public void RaiseCollectionUpdatedEvent() => CollectionUpdatedEvent?.Invoke();
+        public static void RaiseCollectionUpdatedEvent() => instance?.CollectionUpdatedEvent?.Invoke();
 
         private MealCollection()
         {

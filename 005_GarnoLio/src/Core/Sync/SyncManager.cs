@@ -215,15 +215,15 @@ namespace GarnoLio.Core.Sync
                 await ServiceLocator.UIDispatcher.InvokeOnUI(() =>
                 {
                     if (syncResult.RecipeChangesFound)
-                        RecipeCollection.Instance.RaiseCollectionUpdatedEvent();
+                        RecipeCollection.RaiseCollectionUpdatedEvent();
                     if (syncResult.MealChangesFound)
-                        MealCollection.Instance.RaiseCollectionUpdatedEvent();
+                        MealCollection.RaiseCollectionUpdatedEvent();
                     if (syncResult.CourseChangesFound)
-                        CourseCollection.Instance.RaiseCollectionUpdatedEvent();
+                        CourseCollection.RaiseCollectionUpdatedEvent();
                     if (syncResult.CategoryChangesFound)
-                        CategoryCollection.Instance.RaiseCollectionUpdatedEvent();
+                        CategoryCollection.RaiseCollectionUpdatedEvent();
                     if (syncResult.CollectionChangesFound)
-                        CollectionCollection.Instance.RaiseCollectionUpdatedEvent();
+                        CollectionCollection.RaiseCollectionUpdatedEvent();
                 });
 
                 lock (queueLock)
