@@ -28,8 +28,8 @@ namespace GarnoLio.Tests
             {
                 Title = "Backup cake",
                 Ingredients = "<b>Cake</b>" + NL + "2 cups flour & sugar" + NL + "See https://example.org/flour",
-                Directions = "Mix." + NL + NL + "Bake at 180°C.",
-                Notes = "Keeps <i>three</i> days.",
+                Directions = "Mix <b>well</b>." + NL + NL + "<b><i>Bake</i></b> at 180°C.",
+                Notes = "Keeps <i>three</i> days." + NL + "<b>Freezes</b> well.",
                 Courses = new List<string> { "Desserts", "Baking" },
                 Categories = new List<string> { "Cakes", "Family" },
                 Collections = new List<string> { "Sunday" },
@@ -49,6 +49,7 @@ namespace GarnoLio.Tests
             var icing = new Recipe { Title = "Backup icing", Ingredients = "1 cup sugar", LinkedRecipeIds = new List<string> { cake.Id } };
             await icing.AddUpdateRecipe();
 
+            var addedDate = new RecipeRepository().GetById(cake.Id).AddedDate;
             byte[] backup;
             using (var stream = new MemoryStream())
             {
@@ -70,6 +71,7 @@ namespace GarnoLio.Tests
             Assert.Equal(cake.Ingredients, restored.Ingredients);
             Assert.Equal(cake.Directions, restored.Directions);
             Assert.Equal(cake.Notes, restored.Notes);
+            Assert.Equal(addedDate, restored.AddedDate);
             Assert.Equal(new[] { "Baking", "Desserts" }, restored.Courses.OrderBy(c => c));
             Assert.Equal(new[] { "Cakes", "Family" }, restored.Categories.OrderBy(c => c));
             Assert.Equal(new[] { "Sunday" }, restored.Collections);

@@ -104,6 +104,9 @@ namespace GarnoLio.Core.DataModel.FileImporters
             }
 
             recipe.Id = Value(Properties(node, "recipeId").FirstOrDefault());
+            // The backup holds no added date: a recipe restored over a stored one keeps its date,
+            // any other is dated today as a new recipe is.
+            recipe.AddedDate = (string.IsNullOrEmpty(recipe.Id) ? null : new RecipeRepository().GetById(recipe.Id))?.AddedDate ?? DateTime.UtcNow;
 
             return FileImporterHelper.Cleaned(recipe);
         }

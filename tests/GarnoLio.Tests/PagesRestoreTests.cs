@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.StandIn;
+using Android.Support.Design.Widget;
+using GarnoLio.Core;
+using GarnoLio.Core.DataModel;
+using GarnoLio.Pages;
+using Localization.Core;
+using Xunit;
+
+namespace GarnoLio.Tests
+{
+    /// <summary>
+    /// A backup exported from the import/export page is shared back to the app and restored
+    /// through the same page, over the data it was made from.
+    /// </summary>
+    [Collection("Core")]
+    public class PagesRestoreTests : IDisposable
+    {
+        private static readonly string NL = System.Environment.NewLine;
+
+        public PagesRestoreTests(CoreFixture fixture)
+        {
+            Looper.PrepareMainLooper();
+            fixture.StartApp();
+            ServiceLocator.UIDispatcher = new GarnoLio.Common.UIDispatcher();
+            ServiceLocator.MessageBoxUtils = new GarnoLio.Common.MessageBoxUtils();
+            ServiceLocator.Licensing = DataModel.Licensing.Instance;
+            Device.StartActivity(new Intent(Application.Context, Device.MainLauncher(typeof(App).Assembly)).SetAction("android.intent.action.MAIN"), null, -1);
+            WaitFor(() => Device.TopActivity is HomePage);
+        }
+
+        public void Dispose()
+        {
+            foreach (var activity in Device.Activities.ToList())
+            {
+                activity.Finish();
+            }
+            Device.Windows.Clear();
+            Device.RunUntilIdle(50);
+            ServiceLocator.UIDispatcher = new InlineUIDispatcher();
+            ServiceLocator.MessageBoxUtils = null;
+            ServiceLocator.Licensing = null;
+        }
+
+        [Fact]
+        public async Task A_backup_exported_from_the_page_and_shared_back_restores_every_recipe_unchanged()
+        {
+            var recipe = new Recipe
+            {
+                Title = "Restored on the page",
+                Ingredients = "<b>Dough</b>" + NL + "2 cups <i>strong</i> flour & salt",
+                Directions = "Knead." + NL + NL + "<b><i>Rest</i></b> 1 hour.",
+                Notes = "From <b>gran</b>",
+            };
+            await recipe.AddUpdateRecipe();
+            Func<List<string>> texts = () => new RecipeRepository().GetAllExceptDeleted().Select(r => new RecipeRepository().GetById(r.Id)).OrderBy(r => r.Id)
+                .Select(r => string.Join("|", r.Id, r.Title, r.Ingredients, r.Directions, r.Notes, r.AddedDate?.Ticks)).ToList();
+            var before = texts();
+
+            Device.TopActivity.FindViewById<BottomNavigationView>(Resource.Id.bottomNavigationView).SelectedItemId = Resource.Id.miBottomNavigationSettings;
+            Device.RunUntilIdle(50);
+            Tap(Resource.Id.lytImportFile);
+            Tap(Resource.Id.button_ExportFile);
+            WaitFor(() => Device.TopWindow is AlertDialog);
+            PressPositive();
+            var downloads = Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryDownloads).Path;
+            var file = new DirectoryInfo(downloads).GetFiles("GarnoLio_*.zip").OrderBy(f => f.LastWriteTimeUtc).Last().FullName;
+
+            recipe.Title = "Renamed before the restore";
+            await recipe.SaveChanges();
+            Purchases.BillingClient.GrantPurchaseForTest("garnolio_pro_upgrade", true);
+            await DataModel.Licensing.Instance.PromptToUpgrade(null);
+            try
+            {
+                Device.StartActivity(new Intent(Intent.ActionSend).SetType("application/zip").PutExtra(Intent.ExtraStream, Android.Net.Uri.FromFile(new Java.IO.File(file))), null, -1);
+                WaitFor(() => Device.TopWindow is AlertDialog && ((AlertDialog)Device.TopWindow).Title == AppResources.ImportFile_Import_recipes);
+                PressPositive();
+                WaitFor(() => Device.TopWindow is AlertDialog && ((AlertDialog)Device.TopWindow).Title == AppResources.ImportFile_Import_recipes);
+            }
+            finally
+            {
+                Purchases.BillingClient.GrantPurchaseForTest("garnolio_pro_upgrade", false);
+                await DataModel.Licensing.Instance.PromptToUpgrade(null);
+            }
+
+            Assert.Equal(before, texts());
+        }
+
+        private static void WaitFor(Func<bool> condition)
+        {
+            var until = DateTime.UtcNow.AddSeconds(30);
+            Device.RunUntilIdle(50);
+            while (!condition())
+            {
+                Assert.True(DateTime.UtcNow < until, "timed out on " + Device.TopActivity + " " + Device.TopWindow);
+                Device.RunUntilIdle(50);
+            }
+        }
+
+        private static void Tap(int id)
+        {
+            var view = Device.TopWindow != null ? Device.TopWindow.FindViewById(id) : null;
+            (view ?? Device.TopActivity.FindViewById(id)).PerformClick();
+            Device.RunUntilIdle(50);
+        }
+
+        private static void PressPositive()
+        {
+            ((AlertDialog)Device.TopWindow).GetButton((int)DialogButtonType.Positive).PerformClick();
+            Device.RunUntilIdle(50);
+        }
+    }
+}
