@@ -126,6 +126,9 @@ namespace AndroidHost
                     share.PutExtra(Intent.ExtraText, text);
                     Device.StartActivity(share, null, -1);
                     break;
+                case "pick":
+                    Device.PickedDocument = Path.GetFullPath(line.Substring(parts[0].Length).Trim());
+                    break;
                 default:
                     throw new ArgumentException("unknown action: " + line);
             }

@@ -79,18 +79,33 @@ namespace GarnoLio.Tests
             await DataModel.Licensing.Instance.PromptToUpgrade(null);
             try
             {
+                // Shared to the app, then picked with the page's restore button.
                 Device.StartActivity(new Intent(Intent.ActionSend).SetType("application/zip").PutExtra(Intent.ExtraStream, Android.Net.Uri.FromFile(new Java.IO.File(file))), null, -1);
-                WaitFor(() => Device.TopWindow is AlertDialog && ((AlertDialog)Device.TopWindow).Title == AppResources.ImportFile_Import_recipes);
-                PressPositive();
-                WaitFor(() => Device.TopWindow is AlertDialog && ((AlertDialog)Device.TopWindow).Title == AppResources.ImportFile_Import_recipes);
+                ConfirmImport();
+                Assert.Equal(before, texts());
+
+                recipe.Title = "Renamed again";
+                await recipe.SaveChanges();
+                Device.PickedDocument = file;
+                Tap(Resource.Id.button_ImportFile_FileNameGarnoLio);
+                ConfirmImport();
             }
             finally
             {
+                Device.PickedDocument = null;
                 Purchases.BillingClient.GrantPurchaseForTest("garnolio_pro_upgrade", false);
                 await DataModel.Licensing.Instance.PromptToUpgrade(null);
             }
 
             Assert.Equal(before, texts());
+        }
+
+        private static void ConfirmImport()
+        {
+            WaitFor(() => Device.TopWindow is AlertDialog && ((AlertDialog)Device.TopWindow).Title == AppResources.ImportFile_Import_recipes);
+            PressPositive();
+            WaitFor(() => Device.TopWindow is AlertDialog && ((AlertDialog)Device.TopWindow).Title == AppResources.ImportFile_Import_recipes);
+            PressPositive();
         }
 
         private static void WaitFor(Func<bool> condition)

@@ -34,6 +34,12 @@ namespace Android.StandIn
         /// <summary>Intents meant for other apps (share, view, pick), which this device has none of.</summary>
         public static readonly List<Intent> ExternalIntents = new List<Intent>();
 
+        /// <summary>
+        /// The file the document picker (an open-document intent) hands back as if the user chose it;
+        /// while null the picker is cancelled.
+        /// </summary>
+        public static string PickedDocument { get; set; }
+
         internal static readonly List<Tuple<BroadcastReceiver, IntentFilter>> Receivers = new List<Tuple<BroadcastReceiver, IntentFilter>>();
 
         public static readonly ClipboardManager Clipboard = new ClipboardManager();
@@ -163,7 +169,8 @@ namespace Android.StandIn
 
         /// <summary>
         /// Queues the start of the activity the intent names (directly or by intent filter); an intent for
-        /// another app is recorded in ExternalIntents and answered with a cancelled result.
+        /// another app is recorded in ExternalIntents and answered with a cancelled result (the document
+        /// picker with PickedDocument when one is set).
         /// </summary>
         public static void StartActivity(Intent intent, Activity caller, int requestCode)
         {
@@ -178,7 +185,8 @@ namespace Android.StandIn
                 ExternalIntents.Add(intent);
                 if (caller != null && requestCode >= 0 && Activities.Contains(caller))
                 {
-                    caller.OnActivityResult(requestCode, Result.Canceled, null);
+                    var picked = intent.Action == Intent.ActionOpenDocument && PickedDocument != null ? new Intent().SetData(Android.Net.Uri.FromFile(new Java.IO.File(PickedDocument))) : null;
+                    caller.OnActivityResult(requestCode, picked != null ? Result.Ok : Result.Canceled, picked);
                 }
                 return;
             }
