@@ -22,6 +22,12 @@ namespace GarnoLio.Core.DataModel
         /// </summary>
         public event Action CollectionUpdatedEvent;
 
+        /// <summary>
+        /// Called by SyncManager once a sync has brought changes, since sync writes don't raise the
+        /// event. A collection not loaded yet has no listeners.
+        /// </summary>
+        public static void RaiseCollectionUpdatedEvent() => instance?.CollectionUpdatedEvent?.Invoke();
+
         private MealCollection()
         {
             List = new MealRepository().GetAll(m => m.IsDeleted == false);

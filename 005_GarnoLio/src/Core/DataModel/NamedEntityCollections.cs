@@ -19,6 +19,12 @@ namespace GarnoLio.Core.DataModel
 
         public event Action CollectionUpdatedEvent;
 
+        /// <summary>
+        /// Called by SyncManager once a sync has brought changes, since sync writes don't raise the
+        /// event. A collection not loaded yet has no listeners.
+        /// </summary>
+        public static void RaiseCollectionUpdatedEvent() => instance?.CollectionUpdatedEvent?.Invoke();
+
         private CourseCollection()
         {
             List = new ObservableCollection<Course>(new CourseRepository().GetAllExceptDeleted().OrderBy(c => c.Name, StringComparer.CurrentCultureIgnoreCase));
@@ -56,6 +62,12 @@ namespace GarnoLio.Core.DataModel
 
         public event Action CollectionUpdatedEvent;
 
+        /// <summary>
+        /// Called by SyncManager once a sync has brought changes, since sync writes don't raise the
+        /// event. A collection not loaded yet has no listeners.
+        /// </summary>
+        public static void RaiseCollectionUpdatedEvent() => instance?.CollectionUpdatedEvent?.Invoke();
+
         private CategoryCollection()
         {
             List = new ObservableCollection<Category>(new CategoryRepository().GetAllExceptDeleted().OrderBy(c => c.Name, StringComparer.CurrentCultureIgnoreCase));
@@ -90,6 +102,12 @@ namespace GarnoLio.Core.DataModel
         public ObservableCollection<Collection> List { get; }
 
         public event Action CollectionUpdatedEvent;
+
+        /// <summary>
+        /// Called by SyncManager once a sync has brought changes, since sync writes don't raise the
+        /// event. A collection not loaded yet has no listeners.
+        /// </summary>
+        public static void RaiseCollectionUpdatedEvent() => instance?.CollectionUpdatedEvent?.Invoke();
 
         private CollectionCollection()
         {

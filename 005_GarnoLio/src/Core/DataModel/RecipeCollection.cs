@@ -20,9 +20,15 @@ namespace GarnoLio.Core.DataModel
         public ObservableCollection<Recipe> List { get; }
 
         /// <summary>
-        /// Raised after a change saved in the app (not one from sync) has been applied to List.
+        /// Raised after a change saved in the app has been applied to List (for sync, see RaiseCollectionUpdatedEvent).
         /// </summary>
         public event Action CollectionUpdatedEvent;
+
+        /// <summary>
+        /// Called by SyncManager once a sync has brought changes, since sync writes don't raise the
+        /// event. A collection not loaded yet has no listeners.
+        /// </summary>
+        public static void RaiseCollectionUpdatedEvent() => instance?.CollectionUpdatedEvent?.Invoke();
 
         private RecipeCollection()
         {
