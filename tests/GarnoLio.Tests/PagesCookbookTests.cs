@@ -28,36 +28,11 @@ namespace GarnoLio.Tests
     /// from the app's start as a user reaches them.
     /// </summary>
     [Collection("Core")]
-    public class PagesCookbookTests : IDisposable
+    public class PagesCookbookTests : DevicePageTests
     {
-        private readonly CoreFixture fixture;
-
         public PagesCookbookTests(CoreFixture fixture)
+            : base(fixture)
         {
-            this.fixture = fixture;
-            // The test's thread runs the device's UI queue, so awaited work comes back to it; the
-            // app's own dispatcher, message boxes and licensing take their slots again.
-            Looper.PrepareMainLooper();
-            fixture.StartApp();
-            ServiceLocator.UIDispatcher = new GarnoLio.Common.UIDispatcher();
-            ServiceLocator.MessageBoxUtils = new GarnoLio.Common.MessageBoxUtils();
-            ServiceLocator.Licensing = DataModel.Licensing.Instance;
-            var launcher = Device.MainLauncher(typeof(App).Assembly);
-            Device.StartActivity(new Intent(Application.Context, launcher).SetAction("android.intent.action.MAIN"), null, -1);
-            WaitFor(() => Device.TopActivity is HomePage);
-        }
-
-        public void Dispose()
-        {
-            foreach (var activity in Device.Activities.ToList())
-            {
-                activity.Finish();
-            }
-            Device.Windows.Clear();
-            Device.RunUntilIdle(50);
-            ServiceLocator.UIDispatcher = new InlineUIDispatcher();
-            ServiceLocator.MessageBoxUtils = null;
-            ServiceLocator.Licensing = null;
         }
 
         [Fact]
@@ -301,65 +276,6 @@ namespace GarnoLio.Tests
             server.Start();
             WebServiceClient.BaseAddress = server.BaseAddress;
             return server;
-        }
-
-        private static string Text(int id)
-        {
-            return ((TextView)Device.TopActivity.FindViewById(id)).Text;
-        }
-
-        private static void WaitFor(Func<bool> condition)
-        {
-            var until = DateTime.UtcNow.AddSeconds(30);
-            Device.RunUntilIdle(50);
-            while (!condition())
-            {
-                Assert.True(DateTime.UtcNow < until, "timed out on " + Device.TopActivity);
-                Device.RunUntilIdle(50);
-            }
-        }
-
-        private static void BottomBar(int itemId)
-        {
-            Device.TopActivity.FindViewById<BottomNavigationView>(Resource.Id.bottomNavigationView).SelectedItemId = itemId;
-            Device.RunUntilIdle(50);
-        }
-
-        private static void Tap(int id)
-        {
-            var view = Device.TopWindow != null ? Device.TopWindow.FindViewById(id) : null;
-            (view ?? Device.TopActivity.FindViewById(id)).PerformClick();
-            Device.RunUntilIdle(50);
-        }
-
-        private static void Type(int id, string text)
-        {
-            ((TextView)Device.TopActivity.FindViewById(id)).Text = text;
-        }
-
-        private static void Row(int id, int position)
-        {
-            ((AdapterView)Device.TopActivity.FindViewById(id)).PerformItemClick(null, position, position);
-            Device.RunUntilIdle(50);
-        }
-
-        private static void Menu(int id)
-        {
-            var activity = Device.TopActivity;
-            activity.OnOptionsItemSelected(activity.OptionsMenu.FindItem(id));
-            Device.RunUntilIdle(50);
-        }
-
-        private static void PressPositive()
-        {
-            ((AlertDialog)Device.TopWindow).GetButton((int)DialogButtonType.Positive).PerformClick();
-            Device.RunUntilIdle(50);
-        }
-
-        private static void Back()
-        {
-            Device.Back();
-            Device.RunUntilIdle(50);
         }
     }
 }

@@ -21,32 +21,13 @@ namespace GarnoLio.Tests
     /// through the same page, over the data it was made from.
     /// </summary>
     [Collection("Core")]
-    public class PagesRestoreTests : IDisposable
+    public class PagesRestoreTests : DevicePageTests
     {
         private static readonly string NL = System.Environment.NewLine;
 
         public PagesRestoreTests(CoreFixture fixture)
+            : base(fixture)
         {
-            Looper.PrepareMainLooper();
-            fixture.StartApp();
-            ServiceLocator.UIDispatcher = new GarnoLio.Common.UIDispatcher();
-            ServiceLocator.MessageBoxUtils = new GarnoLio.Common.MessageBoxUtils();
-            ServiceLocator.Licensing = DataModel.Licensing.Instance;
-            Device.StartActivity(new Intent(Application.Context, Device.MainLauncher(typeof(App).Assembly)).SetAction("android.intent.action.MAIN"), null, -1);
-            WaitFor(() => Device.TopActivity is HomePage);
-        }
-
-        public void Dispose()
-        {
-            foreach (var activity in Device.Activities.ToList())
-            {
-                activity.Finish();
-            }
-            Device.Windows.Clear();
-            Device.RunUntilIdle(50);
-            ServiceLocator.UIDispatcher = new InlineUIDispatcher();
-            ServiceLocator.MessageBoxUtils = null;
-            ServiceLocator.Licensing = null;
         }
 
         [Fact]
@@ -106,30 +87,6 @@ namespace GarnoLio.Tests
             PressPositive();
             WaitFor(() => Device.TopWindow is AlertDialog && ((AlertDialog)Device.TopWindow).Title == AppResources.ImportFile_Import_recipes);
             PressPositive();
-        }
-
-        private static void WaitFor(Func<bool> condition)
-        {
-            var until = DateTime.UtcNow.AddSeconds(30);
-            Device.RunUntilIdle(50);
-            while (!condition())
-            {
-                Assert.True(DateTime.UtcNow < until, "timed out on " + Device.TopActivity + " " + Device.TopWindow);
-                Device.RunUntilIdle(50);
-            }
-        }
-
-        private static void Tap(int id)
-        {
-            var view = Device.TopWindow != null ? Device.TopWindow.FindViewById(id) : null;
-            (view ?? Device.TopActivity.FindViewById(id)).PerformClick();
-            Device.RunUntilIdle(50);
-        }
-
-        private static void PressPositive()
-        {
-            ((AlertDialog)Device.TopWindow).GetButton((int)DialogButtonType.Positive).PerformClick();
-            Device.RunUntilIdle(50);
         }
     }
 }

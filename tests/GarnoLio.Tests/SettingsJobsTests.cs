@@ -23,31 +23,11 @@ namespace GarnoLio.Tests
     /// The appearance and Alexa settings pages, reached on the device from the app's start.
     /// </summary>
     [Collection("Core")]
-    public class SettingsJobsTests : IDisposable
+    public class SettingsJobsTests : DevicePageTests
     {
         public SettingsJobsTests(CoreFixture fixture)
+            : base(fixture)
         {
-            Looper.PrepareMainLooper();
-            fixture.StartApp();
-            ServiceLocator.UIDispatcher = new GarnoLio.Common.UIDispatcher();
-            ServiceLocator.MessageBoxUtils = new GarnoLio.Common.MessageBoxUtils();
-            ServiceLocator.Licensing = DataModel.Licensing.Instance;
-            var launcher = Device.MainLauncher(typeof(App).Assembly);
-            Device.StartActivity(new Intent(Application.Context, launcher).SetAction("android.intent.action.MAIN"), null, -1);
-            WaitFor(() => Device.TopActivity is HomePage);
-        }
-
-        public void Dispose()
-        {
-            foreach (var activity in Device.Activities.ToList())
-            {
-                activity.Finish();
-            }
-            Device.Windows.Clear();
-            Device.RunUntilIdle(50);
-            ServiceLocator.UIDispatcher = new InlineUIDispatcher();
-            ServiceLocator.MessageBoxUtils = null;
-            ServiceLocator.Licensing = null;
         }
 
         [Fact]
@@ -168,42 +148,6 @@ namespace GarnoLio.Tests
         {
             Run((Task)task);
             return task.Result;
-        }
-
-        private static void WaitFor(Func<bool> condition)
-        {
-            var until = DateTime.UtcNow.AddSeconds(30);
-            Device.RunUntilIdle(50);
-            while (!condition())
-            {
-                Assert.True(DateTime.UtcNow < until, "timed out on " + Device.TopActivity);
-                Device.RunUntilIdle(50);
-            }
-        }
-
-        private static void BottomBar(int itemId)
-        {
-            Device.TopActivity.FindViewById<BottomNavigationView>(Resource.Id.bottomNavigationView).SelectedItemId = itemId;
-            Device.RunUntilIdle(50);
-        }
-
-        private static void Tap(int id)
-        {
-            var view = Device.TopWindow != null ? Device.TopWindow.FindViewById(id) : null;
-            (view ?? Device.TopActivity.FindViewById(id)).PerformClick();
-            Device.RunUntilIdle(50);
-        }
-
-        private static void Row(int id, int position)
-        {
-            ((AdapterView)Device.TopActivity.FindViewById(id)).PerformItemClick(null, position, position);
-            Device.RunUntilIdle(50);
-        }
-
-        private static void Back()
-        {
-            Device.Back();
-            Device.RunUntilIdle(50);
         }
     }
 }
