@@ -200,6 +200,12 @@ namespace AndroidHost
 
         static void PressDialogButton(string which)
         {
+            // The user waits for the dialog while a progress popup (an export, an import) is up.
+            var until = DateTime.UtcNow.AddSeconds(30);
+            while (!(Device.TopWindow is AlertDialog) && Device.TopWindow != null && DateTime.UtcNow < until)
+            {
+                Device.RunUntilIdle();
+            }
             var dialog = Device.TopWindow as AlertDialog;
             if (dialog == null)
             {
