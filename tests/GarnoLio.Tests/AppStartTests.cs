@@ -118,7 +118,7 @@ namespace GarnoLio.Tests
         /// The README's start command (the solution's build made it) on the data folder with the
         /// script's actions; the screens it printed, one per action after the start.
         /// </summary>
-        private static string[] RunStartCommand(string dataFolder, params string[] actions)
+        internal static string[] RunStartCommand(string dataFolder, params string[] actions)
         {
             var root = AppContext.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "GarnoLio.sln")))
