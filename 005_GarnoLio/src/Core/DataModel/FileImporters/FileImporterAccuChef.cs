@@ -156,8 +156,8 @@ namespace GarnoLio.Core.DataModel.FileImporters
                 if (processingForIngredient)
                 {
                     if ((line.StartsWith("H") && (isComponentFound | isIngredient1Found | isIngredient2Found))
-                    || (line.StartsWith("I") && (isIngredient1Found | isIngredient2Found))
-                    || (line.StartsWith("K") && isIngredient2Found)
+                    || (line.StartsWith("I") && (isIngredient2Found | isComponentFound))
+                    || (line.StartsWith("K") && isComponentFound)
                     || (!line.StartsWith("H") && !line.StartsWith("I") && !line.StartsWith("K")))
                     {
                         sb.Clear();
