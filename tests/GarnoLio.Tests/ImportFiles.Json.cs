@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Text;
 
 namespace GarnoLio.Tests
 {
@@ -10,7 +13,66 @@ namespace GarnoLio.Tests
     {
         public static IEnumerable<object[]> JsonFiles()
         {
-            yield break;
+            yield return new object[]
+            {
+                "button_ImportFile_FileNameFoodPlanner", "Recipes.txt",
+                Encoding.UTF8.GetBytes("{\"rows\":[{\"id\":1,\"title\":\"Food+Planner+stew\",\"ingredients\":\"2##cups##water%0A1##null##onion\",\"instructions\":\"Boil.\",\"yield\":4,\"yieldunit\":\"null\",\"tags\":\"Soups\"}]}"),
+                "Food Planner stew",
+            };
+            yield return new object[]
+            {
+                "button_ImportFile_FileNamePaprika", "Recipes.paprikarecipes",
+                JsonZip("Paprika soup.paprikarecipe", JsonGzip("{\"name\":\"Paprika soup\",\"ingredients\":\"1 onion\",\"directions\":\"Simmer.\",\"categories\":[\"Soups\"]}")),
+                "Paprika soup",
+            };
+            yield return new object[]
+            {
+                "button_ImportFile_FileNameRecetteTek", "Recipes.rtk",
+                JsonZip("recipes.json", Encoding.UTF8.GetBytes("[{\"title\":\"RecetteTek tart\",\"ingredients\":\"1 pastry\\n3 apples\",\"instructions\":\"Bake.\",\"keywords\":\"Desserts\",\"pictures\":[]}]")),
+                "RecetteTek tart",
+            };
+            yield return new object[]
+            {
+                "button_ImportFile_FileNameRecipeSage", "recipes.json",
+                Encoding.UTF8.GetBytes("[{\"name\":\"RecipeSage salad\",\"recipeIngredient\":[\"1 lettuce\"],\"recipeInstructions\":[{\"text\":\"Toss.\"}],\"recipeCategory\":[\"Salads\"],\"comment\":[],\"image\":[],\"prepTime\":\"PT10M\"}]"),
+                "RecipeSage salad",
+            };
+            yield return new object[]
+            {
+                "button_ImportFile_FileNameYummySoup", "Recipes.ysr",
+                Encoding.UTF8.GetBytes("<plist version=\"1.0\"><array><dict><key>name</key><string>YummySoup chowder</string>" +
+                    "<key>ingredientsArray</key><string>(\n    {\n    name = corn;\n    quantity = \"2\";\n    measurement = cups;\n})</string>" +
+                    "<key>directions</key><string>&lt;p&gt;Stir.&lt;/p&gt;</string><key>rating</key><integer>3</integer></dict></array></plist>"),
+                "YummySoup chowder",
+            };
+        }
+
+        private static byte[] JsonZip(string name, byte[] content)
+        {
+            using (var stream = new MemoryStream())
+            {
+                using (var zip = new ZipArchive(stream, ZipArchiveMode.Create, true))
+                using (var entry = zip.CreateEntry(name).Open())
+                {
+                    entry.Write(content, 0, content.Length);
+                }
+
+                return stream.ToArray();
+            }
+        }
+
+        private static byte[] JsonGzip(string text)
+        {
+            using (var stream = new MemoryStream())
+            {
+                using (var gzip = new GZipStream(stream, CompressionMode.Compress))
+                {
+                    var bytes = Encoding.UTF8.GetBytes(text);
+                    gzip.Write(bytes, 0, bytes.Length);
+                }
+
+                return stream.ToArray();
+            }
         }
     }
 }
