@@ -236,6 +236,16 @@ namespace GarnoLio.Tests
             Assert.Equal(("Fill.", "Desserts"), (recipe.Directions, Assert.Single(recipe.Courses)));
         }
 
+        [Fact]
+        public void AccuChef_H_I_and_K_lines_of_one_ingredient_join_into_one_line()
+        {
+            var text = "*****AccuChef Import File\r\nARolls\r\nH2 cups\r\nIflour\r\nKsifted\r\nH1 tsp\r\nIsalt\r\nIyeast\r\nJBake.\r\nZ.....End of recipe definition\r\n";
+
+            var recipe = Assert.Single(Import(FileImporterAccuChef.ImportFromFileStream, new MemoryStream(Encoding.Latin1.GetBytes(text))));
+
+            Assert.Equal(string.Join(NL, "2 cups flour, sifted", "1 tsp salt", "yeast"), recipe.Ingredients);
+        }
+
         private static List<Recipe> Import(Func<string, Stream, Func<string, Task<MemoryStream>>, bool, CancellationToken, IEnumerable<Recipe>> importer, Stream file)
         {
             file.Position = 0;
