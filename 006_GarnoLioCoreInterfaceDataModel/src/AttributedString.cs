@@ -108,24 +108,33 @@ namespace GarnoLio.Core.Interface.DataModel
 
         /// <summary>
         /// The formatted value to store: the text with its bold and italic tags, read back by the
-        /// constructor.
+        /// constructor. Runs of the same formatting (a link in bold text) share one pair of tags.
         /// </summary>
         public string ToFormattedValue()
         {
             var builder = new StringBuilder();
-            foreach (var item in Items)
+            var isBold = false;
+            var isItalic = false;
+            foreach (var item in Items.Where(i => !string.IsNullOrEmpty(i.Text)))
             {
-                if (string.IsNullOrEmpty(item.Text))
+                if (isItalic && (!item.IsItalic || item.IsBold != isBold))
                 {
-                    continue;
+                    builder.Append("</i>");
+                    isItalic = false;
                 }
-                builder.Append(item.IsBold ? "<b>" : string.Empty)
-                    .Append(item.IsItalic ? "<i>" : string.Empty)
-                    .Append(item.Text)
-                    .Append(item.IsItalic ? "</i>" : string.Empty)
-                    .Append(item.IsBold ? "</b>" : string.Empty);
+                if (isBold != item.IsBold)
+                {
+                    builder.Append(isBold ? "</b>" : "<b>");
+                    isBold = item.IsBold;
+                }
+                if (!isItalic && item.IsItalic)
+                {
+                    builder.Append("<i>");
+                    isItalic = true;
+                }
+                builder.Append(item.Text);
             }
-            return builder.ToString();
+            return builder.Append(isItalic ? "</i>" : string.Empty).Append(isBold ? "</b>" : string.Empty).ToString();
         }
 
         public override string ToString()

@@ -27,7 +27,7 @@ namespace GarnoLio.Tests
             var cake = new Recipe
             {
                 Title = "Backup cake",
-                Ingredients = "<b>Cake</b>" + NL + "2 cups flour & sugar" + NL + "See https://example.org/flour",
+                Ingredients = "<b>Cake</b>" + NL + "2 cups flour & sugar" + NL + "<b>See https://example.org/flour</b>",
                 Directions = "Mix <b>well</b>." + NL + NL + "<b><i>Bake</i></b> at 180°C.",
                 Notes = "Keeps <i>three</i> days." + NL + "<b>Freezes</b> well.",
                 Courses = new List<string> { "Desserts", "Baking" },

@@ -135,12 +135,12 @@ namespace GarnoLio.Core.DataModel.FileImporters
         }
 
         /// <summary>
-        /// One line per paragraph, keeping its bold and italic tags and dropping the links the
-        /// export made of web addresses.
+        /// One line per paragraph, keeping its bold and italic tags (joined again where the export
+        /// wrote a link run apart) and dropping the links the export made of web addresses.
         /// </summary>
         private static string Lines(HtmlNode node, string itemprop)
         {
-            var lines = Properties(node, itemprop).FirstOrDefault()?.Elements("p").Select(p => WebUtility.HtmlDecode(LinkTag.Replace(p.InnerHtml, string.Empty)));
+            var lines = Properties(node, itemprop).FirstOrDefault()?.Elements("p").Select(p => new Interface.DataModel.AttributedString(WebUtility.HtmlDecode(LinkTag.Replace(p.InnerHtml, string.Empty))).ToFormattedValue());
             return lines == null ? string.Empty : string.Join(Environment.NewLine, lines);
         }
 
