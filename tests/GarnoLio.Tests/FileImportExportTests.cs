@@ -18,23 +18,6 @@ namespace GarnoLio.Tests
         {
         }
 
-        private static MemoryStream Zip(params (string Name, string Text)[] entries)
-        {
-            var stream = new MemoryStream();
-            using (var zip = new ZipOutputStream(stream) { IsStreamOwner = false })
-            {
-                foreach (var entry in entries)
-                {
-                    zip.PutNextEntry(new ZipEntry(entry.Name));
-                    var bytes = Encoding.UTF8.GetBytes(entry.Text);
-                    zip.Write(bytes, 0, bytes.Length);
-                }
-            }
-
-            stream.Position = 0;
-            return stream;
-        }
-
         [Fact]
         public async Task AKochbuchArchiveIsImportedAndSaved()
         {
@@ -48,7 +31,7 @@ namespace GarnoLio.Tests
     </Rezept>
   </Kategorie>
 </Kochbuch>";
-            var archive = Zip(("Meine.reze", reze)).ToArray();
+            var archive = ImportFiles.Zip(("Meine.reze", reze));
 
             Assert.True(FileImporterKochbuch.IsValidFile("Meine.zip", _ => new MemoryStream(archive)));
             var recipes = FileImporterKochbuch.ImportFromFileStream("Meine.zip", new MemoryStream(archive), null, true, CancellationToken.None);
@@ -64,7 +47,7 @@ namespace GarnoLio.Tests
         [Fact]
         public void AFileOfAnotherFormatIsNotTakenForAKochbuchArchive()
         {
-            var otherZip = Zip(("recipes.html", "<html></html>")).ToArray();
+            var otherZip = ImportFiles.Zip(("recipes.html", "<html></html>"));
             var text = Encoding.UTF8.GetBytes("Apple cake\n3 apples");
 
             Assert.False(FileImporterKochbuch.IsValidFile("recipes.zip", _ => new MemoryStream(otherZip)));

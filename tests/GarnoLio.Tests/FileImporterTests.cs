@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.IO.Compression;
 using System.Linq;
 using System.Text;
 using System.Threading;
@@ -87,7 +86,7 @@ namespace GarnoLio.Tests
         {
             Func<MemoryStream> textFile = () => new MemoryStream(Encoding.UTF8.GetBytes("Soup" + NL + "1 onion"));
 
-            Assert.Throws<InvalidDataException>(() => Import(FileImporterGarnoLio.ImportFromFileStream, Zip(("Soup.paprikarecipe", Gzip("{\"name\":\"Soup\"}")))));
+            Assert.Throws<InvalidDataException>(() => Import(FileImporterGarnoLio.ImportFromFileStream, new MemoryStream(ImportFiles.Zip(("Soup.paprikarecipe", ImportFiles.Gzip("{\"name\":\"Soup\"}"))))));
             Assert.ThrowsAny<Exception>(() => Import(FileImporterPaprika.ImportFromFileStream, textFile()));
             Assert.Throws<InvalidDataException>(() => Import(FileImporterMealMaster.ImportFromFileStream, textFile()));
             Assert.Throws<InvalidDataException>(() => Import(FileImporterMasterCook.ImportFromFileStream, textFile()));
@@ -180,7 +179,7 @@ namespace GarnoLio.Tests
             var json = "{\"name\":\"Tomato Soup\",\"ingredients\":\"4 tomatoes\\n1 onion\",\"directions\":\"Chop.\\nSimmer.\"," +
                 "\"description\":\"A classic.\",\"notes\":\"Freezes well.\",\"servings\":\"4\",\"prep_time\":\"10 mins\",\"cook_time\":\"1 hr 5 mins\"," +
                 "\"source\":\"Grandma\",\"source_url\":\"\",\"categories\":[\"Vegetarian\",\"Soups\"],\"rating\":5,\"photo_data\":null}";
-            var file = Zip(("Tomato Soup.paprikarecipe", Gzip(json)), ("Bread.paprikarecipe", Gzip("{\"name\":\"Bread\"}")));
+            var file = new MemoryStream(ImportFiles.Zip(("Tomato Soup.paprikarecipe", ImportFiles.Gzip(json)), ("Bread.paprikarecipe", ImportFiles.Gzip("{\"name\":\"Bread\"}"))));
 
             var recipes = Import(FileImporterPaprika.ImportFromFileStream, file);
 
@@ -195,7 +194,7 @@ namespace GarnoLio.Tests
         public void ChefTap_zip_of_text_files_gives_title_source_ingredients_and_directions()
         {
             var text = string.Join(NL, "Banana Bread", "https://example.org/banana", "Moist and easy.", "", "3 bananas", "1 cup sugar", "salt", "", "1. Mash the bananas.", "2. Bake 1 hour.");
-            var file = Zip(("Banana Bread.txt", Encoding.UTF8.GetBytes(text)), ("photo.jpg", new byte[] { 1 }));
+            var file = new MemoryStream(ImportFiles.Zip(("Banana Bread.txt", Encoding.UTF8.GetBytes(text)), ("photo.jpg", new byte[] { 1 })));
 
             var recipe = Assert.Single(Import(FileImporterChefTap.ImportFromFileStream, file));
 
@@ -207,16 +206,8 @@ namespace GarnoLio.Tests
         [Fact]
         public void Recipe_Pad_backup_of_an_sqlite_database_gives_its_recipes()
         {
-            var databasePath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".sqlite");
-            using (var db = new SQLite.SQLiteConnection(databasePath))
+            var file = new MemoryStream(ImportFiles.RecipePadBackup(db =>
             {
-                db.CreateTable<FileImporterRecipePad.RPRecipe>();
-                db.CreateTable<FileImporterRecipePad.GroupedIngredients>();
-                db.CreateTable<FileImporterRecipePad.Ingredients>();
-                db.CreateTable<FileImporterRecipePad.Procedure>();
-                db.CreateTable<FileImporterRecipePad.RecipeTags>();
-                db.CreateTable<FileImporterRecipePad.Tags>();
-                db.CreateTable<FileImporterRecipePad.Photos>();
                 db.Insert(new FileImporterRecipePad.RPRecipe { Z_PK = "1", ZNAME = "Pad pie", ZRATING = 3, ZISFAVORITE = 1, ZSERVINGS = "6", ZMYNOTES = "Crisp.", ZRECIPESOURCEURL = "https://example.org/pie" });
                 db.Insert(new FileImporterRecipePad.GroupedIngredients { Z_PK = "10", ZRECIPE = "1" });
                 db.Insert(new FileImporterRecipePad.Ingredients { Z_PK = "21", ZINDEXORDER = 2, ZINGREDIENTGROUP = "10", ZQUANTITY = "1", ZINGREDIENT = "egg" });
@@ -224,10 +215,7 @@ namespace GarnoLio.Tests
                 db.Insert(new FileImporterRecipePad.Procedure { Z_PK = "30", ZINDEXORDER = 1, ZRECIPE = "1", ZINSTRUCTION = "Fill." });
                 db.Insert(new FileImporterRecipePad.RecipeTags { Z_PK = "40", ZTAGNAME = "Desserts" });
                 db.Insert(new FileImporterRecipePad.Tags { Z_8RECIPES = "1", Z_9TAGS = "40" });
-            }
-
-            var file = Zip(("Backup/RPRecipes.sqlite", File.ReadAllBytes(databasePath)));
-            File.Delete(databasePath);
+            }));
 
             var recipe = Assert.Single(Import(FileImporterRecipePad.ImportFromFileStream, file));
 
@@ -250,35 +238,6 @@ namespace GarnoLio.Tests
         {
             file.Position = 0;
             return importer("file", file, null, true, CancellationToken.None).ToList();
-        }
-
-        private static MemoryStream Zip(params (string Name, byte[] Bytes)[] files)
-        {
-            var stream = new MemoryStream();
-            using (var zip = new ZipArchive(stream, ZipArchiveMode.Create, true))
-            {
-                foreach (var file in files)
-                {
-                    using (var entry = zip.CreateEntry(file.Name).Open())
-                    {
-                        entry.Write(file.Bytes, 0, file.Bytes.Length);
-                    }
-                }
-            }
-
-            return stream;
-        }
-
-        private static byte[] Gzip(string text)
-        {
-            var stream = new MemoryStream();
-            using (var gzip = new GZipStream(stream, CompressionMode.Compress))
-            {
-                var bytes = Encoding.UTF8.GetBytes(text);
-                gzip.Write(bytes, 0, bytes.Length);
-            }
-
-            return stream.ToArray();
         }
     }
 }

@@ -18,25 +18,25 @@ namespace GarnoLio.Tests
             yield return new object[]
             {
                 "button_ImportFile_FileNameBigOvenZip", "BigOven.zip",
-                ArchiveZip(("Oven stew.html", "<html><body><!--@BOBEGIN--<RECIPE><TITLE>Oven stew</TITLE><INGREDIENTLINE><TEXTQTY>2</TEXTQTY><NAME>carrots</NAME></INGREDIENTLINE><INSTRUCTIONS>Stew them.</INSTRUCTIONS></RECIPE>@BOEND--></body></html>")),
+                Zip(("Oven stew.html", "<html><body><!--@BOBEGIN--<RECIPE><TITLE>Oven stew</TITLE><INGREDIENTLINE><TEXTQTY>2</TEXTQTY><NAME>carrots</NAME></INGREDIENTLINE><INSTRUCTIONS>Stew them.</INSTRUCTIONS></RECIPE>@BOEND--></body></html>")),
                 "Oven stew",
             };
             yield return new object[]
             {
                 "button_ImportFile_FileNameChefTap", "ChefTap.zip",
-                ArchiveZip(("Tap toast.txt", "Tap toast\n1 slice bread\n\nToast it.")),
+                Zip(("Tap toast.txt", "Tap toast\n1 slice bread\n\nToast it.")),
                 "Tap toast",
             };
             yield return new object[]
             {
                 "button_ImportFile_FileNameCookBook", "CookBook.zip",
-                ArchiveZip(("Book salad.html", "<html><body><h1 itemprop=\"name\">Book salad</h1><li itemprop=\"recipeIngredient\">1 lettuce</li><p itemprop=\"recipeInstruction\">Toss it.</p></body></html>")),
+                Zip(("Book salad.html", "<html><body><h1 itemprop=\"name\">Book salad</h1><li itemprop=\"recipeIngredient\">1 lettuce</li><p itemprop=\"recipeInstruction\">Toss it.</p></body></html>")),
                 "Book salad",
             };
             yield return new object[]
             {
                 "button_ImportFile_FileNameCookn", "Cookn.dvo",
-                ArchiveZip(
+                Zip(
                     ("temp_recipe.dsv", ArchiveCooknTable("r1||||Boil them.||||2||||[null]||||0||||10||||10 min||||0||||[null]")),
                     ("temp_recipe_desc.dsv", ArchiveCooknTable("r1||||Cookn eggs||||Quick.||||c1||||1||||[null]||||[null]")),
                     ("temp_ingredient.dsv", ArchiveCooknTable("i1||||2||||2||||[null]||||[null]||||[null]||||f1||||[null]||||[null]||||1||||r1")),
@@ -49,19 +49,25 @@ namespace GarnoLio.Tests
             yield return new object[]
             {
                 "button_ImportFile_FileNameCopyMeThat", "CopyMeThat.zip",
-                ArchiveZip(("recipes.html", "<html><body><div class=\"recipe\"><div id=\"name\">Copied soup</div><ul><li class=\"recipeIngredient\">1 leek</li></ul><ol><li class=\"instruction\">Simmer.</li></ol></div></body></html>")),
+                Zip(("recipes.html", "<html><body><div class=\"recipe\"><div id=\"name\">Copied soup</div><ul><li class=\"recipeIngredient\">1 leek</li></ul><ol><li class=\"instruction\">Simmer.</li></ol></div></body></html>")),
                 "Copied soup",
             };
             yield return new object[]
             {
                 "button_ImportFile_FileNamePepperplate", "Pepperplate.zip",
-                ArchiveZip(("Pepper rice.txt", "Title: Pepper rice\r\nYield: 2\r\nIngredients:\r\n1 cup rice\r\nInstructions:\r\nCook it.\r\n")),
+                Zip(("Pepper rice.txt", "Title: Pepper rice\r\nYield: 2\r\nIngredients:\r\n1 cup rice\r\nInstructions:\r\nCook it.\r\n")),
                 "Pepper rice",
             };
             yield return new object[]
             {
                 "button_ImportFile_FileNameRecipePad", "RecipePad.rpbackup",
-                ArchiveRecipePadBackup("Pad pancakes"),
+                RecipePadBackup(db =>
+                {
+                    db.Insert(new FileImporterRecipePad.RPRecipe { Z_PK = "1", ZNAME = "Pad pancakes" });
+                    db.Insert(new FileImporterRecipePad.GroupedIngredients { Z_PK = "10", ZRECIPE = "1" });
+                    db.Insert(new FileImporterRecipePad.Ingredients { Z_PK = "20", ZINDEXORDER = 1, ZINGREDIENTGROUP = "10", ZQUANTITY = "1", ZUNIT = "cup", ZINGREDIENT = "milk" });
+                    db.Insert(new FileImporterRecipePad.Procedure { Z_PK = "30", ZINDEXORDER = 1, ZRECIPE = "1", ZINSTRUCTION = "Fry." });
+                }),
                 "Pad pancakes",
             };
         }
@@ -69,12 +75,12 @@ namespace GarnoLio.Tests
         /// <summary>
         /// A zip of the named text files, written as UTF-8.
         /// </summary>
-        private static byte[] ArchiveZip(params (string Name, string Text)[] files)
+        internal static byte[] Zip(params (string Name, string Text)[] files)
         {
-            return ArchiveZipBytes(Array.ConvertAll(files, f => (f.Name, Encoding.UTF8.GetBytes(f.Text))));
+            return Zip(Array.ConvertAll(files, f => (f.Name, Encoding.UTF8.GetBytes(f.Text))));
         }
 
-        private static byte[] ArchiveZipBytes(params (string Name, byte[] Bytes)[] files)
+        internal static byte[] Zip(params (string Name, byte[] Bytes)[] files)
         {
             using (var stream = new MemoryStream())
             {
@@ -93,6 +99,20 @@ namespace GarnoLio.Tests
             }
         }
 
+        internal static byte[] Gzip(string text)
+        {
+            using (var stream = new MemoryStream())
+            {
+                using (var gzip = new GZipStream(stream, CompressionMode.Compress))
+                {
+                    var bytes = Encoding.UTF8.GetBytes(text);
+                    gzip.Write(bytes, 0, bytes.Length);
+                }
+
+                return stream.ToArray();
+            }
+        }
+
         /// <summary>
         /// A Cook'n table: a header record, then the rows, each ended by the record marker.
         /// </summary>
@@ -102,9 +122,10 @@ namespace GarnoLio.Tests
         }
 
         /// <summary>
-        /// A Recipe Pad backup: a zip holding RPRecipes.sqlite with one recipe of one ingredient.
+        /// A Recipe Pad backup: a zip holding RPRecipes.sqlite with the importer's tables and the
+        /// rows the caller inserts.
         /// </summary>
-        private static byte[] ArchiveRecipePadBackup(string title)
+        internal static byte[] RecipePadBackup(Action<SQLite.SQLiteConnection> insertRows)
         {
             var databasePath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".sqlite");
             using (var db = new SQLite.SQLiteConnection(databasePath))
@@ -116,13 +137,10 @@ namespace GarnoLio.Tests
                 db.CreateTable<FileImporterRecipePad.RecipeTags>();
                 db.CreateTable<FileImporterRecipePad.Tags>();
                 db.CreateTable<FileImporterRecipePad.Photos>();
-                db.Insert(new FileImporterRecipePad.RPRecipe { Z_PK = "1", ZNAME = title });
-                db.Insert(new FileImporterRecipePad.GroupedIngredients { Z_PK = "10", ZRECIPE = "1" });
-                db.Insert(new FileImporterRecipePad.Ingredients { Z_PK = "20", ZINDEXORDER = 1, ZINGREDIENTGROUP = "10", ZQUANTITY = "1", ZUNIT = "cup", ZINGREDIENT = "milk" });
-                db.Insert(new FileImporterRecipePad.Procedure { Z_PK = "30", ZINDEXORDER = 1, ZRECIPE = "1", ZINSTRUCTION = "Fry." });
+                insertRows(db);
             }
 
-            var backup = ArchiveZipBytes(("Backup/RPRecipes.sqlite", File.ReadAllBytes(databasePath)));
+            var backup = Zip(("Backup/RPRecipes.sqlite", File.ReadAllBytes(databasePath)));
             File.Delete(databasePath);
             return backup;
         }

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
-using System.IO.Compression;
 using System.Text;
 
 namespace GarnoLio.Tests
@@ -22,13 +20,13 @@ namespace GarnoLio.Tests
             yield return new object[]
             {
                 "button_ImportFile_FileNamePaprika", "Recipes.paprikarecipes",
-                JsonZip("Paprika soup.paprikarecipe", JsonGzip("{\"name\":\"Paprika soup\",\"ingredients\":\"1 onion\",\"directions\":\"Simmer.\",\"categories\":[\"Soups\"]}")),
+                Zip(("Paprika soup.paprikarecipe", Gzip("{\"name\":\"Paprika soup\",\"ingredients\":\"1 onion\",\"directions\":\"Simmer.\",\"categories\":[\"Soups\"]}"))),
                 "Paprika soup",
             };
             yield return new object[]
             {
                 "button_ImportFile_FileNameRecetteTek", "Recipes.rtk",
-                JsonZip("recipes.json", Encoding.UTF8.GetBytes("[{\"title\":\"RecetteTek tart\",\"ingredients\":\"1 pastry\\n3 apples\",\"instructions\":\"Bake.\",\"keywords\":\"Desserts\",\"pictures\":[]}]")),
+                Zip(("recipes.json", Encoding.UTF8.GetBytes("[{\"title\":\"RecetteTek tart\",\"ingredients\":\"1 pastry\\n3 apples\",\"instructions\":\"Bake.\",\"keywords\":\"Desserts\",\"pictures\":[]}]"))),
                 "RecetteTek tart",
             };
             yield return new object[]
@@ -45,34 +43,6 @@ namespace GarnoLio.Tests
                     "<key>directions</key><string>&lt;p&gt;Stir.&lt;/p&gt;</string><key>rating</key><integer>3</integer></dict></array></plist>"),
                 "YummySoup chowder",
             };
-        }
-
-        private static byte[] JsonZip(string name, byte[] content)
-        {
-            using (var stream = new MemoryStream())
-            {
-                using (var zip = new ZipArchive(stream, ZipArchiveMode.Create, true))
-                using (var entry = zip.CreateEntry(name).Open())
-                {
-                    entry.Write(content, 0, content.Length);
-                }
-
-                return stream.ToArray();
-            }
-        }
-
-        private static byte[] JsonGzip(string text)
-        {
-            using (var stream = new MemoryStream())
-            {
-                using (var gzip = new GZipStream(stream, CompressionMode.Compress))
-                {
-                    var bytes = Encoding.UTF8.GetBytes(text);
-                    gzip.Write(bytes, 0, bytes.Length);
-                }
-
-                return stream.ToArray();
-            }
         }
     }
 }

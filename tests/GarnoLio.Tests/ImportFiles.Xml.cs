@@ -17,7 +17,7 @@ namespace GarnoLio.Tests
             yield return new object[]
             {
                 "button_ImportFile_FileNameBento", "Recipes.xlsx",
-                XmlZip(
+                Zip(
                     ("xl/sharedStrings.xml", $@"<sst xmlns=""{main}""><si><t>Recipe Name</t></si><si><t>Ingredients</t></si><si><t>Bento bean salad</t></si></sst>"),
                     ("xl/worksheets/sheet1.xml", $@"<worksheet xmlns=""{main}""><sheetData>
 <row r=""1""><c r=""A1"" t=""s""><v>0</v></c><c r=""B1"" t=""s""><v>1</v></c><c r=""C1"" t=""inlineStr""><is><t>Directions</t></is></c></row>
@@ -51,14 +51,14 @@ namespace GarnoLio.Tests
             yield return new object[]
             {
                 "button_ImportFile_FileNameMyCookbook", "Export.mcb",
-                XmlZip(("My CookBook.xml", @"<cookbook><recipe><title>MyCookbook muffins</title><quantity>12</quantity>
+                Zip(("My CookBook.xml", @"<cookbook><recipe><title>MyCookbook muffins</title><quantity>12</quantity>
 <ingredient><li>200 g flour</li></ingredient><recipetext><li>Bake.</li></recipetext></recipe></cookbook>")),
                 "MyCookbook muffins",
             };
             yield return new object[]
             {
                 "button_ImportFile_FileNameFoodNetworkRecipeManager", "Export.fnrecipes",
-                XmlZip(("Export/recipe.fnml", @"<fnml><recipes><recipe><title>Food Network fajitas</title>
+                Zip(("Export/recipe.fnml", @"<fnml><recipes><recipe><title>Food Network fajitas</title>
 <ingredients><ingredient><quantity>1</quantity><measure>lb</measure><description>chicken</description></ingredient></ingredients>
 <instructions>Grill.</instructions><cookTime><hourQty>0</hourQty><minuteQty>20</minuteQty></cookTime></recipe></recipes></fnml>")),
                 "Food Network fajitas",
@@ -66,30 +66,11 @@ namespace GarnoLio.Tests
             yield return new object[]
             {
                 "button_ImportFile_FileNameKochbuch", "Kochbuch.zip",
-                XmlZip(("Meine.reze", @"<Kochbuch><Kategorien><Kategorie Key=""k1"" Name=""Suppen"" /></Kategorien>
+                Zip(("Meine.reze", @"<Kochbuch><Kategorien><Kategorie Key=""k1"" Name=""Suppen"" /></Kategorien>
 <Rezept Name=""Kochbuch Kartoffelsuppe"" Anmerkung="""" Kategorien=""k1|"" Dauer=""10"" Kochzeit=""30"" Quelle="""" PersonenAnzahlString=""4"" Bewertung=""0"" Bild="""">
 <Zutaten>500 g Kartoffeln</Zutaten><Zubereitung>Kochen.</Zubereitung></Rezept></Kochbuch>")),
                 "Kochbuch Kartoffelsuppe",
             };
-        }
-
-        /// <summary>
-        /// A zip holding the given entries as UTF-8 text.
-        /// </summary>
-        private static byte[] XmlZip(params (string Name, string Text)[] entries)
-        {
-            var stream = new MemoryStream();
-            using (var zip = new ZipOutputStream(stream))
-            {
-                foreach (var entry in entries)
-                {
-                    zip.PutNextEntry(new ZipEntry(entry.Name));
-                    var bytes = Encoding.UTF8.GetBytes(entry.Text);
-                    zip.Write(bytes, 0, bytes.Length);
-                }
-            }
-
-            return stream.ToArray();
         }
     }
 }
