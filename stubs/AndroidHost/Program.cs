@@ -324,7 +324,9 @@ namespace AndroidHost
             {
                 for (int i = 0; i < list.Count; i++)
                 {
-                    output.WriteLine(new string(' ', depth * 2 + 2) + "row " + i + ": " + RowText(list.GetRowView(i)));
+                    // A spinner's rows are those of its open drop-down list.
+                    var row = list is Spinner spinner ? spinner.Adapter.GetDropDownView(i, null, list) : list.GetRowView(i);
+                    output.WriteLine(new string(' ', depth * 2 + 2) + "row " + i + ": " + RowText(row));
                 }
                 return;
             }
