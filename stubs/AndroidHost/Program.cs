@@ -16,8 +16,11 @@ namespace AndroidHost
 {
     /// <summary>
     /// Usage: AndroidHost --data &lt;folder&gt; [script]. The script has one action a line:
-    /// tap &lt;id&gt; (a view, else a menu item), type &lt;id&gt; &lt;text&gt;, row &lt;id&gt; &lt;position&gt;,
-    /// button positive|negative|neutral, back, link &lt;url&gt;, share &lt;text&gt;; # starts a comment.
+    /// tap &lt;id&gt; (a view, else a menu item by id name or title), tap &lt;id&gt; &lt;list-id&gt; &lt;position&gt; [n],
+    /// type &lt;id&gt; &lt;text&gt;, row &lt;id&gt; &lt;position&gt;, item &lt;position&gt;, tab &lt;id&gt; &lt;position&gt;,
+    /// move &lt;list-id&gt; &lt;from&gt; &lt;to&gt;, date &lt;YYYY-MM-DD&gt;, time &lt;HH:MM&gt;, button positive|negative|neutral,
+    /// back, link &lt;url&gt;, share &lt;text&gt;, share-file &lt;file&gt;, pick &lt;file&gt;, photo &lt;file&gt;, wait;
+    /// # starts a comment. Only shown views and menu items are printed and tapped.
     /// </summary>
     public static class Program
     {
@@ -66,6 +69,8 @@ namespace AndroidHost
         public static void Run(string dataFolder, string[] actions, TextWriter output)
         {
             Device.DataFolder = Path.GetFullPath(dataFolder);
+            // As on a device, the app's temporary folder is its own, inside its data.
+            Environment.SetEnvironmentVariable("TMPDIR", Device.Folder("tmp"));
             var app = typeof(GarnoLio.App).Assembly;
             ResourceTable.ResourceClass = typeof(GarnoLio.Resource);
             Device.ResourcesFolder = Path.Combine(Path.GetDirectoryName(app.Location), "Resources");
@@ -91,6 +96,13 @@ namespace AndroidHost
                 Device.RunUntilIdle();
                 WriteScreen(output, line, ref toastsShown);
             }
+
+            // The run ends when the app's background work is done, as a user would wait for it.
+            if (!WaitForWork())
+            {
+                output.WriteLine("== end");
+                output.WriteLine("still busy after " + WorkLimitSeconds + " seconds");
+            }
         }
 
         static void Perform(string line)
@@ -103,13 +115,28 @@ namespace AndroidHost
             switch (action)
             {
                 case "tap":
-                    Tap(argument);
+                    Tap(line.Substring(parts[0].Length).Trim());
                     break;
                 case "type":
                     ((TextView)FindView(argument)).Text = rest ?? string.Empty;
                     break;
                 case "row":
                     PickRow(FindView(argument), int.Parse(rest));
+                    break;
+                case "item":
+                    PickDialogItem(int.Parse(argument));
+                    break;
+                case "tab":
+                    SelectTab(FindView(argument), int.Parse(rest));
+                    break;
+                case "move":
+                    MoveRow(argument, rest);
+                    break;
+                case "date":
+                    SetDate(DateTime.ParseExact(argument, "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture));
+                    break;
+                case "time":
+                    SetTime(TimeSpan.ParseExact(argument, @"hh\:mm", System.Globalization.CultureInfo.InvariantCulture));
                     break;
                 case "button":
                     PressDialogButton(argument);
@@ -121,30 +148,55 @@ namespace AndroidHost
                     Device.StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse(argument)), null, -1);
                     break;
                 case "share":
-                    var text = line.Substring(parts[0].Length).Trim();
+                    // A line break of the shared text is written \n in the script line.
+                    var text = line.Substring(parts[0].Length).Trim().Replace("\\n", "\n");
                     var share = new Intent(Intent.ActionSend).SetType("text/plain");
                     share.PutExtra(Intent.ExtraText, text);
                     Device.StartActivity(share, null, -1);
                     break;
+                case "share-file":
+                    ShareFile(Path.GetFullPath(line.Substring(parts[0].Length).Trim()));
+                    break;
                 case "pick":
                     Device.PickedDocument = Path.GetFullPath(line.Substring(parts[0].Length).Trim());
+                    break;
+                case "photo":
+                    Device.CameraPhoto = Path.GetFullPath(line.Substring(parts[0].Length).Trim());
+                    break;
+                case "wait":
+                    if (!WaitForWork())
+                    {
+                        throw new TimeoutException("the app is still busy after " + WorkLimitSeconds + " seconds");
+                    }
                     break;
                 default:
                     throw new ArgumentException("unknown action: " + line);
             }
         }
 
-        static void Tap(string idName)
+        /// <summary>
+        /// A tap on a shown view by id name, else on a shown menu item by id name or title; with a list's id and
+        /// a position (and which of the row's views with the id, 0 the first), on the view inside that row.
+        /// </summary>
+        static void Tap(string target)
         {
-            int id = ResourceTable.Id("id", idName);
-            var menuWindow = Device.TopWindow as MenuWindow;
-            if (menuWindow != null && menuWindow.Menu.FindItem(id) != null)
+            var words = target.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            int position;
+            if (words.Length >= 3 && words.Length <= 4 && int.TryParse(words[2], out position) && ResourceTable.Id("id", words[1]) != 0)
             {
-                menuWindow.Pick(id);
+                TapInRow(words[0], FindView(words[1]), position, words.Length == 4 ? int.Parse(words[3]) : 0);
                 return;
             }
 
-            var view = FindView(idName, false);
+            var menuWindow = Device.TopWindow as MenuWindow;
+            var menuItem = menuWindow == null ? null : FindMenuItem(menuWindow.Menu, target);
+            if (menuItem != null)
+            {
+                menuWindow.Pick(menuItem.ItemId);
+                return;
+            }
+
+            var view = FindView(target, false);
             if (view != null)
             {
                 view.PerformClick();
@@ -152,12 +204,54 @@ namespace AndroidHost
             }
 
             var activity = Device.TopActivity;
-            var item = activity == null || activity.OptionsMenu == null ? null : activity.OptionsMenu.FindItem(id);
+            var item = activity == null || activity.OptionsMenu == null ? null : FindMenuItem(activity.OptionsMenu, target);
             if (item == null)
             {
-                throw new ArgumentException("nothing to tap with the id " + idName);
+                throw new ArgumentException("nothing shown to tap with the id or title " + target);
             }
             activity.OnOptionsItemSelected(item);
+        }
+
+        /// <summary>
+        /// The shown item of a menu with the id name, else with the title.
+        /// </summary>
+        static IMenuItem FindMenuItem(IMenu menu, string idNameOrTitle)
+        {
+            int id = ResourceTable.Id("id", idNameOrTitle);
+            for (int i = 0; i < menu.Size(); i++)
+            {
+                var item = menu.GetItem(i);
+                if (item.IsVisible && ((id != 0 && item.ItemId == id) || ((MenuItem)item).Title == idNameOrTitle))
+                {
+                    return item;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// A finger on a view inside a list's row: the view takes the tap, else the nearest view around it in
+        /// the row that takes taps, else the row itself (the list's item click).
+        /// </summary>
+        static void TapInRow(string idName, View list, int position, int which)
+        {
+            var recycler = list as RecyclerView;
+            var adapterView = list as AdapterView;
+            var row = recycler != null ? recycler.GetRowHolder(position).ItemView : ((AdapterView)list).GetRowView(position);
+            var found = new System.Collections.Generic.List<View>();
+            FindShown(row, ResourceTable.Id("id", idName), found);
+            if (found.Count <= which)
+            {
+                throw new ArgumentException("no shown view with the id " + idName + " in row " + position);
+            }
+            for (var view = found[which]; view != null; view = view == row ? null : view.Parent as View)
+            {
+                if (view.PerformClick())
+                {
+                    return;
+                }
+            }
+            adapterView?.PerformItemClick(row, position, adapterView.RawAdapter.GetItemId(position));
         }
 
         static void PickRow(View view, int position)
@@ -171,7 +265,12 @@ namespace AndroidHost
             var list = view as AdapterView;
             if (list != null)
             {
-                list.PerformItemClick(null, position, position);
+                // A row with its own click handler takes the tap; else the list's item click.
+                var row = list.GetRowView(position);
+                if (!row.HasOnClickListeners || !row.PerformClick())
+                {
+                    list.PerformItemClick(row, position, list.RawAdapter.GetItemId(position));
+                }
                 return;
             }
 
@@ -198,6 +297,145 @@ namespace AndroidHost
             return null;
         }
 
+        /// <summary>
+        /// Picks a row of the shown dialog's list: a plain item closes it, a multi-choice item is ticked or unticked.
+        /// </summary>
+        static void PickDialogItem(int position)
+        {
+            var dialog = Device.TopWindow as AlertDialog;
+            if (dialog == null || dialog.Items == null)
+            {
+                throw new InvalidOperationException("no dialog with a list is shown");
+            }
+            dialog.PickItem(position);
+        }
+
+        /// <summary>
+        /// Selects the tab of a tab bar, or the page of a pager, at the position.
+        /// </summary>
+        static void SelectTab(View view, int position)
+        {
+            var tabs = view as Android.Support.Design.Widget.TabLayout;
+            if (tabs != null)
+            {
+                tabs.GetTabAt(position).Select();
+                return;
+            }
+            ((AndroidX.ViewPager.Widget.ViewPager)view).CurrentItem = position;
+        }
+
+        /// <summary>
+        /// Drags a row of a list to another position with the list's touch helper, as a long press and drag does.
+        /// </summary>
+        static void MoveRow(string listIdName, string positions)
+        {
+            var list = (Android.Support.V7.Widget.RecyclerView)FindView(listIdName);
+            if (list.ItemTouchHelper == null)
+            {
+                throw new InvalidOperationException("the rows of " + listIdName + " can't be dragged");
+            }
+            var fromTo = positions.Split(' ');
+            list.ItemTouchHelper.Move(int.Parse(fromTo[0]), int.Parse(fromTo[1]));
+        }
+
+        /// <summary>
+        /// Sets the date of the shown date picker (a date picker dialog or a material date picker), before its OK.
+        /// </summary>
+        static void SetDate(DateTime date)
+        {
+            var dialog = Device.TopWindow as DatePickerDialog;
+            if (dialog != null)
+            {
+                dialog.DatePicker.UpdateDate(date.Year, date.Month - 1, date.Day);
+                return;
+            }
+            var activity = Device.TopActivity as AndroidX.Fragment.App.FragmentActivity;
+            var picker = activity == null ? null : activity.SupportFragmentManager.Fragments
+                .OfType<Google.Android.Material.DatePicker.MaterialDatePicker>().LastOrDefault(p => p.Dialog == Device.TopWindow);
+            if (picker == null)
+            {
+                throw new InvalidOperationException("no date picker is shown");
+            }
+            picker.Selection = new DateTimeOffset(date.Year, date.Month, date.Day, 0, 0, 0, TimeSpan.Zero).ToUnixTimeMilliseconds();
+        }
+
+        /// <summary>
+        /// Sets the time of the shown time picker dialog, before its OK.
+        /// </summary>
+        static void SetTime(TimeSpan time)
+        {
+            var dialog = Device.TopWindow as TimePickerDialog;
+            if (dialog == null)
+            {
+                throw new InvalidOperationException("no time picker is shown");
+            }
+            dialog.TimePicker.Hour = time.Hours;
+            dialog.TimePicker.Minute = time.Minutes;
+        }
+
+        /// <summary>
+        /// Shares a file to the app (a send intent with the file's stream and type), as a file manager does.
+        /// </summary>
+        static void ShareFile(string file)
+        {
+            var extension = Path.GetExtension(file).TrimStart('.').ToLowerInvariant();
+            var type = Android.Webkit.MimeTypeMap.Singleton.GetMimeTypeFromExtension(extension) ?? "application/octet-stream";
+            var share = new Intent(Intent.ActionSend).SetType(type);
+            share.PutExtra(Intent.ExtraStream, Android.Net.Uri.FromFile(new Java.IO.File(file)));
+            Device.StartActivity(share, null, -1);
+        }
+
+        const int WorkLimitSeconds = 60;
+
+        /// <summary>
+        /// Runs the app until its background work has ended (no progress bar or progress popup is shown on a
+        /// page or window, no work is queued), within the time limit; false when it is still busy then.
+        /// </summary>
+        static bool WaitForWork()
+        {
+            var until = DateTime.UtcNow.AddSeconds(WorkLimitSeconds);
+            while (true)
+            {
+                Device.RunUntilIdle();
+                bool busy = System.Threading.ThreadPool.PendingWorkItemCount > 0
+                    || Device.Activities.Any(a => a.Window.DecorView != null && ShowsProgress(a.Window.DecorView))
+                    || Device.Windows.Any(w => w.ContentView != null && ShowsProgress(w.ContentView));
+                if (!busy)
+                {
+                    return true;
+                }
+                if (DateTime.UtcNow > until)
+                {
+                    return false;
+                }
+                System.Threading.Thread.Sleep(50);
+            }
+        }
+
+        /// <summary>
+        /// Whether a spinning progress bar is shown in the view.
+        /// </summary>
+        static bool ShowsProgress(View view)
+        {
+            if (view.Visibility != ViewStates.Visible)
+            {
+                return false;
+            }
+            if (view.GetType() == typeof(ProgressBar))
+            {
+                return true;
+            }
+            var group = view as ViewGroup;
+            for (int i = 0; group != null && i < group.ChildCount; i++)
+            {
+                if (ShowsProgress(group.GetChildAt(i)))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
         static void PressDialogButton(string which)
         {
             // The user waits for the dialog while a progress popup (an export, an import) is up.
@@ -216,26 +454,54 @@ namespace AndroidHost
         }
 
         /// <summary>
-        /// The view with the id name in the top dialog, else in the top activity.
+        /// The shown view with the id name in the top dialog, else in the top activity.
         /// </summary>
         static View FindView(string idName, bool required = true)
         {
             int id = ResourceTable.Id("id", idName);
-            View view = null;
+            var found = new System.Collections.Generic.List<View>();
             if (id != 0)
             {
                 var window = Device.TopWindow;
-                view = window != null ? window.FindViewById(id) : null;
-                if (view == null && Device.TopActivity != null)
+                if (window != null && window.ContentView != null)
                 {
-                    view = Device.TopActivity.FindViewById(id);
+                    FindShown(window.ContentView, id, found);
+                }
+                if (found.Count == 0 && Device.TopActivity != null && Device.TopActivity.Window.DecorView != null)
+                {
+                    FindShown(Device.TopActivity.Window.DecorView, id, found);
                 }
             }
-            if (view == null && required)
+            if (found.Count == 0 && required)
             {
-                throw new ArgumentException("no view with the id " + idName);
+                throw new ArgumentException("no shown view with the id " + idName);
             }
-            return view;
+            return found.Count == 0 ? null : found[0];
+        }
+
+        /// <summary>
+        /// The shown views with the id in the view and its children, in order: hidden views, and the pages of a
+        /// pager other than the one it shows, are passed over.
+        /// </summary>
+        static void FindShown(View view, int id, System.Collections.Generic.List<View> found)
+        {
+            if (view.Visibility != ViewStates.Visible)
+            {
+                return;
+            }
+            if (view.Id == id)
+            {
+                found.Add(view);
+            }
+            var group = view as ViewGroup;
+            var pager = view as AndroidX.ViewPager.Widget.ViewPager;
+            for (int i = 0; group != null && i < group.ChildCount; i++)
+            {
+                if (pager == null || pager.IsShownPage(group.GetChildAt(i)))
+                {
+                    FindShown(group.GetChildAt(i), id, found);
+                }
+            }
         }
 
         static void WriteScreen(TextWriter output, string title, ref int toastsShown)
@@ -246,6 +512,10 @@ namespace AndroidHost
             if (activity != null && activity.Window.DecorView != null)
             {
                 WriteView(output, activity.Window.DecorView, 1);
+            }
+            if (activity != null && activity.OptionsMenu != null)
+            {
+                WriteMenu(output, activity.OptionsMenu);
             }
             foreach (var window in Device.Windows)
             {
@@ -259,17 +529,23 @@ namespace AndroidHost
                 {
                     for (int i = 0; i < alert.Items.Length; i++)
                     {
-                        output.WriteLine("  item " + i + ": " + alert.Items[i]);
+                        output.WriteLine("  item " + i + ": " + alert.Items[i] + (alert.CheckedItems == null ? string.Empty : alert.CheckedItems[i] ? " [checked]" : " [not checked]"));
                     }
+                }
+                var datePicker = window as DatePickerDialog;
+                if (datePicker != null)
+                {
+                    output.WriteLine("  date: " + new DateTime(datePicker.DatePicker.Year, datePicker.DatePicker.Month + 1, datePicker.DatePicker.DayOfMonth).ToString("yyyy-MM-dd"));
+                }
+                var timePicker = window as TimePickerDialog;
+                if (timePicker != null)
+                {
+                    output.WriteLine("  time: " + timePicker.TimePicker.Hour.ToString("00") + ":" + timePicker.TimePicker.Minute.ToString("00"));
                 }
                 var menuWindow = window as MenuWindow;
                 if (menuWindow != null)
                 {
-                    for (int i = 0; i < menuWindow.Menu.Size(); i++)
-                    {
-                        var item = menuWindow.Menu.GetItem(i);
-                        output.WriteLine("  menu " + ResourceTable.NameOf(item.ItemId) + ": " + ((MenuItem)item).Title);
-                    }
+                    WriteMenu(output, menuWindow.Menu);
                 }
                 if (window.ContentView != null)
                 {
@@ -282,9 +558,24 @@ namespace AndroidHost
             }
         }
 
+        /// <summary>
+        /// The shown items of a menu: by id name, else by title.
+        /// </summary>
+        static void WriteMenu(TextWriter output, IMenu menu)
+        {
+            for (int i = 0; i < menu.Size(); i++)
+            {
+                var item = menu.GetItem(i);
+                if (item.IsVisible)
+                {
+                    output.WriteLine("  menu " + (item.ItemId > 0 ? ResourceTable.NameOf(item.ItemId) : "-") + ": " + ((MenuItem)item).Title);
+                }
+            }
+        }
+
         static void WriteView(TextWriter output, View view, int depth)
         {
-            if (view.Visibility == ViewStates.Gone)
+            if (view.Visibility != ViewStates.Visible)
             {
                 return;
             }
@@ -304,13 +595,14 @@ namespace AndroidHost
                     line.Append(" \"").Append(textView.Text).Append('"');
                 }
                 var checkable = view as CompoundButton;
-                if (checkable != null && checkable.Checked)
+                if (checkable != null)
                 {
-                    line.Append(" [checked]");
+                    line.Append(checkable.Checked ? " [checked]" : " [not checked]");
                 }
-                if (view.Visibility == ViewStates.Invisible)
+                var spinner = view as Spinner;
+                if (spinner != null && spinner.SelectedItemPosition >= 0)
                 {
-                    line.Append(" [invisible]");
+                    line.Append(" [chosen row ").Append(spinner.SelectedItemPosition).Append(']');
                 }
                 if (!view.Enabled)
                 {
@@ -319,6 +611,11 @@ namespace AndroidHost
                 output.WriteLine(line.ToString());
             }
 
+            var tabs = view as Android.Support.Design.Widget.TabLayout;
+            for (int i = 0; tabs != null && i < tabs.TabCount; i++)
+            {
+                output.WriteLine(new string(' ', depth * 2 + 2) + "tab " + i + ": " + tabs.GetTabAt(i).Text + (i == tabs.SelectedTabPosition ? " [selected]" : string.Empty));
+            }
             var list = view as AdapterView;
             if (list != null && list.RawAdapter != null)
             {
@@ -341,11 +638,15 @@ namespace AndroidHost
             }
 
             var group = view as ViewGroup;
+            var pager = view as AndroidX.ViewPager.Widget.ViewPager;
             if (group != null)
             {
                 for (int i = 0; i < group.ChildCount; i++)
                 {
-                    WriteView(output, group.GetChildAt(i), depth + 1);
+                    if (pager == null || pager.IsShownPage(group.GetChildAt(i)))
+                    {
+                        WriteView(output, group.GetChildAt(i), depth + 1);
+                    }
                 }
             }
         }
@@ -362,12 +663,17 @@ namespace AndroidHost
 
         static void CollectTexts(View view, System.Collections.Generic.List<string> texts)
         {
-            if (view == null || view.Visibility == ViewStates.Gone)
+            if (view == null || view.Visibility != ViewStates.Visible)
             {
                 return;
             }
             var textView = view as TextView;
-            if (textView != null && !string.IsNullOrEmpty(textView.Text))
+            var checkable = view as CompoundButton;
+            if (checkable != null)
+            {
+                texts.Add((string.IsNullOrEmpty(checkable.Text) ? string.Empty : checkable.Text + " ") + (checkable.Checked ? "[checked]" : "[not checked]"));
+            }
+            else if (textView != null && !string.IsNullOrEmpty(textView.Text))
             {
                 texts.Add(textView.Text);
             }

@@ -1,5 +1,5 @@
 // Stand-in for AndroidX.Core (ContextCompat, ActivityCompat, DrawableCompat, ViewCompat, WindowInsetsCompat),
-// AndroidX.ConstraintLayout, AndroidX.ExifInterface and AndroidX.Camera (a device without a camera).
+// AndroidX.ConstraintLayout, AndroidX.ExifInterface and AndroidX.Camera (a camera that takes its picture from a file).
 using System;
 using Android.Content;
 using Android.Graphics.Drawables;
@@ -294,7 +294,8 @@ namespace AndroidX.Camera.Core
 namespace AndroidX.Camera.View
 {
     /// <summary>
-    /// A camera controller on a device without a camera: taking a picture reports an error.
+    /// The device's camera: taking a picture copies Device.CameraPhoto to the file the app asked for, or
+    /// reports an error while the device has no picture to take.
     /// </summary>
     public class LifecycleCameraController : Java.Lang.Object
     {
@@ -310,7 +311,16 @@ namespace AndroidX.Camera.View
 
         public void TakePicture(AndroidX.Camera.Core.ImageCapture.OutputFileOptions outputFileOptions, Java.Util.Concurrent.IExecutor executor, AndroidX.Camera.Core.ImageCapture.IOnImageSavedCallback imageSavedCallback)
         {
-            executor.Execute(new Java.Lang.Runnable(() => imageSavedCallback.OnError(new AndroidX.Camera.Core.ImageCaptureException("This device has no camera."))));
+            var photo = Android.StandIn.Device.CameraPhoto;
+            if (photo == null)
+            {
+                executor.Execute(new Java.Lang.Runnable(() => imageSavedCallback.OnError(new AndroidX.Camera.Core.ImageCaptureException("This device has no camera."))));
+                return;
+            }
+            var file = outputFileOptions.File;
+            System.IO.File.Copy(photo, file.AbsolutePath, true);
+            var results = new AndroidX.Camera.Core.ImageCapture.OutputFileResults { SavedUri = Android.Net.Uri.FromFile(file) };
+            executor.Execute(new Java.Lang.Runnable(() => imageSavedCallback.OnImageSaved(results)));
         }
     }
 

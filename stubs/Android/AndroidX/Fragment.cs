@@ -33,6 +33,8 @@ namespace AndroidX.Fragment.App
 
         public bool IsResumed { get; internal set; }
 
+        internal bool IsStarted { get; set; }
+
         public FragmentManager FragmentManager { get; internal set; }
 
         public FragmentActivity Activity { get; internal set; }
@@ -138,9 +140,44 @@ namespace AndroidX.Fragment.App
                 OnViewCreated(View, null);
                 container?.AddView(View);
             }
-            OnStart();
-            OnResume();
-            IsResumed = true;
+            FollowActivity();
+        }
+
+        /// <summary>
+        /// Starts, resumes, pauses or stops the fragment (and its child fragments) as its activity is.
+        /// </summary>
+        internal void FollowActivity()
+        {
+            if (!IsAdded)
+            {
+                return;
+            }
+            bool started = Activity.IsStarted;
+            bool resumed = started && Activity.IsResumed;
+            if (!IsStarted && started)
+            {
+                IsStarted = true;
+                OnStart();
+            }
+            if (!IsResumed && resumed)
+            {
+                IsResumed = true;
+                OnResume();
+            }
+            if (IsResumed && !resumed)
+            {
+                IsResumed = false;
+                OnPause();
+            }
+            if (IsStarted && !started)
+            {
+                IsStarted = false;
+                OnStop();
+            }
+            if (childFragmentManager != null)
+            {
+                childFragmentManager.DispatchToFragments();
+            }
         }
 
         internal virtual void Detach()
@@ -149,9 +186,16 @@ namespace AndroidX.Fragment.App
             {
                 return;
             }
-            IsResumed = false;
-            OnPause();
-            OnStop();
+            if (IsResumed)
+            {
+                IsResumed = false;
+                OnPause();
+            }
+            if (IsStarted)
+            {
+                IsStarted = false;
+                OnStop();
+            }
             if (View != null && View.Parent is ViewGroup)
             {
                 ((ViewGroup)View.Parent).RemoveView(View);
@@ -238,9 +282,7 @@ namespace AndroidX.Fragment.App
             Dialog.SetOnCancelListener(this);
             Dialog.DismissEvent += Dialog_DismissEvent;
             Dialog.Show();
-            OnStart();
-            OnResume();
-            IsResumed = true;
+            FollowActivity();
         }
 
         void Dialog_DismissEvent(object sender, EventArgs e)
@@ -283,14 +325,30 @@ namespace AndroidX.Fragment.App
             get { return Added.AsReadOnly(); }
         }
 
+        internal void DispatchToFragments()
+        {
+            foreach (var fragment in Added.ToArray())
+            {
+                fragment.FollowActivity();
+            }
+        }
+
     }
 
     /// <summary>
-    /// An activity that holds fragments; its fragments follow its pause and stop.
+    /// An activity that holds fragments; its fragments follow its start, resume, pause and stop.
     /// </summary>
     public class FragmentActivity : Activity
     {
         FragmentManager fragmentManager;
+
+        internal override void DispatchToFragments()
+        {
+            if (fragmentManager != null)
+            {
+                fragmentManager.DispatchToFragments();
+            }
+        }
 
         public FragmentManager SupportFragmentManager
         {

@@ -276,6 +276,20 @@ namespace AndroidX.ViewPager.Widget
             PageScrollStateChanged?.Invoke(this, new PageScrollStateChangedEventArgs(ScrollStateIdle));
         }
 
+        /// <summary>
+        /// Whether a child view is the page shown now; the other pages are kept off screen.
+        /// </summary>
+        public bool IsShownPage(View child)
+        {
+            Java.Lang.Object page;
+            if (!pages.TryGetValue(currentItem, out page))
+            {
+                return false;
+            }
+            var fragment = page as AndroidX.Fragment.App.Fragment;
+            return fragment != null ? fragment.View == child : page == child;
+        }
+
         void Populate()
         {
             if (adapter == null || !laidOut)

@@ -40,6 +40,11 @@ namespace Android.StandIn
         /// </summary>
         public static string PickedDocument { get; set; }
 
+        /// <summary>
+        /// The file the camera's picture is taken from, as if the lens saw it; while null the device has no camera.
+        /// </summary>
+        public static string CameraPhoto { get; set; }
+
         internal static readonly List<Tuple<BroadcastReceiver, IntentFilter>> Receivers = new List<Tuple<BroadcastReceiver, IntentFilter>>();
 
         public static readonly ClipboardManager Clipboard = new ClipboardManager();

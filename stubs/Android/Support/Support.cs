@@ -255,6 +255,9 @@ namespace Android.Support.V7.Widget
             : base(context, attrs)
         {
         }
+
+        /// <summary>The touch helper attached to the list, which drags its rows.</summary>
+        public Helper.ItemTouchHelper ItemTouchHelper { get; internal set; }
     }
 
     public class LinearLayoutManager : AndroidX.RecyclerView.Widget.LinearLayoutManager
@@ -298,6 +301,10 @@ namespace Android.Support.V7.Widget.Helper
         public void AttachToRecyclerView(Android.Support.V7.Widget.RecyclerView recyclerView)
         {
             this.recyclerView = recyclerView;
+            if (recyclerView != null)
+            {
+                recyclerView.ItemTouchHelper = this;
+            }
         }
 
         /// <summary>
@@ -468,6 +475,11 @@ namespace Android.Support.Design.Widget
         public event EventHandler<TabSelectedEventArgs> TabSelected;
 
         public int SelectedTabPosition { get; private set; }
+
+        public int TabCount
+        {
+            get { return tabs.Count; }
+        }
 
         public Tab GetTabAt(int index)
         {

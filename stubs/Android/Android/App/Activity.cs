@@ -262,6 +262,7 @@ namespace Android.App
             }
             OnStart();
             IsStarted = true;
+            DispatchToFragments();
             PerformResume();
             OnAttachedToWindow();
         }
@@ -270,6 +271,7 @@ namespace Android.App
         {
             OnResume();
             IsResumed = true;
+            DispatchToFragments();
             if (optionsMenu == null)
             {
                 CreateOptionsMenu();
@@ -281,6 +283,7 @@ namespace Android.App
             OnRestart();
             OnStart();
             IsStarted = true;
+            DispatchToFragments();
             PerformResume();
         }
 
@@ -288,8 +291,9 @@ namespace Android.App
         {
             if (IsResumed)
             {
-                OnPause();
                 IsResumed = false;
+                DispatchToFragments();
+                OnPause();
             }
             OnNewIntent(intent);
             PerformResume();
@@ -298,6 +302,7 @@ namespace Android.App
         internal void PerformPause()
         {
             IsResumed = false;
+            DispatchToFragments();
             OnPause();
             OnSaveInstanceState(new Bundle());
         }
@@ -307,8 +312,16 @@ namespace Android.App
             if (IsStarted)
             {
                 IsStarted = false;
+                DispatchToFragments();
                 OnStop();
             }
+        }
+
+        /// <summary>
+        /// Brings the activity's fragments (a FragmentActivity has some) to its started and resumed state.
+        /// </summary>
+        internal virtual void DispatchToFragments()
+        {
         }
 
         internal void PerformDestroy()

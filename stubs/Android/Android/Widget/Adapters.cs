@@ -557,10 +557,15 @@ namespace Android.Widget
         }
 
         /// <summary>
-        /// At layout: ItemSelected once for the selection it finds, when that differs from the one last reported.
+        /// At layout: an invalid selection of an adapter with rows becomes row 0; ItemSelected once for the
+        /// selection it finds, when that differs from the one last reported.
         /// </summary>
         void ReportSelection()
         {
+            if (adapter != null && adapter.Count > 0 && (selectedPosition < 0 || selectedPosition >= adapter.Count))
+            {
+                selectedPosition = 0;
+            }
             if (selectedPosition != reportedPosition)
             {
                 reportedPosition = selectedPosition;
