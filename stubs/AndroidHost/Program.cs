@@ -349,14 +349,22 @@ namespace AndroidHost
                 dialog.DatePicker.UpdateDate(date.Year, date.Month - 1, date.Day);
                 return;
             }
-            var activity = Device.TopActivity as AndroidX.Fragment.App.FragmentActivity;
-            var picker = activity == null ? null : activity.SupportFragmentManager.Fragments
-                .OfType<Google.Android.Material.DatePicker.MaterialDatePicker>().LastOrDefault(p => p.Dialog == Device.TopWindow);
+            var picker = MaterialDatePickerOf(Device.TopWindow);
             if (picker == null)
             {
                 throw new InvalidOperationException("no date picker is shown");
             }
             picker.Selection = new DateTimeOffset(date.Year, date.Month, date.Day, 0, 0, 0, TimeSpan.Zero).ToUnixTimeMilliseconds();
+        }
+
+        /// <summary>
+        /// The material date picker of the top page whose dialog the window is, if any.
+        /// </summary>
+        static Google.Android.Material.DatePicker.MaterialDatePicker MaterialDatePickerOf(Android.App.Dialog window)
+        {
+            var activity = Device.TopActivity as AndroidX.Fragment.App.FragmentActivity;
+            return activity == null || window == null ? null : activity.SupportFragmentManager.Fragments
+                .OfType<Google.Android.Material.DatePicker.MaterialDatePicker>().LastOrDefault(p => p.Dialog == window);
         }
 
         /// <summary>
@@ -536,6 +544,11 @@ namespace AndroidHost
                 if (datePicker != null)
                 {
                     output.WriteLine("  date: " + new DateTime(datePicker.DatePicker.Year, datePicker.DatePicker.Month + 1, datePicker.DatePicker.DayOfMonth).ToString("yyyy-MM-dd"));
+                }
+                var materialPicker = MaterialDatePickerOf(window);
+                if (materialPicker != null)
+                {
+                    output.WriteLine("  date: " + DateTimeOffset.FromUnixTimeMilliseconds(materialPicker.Selection).UtcDateTime.ToString("yyyy-MM-dd"));
                 }
                 var timePicker = window as TimePickerDialog;
                 if (timePicker != null)
