@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using Android.Content;
 using Android.StandIn;
 using Android.Views;
@@ -231,10 +230,8 @@ namespace GarnoLio.Tests
             Tap(Resource.Id.btnOverflow);
             ((MenuWindow)Device.TopWindow).Pick(Resource.Id.menu_item_manage_reorder);
             Device.RunUntilIdle(50);
-            var reorderPage = Assert.IsType<ShoppingListReorderPage>(Device.TopActivity);
-            var dragger = (Android.Support.V7.Widget.Helper.ItemTouchHelper)typeof(ShoppingListReorderPage)
-                .GetField("mItemTouchHelper", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(reorderPage);
-            dragger.Move(0, before.Count - 1);
+            Assert.IsType<ShoppingListReorderPage>(Device.TopActivity);
+            ViewOf<Android.Support.V7.Widget.RecyclerView>(Resource.Id.recycler_list).ItemTouchHelper.Move(0, before.Count - 1);
             Device.RunUntilIdle(50);
 
             var expected = before.Skip(1).Concat(before.Take(1)).ToList();
