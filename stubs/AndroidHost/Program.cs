@@ -75,6 +75,7 @@ namespace AndroidHost
             ResourceTable.ResourceClass = typeof(GarnoLio.Resource);
             Device.ResourcesFolder = Path.Combine(Path.GetDirectoryName(app.Location), "Resources");
 
+            WatchNetwork();
             Device.StartApplication(typeof(GarnoLio.App));
             var launcher = Device.MainLauncher(app);
             if (launcher == null)
@@ -97,11 +98,17 @@ namespace AndroidHost
                 WriteScreen(output, line, ref toastsShown);
             }
 
-            // The run ends when the app's background work is done, as a user would wait for it.
-            if (!WaitForWork())
+            // The run ends when the app's background work is done, as a user would wait for it; the screen then
+            // is shown when the work changed it.
+            bool wasBusy;
+            if (!WaitForWork(out wasBusy))
             {
                 output.WriteLine("== end");
                 output.WriteLine("still busy after " + WorkLimitSeconds + " seconds");
+            }
+            else if (wasBusy)
+            {
+                WriteScreen(output, "end", ref toastsShown);
             }
         }
 
@@ -164,7 +171,8 @@ namespace AndroidHost
                     Device.CameraPhoto = Path.GetFullPath(line.Substring(parts[0].Length).Trim());
                     break;
                 case "wait":
-                    if (!WaitForWork())
+                    bool wasBusy;
+                    if (!WaitForWork(out wasBusy))
                     {
                         throw new TimeoutException("the app is still busy after " + WorkLimitSeconds + " seconds");
                     }
@@ -395,20 +403,76 @@ namespace AndroidHost
 
         const int WorkLimitSeconds = 60;
 
+        /// <summary>The app's web requests under way (the device's network activity).</summary>
+        static int requestsUnderWay;
+
         /// <summary>
-        /// Runs the app until its background work has ended (no progress bar or progress popup is shown on a
-        /// page or window, no work is queued), within the time limit; false when it is still busy then.
+        /// Counts the app's web requests as they start and end, from the runtime's diagnostic events of HttpClient.
         /// </summary>
-        static bool WaitForWork()
+        static void WatchNetwork()
+        {
+            System.Diagnostics.DiagnosticListener.AllListeners.Subscribe(new Observer<System.Diagnostics.DiagnosticListener>(listener =>
+            {
+                if (listener.Name == "HttpHandlerDiagnosticListener")
+                {
+                    listener.Subscribe(new Observer<System.Collections.Generic.KeyValuePair<string, object>>(e =>
+                    {
+                        if (e.Key == "System.Net.Http.HttpRequestOut.Start")
+                        {
+                            System.Threading.Interlocked.Increment(ref requestsUnderWay);
+                        }
+                        else if (e.Key == "System.Net.Http.HttpRequestOut.Stop")
+                        {
+                            System.Threading.Interlocked.Decrement(ref requestsUnderWay);
+                        }
+                    }));
+                }
+            }));
+        }
+
+        sealed class Observer<T> : IObserver<T>
+        {
+            readonly Action<T> next;
+
+            public Observer(Action<T> next)
+            {
+                this.next = next;
+            }
+
+            public void OnNext(T value)
+            {
+                next(value);
+            }
+
+            public void OnError(Exception error)
+            {
+            }
+
+            public void OnCompleted()
+            {
+            }
+        }
+
+        /// <summary>
+        /// Runs the app until its background work has ended (no web request under way, no progress bar or progress
+        /// popup shown on a page or window, no work queued, twice in a row), within the time limit; false when it is
+        /// still busy then.
+        /// </summary>
+        static bool WaitForWork(out bool wasBusy)
         {
             var until = DateTime.UtcNow.AddSeconds(WorkLimitSeconds);
+            int quietChecks = 0;
+            wasBusy = false;
             while (true)
             {
                 Device.RunUntilIdle();
-                bool busy = System.Threading.ThreadPool.PendingWorkItemCount > 0
+                bool busy = requestsUnderWay > 0
+                    || System.Threading.ThreadPool.PendingWorkItemCount > 0
                     || Device.Activities.Any(a => a.Window.DecorView != null && ShowsProgress(a.Window.DecorView))
                     || Device.Windows.Any(w => w.ContentView != null && ShowsProgress(w.ContentView));
-                if (!busy)
+                quietChecks = busy ? 0 : quietChecks + 1;
+                wasBusy |= busy;
+                if (quietChecks == 2)
                 {
                     return true;
                 }
@@ -605,7 +669,7 @@ namespace AndroidHost
                 }
                 if (textView != null && !string.IsNullOrEmpty(textView.Text))
                 {
-                    line.Append(" \"").Append(textView.Text).Append('"');
+                    line.Append(" \"").Append(textView.Text.Replace("\n", "\\n")).Append('"');
                 }
                 var checkable = view as CompoundButton;
                 if (checkable != null)
@@ -688,7 +752,7 @@ namespace AndroidHost
             }
             else if (textView != null && !string.IsNullOrEmpty(textView.Text))
             {
-                texts.Add(textView.Text);
+                texts.Add(textView.Text.Replace("\n", "\\n"));
             }
             var group = view as ViewGroup;
             if (group != null)
