@@ -200,7 +200,7 @@ namespace AndroidHost
             var menuItem = menuWindow == null ? null : FindMenuItem(menuWindow.Menu, target);
             if (menuItem != null)
             {
-                menuWindow.Pick(menuItem.ItemId);
+                menuWindow.Pick(menuItem);
                 return;
             }
 
@@ -645,7 +645,8 @@ namespace AndroidHost
                 var item = menu.GetItem(i);
                 if (item.IsVisible)
                 {
-                    output.WriteLine("  menu " + (item.ItemId > 0 ? ResourceTable.NameOf(item.ItemId) : "-") + ": " + ((MenuItem)item).Title);
+                    var name = item.ItemId > 0 ? ResourceTable.NameOf(item.ItemId) : null;
+                    output.WriteLine("  menu " + (string.IsNullOrEmpty(name) ? "-" : name) + ": " + ((MenuItem)item).Title);
                 }
             }
         }

@@ -26,7 +26,14 @@ namespace Android.StandIn
         /// </summary>
         public void Pick(int itemId)
         {
-            var item = Menu.FindItem(itemId);
+            Pick(Menu.FindItem(itemId));
+        }
+
+        /// <summary>
+        /// Picks the item (one made in code may have no id of its own).
+        /// </summary>
+        public void Pick(IMenuItem item)
+        {
             Dismiss();
             picked?.Invoke(item);
         }
