@@ -730,7 +730,7 @@ namespace AndroidHost
         }
 
         /// <summary>
-        /// The texts shown in a row, joined.
+        /// The texts shown in a row (check boxes with their state, icon buttons by id), joined.
         /// </summary>
         static string RowText(View row)
         {
@@ -754,6 +754,11 @@ namespace AndroidHost
             else if (textView != null && !string.IsNullOrEmpty(textView.Text))
             {
                 texts.Add(textView.Text.Replace("\n", "\\n"));
+            }
+            else if (view.HasOnClickListeners && view.Id > 0 && !string.IsNullOrEmpty(ResourceTable.NameOf(view.Id)))
+            {
+                // A button with no text (an icon) by its id, so a script can tap it.
+                texts.Add("#" + ResourceTable.NameOf(view.Id));
             }
             var group = view as ViewGroup;
             if (group != null)
