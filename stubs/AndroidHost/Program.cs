@@ -326,7 +326,12 @@ namespace AndroidHost
             var tabs = view as Android.Support.Design.Widget.TabLayout;
             if (tabs != null)
             {
-                tabs.GetTabAt(position).Select();
+                var tab = tabs.GetTabAt(position);
+                if (tab == null)
+                {
+                    throw new ArgumentException("no tab " + position);
+                }
+                tab.Select();
                 return;
             }
             ((AndroidX.ViewPager.Widget.ViewPager)view).CurrentItem = position;
