@@ -182,6 +182,43 @@ namespace GarnoLio.Tests
         }
 
         [Fact]
+        public void A_garnolio_link_to_a_page_without_a_recipe_or_to_a_missing_page_stays_on_the_add_page_with_the_apps_message()
+        {
+            using (var server = new HttpListener())
+            {
+                var address = "http://127.0.0.1:" + FreePort() + "/";
+                server.Prefixes.Add(address);
+                server.Start();
+                _ = Task.Run(async () =>
+                {
+                    while (server.IsListening)
+                    {
+                        var context = await server.GetContextAsync();
+                        var page = Encoding.UTF8.GetBytes("<html><head><title>News</title></head><body><h1>Weather today</h1><p>Sunny.</p></body></html>");
+                        context.Response.StatusCode = context.Request.Url.AbsolutePath == "/news.html" ? 200 : 404;
+                        context.Response.OutputStream.Write(page, 0, page.Length);
+                        context.Response.Close();
+                    }
+                });
+
+                foreach (var (path, message) in new[] { ("news.html", Localization.Core.AppResources.RecipeImport_GarnoLio_was_unable_to_find_a_recipe_on_the_webpage), ("missing.html", Localization.Core.AppResources.RecipeImport_The_page_cannot_be_found) })
+                {
+                    Open(new Intent(Intent.ActionView, Android.Net.Uri.Parse("garnolio:adduri=" + address + path)));
+                    for (int i = 0; i < 200 && string.IsNullOrEmpty((Device.TopActivity?.FindViewById(ResourceTable.Id("id", "txtStatus")) as TextView)?.Text); i++)
+                    {
+                        System.Threading.Thread.Sleep(50);
+                        Device.RunUntilIdle(50);
+                    }
+
+                    Assert.IsType<RecipeAddPage>(Device.TopActivity);
+                    Assert.Equal(message, Find<TextView>("txtStatus").Text);
+                    Device.Back();
+                    Device.RunUntilIdle();
+                }
+            }
+        }
+
+        [Fact]
         public void Text_shared_to_the_app_becomes_a_recipe_through_the_web_service()
         {
             using (var server = new GarnoLioServer(new ServiceOptions { Port = FreePort() }))
