@@ -26,6 +26,20 @@ namespace GarnoLio.Tests
         }
 
         [Fact]
+        public void AppResources_NamesTheAppGarnoLioAndGivesNoKeyNameRunTogether()
+        {
+            Assert.Equal("GarnoLio", AppResources.App_Name);
+            Assert.Equal("Sharing not available in free version", AppResources.Licensing_SharingNotAvailableInFreeVersion);
+            Assert.Equal("2 recipes exported to /Download/recipes.zip", string.Format(AppResources.ExportFile_Recipes_exported_to, 2, "/Download/recipes.zip"));
+            var resources = AppResources.ResourceManager.GetResourceSet(CultureInfo.InvariantCulture, true, true);
+            foreach (System.Collections.DictionaryEntry entry in resources)
+            {
+                var value = (string)entry.Value;
+                Assert.False(!value.Contains(' ') && System.Text.RegularExpressions.Regex.IsMatch(value, "[a-z][A-Z]") && ((string)entry.Key).EndsWith("_" + value), (string)entry.Key);
+            }
+        }
+
+        [Fact]
         public void AttributedString_ReadsItsTagsAndWritesThemAsHtml()
         {
             var line = new AttributedString("2 <b>cups</b> flour <i>& salt</i>, see https://recipes.example/a?b=1&c=2");
