@@ -109,6 +109,8 @@ namespace GarnoLio.DataModel
             printManager.Print(this.recipes.FirstOrDefault()?.Title ?? AppResources.App_Print,
                                new GenericPrintDocumentAdapter(this), 
                                null);
+            // The print page that asked is done once the print manager has the job.
+            this.activity.Finish();
         }
 
         void ShowNotEnoughMemoryError()

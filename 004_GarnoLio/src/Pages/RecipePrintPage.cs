@@ -18,7 +18,8 @@ namespace GarnoLio.Pages
     }
 
     /// <summary>
-    /// Asks for the print options of a recipe, then prints it at the scale it is viewed at.
+    /// Asks for the print options of a recipe, then prints it at the scale it is viewed at; the page
+    /// closes once the print manager has the job, or when the options are cancelled.
     /// </summary>
     [Activity(Label = "RecipePrintPage")]
     public class RecipePrintPage : BasePage, IRecipePrintDialogListener

@@ -218,6 +218,15 @@ namespace GarnoLio.Pages.Views
 			}
         }
 
+        /// <summary>
+        /// Cancelling the options closes the print page they were shown over.
+        /// </summary>
+        public override void OnCancel(IDialogInterface dialog)
+        {
+            base.OnCancel(dialog);
+            Activity.Finish();
+        }
+
         public override void OnAttach(Context context)
         {
             base.OnAttach (context);

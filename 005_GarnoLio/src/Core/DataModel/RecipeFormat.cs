@@ -55,7 +55,8 @@ namespace GarnoLio.Core.DataModel
         /// <summary>
         /// One HTML page of the recipes for the print preview, in the text size and page layout
         /// chosen in the print options: each recipe on its own page, or one after another when
-        /// compact. Full pages show the recipe's photo.
+        /// compact. Full pages show the recipe's photo; the photo, the notes and the nutrition
+        /// print as the print options (AppSettings.RecipePrintInclude...) say.
         /// </summary>
         public static Task<string> GetHtmlDescriptionForPrinting(List<Recipe> recipes, string scale)
         {
@@ -76,7 +77,7 @@ namespace GarnoLio.Core.DataModel
                 var pageBreak = !isCompact && i < recipes.Count - 1 ? " style='page-break-after:always;'" : string.Empty;
                 sb.AppendLine("<div" + pageBreak + ">");
                 sb.AppendLine("<h2>" + WebUtility.HtmlEncode(recipe.Title) + "</h2>");
-                if (!isCompact && recipe.Photo != null)
+                if (AppSettings.RecipePrintIncludePhotos && !isCompact && recipe.Photo != null)
                 {
                     sb.AppendLine("<img style='max-width:50%;' src='data:image/jpeg;base64," + Convert.ToBase64String(recipe.Photo) + "'/>");
                 }
@@ -88,7 +89,10 @@ namespace GarnoLio.Core.DataModel
 
                 AppendHtmlSection(sb, AppResources.Recipe_Ingredients, recipe.ScaledIngredientsAsLines(scale));
                 AppendHtmlSection(sb, AppResources.Recipe_Directions, recipe.DirectionsAsLines);
-                AppendHtmlSection(sb, AppResources.Recipe_Notes, recipe.NotesAsLines);
+                if (AppSettings.RecipePrintIncludeNotes)
+                    AppendHtmlSection(sb, AppResources.Recipe_Notes, recipe.NotesAsLines);
+                if (AppSettings.RecipePrintIncludeNutrition && recipe.HasNutrition)
+                    AppendHtmlSection(sb, AppResources.Recipe_Nutrition, GetNutritionLines(recipe).Select(l => new AttributedString(l)));
                 sb.AppendLine("</div>");
             }
 
@@ -108,6 +112,27 @@ namespace GarnoLio.Core.DataModel
                 yield return (AppResources.Recipe_Cooking_time, Formatting.FormatTime(recipe.CookingTime).Trim());
             if (!string.IsNullOrWhiteSpace(recipe.Source))
                 yield return (AppResources.Recipe_Source, GetPrintFormattedSource(recipe.Source));
+        }
+
+        /// <summary>
+        /// "Amount per serving", then each nutrition value the recipe has, with its label and unit.
+        /// </summary>
+        private static IEnumerable<string> GetNutritionLines(Recipe recipe)
+        {
+            var n = NutritionFormat.Instance;
+            return new[]
+            {
+                AppResources.Recipe_Amount_per_serving,
+                n.CaloriesFormattedValueWithLabelAndUnit(recipe.NutCalories),
+                n.TotalFatFormattedValueWithLabelAndUnit(recipe.NutTotalFat),
+                n.SaturatedFatFormattedValueWithLabelAndUnit(recipe.NutSaturatedFat),
+                n.CholesterolFormattedValueWithLabelAndUnit(recipe.NutCholesterol),
+                n.SodiumFormattedValueWithLabelAndUnit(recipe.NutSodium),
+                n.TotalCarbohydrateFormattedValueWithLabelAndUnit(recipe.NutTotalCarbohydrate),
+                n.DietaryFiberFormattedValueWithLabelAndUnit(recipe.NutDietaryFiber),
+                n.SugarsFormattedValueWithLabelAndUnit(recipe.NutSugars),
+                n.ProteinFormattedValueWithLabelAndUnit(recipe.NutProtein)
+            }.Where(l => l.Length > 0);
         }
 
         private static void AppendTextSection(StringBuilder sb, string header, IEnumerable<AttributedString> lines)
