@@ -1,10 +1,15 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
+using Android.App;
+using Android.Content;
+using Android.StandIn;
 using GarnoLio.Common;
 using GarnoLio.Core;
 using GarnoLio.Core.DataModel;
 using GarnoLio.Core.ServiceInterface;
+using GarnoLio.Pages;
 using Localization.Core;
 using Xunit;
 
@@ -64,6 +69,45 @@ namespace GarnoLio.Tests
             Assert.Empty(licensing.Messages);
             Assert.False(await LicensingCore.CanImportFile(room + 1, this));
             Assert.Contains(string.Format(AppResources.Licensing_The_free_version_of_GarnoLio_allows_you_to_store_up_to__0__recipes, LicensingCore.FreeVersionMaximumRecipes), licensing.Messages[0]);
+        }
+
+        [Fact]
+        public async Task AtTheLimitANewDuplicatedOrImportedRecipeGetsTheUpgradeOfferAndIsNotSaved()
+        {
+            while (RecipeCollection.Instance.List.Count < LicensingCore.FreeVersionMaximumRecipes)
+            {
+                await new Recipe { Title = "Limit filler" }.AddUpdateRecipe();
+            }
+            var count = RecipeCollection.Instance.List.Count;
+            var dispatcher = ServiceLocator.UIDispatcher;
+            ServiceLocator.UIDispatcher = new UIDispatcher();
+            try
+            {
+                Device.StartActivity(new Intent(Application.Context, typeof(RecipeListPage)), null, -1);
+                Device.RunUntilIdle();
+                var listPage = Device.TopActivity;
+
+                await RecipeEditPage.NewRecipe(listPage);
+                await RecipeEditPage.DuplicateRecipe(listPage, RecipeCollection.Instance.List[0].Id);
+                RecipeEditPage.AddRecipe(listPage, new Recipe { Title = "Imported over the limit" });
+                Device.RunUntilIdle();
+                var editPage = Assert.Single(Device.Activities.OfType<RecipeEditPage>());
+                await editPage.Save();
+
+                Assert.Same(editPage, Device.TopActivity);
+                Assert.Equal(count, RecipeCollection.Instance.List.Count);
+                Assert.Equal(3, licensing.Messages.Count);
+                Assert.All(licensing.Messages, m => Assert.Contains(string.Format(AppResources.Licensing_The_free_version_of_GarnoLio_allows_you_to_store_up_to__0__recipes, 20), m));
+            }
+            finally
+            {
+                foreach (var activity in Device.Activities.ToList())
+                {
+                    activity.Finish();
+                }
+                Device.RunUntilIdle();
+                ServiceLocator.UIDispatcher = dispatcher;
+            }
         }
 
         [Fact]

@@ -40,10 +40,15 @@ namespace GarnoLio.Pages
 
         public Recipe EditingRecipe { get; private set; }
 
-        public static Task NewRecipe(Activity activity)
+        /// <summary>
+        /// Opens the page on an empty recipe, once the free version's limit allows one more.
+        /// </summary>
+        public static async Task NewRecipe(Activity activity)
         {
-            Open(activity, new RecipeEditPageNavigationParameters());
-            return Task.CompletedTask;
+            if (await LicensingCore.CanImportFile(1, activity))
+            {
+                Open(activity, new RecipeEditPageNavigationParameters());
+            }
         }
 
         public static void EditRecipe(Activity activity, string recipeId, RecipeViewTabId recipeViewTabId)
@@ -51,10 +56,15 @@ namespace GarnoLio.Pages
             Open(activity, new RecipeEditPageNavigationParameters { RecipeId = recipeId, RecipeViewTabId = recipeViewTabId });
         }
 
-        public static Task DuplicateRecipe(Activity activity, string recipeId)
+        /// <summary>
+        /// Opens the page on a copy of a saved recipe, once the free version's limit allows one more.
+        /// </summary>
+        public static async Task DuplicateRecipe(Activity activity, string recipeId)
         {
-            Open(activity, new RecipeEditPageNavigationParameters { RecipeId = recipeId, IsDuplicate = true });
-            return Task.CompletedTask;
+            if (await LicensingCore.CanImportFile(1, activity))
+            {
+                Open(activity, new RecipeEditPageNavigationParameters { RecipeId = recipeId, IsDuplicate = true });
+            }
         }
 
         /// <summary>
@@ -199,7 +209,9 @@ namespace GarnoLio.Pages
         }
 
         /// <summary>
-        /// Writes the fields to the recipe and saves it; a recipe needs a title.
+        /// Writes the fields to the recipe and saves it; a recipe needs a title, and a recipe not
+        /// stored yet (new, duplicated, imported, scanned or from text) room within the free
+        /// version's limit, else the page stays open with the upgrade offer.
         /// </summary>
         public async Task Save()
         {
@@ -218,6 +230,11 @@ namespace GarnoLio.Pages
             EditingRecipe.Directions = FindViewById<EditText>(Resource.Id.txtDirections).Text;
             EditingRecipe.Notes = FindViewById<EditText>(Resource.Id.txtNotes).Text;
             EditingRecipe.Source = FindViewById<EditText>(Resource.Id.txtSource).Text;
+
+            if (RecipeCollection.Instance.GetById(EditingRecipe.Id) == null && !await LicensingCore.CanImportFile(1, this))
+            {
+                return;
+            }
 
             await EditingRecipe.AddUpdateRecipe();
             Finish();

@@ -12,9 +12,9 @@ namespace GarnoLio.Core.DataModel
     public static class LicensingCore
     {
         /// <summary>
-        /// The number of recipes the free version can store.
+        /// The number of recipes the free version can store, as the onboarding and the help say.
         /// </summary>
-        public const int FreeVersionMaximumRecipes = 25;
+        public const int FreeVersionMaximumRecipes = 20;
 
         public static bool IsPro
         {
@@ -42,8 +42,8 @@ namespace GarnoLio.Core.DataModel
         }
 
         /// <summary>
-        /// Importing is allowed while the recipes stored plus those imported stay within the free
-        /// limit.
+        /// Importing, or adding a recipe in any other way (recipeCount 1), is allowed while the
+        /// recipes stored plus those added stay within the free limit.
         /// </summary>
         public static async Task<bool> CanImportFile(int recipeCount, object caller)
         {
