@@ -45,11 +45,13 @@ namespace GarnoLio.Tests
             }
 
             Core.ServiceLocator.UIDispatcher = testDispatcher;
+            SetPro(false);
         }
 
         [Fact]
         public void A_recipe_added_on_the_edit_page_is_found_by_the_search_and_opens_in_the_view_page()
         {
+            SetPro(true);
             Open(new Intent(Application.Context, typeof(RecipeEditPage)));
             Type("txtTitle", "Page test barley risotto");
             Type("txtIngredients", "300 g pearl barley");
@@ -155,6 +157,7 @@ namespace GarnoLio.Tests
         [Fact]
         public void A_garnolio_link_to_a_web_page_imports_its_recipe_into_the_edit_page()
         {
+            SetPro(true);
             using (var server = new HttpListener())
             {
                 var address = "http://127.0.0.1:" + FreePort() + "/";
@@ -178,6 +181,43 @@ namespace GarnoLio.Tests
                 Assert.Equal("3 apples", Find<EditText>("txtIngredients").Text);
                 TapMenu("menuItem_save");
                 Assert.Contains(RecipeCollection.Instance.List, r => r.Title == "Page test linked pie" && r.Source == address + "pie.html");
+            }
+        }
+
+        [Fact]
+        public void A_garnolio_link_to_a_page_without_a_recipe_or_to_a_missing_page_stays_on_the_add_page_with_the_apps_message()
+        {
+            using (var server = new HttpListener())
+            {
+                var address = "http://127.0.0.1:" + FreePort() + "/";
+                server.Prefixes.Add(address);
+                server.Start();
+                _ = Task.Run(async () =>
+                {
+                    while (server.IsListening)
+                    {
+                        var context = await server.GetContextAsync();
+                        var page = Encoding.UTF8.GetBytes("<html><head><title>News</title></head><body><h1>Weather today</h1><p>Sunny.</p></body></html>");
+                        context.Response.StatusCode = context.Request.Url.AbsolutePath == "/news.html" ? 200 : 404;
+                        context.Response.OutputStream.Write(page, 0, page.Length);
+                        context.Response.Close();
+                    }
+                });
+
+                foreach (var (path, message) in new[] { ("news.html", Localization.Core.AppResources.RecipeImport_GarnoLio_was_unable_to_find_a_recipe_on_the_webpage), ("missing.html", Localization.Core.AppResources.RecipeImport_The_page_cannot_be_found) })
+                {
+                    Open(new Intent(Intent.ActionView, Android.Net.Uri.Parse("garnolio:adduri=" + address + path)));
+                    for (int i = 0; i < 200 && string.IsNullOrEmpty((Device.TopActivity?.FindViewById(ResourceTable.Id("id", "txtStatus")) as TextView)?.Text); i++)
+                    {
+                        System.Threading.Thread.Sleep(50);
+                        Device.RunUntilIdle(50);
+                    }
+
+                    Assert.IsType<RecipeAddPage>(Device.TopActivity);
+                    Assert.Equal(message, Find<TextView>("txtStatus").Text);
+                    Device.Back();
+                    Device.RunUntilIdle();
+                }
             }
         }
 
@@ -285,6 +325,16 @@ namespace GarnoLio.Tests
             var activity = Device.TopActivity;
             activity.OnOptionsItemSelected(activity.OptionsMenu.FindItem(ResourceTable.Id("id", idName)));
             Device.RunUntilIdle();
+        }
+
+        /// <summary>
+        /// The tests of the collection store more recipes than the free version holds, so a test
+        /// that saves one more has the upgrade bought.
+        /// </summary>
+        private static void SetPro(bool isPro)
+        {
+            Purchases.BillingClient.GrantPurchaseForTest("garnolio_pro_upgrade", isPro);
+            DataModel.Licensing.Instance.PromptToUpgrade(null).GetAwaiter().GetResult();
         }
 
         private static int FreePort()
