@@ -4,7 +4,9 @@
 Debian's aapt compiles AndroidManifest.xml and the resource folders against the framework's
 resources, and the R.java it writes is turned into C# with the names in the case the code uses
 (aapt wants file names in lower case, so the files are copied under lower-case names first and
-their names are mapped back). Run it again after changing a resource:
+their names are mapped back). A name already in Resource.designer.cs keeps its value there, so
+moving a view in its layout changes no id; a new name whose aapt value is taken gets the next free
+one. Run it again after changing a resource:
 
     python3 004_GarnoLio/Resources/make-resource-designer.py
 """
@@ -56,8 +58,19 @@ def copy_lowercased(res_dir):
     return names
 
 
+def existing_values():
+    """Returns {class: {name: value}} of the Resource.designer.cs made before, if any."""
+    values = {}
+    if os.path.exists(OUTPUT):
+        with open(OUTPUT, encoding='utf-8') as f:
+            for body_class, body in re.findall(r'public partial class (\w+)\n        \{(.*?)\n        \}', f.read(), re.S):
+                values[body_class] = {n: int(v, 16) for n, v in re.findall(r'public const int (\w+) = (0x[0-9a-fA-F]+);', body)}
+    return values
+
+
 def main():
     ensure_aapt()
+    old = existing_values()
     work = tempfile.mkdtemp()
     try:
         res_dir = os.path.join(work, 'res')
@@ -96,9 +109,16 @@ def main():
             lines.append('')
         first = False
         lines += ['        public partial class %s' % CLASSES[kind], '        {']
+        fields = [(names.get(kind, {}).get(name, name), int(value, 16)) for name, value in fields]
+        kept = old.get(CLASSES[kind], {})
+        taken = {kept[name] for name, _ in fields if name in kept}
         for name, value in fields:
-            name = names.get(kind, {}).get(name, name)
-            lines.append('            public const int %s = %s;' % (name, value))
+            if name in kept:
+                value = kept[name]
+            elif value in taken:
+                value = max(taken | {v for _, v in fields}) + 1
+            taken.add(value)
+            lines.append('            public const int %s = 0x%08x;' % (name, value))
         lines.append('        }')
     lines += ['    }', '}', '#pragma warning restore 1591', '']
     with open(OUTPUT, 'w', encoding='utf-8', newline='\n') as f:

@@ -118,6 +118,37 @@ namespace GarnoLio.Tests
         }
 
         [Fact]
+        public void Signed_out_and_free_the_sync_and_Alexa_pages_show_only_their_signing_in_panels_and_the_offer_hides_its_Alexa_row()
+        {
+            var language = Localization.Core.LocalizationCore.Instance.Language;
+            try
+            {
+                BottomBar(Resource.Id.miBottomNavigationSettings);
+                Tap(Resource.Id.lytSyncSettings);
+                var syncPage = Assert.IsType<SyncSettingsPage>(Device.TopActivity);
+                Assert.False(syncPage.FindViewById(Resource.Id.btnSignOut).IsShown);
+                Assert.False(syncPage.FindViewById(Resource.Id.btnChangePassword).IsShown);
+                Assert.True(syncPage.FindViewById(Resource.Id.btnSignIn).IsShown);
+                Back();
+
+                Tap(Resource.Id.lytAmazonAlexaSettings);
+                var alexaPage = Assert.IsType<AlexaSettingsPage>(Device.TopActivity);
+                Assert.False(alexaPage.FindViewById(Resource.Id.lblIsConnectedToAlexa).IsShown);
+                Assert.False(alexaPage.FindViewById(Resource.Id.btnDisconnectFromAlexa).IsShown);
+                Assert.True(alexaPage.FindViewById(Resource.Id.btnConnectToAlexa).IsShown);
+
+                Localization.Core.LocalizationCore.Instance.Language = Localization.Core.LocalizationCore.Instance.Languages.Single(l => l.Code == "de");
+                Tap(Resource.Id.btnConnectToAlexa);
+                WaitFor(() => Device.TopWindow != null);
+                Assert.False(Device.TopWindow.FindViewById(Resource.Id.Licensing_txtAlexa).IsShown);
+            }
+            finally
+            {
+                Localization.Core.LocalizationCore.Instance.Language = language;
+            }
+        }
+
+        [Fact]
         public void The_upgrade_offer_from_the_settings_ends_unpaid_on_the_store_and_stays_offered()
         {
             BottomBar(Resource.Id.miBottomNavigationSettings);
