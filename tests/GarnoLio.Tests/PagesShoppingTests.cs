@@ -466,7 +466,9 @@ namespace GarnoLio.Tests
         public void The_planner_shows_a_week_or_a_month_and_steps_forward_and_back()
         {
             var calendarType = MealCollection.Instance.CalendarType;
+            var firstDayOfWeek = MealCollection.Instance.FirstDayOfWeek;
             MealCollection.Instance.CalendarType = MealPlannerCalendarType.Weekly;
+            MealCollection.Instance.FirstDayOfWeek = DayOfWeek.Monday;
             MealCollection.Instance.CurrentDate = new DateTime(2026, 3, 18);
             try
             {
@@ -481,23 +483,26 @@ namespace GarnoLio.Tests
 
                 Tap(Resource.Id.btnCalendarType);
                 Assert.Equal(MealPlannerCalendarType.Monthly, MealCollection.Instance.CalendarType);
-                Assert.Equal(new DateTime(2026, 3, 1), planner.PageModel.MealDayGroups[0].Date);
-                Assert.Equal(31, planner.PageModel.MealDayGroups.Count);
+                // Whole weeks from the Monday on or before the 1st: Sunday 1 March 2026 is in the
+                // week of 23 February, Tuesday 31 March in the week that ends on 5 April.
+                Assert.Equal(new DateTime(2026, 2, 23), planner.PageModel.MealDayGroups[0].Date);
+                Assert.Equal(42, planner.PageModel.MealDayGroups.Count);
                 Assert.Equal(7, ViewOf<GridView>(Resource.Id.gvwMealDayGroups).NumColumns);
                 Tap(Resource.Id.btnBackward);
-                Assert.Equal(new DateTime(2026, 2, 1), planner.PageModel.MealDayGroups[0].Date);
-                Assert.Equal(28, ViewOf<GridView>(Resource.Id.gvwMealDayGroups).Count);
+                Assert.Equal(new DateTime(2026, 1, 26), planner.PageModel.MealDayGroups[0].Date);
+                Assert.Equal(35, ViewOf<GridView>(Resource.Id.gvwMealDayGroups).Count);
 
                 // The date picker of the title jumps to the day chosen.
                 Tap(Resource.Id.txtPageTitle);
                 var picker = (Google.Android.Material.DatePicker.MaterialDatePicker)((AndroidX.Fragment.App.FragmentActivity)planner).SupportFragmentManager.Fragments.Last();
                 picker.Selection = new DateTimeOffset(new DateTime(2026, 7, 4, 0, 0, 0, DateTimeKind.Utc)).ToUnixTimeMilliseconds();
                 PressDialogButton(DialogButtonType.Positive);
-                Assert.Equal(new DateTime(2026, 7, 1), planner.PageModel.MealDayGroups[0].Date);
+                Assert.Equal(new DateTime(2026, 6, 29), planner.PageModel.MealDayGroups[0].Date);
             }
             finally
             {
                 MealCollection.Instance.CalendarType = calendarType;
+                MealCollection.Instance.FirstDayOfWeek = firstDayOfWeek;
                 MealCollection.Instance.CurrentDate = DateTime.Today;
             }
         }

@@ -53,34 +53,41 @@ namespace GarnoLio.Core.DataModel
         }
 
         /// <summary>
-        /// The first day shown: the start of CurrentDate's week, or the first of its month.
+        /// The first day shown: the start of the week of CurrentDate, or of the first of its month,
+        /// so the month's grid has whole weeks in its seven columns.
         /// </summary>
         public DateTime CalendarStartDate
         {
             get
             {
-                if (CalendarType == MealPlannerCalendarType.Monthly)
-                {
-                    return new DateTime(CurrentDate.Year, CurrentDate.Month, 1);
-                }
-
-                var offset = ((int)CurrentDate.DayOfWeek - (int)FirstDayOfWeek + 7) % 7;
-                return CurrentDate.Date.AddDays(-offset);
+                var date = CalendarType == MealPlannerCalendarType.Monthly ? new DateTime(CurrentDate.Year, CurrentDate.Month, 1) : CurrentDate.Date;
+                var offset = ((int)date.DayOfWeek - (int)FirstDayOfWeek + 7) % 7;
+                return date.AddDays(-offset);
             }
         }
 
         /// <summary>
-        /// The last day shown.
+        /// The last day shown: the end of the week, or of the week of the month's last day.
         /// </summary>
-        public DateTime CalendarEndDate => CalendarType == MealPlannerCalendarType.Monthly
-            ? CalendarStartDate.AddMonths(1).AddDays(-1)
-            : CalendarStartDate.AddDays(6);
+        public DateTime CalendarEndDate
+        {
+            get
+            {
+                if (CalendarType == MealPlannerCalendarType.Monthly)
+                {
+                    var lastOfMonth = new DateTime(CurrentDate.Year, CurrentDate.Month, 1).AddMonths(1).AddDays(-1);
+                    return lastOfMonth.AddDays(((int)FirstDayOfWeek + 6 - (int)lastOfMonth.DayOfWeek) % 7);
+                }
+
+                return CalendarStartDate.AddDays(6);
+            }
+        }
 
         /// <summary>
         /// The days shown, e.g. "7 Dec - 13 Dec" for a week or "December 2026" for a month.
         /// </summary>
         public string CalendarShortDateDescription => CalendarType == MealPlannerCalendarType.Monthly
-            ? CalendarStartDate.ToString("MMMM yyyy")
+            ? CurrentDate.ToString("MMMM yyyy")
             : string.Format("{0:%d MMM} - {1:%d MMM}", CalendarStartDate, CalendarEndDate);
 
         /// <summary>
