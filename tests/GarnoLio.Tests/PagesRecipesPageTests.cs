@@ -153,6 +153,30 @@ namespace GarnoLio.Tests
         }
 
         [Fact]
+        public async Task With_quantities_highlighted_a_viewed_recipe_shows_each_ingredients_quantity_in_bold()
+        {
+            var highlight = AppSettings.HighlightRecipeIngredientQuantities;
+            AppSettings.HighlightRecipeIngredientQuantities = true;
+            try
+            {
+                var recipe = new Recipe { Title = "Page test highlighted scones", Ingredients = "1 1/2 cups flour\nsalt" };
+                await recipe.AddUpdateRecipe();
+
+                RecipeViewPage.ViewRecipe(Open(new Intent(Application.Context, typeof(RecipeListPage))), recipe.Id);
+                Device.RunUntilIdle();
+                var ingredients = Find<ListView>("recipeIngredientsListView");
+                var bold = ((Android.Text.SpannableStringBuilder)((TextView)ingredients.GetRowView(0)).TextFormatted).Spans
+                    .Where(s => s.Item1 is Android.Text.Style.StyleSpan span && span.Style == Android.Graphics.TypefaceStyle.Bold);
+                Assert.Equal(new[] { (0, "1 1/2 cups".Length) }, bold.Select(s => (s.Item2, s.Item3)));
+                Assert.Empty(((Android.Text.SpannableStringBuilder)((TextView)ingredients.GetRowView(1)).TextFormatted).Spans.Where(s => s.Item1 is Android.Text.Style.StyleSpan));
+            }
+            finally
+            {
+                AppSettings.HighlightRecipeIngredientQuantities = highlight;
+            }
+        }
+
+        [Fact]
         public void A_garnolio_link_to_a_web_page_imports_its_recipe_into_the_edit_page()
         {
             using (var server = new HttpListener())

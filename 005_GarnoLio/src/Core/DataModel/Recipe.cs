@@ -334,11 +334,11 @@ namespace GarnoLio.Core.DataModel
         private static readonly Regex LineBreak = new Regex(@"\r\n|\r|\n");
 
         /// <summary>
-        /// The ingredients, one formatted line each.
+        /// The ingredients, one formatted line each, with the quantity marked highlighted.
         /// </summary>
         [Ignore]
         [IgnoreDataMember]
-        public IEnumerable<AttributedString> IngredientsAsLines => AsLines(Ingredients);
+        public IEnumerable<AttributedString> IngredientsAsLines => AsLines(Ingredients).Select(HighlightQuantity).ToList();
 
         [Ignore]
         [IgnoreDataMember]
@@ -357,7 +357,7 @@ namespace GarnoLio.Core.DataModel
         /// </summary>
         public IEnumerable<AttributedString> ScaledIngredientsAsLines(string scale)
         {
-            return AsLines(Ingredients).Select(line => new AttributedString(RecipeScaler.ScaleText(line.ToFormattedValue(), scale)));
+            return AsLines(Ingredients).Select(line => HighlightQuantity(new AttributedString(RecipeScaler.ScaleText(line.ToFormattedValue(), scale))));
         }
 
         /// <summary>
@@ -376,6 +376,51 @@ namespace GarnoLio.Core.DataModel
             }
 
             return LineBreak.Split(text).Select(line => new AttributedString(line)).ToList();
+        }
+
+        /// <summary>
+        /// The line with its quantity marked highlighted: the first amount, a range ("1-2") and
+        /// the unit after it, so "1 1/2 cups flour" marks "1 1/2 cups".
+        /// </summary>
+        private static AttributedString HighlightQuantity(AttributedString line)
+        {
+            var tokens = RecipeScaler.Tokenize(line.UnformattedValue);
+            var last = tokens.FindIndex(t => t is RecipeScaler.NumberToken);
+            if (last < 0)
+            {
+                return line;
+            }
+
+            var start = tokens.Take(last).Sum(t => t.Text.Length);
+            if (last + 2 < tokens.Count && new[] { "-", "–", "to" }.Contains(tokens[last + 1].Text.Trim()) && tokens[last + 2] is RecipeScaler.NumberToken)
+            {
+                last += 2;
+            }
+            var end = tokens.Take(last + 1).Sum(t => t.Text.Length);
+            var next = last + 1 < tokens.Count ? tokens[last + 1].Text : string.Empty;
+            var unit = UnitAfterNumber.Match(next);
+            if (unit.Success && (unit.Length == next.Length || !char.IsLetter(next[unit.Length])))
+            {
+                end += unit.Length;
+            }
+
+            // Runs that the quantity starts or ends in are split, keeping their formatting.
+            var highlighted = new AttributedString();
+            var index = 0;
+            foreach (var item in line.Items)
+            {
+                var itemEnd = index + item.Text.Length;
+                var cuts = new[] { index, Math.Clamp(start, index, itemEnd), Math.Clamp(end, index, itemEnd), itemEnd };
+                for (var i = 0; i < 3; i++)
+                {
+                    if (cuts[i + 1] > cuts[i])
+                    {
+                        highlighted.Append(new AttributedStringItem(item.Text.Substring(cuts[i] - index, cuts[i + 1] - cuts[i]), item.IsBold, item.IsItalic, i == 1, item.IsLink));
+                    }
+                }
+                index = itemEnd;
+            }
+            return highlighted;
         }
 
         /// <summary>
