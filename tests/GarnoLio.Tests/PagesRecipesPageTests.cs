@@ -70,13 +70,14 @@ namespace GarnoLio.Tests
         }
 
         [Fact]
-        public async Task A_course_added_to_the_selected_recipes_of_a_list_is_saved_with_them_only()
+        public async Task A_course_and_then_a_collection_added_to_the_selected_recipes_of_a_list_are_saved_with_them_only()
         {
             var chosen = new Recipe { Title = "Page test bulk chosen" };
             var other = new Recipe { Title = "Page test bulk other" };
             await chosen.AddUpdateRecipe();
             await other.AddUpdateRecipe();
             await CourseCollection.Instance.CreateItem("Page test bulk course");
+            await CollectionCollection.Instance.CreateItem("Page test bulk collection");
 
             Open(new Intent(Application.Context, typeof(RecipeListPage)));
             Type("txtSearch", "page test bulk");
@@ -93,6 +94,20 @@ namespace GarnoLio.Tests
 
             Assert.Contains("Page test bulk course", new RecipeRepository().GetById(chosen.Id).Courses);
             Assert.DoesNotContain("Page test bulk course", new RecipeRepository().GetById(other.Id).Courses);
+
+            // Selection mode stays on with the same recipe ticked, so a second edit applies to it too.
+            TapMenu("menuItem_add_collection");
+            Find<Spinner>("cboItems").SetSelection(CollectionCollection.Instance.Names.IndexOf("Page test bulk collection") + 1);
+            ((AlertDialog)Device.TopWindow).GetButton((int)DialogButtonType.Positive).PerformClick();
+            Device.RunUntilIdle();
+            Assert.Contains("Page test bulk collection", new RecipeRepository().GetById(chosen.Id).Collections);
+            Assert.DoesNotContain("Page test bulk collection", new RecipeRepository().GetById(other.Id).Collections);
+
+            // Searching with the box cleared shows the recent searches again.
+            Type("txtSearch", "");
+            Find<View>("btnSearch").PerformClick();
+            Assert.False(Find<TextView>("txtNoRecipes").IsShown);
+            Assert.True(Find<ListView>("lsvRecentSearches").IsShown);
         }
 
         [Fact]

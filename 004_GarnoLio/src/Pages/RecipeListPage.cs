@@ -212,16 +212,16 @@ namespace GarnoLio.Pages
         }
 
         /// <summary>
-        /// Searches for the words typed and keeps the search among the recent ones.
+        /// Searches for the words typed and keeps the search among the recent ones; an empty box
+        /// shows the recent searches again.
         /// </summary>
         private void RunSearch(string text)
         {
-            if (string.IsNullOrWhiteSpace(text))
+            if (!string.IsNullOrWhiteSpace(text))
             {
-                return;
+                RecentSearchCollection.Instance.Add(text);
             }
 
-            RecentSearchCollection.Instance.Add(text);
             LoadRecipes();
         }
 
@@ -250,7 +250,10 @@ namespace GarnoLio.Pages
             ((RecentSearchesListAdapter)lsvRecentSearches.Adapter).UpdateDataSet();
             txtNoRecipes.Visibility = !showRecentSearches && recipes.Count == 0 ? ViewStates.Visible : ViewStates.Gone;
 
+            // The recipes ticked stay ticked, so a second bulk edit works on them too.
+            var tickedIds = SelectedRecipes.Select(r => r.Id).ToList();
             selectableRecipes = recipes.ToSelectableObjectList();
+            selectableRecipes.ForEach(r => r.IsChecked = tickedIds.Contains(r.Value.Id));
             if (lsvRecipes.Adapter == null)
             {
                 lsvRecipes.Adapter = new RecipeListAdapter(this, selectableRecipes, AppSettings.RecipeListViewSize);
