@@ -82,15 +82,11 @@ namespace GarnoLio.Tests
                 {
                     Run(DataModel.Licensing.Instance.PromptToUpgrade(null));
                     Run(AccountDetails.Instance.Register("alexa@example.com", "secret1", "secret1", CancellationToken.None));
-                    alexaList = Run(ShoppingList.AddNew("Alexa shopping list"));
-                    alexaList.ExternalListType = ExternalListType.Alexa;
-                    alexaList.IsSyncedToExternalList = false;
-                    Run(alexaList.SaveChanges());
 
                     BottomBar(Resource.Id.miBottomNavigationSettings);
                     Tap(Resource.Id.lytAmazonAlexaSettings);
                     var page = Assert.IsType<AlexaSettingsPage>(Device.TopActivity);
-                    Assert.True(page.IsConnectedToAlexa);
+                    Assert.False(page.IsConnectedToAlexa);
 
                     var externalIntents = Device.ExternalIntents.Count;
                     Tap(Resource.Id.btnConnectToAlexa);
@@ -100,6 +96,13 @@ namespace GarnoLio.Tests
                     Assert.Equal(Intent.ActionView, Device.ExternalIntents.Last().Action);
                     Assert.Equal(skillUrl, Device.ExternalIntents.Last().Data.ToString());
 
+                    // The skill's list reaches the app; the page shows it connected, with its lists.
+                    alexaList = Run(ShoppingList.AddNew("Alexa shopping list"));
+                    alexaList.ExternalListType = ExternalListType.Alexa;
+                    alexaList.IsSyncedToExternalList = false;
+                    Run(alexaList.SaveChanges());
+                    WaitFor(() => page.IsConnectedToAlexa);
+                    Assert.True(page.FindViewById(Resource.Id.btnDisconnectFromAlexa).IsShown);
                     var row = page.FindViewById<ListView>(Resource.Id.lvwShoppingLists).GetRowView(page.ShoppingLists.FindIndex(l => l.Id == alexaList.Id));
                     row.FindViewById<Switch>(Resource.Id.swtIsSyncedToExternalList).PerformClick();
                     WaitFor(() => new ShoppingListRepository().GetByPK(alexaList.Id).IsSyncedToExternalList == true);
