@@ -28,7 +28,7 @@ namespace GarnoLio.Tests
 
             var again = AppStartTests.RunStartCommand(folder, "tap miBottomNavigationSettings", "tap lytUpgradeSettings");
 
-            Assert.Contains("#Licensing_txtAlexa", again[2]);
+            Assert.DoesNotContain("#Licensing_txtAlexa", again[2]);
             Assert.DoesNotContain("#Licensing_panelAlexa", again[2]);
         }
     }
