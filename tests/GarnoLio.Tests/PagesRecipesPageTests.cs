@@ -72,13 +72,14 @@ namespace GarnoLio.Tests
         }
 
         [Fact]
-        public async Task A_course_added_to_the_selected_recipes_of_a_list_is_saved_with_them_only()
+        public async Task A_course_and_then_a_collection_added_to_the_selected_recipes_of_a_list_are_saved_with_them_only()
         {
             var chosen = new Recipe { Title = "Page test bulk chosen" };
             var other = new Recipe { Title = "Page test bulk other" };
             await chosen.AddUpdateRecipe();
             await other.AddUpdateRecipe();
             await CourseCollection.Instance.CreateItem("Page test bulk course");
+            await CollectionCollection.Instance.CreateItem("Page test bulk collection");
 
             Open(new Intent(Application.Context, typeof(RecipeListPage)));
             Type("txtSearch", "page test bulk");
@@ -95,6 +96,20 @@ namespace GarnoLio.Tests
 
             Assert.Contains("Page test bulk course", new RecipeRepository().GetById(chosen.Id).Courses);
             Assert.DoesNotContain("Page test bulk course", new RecipeRepository().GetById(other.Id).Courses);
+
+            // Selection mode stays on with the same recipe ticked, so a second edit applies to it too.
+            TapMenu("menuItem_add_collection");
+            Find<Spinner>("cboItems").SetSelection(CollectionCollection.Instance.Names.IndexOf("Page test bulk collection") + 1);
+            ((AlertDialog)Device.TopWindow).GetButton((int)DialogButtonType.Positive).PerformClick();
+            Device.RunUntilIdle();
+            Assert.Contains("Page test bulk collection", new RecipeRepository().GetById(chosen.Id).Collections);
+            Assert.DoesNotContain("Page test bulk collection", new RecipeRepository().GetById(other.Id).Collections);
+
+            // Searching with the box cleared shows the recent searches again.
+            Type("txtSearch", "");
+            Find<View>("btnSearch").PerformClick();
+            Assert.False(Find<TextView>("txtNoRecipes").IsShown);
+            Assert.True(Find<ListView>("lsvRecentSearches").IsShown);
         }
 
         [Fact]
@@ -152,6 +167,30 @@ namespace GarnoLio.Tests
 
             Assert.Equal("8", Find<TextView>("lblServingSize").Text);
             Assert.Equal("2", RecipeCollection.Instance.GetRecipeScale(recipe.Id));
+        }
+
+        [Fact]
+        public async Task With_quantities_highlighted_a_viewed_recipe_shows_each_ingredients_quantity_in_bold()
+        {
+            var highlight = AppSettings.HighlightRecipeIngredientQuantities;
+            AppSettings.HighlightRecipeIngredientQuantities = true;
+            try
+            {
+                var recipe = new Recipe { Title = "Page test highlighted scones", Ingredients = "1 1/2 cups flour\nsalt" };
+                await recipe.AddUpdateRecipe();
+
+                RecipeViewPage.ViewRecipe(Open(new Intent(Application.Context, typeof(RecipeListPage))), recipe.Id);
+                Device.RunUntilIdle();
+                var ingredients = Find<ListView>("recipeIngredientsListView");
+                var bold = ((Android.Text.SpannableStringBuilder)((TextView)ingredients.GetRowView(0)).TextFormatted).Spans
+                    .Where(s => s.Item1 is Android.Text.Style.StyleSpan span && span.Style == Android.Graphics.TypefaceStyle.Bold);
+                Assert.Equal(new[] { (0, "1 1/2 cups".Length) }, bold.Select(s => (s.Item2, s.Item3)));
+                Assert.Empty(((Android.Text.SpannableStringBuilder)((TextView)ingredients.GetRowView(1)).TextFormatted).Spans.Where(s => s.Item1 is Android.Text.Style.StyleSpan));
+            }
+            finally
+            {
+                AppSettings.HighlightRecipeIngredientQuantities = highlight;
+            }
         }
 
         [Fact]

@@ -82,15 +82,11 @@ namespace GarnoLio.Tests
                 {
                     Run(DataModel.Licensing.Instance.PromptToUpgrade(null));
                     Run(AccountDetails.Instance.Register("alexa@example.com", "secret1", "secret1", CancellationToken.None));
-                    alexaList = Run(ShoppingList.AddNew("Alexa shopping list"));
-                    alexaList.ExternalListType = ExternalListType.Alexa;
-                    alexaList.IsSyncedToExternalList = false;
-                    Run(alexaList.SaveChanges());
 
                     BottomBar(Resource.Id.miBottomNavigationSettings);
                     Tap(Resource.Id.lytAmazonAlexaSettings);
                     var page = Assert.IsType<AlexaSettingsPage>(Device.TopActivity);
-                    Assert.True(page.IsConnectedToAlexa);
+                    Assert.False(page.IsConnectedToAlexa);
 
                     var externalIntents = Device.ExternalIntents.Count;
                     Tap(Resource.Id.btnConnectToAlexa);
@@ -100,6 +96,13 @@ namespace GarnoLio.Tests
                     Assert.Equal(Intent.ActionView, Device.ExternalIntents.Last().Action);
                     Assert.Equal(skillUrl, Device.ExternalIntents.Last().Data.ToString());
 
+                    // The skill's list reaches the app; the page shows it connected, with its lists.
+                    alexaList = Run(ShoppingList.AddNew("Alexa shopping list"));
+                    alexaList.ExternalListType = ExternalListType.Alexa;
+                    alexaList.IsSyncedToExternalList = false;
+                    Run(alexaList.SaveChanges());
+                    WaitFor(() => page.IsConnectedToAlexa);
+                    Assert.True(page.FindViewById(Resource.Id.btnDisconnectFromAlexa).IsShown);
                     var row = page.FindViewById<ListView>(Resource.Id.lvwShoppingLists).GetRowView(page.ShoppingLists.FindIndex(l => l.Id == alexaList.Id));
                     row.FindViewById<Switch>(Resource.Id.swtIsSyncedToExternalList).PerformClick();
                     WaitFor(() => new ShoppingListRepository().GetByPK(alexaList.Id).IsSyncedToExternalList == true);
@@ -114,6 +117,37 @@ namespace GarnoLio.Tests
                     Purchases.BillingClient.GrantPurchaseForTest("garnolio_pro_upgrade", false);
                     Run(DataModel.Licensing.Instance.PromptToUpgrade(null));
                 }
+            }
+        }
+
+        [Fact]
+        public void Signed_out_and_free_the_sync_and_Alexa_pages_show_only_their_signing_in_panels_and_the_offer_hides_its_Alexa_row()
+        {
+            var language = Localization.Core.LocalizationCore.Instance.Language;
+            try
+            {
+                BottomBar(Resource.Id.miBottomNavigationSettings);
+                Tap(Resource.Id.lytSyncSettings);
+                var syncPage = Assert.IsType<SyncSettingsPage>(Device.TopActivity);
+                Assert.False(syncPage.FindViewById(Resource.Id.btnSignOut).IsShown);
+                Assert.False(syncPage.FindViewById(Resource.Id.btnChangePassword).IsShown);
+                Assert.True(syncPage.FindViewById(Resource.Id.btnSignIn).IsShown);
+                Back();
+
+                Tap(Resource.Id.lytAmazonAlexaSettings);
+                var alexaPage = Assert.IsType<AlexaSettingsPage>(Device.TopActivity);
+                Assert.False(alexaPage.FindViewById(Resource.Id.lblIsConnectedToAlexa).IsShown);
+                Assert.False(alexaPage.FindViewById(Resource.Id.btnDisconnectFromAlexa).IsShown);
+                Assert.True(alexaPage.FindViewById(Resource.Id.btnConnectToAlexa).IsShown);
+
+                Localization.Core.LocalizationCore.Instance.Language = Localization.Core.LocalizationCore.Instance.Languages.Single(l => l.Code == "de");
+                Tap(Resource.Id.btnConnectToAlexa);
+                WaitFor(() => Device.TopWindow != null);
+                Assert.False(Device.TopWindow.FindViewById(Resource.Id.Licensing_txtAlexa).IsShown);
+            }
+            finally
+            {
+                Localization.Core.LocalizationCore.Instance.Language = language;
             }
         }
 
