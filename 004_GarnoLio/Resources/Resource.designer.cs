@@ -847,6 +847,7 @@ namespace GarnoLio
             public const int recipe_photos = 0x7f0b0055;
             public const int recipe_photos_page = 0x7f0b0056;
             public const int RecipeAddPage = 0x7f0b0057;
+            public const int RecipeEditAddFromTextPage = 0x7f0b0088;
             public const int RecipeEditPage = 0x7f0b0058;
             public const int RecipeLinkDialog = 0x7f0b0059;
             public const int RecipeListPage = 0x7f0b005a;
@@ -897,6 +898,8 @@ namespace GarnoLio
             public const int overflow_menu_shopping_list = 0x7f0c0006;
             public const int recipe_edit_page = 0x7f0c0007;
             public const int recipe_list_page = 0x7f0c0008;
+            public const int recipe_text_page = 0x7f0c0018;
+            public const int recipe_text_parts = 0x7f0c0019;
             public const int recipe_view_page = 0x7f0c0009;
             public const int recipe_view_page_overflow = 0x7f0c000a;
             public const int recipe_view_page_tablet = 0x7f0c000b;

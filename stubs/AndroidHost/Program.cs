@@ -126,6 +126,9 @@ namespace AndroidHost
                     share.PutExtra(Intent.ExtraText, text);
                     Device.StartActivity(share, null, -1);
                     break;
+                case "select":
+                    Select((TextView)FindView(argument), rest ?? string.Empty);
+                    break;
                 case "pick":
                     Device.PickedDocument = Path.GetFullPath(line.Substring(parts[0].Length).Trim());
                     break;
@@ -158,6 +161,28 @@ namespace AndroidHost
                 throw new ArgumentException("nothing to tap with the id " + idName);
             }
             activity.OnOptionsItemSelected(item);
+        }
+
+        /// <summary>
+        /// Selects a range of the field's text as a finger does: "&lt;start&gt; &lt;end&gt;" (character positions),
+        /// else the first place of the given text, where "..." stands for everything between its two ends.
+        /// </summary>
+        static void Select(TextView field, string range)
+        {
+            var numbers = range.Split(' ');
+            if (numbers.Length == 2 && int.TryParse(numbers[0], out int start) && int.TryParse(numbers[1], out int end))
+            {
+                field.SetSelection(start, end);
+                return;
+            }
+            var ends = range.Split(new[] { "..." }, 2, StringSplitOptions.None);
+            start = field.Text.IndexOf(ends[0], StringComparison.Ordinal);
+            end = start < 0 ? -1 : ends.Length == 1 ? start + ends[0].Length : field.Text.IndexOf(ends[1], start + ends[0].Length, StringComparison.Ordinal);
+            if (end < 0)
+            {
+                throw new ArgumentException("no text \"" + range + "\" in the field");
+            }
+            field.SetSelection(start, ends.Length == 1 ? end : end + ends[1].Length);
         }
 
         static void PickRow(View view, int position)

@@ -26,6 +26,8 @@ namespace GarnoLioService
         private static readonly Regex Bullet = new Regex(@"^([\u2022\u25CF\u25AA\-\*\u2013\u00B7]|\d+[\.\)])\s+");
         private static readonly Regex StepNumber = new Regex(@"^((step\s*)?\d+[\.\):]|step\s*\d+)\s*", RegexOptions.IgnoreCase);
         private static readonly Regex Quantity = new Regex(@"^([\d\u00BC-\u00BE\u2150-\u215E]|(a|an|one|two|three|half|pinch|handful)\s)", RegexOptions.IgnoreCase);
+        private static readonly Regex InlineIngredients = new Regex(@"\s*[,;]\s+(?=[\d\u00BC-\u00BE\u2150-\u215E])|\s+[\u2022\u25CF\u25AA\u00B7]\s+");
+        private static readonly Regex InlineSteps = new Regex(@"\s+(?=(?:step\s*)?\d+[\.\):]\s)", RegexOptions.IgnoreCase);
         private static readonly Regex HashtagsOnly = new Regex(@"^(#\S+\s*)+$");
 
         private enum Section { None, Ingredients, Directions, Notes }
@@ -118,6 +120,46 @@ namespace GarnoLioService
                 default:
                     return Join(lines.Select(l => Bullet.Replace(l, string.Empty)));
             }
+        }
+
+        /// <summary>
+        /// Pasted text laid out as one recipe part: a heading that names the part ("Ingredients",
+        /// "Method:") is dropped, alone on its line or before a colon; a line of several ingredients
+        /// ("2 eggs, 100 g flour", "2 eggs \u2022 salt") or of numbered steps ("1. Mix. 2. Fry.") is
+        /// split into one line each.
+        /// </summary>
+        public static string SplitPlainText(string text, ExtractProperty part)
+        {
+            var heading = part == ExtractProperty.Ingredients ? IngredientsHeading : part == ExtractProperty.Directions ? DirectionsHeading : part == ExtractProperty.Notes ? NotesHeading : null;
+            var lines = new List<string>();
+            foreach (var rawLine in SplitLines(text))
+            {
+                var line = rawLine.Trim();
+                int colon = line.IndexOf(':');
+                if (heading != null && heading.IsMatch(line))
+                {
+                    continue;
+                }
+                if (heading != null && colon > 0 && heading.IsMatch(line.Substring(0, colon + 1)))
+                {
+                    line = line.Substring(colon + 1).Trim();
+                }
+
+                if (part == ExtractProperty.Ingredients)
+                {
+                    lines.AddRange(InlineIngredients.Split(line));
+                }
+                else if (part == ExtractProperty.Directions && StepNumber.IsMatch(line))
+                {
+                    lines.AddRange(InlineSteps.Split(line));
+                }
+                else
+                {
+                    lines.Add(line);
+                }
+            }
+
+            return string.Join("\n", lines);
         }
 
         private static IEnumerable<string> SplitLines(string text)

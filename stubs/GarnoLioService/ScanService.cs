@@ -71,7 +71,7 @@ namespace GarnoLioService
 
         public ScanExtractTextFromPlainTextResponse ExtractTextFromPlainText(ScanExtractTextFromPlainTextRequest request)
         {
-            return new ScanExtractTextFromPlainTextResponse { Text = CleanOrNull(request.Text, request.ExtractProperty) };
+            return new ScanExtractTextFromPlainTextResponse { Text = CleanOrNull(RecipeTextExtractor.SplitPlainText(request.Text, request.ExtractProperty), request.ExtractProperty) };
         }
 
         /// <summary>
