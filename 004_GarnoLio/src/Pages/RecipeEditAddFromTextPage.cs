@@ -120,8 +120,10 @@ namespace GarnoLio.Pages
             addFromText.IsNotesSet = !string.IsNullOrWhiteSpace(editingRecipe.Notes);
             if (RecipeScannerOrAddFromTextBase.HasAllRecipePrimaryPropertiesSet(editingRecipe))
             {
-                await RecipeAddFromTextBase.ShowFoundRecipeFirstRunMessageIfRequired(this, editingRecipe);
-                Save();
+                // The edit page shows the found recipe's first-run message, which would close with
+                // this page.
+                RecipeEditPage.AddRecipe(this, editingRecipe, true);
+                Finish();
                 return;
             }
 

@@ -27,6 +27,11 @@ namespace GarnoLio.Pages
         /// An unsaved recipe to start from, as an import or a scan made it.
         /// </summary>
         public Recipe Recipe { get; set; }
+
+        /// <summary>
+        /// The recipe was found whole in a text: the page tells a new user how to go on.
+        /// </summary>
+        public bool IsAddFromText { get; set; }
     }
 
     /// <summary>
@@ -81,9 +86,9 @@ namespace GarnoLio.Pages
         /// <summary>
         /// Opens the page on a recipe not saved yet, such as one imported or scanned.
         /// </summary>
-        public static void AddRecipe(Activity activity, Recipe recipe)
+        public static void AddRecipe(Activity activity, Recipe recipe, bool isAddFromText = false)
         {
-            Open(activity, new RecipeEditPageNavigationParameters { Recipe = recipe });
+            Open(activity, new RecipeEditPageNavigationParameters { Recipe = recipe, IsAddFromText = isAddFromText });
         }
 
         private static void Open(Activity activity, RecipeEditPageNavigationParameters parameters)
@@ -141,6 +146,11 @@ namespace GarnoLio.Pages
             FindViewById<EditText>(Resource.Id.txtDirections).Text = EditingRecipe.Directions;
             FindViewById<EditText>(Resource.Id.txtNotes).Text = EditingRecipe.Notes;
             FindViewById<EditText>(Resource.Id.txtSource).Text = EditingRecipe.Source;
+
+            if (parameters.IsAddFromText)
+            {
+                _ = RecipeAddFromTextBase.ShowFoundRecipeFirstRunMessageIfRequired(this, EditingRecipe);
+            }
 
             FindViewById<TextView>(Resource.Id.txtCourses).Click += (s, e) => SelectCourseDialog.ShowForEdit(this, EditingRecipe.Courses);
             FindViewById<TextView>(Resource.Id.txtCategories).Click += (s, e) => SelectCategoryDialog.ShowForEdit(this, EditingRecipe.Categories);

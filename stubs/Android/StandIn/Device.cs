@@ -315,7 +315,7 @@ namespace Android.StandIn
                 created.RequestCode = activity.RequestCode;
                 created.NoHistory = activity.NoHistory;
                 Activities[index] = created;
-                created.PerformCreate();
+                created.PerformCreate(activity.SavedState);
                 if (!wasResumed && created.IsResumed)
                 {
                     created.PerformPause();

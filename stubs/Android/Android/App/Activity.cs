@@ -151,7 +151,7 @@ namespace Android.App
         }
 
         /// <summary>
-        /// Makes the activity anew (as a configuration change does): a new instance with the same intent takes its place.
+        /// Makes the activity anew (as a configuration change does): a new instance with the same intent and the saved state takes its place.
         /// </summary>
         public void Recreate()
         {
@@ -253,9 +253,14 @@ namespace Android.App
             optionsMenu = menu;
         }
 
-        internal void PerformCreate()
+        /// <summary>
+        /// The state the activity saved when it last paused, which Recreate hands to the new instance.
+        /// </summary>
+        internal Bundle SavedState { get; private set; }
+
+        internal void PerformCreate(Bundle savedInstanceState = null)
         {
-            OnCreate(null);
+            OnCreate(savedInstanceState);
             if (IsFinishing)
             {
                 return;
@@ -299,7 +304,8 @@ namespace Android.App
         {
             IsResumed = false;
             OnPause();
-            OnSaveInstanceState(new Bundle());
+            SavedState = new Bundle();
+            OnSaveInstanceState(SavedState);
         }
 
         internal void PerformStop()
