@@ -17,7 +17,8 @@ namespace AndroidHost
     /// <summary>
     /// Usage: AndroidHost --data &lt;folder&gt; [script]. The script has one action a line:
     /// tap &lt;id&gt; (a view, else a menu item), type &lt;id&gt; &lt;text&gt;, row &lt;id&gt; &lt;position&gt;,
-    /// button positive|negative|neutral, back, link &lt;url&gt;, share &lt;text&gt;; # starts a comment.
+    /// button positive|negative|neutral, back, link &lt;url&gt;, share &lt;text&gt;,
+    /// drag &lt;id&gt; &lt;x1&gt; &lt;y1&gt; &lt;x2&gt; &lt;y2&gt;; # starts a comment.
     /// </summary>
     public static class Program
     {
@@ -126,6 +127,9 @@ namespace AndroidHost
                     share.PutExtra(Intent.ExtraText, text);
                     Device.StartActivity(share, null, -1);
                     break;
+                case "drag":
+                    Drag(FindView(argument), rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(float.Parse).ToArray());
+                    break;
                 case "pick":
                     Device.PickedDocument = Path.GetFullPath(line.Substring(parts[0].Length).Trim());
                     break;
@@ -158,6 +162,16 @@ namespace AndroidHost
                 throw new ArgumentException("nothing to tap with the id " + idName);
             }
             activity.OnOptionsItemSelected(item);
+        }
+
+        /// <summary>
+        /// A finger put down on the view at the first point, moved to the second and lifted there.
+        /// </summary>
+        static void Drag(View view, float[] points)
+        {
+            view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, points[0], points[1]));
+            view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Move, points[2], points[3]));
+            view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, points[2], points[3]));
         }
 
         static void PickRow(View view, int position)

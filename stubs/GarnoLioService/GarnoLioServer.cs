@@ -15,7 +15,8 @@ namespace GarnoLioService
     /// <summary>
     /// Serves the calls of GarnoLio.Core.Sync.WebServiceClient over HttpListener: POST /token
     /// (password grant), POST api/account/register and api/account/changepassword, POST api/sync,
-    /// POST api/scan and api/scan/extract*, GET api/alexa/skillurl. Bodies are JSON (Newtonsoft).
+    /// POST api/scan and api/scan/extract* (no account needed), GET api/alexa/skillurl. Bodies are
+    /// JSON (Newtonsoft).
     /// Requests are handled one at a time.
     /// </summary>
     public class GarnoLioServer : IDisposable
@@ -145,6 +146,8 @@ namespace GarnoLioService
                         var errors = accounts.Register((string)request["Email"], (string)request["Password"], (string)request["ConfirmPassword"]);
                         return ValidationAnswer(errors);
                     }
+                case "api/scan":
+                    return (200, scanService.Scan(JsonConvert.DeserializeObject<ScanRequest>(body)));
                 case "api/scan/extractrecipe":
                     return (200, scanService.ExtractRecipe(JsonConvert.DeserializeObject<ScanExtractRecipeRequest>(body)));
                 case "api/scan/extracttext":
@@ -177,8 +180,6 @@ namespace GarnoLioService
                         Save();
                         return (200, syncResponse);
                     }
-                case "api/scan":
-                    return (200, scanService.Scan(JsonConvert.DeserializeObject<ScanRequest>(body)));
             }
 
             return (404, null);

@@ -71,6 +71,14 @@ namespace GarnoLioService
         }
 
         /// <summary>
+        /// A line that opens the ingredients, directions or notes.
+        /// </summary>
+        public static bool IsHeading(string line)
+        {
+            return IngredientsHeading.IsMatch(line) || DirectionsHeading.IsMatch(line) || NotesHeading.IsMatch(line);
+        }
+
+        /// <summary>
         /// "1 hour 10 minutes", "1h 10m", "70 min", "1:10" and "1.5 hours" in minutes; 0 when none.
         /// </summary>
         public static int ParseMinutes(string value)

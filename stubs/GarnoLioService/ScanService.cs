@@ -51,7 +51,8 @@ namespace GarnoLioService
         }
 
         /// <summary>
-        /// The scan's text as the requested part; the whole text for ExtractProperty.None.
+        /// The scan's text, without its section headings, as the requested part; the whole text for
+        /// ExtractProperty.None.
         /// </summary>
         public ScanExtractTextResponse ExtractText(ScanExtractTextRequest request)
         {
@@ -60,7 +61,9 @@ namespace GarnoLioService
                 return new ScanExtractTextResponse();
             }
 
-            return new ScanExtractTextResponse { Text = CleanOrNull(text, request.ExtractProperty) };
+            // A part marked on a page often takes its heading ("Ingredients", "Method") with it.
+            var lines = text.Replace("\r\n", "\n").Split('\n').Where(line => request.ExtractProperty == ExtractProperty.None || !RecipeTextExtractor.IsHeading(line.Trim()));
+            return new ScanExtractTextResponse { Text = CleanOrNull(string.Join("\n", lines), request.ExtractProperty) };
         }
 
         public ScanExtractRecipeFromPlainTextResponse ExtractRecipeFromPlainText(ScanExtractRecipeFromPlainTextRequest request)

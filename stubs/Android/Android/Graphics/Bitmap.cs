@@ -1,5 +1,5 @@
 // Stand-in for Android.Graphics.Bitmap and BitmapFactory: a bitmap keeps its size and the bytes of the image it came
-// from; decoding reads the size from the PNG or JPEG header.
+// from; decoding reads the size from the PNG or JPEG header. Cutting a part out of one is handed to Debian's netpbm.
 using System;
 using System.IO;
 using System.IO.Compression;
@@ -27,7 +27,7 @@ namespace Android.Graphics
         public Config BitmapConfig { get; private set; }
 
         /// <summary>The encoded image the bitmap came from; null for a bitmap made blank.</summary>
-        public byte[] SourceBytes { get; private set; }
+        public byte[] SourceBytes { get; internal set; }
 
         public bool IsRecycled { get; private set; }
 
@@ -44,7 +44,24 @@ namespace Android.Graphics
             bool turned = m != null && Math.Abs(m.Rotation % 180) == 90;
             int w = (int)Math.Round(width * (m == null ? 1 : Math.Abs(m.ScaleX)));
             int h = (int)Math.Round(height * (m == null ? 1 : Math.Abs(m.ScaleY)));
-            return new Bitmap(turned ? h : w, turned ? w : h, source.BitmapConfig, source.SourceBytes);
+            bool part = x != 0 || y != 0 || width != source.Width || height != source.Height;
+            return new Bitmap(turned ? h : w, turned ? w : h, source.BitmapConfig, part && source.SourceBytes != null ? Cut(source, x, y, width, height) : source.SourceBytes);
+        }
+
+        /// <summary>
+        /// The part of the image the bitmap came from (which may be larger than the bitmap), as a PNG.
+        /// </summary>
+        static byte[] Cut(Bitmap source, int x, int y, int width, int height)
+        {
+            int encodedWidth, encodedHeight;
+            string mime;
+            BitmapFactory.ReadSize(source.SourceBytes, out encodedWidth, out encodedHeight, out mime);
+            double scale = (double)encodedWidth / source.Width;
+            var image = Android.StandIn.PackageCommand.Run(mime == "image/png" ? "pngtopam" : "jpegtopnm", "netpbm", source.SourceBytes);
+            var part = Android.StandIn.PackageCommand.Run("pamcut", "netpbm", image,
+                "-left", ((int)(x * scale)).ToString(), "-top", ((int)(y * scale)).ToString(),
+                "-width", Math.Max(1, (int)(width * scale)).ToString(), "-height", Math.Max(1, (int)(height * scale)).ToString(), "-pad");
+            return Android.StandIn.PackageCommand.Run("pnmtopng", "netpbm", part);
         }
 
         public static Bitmap CreateBitmap(Bitmap source, int x, int y, int width, int height)
@@ -247,7 +264,7 @@ namespace Android.Graphics
         /// <summary>
         /// Reads width and height from a PNG IHDR or a JPEG start-of-frame marker.
         /// </summary>
-        static bool ReadSize(byte[] b, out int width, out int height, out string mime)
+        internal static bool ReadSize(byte[] b, out int width, out int height, out string mime)
         {
             width = height = 0;
             mime = null;

@@ -1,9 +1,12 @@
 // Stand-in for Android.Graphics.Pdf.PdfDocument: pages with canvases; WriteTo writes a PDF holding each page's recorded text.
+// And for Android.Graphics.Pdf.PdfRenderer: a PDF's pages rendered to bitmaps by Debian's poppler-utils (pdfinfo, pdftoppm).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
+using Android.StandIn;
 
 namespace Android.Graphics.Pdf
 {
@@ -147,6 +150,91 @@ namespace Android.Graphics.Pdf
                 {
                     return new PageInfo(width, height, number);
                 }
+            }
+        }
+    }
+
+    public enum PdfRenderMode
+    {
+        ForDisplay = 1,
+        ForPrint = 2,
+    }
+
+    /// <summary>
+    /// The pages of an open PDF file: pdfinfo counts and measures them, pdftoppm draws one as a PNG
+    /// image the size of the bitmap it is rendered to.
+    /// </summary>
+    public class PdfRenderer : Java.Lang.Object
+    {
+        readonly string path;
+
+        public PdfRenderer(Android.OS.ParcelFileDescriptor input)
+        {
+            path = input.FileDescriptor.Path;
+            PageCount = int.Parse(Info(null, @"^Pages:\s*(\d+)").Groups[1].Value);
+        }
+
+        public int PageCount { get; private set; }
+
+        public Page OpenPage(int index)
+        {
+            if (index < 0 || index >= PageCount)
+            {
+                throw new ArgumentOutOfRangeException(nameof(index), "Invalid page index");
+            }
+            var size = Info(index + 1, @"^Page\s+\d+\s+size:\s*([\d.]+)\s*x\s*([\d.]+)");
+            return new Page(this, index, (int)Math.Round(double.Parse(size.Groups[1].Value, CultureInfo.InvariantCulture)), (int)Math.Round(double.Parse(size.Groups[2].Value, CultureInfo.InvariantCulture)));
+        }
+
+        public void Close()
+        {
+        }
+
+        Match Info(int? page, string pattern)
+        {
+            var arguments = page == null ? new[] { path } : new[] { "-f", page.ToString(), "-l", page.ToString(), path };
+            var info = Encoding.UTF8.GetString(PackageCommand.Run("pdfinfo", "poppler-utils", null, arguments));
+            var match = Regex.Match(info, pattern, RegexOptions.Multiline);
+            if (!match.Success)
+            {
+                throw new IOException("not a PDF document: " + path);
+            }
+            return match;
+        }
+
+        /// <summary>
+        /// A page, measured in points.
+        /// </summary>
+        public class Page : Java.Lang.Object
+        {
+            readonly PdfRenderer renderer;
+
+            internal Page(PdfRenderer renderer, int index, int width, int height)
+            {
+                this.renderer = renderer;
+                Index = index;
+                Width = width;
+                Height = height;
+            }
+
+            public int Index { get; private set; }
+
+            public int Width { get; private set; }
+
+            public int Height { get; private set; }
+
+            /// <summary>
+            /// Draws the whole page over the bitmap, scaled to its size.
+            /// </summary>
+            public void Render(Bitmap destination, Rect destClip, Matrix transform, PdfRenderMode renderMode)
+            {
+                var number = (Index + 1).ToString(CultureInfo.InvariantCulture);
+                destination.SourceBytes = PackageCommand.Run("pdftoppm", "poppler-utils", null, "-f", number, "-l", number, "-singlefile", "-png",
+                    "-scale-to-x", destination.Width.ToString(CultureInfo.InvariantCulture), "-scale-to-y", destination.Height.ToString(CultureInfo.InvariantCulture), renderer.path);
+            }
+
+            public void Close()
+            {
             }
         }
     }

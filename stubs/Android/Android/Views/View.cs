@@ -369,6 +369,23 @@ namespace Android.Views
             touchListener = listener;
         }
 
+        /// <summary>
+        /// Hands a touch to the view's touch listener, then, when the listener does not take it, to OnTouchEvent.
+        /// </summary>
+        public virtual bool DispatchTouchEvent(MotionEvent e)
+        {
+            if (touchListener != null && Enabled && touchListener.OnTouch(this, e))
+            {
+                return true;
+            }
+            return OnTouchEvent(e);
+        }
+
+        public virtual bool OnTouchEvent(MotionEvent e)
+        {
+            return false;
+        }
+
         public void SetOnApplyWindowInsetsListener(IOnApplyWindowInsetsListener listener)
         {
             insetsListener = listener;
