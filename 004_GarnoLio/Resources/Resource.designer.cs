@@ -749,6 +749,16 @@ namespace GarnoLio
             public const int vwColour = 0x7f080128;
             public const int vwMealTypeCircle = 0x7f08012e;
             public const int vwMealTypeColour = 0x7f08013b;
+            public const int btnNextPdfPage = 0x7f08029a;
+            public const int btnPreviewRecipe = 0x7f08029b;
+            public const int btnPreviousPdfPage = 0x7f08029c;
+            public const int btnScanRecipe = 0x7f08029d;
+            public const int btnScanSelection = 0x7f08029e;
+            public const int imgScanPhoto = 0x7f08029f;
+            public const int layoutPdfPages = 0x7f0802a0;
+            public const int lstScannablePhotos = 0x7f0802a1;
+            public const int spnScanSelectionTo = 0x7f0802a2;
+            public const int txtPdfPage = 0x7f0802a3;
         }
 
         public partial class Integer
@@ -884,6 +894,7 @@ namespace GarnoLio
             public const int TextInputMessageBoxDialog = 0x7f0b007a;
             public const int Toast = 0x7f0b007b;
             public const int upgrade_dialog = 0x7f0b007c;
+            public const int RecipeEditShareScanPage = 0x7f0b007d;
         }
 
         public partial class Menu
