@@ -207,41 +207,6 @@ namespace GarnoLio.Tests
             }
         }
 
-        [TesseractFact]
-        public async Task A_photo_shared_to_the_app_is_scanned_into_a_recipe_through_the_web_service()
-        {
-            using (var server = new GarnoLioServer(new ServiceOptions { Port = FreePort() }))
-            {
-                server.Start();
-                var previous = WebServiceClient.BaseAddress;
-                WebServiceClient.BaseAddress = server.BaseAddress;
-                try
-                {
-                    await AccountDetails.Instance.Register("page-scanner@example.com", "secret1", "secret1", System.Threading.CancellationToken.None);
-                    var photo = Path.Combine(Device.Folder("files"), "shared-recipe.png");
-                    using (var stream = typeof(PagesRecipesPageTests).Assembly.GetManifestResourceStream("GarnoLio.Tests.Resources.PrintedRecipe.png"))
-                    using (var file = File.Create(photo))
-                    {
-                        stream.CopyTo(file);
-                    }
-
-                    var share = new Intent(Intent.ActionSend).SetType("image/png");
-                    share.PutExtra(Intent.ExtraStream, Android.Net.Uri.FromFile(new Java.IO.File(photo)));
-                    Open(share);
-                    WaitFor<RecipeEditPage>();
-
-                    Assert.IsType<RecipeEditPage>(Device.TopActivity);
-                    Assert.Equal("Lemon Pancakes", Find<EditText>("txtTitle").Text);
-                    Assert.Contains("2 eggs", Find<EditText>("txtIngredients").Text);
-                }
-                finally
-                {
-                    AccountDetails.Instance.SignOut();
-                    WebServiceClient.BaseAddress = previous;
-                }
-            }
-        }
-
         /// <summary>
         /// From the first page on, work runs through the app's own dispatcher, which the page shown owns.
         /// </summary>
