@@ -1,12 +1,15 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using Android.App;
 using Android.Content;
+using Android.OS;
 using Android.StandIn;
 using Android.Views;
 using Android.Widget;
+using AndroidX.RecyclerView.Widget;
 using GarnoLio.Core;
 using GarnoLio.Core.DataModel;
 using GarnoLio.Core.ServiceInterface;
@@ -19,9 +22,10 @@ using Xunit;
 namespace GarnoLio.Tests
 {
     /// <summary>
-    /// The scan page on the device from the MainLauncher: a shared photo scanned part by part and
-    /// whole, a PDF's page rendered on the device and scanned, and the app's messages when a scan
-    /// fails or finds nothing. The service replacement runs in-process, with no account signed in.
+    /// The scan page on the device from the MainLauncher: shared photos, one chosen from their
+    /// thumbnails and scanned part by part, then all scanned whole; a PDF's page rendered on the
+    /// device and scanned; the app's messages when a scan fails or finds nothing. The service
+    /// replacement runs in-process, with no account signed in.
     /// </summary>
     [Collection("Core")]
     public class PagesScanTests : DevicePageTests, IDisposable
@@ -38,6 +42,7 @@ namespace GarnoLio.Tests
             AppSettings.HasBeenShownRecipeScanRecipeFoundFirstRunMessage = false;
             AppSettings.HasBeenShownRecipeScanSetPropertyFirstRunMessage = false;
             AppSettings.HasBeenShownRecipeScanPDFPageSelectAndScanFirstRunMessage = false;
+            AppSettings.HasBeenShownRecipeScanMultiplePhotosSelectedFirstRunMessage = false;
         }
 
         void IDisposable.Dispose()
@@ -48,12 +53,18 @@ namespace GarnoLio.Tests
         }
 
         [TesseractFact]
-        public void A_shared_photo_is_scanned_part_by_part_through_the_scanned_text_dialog_then_whole_into_the_recipe()
+        public void Shared_photos_are_scanned_part_by_part_through_the_scanned_text_dialog_then_whole_into_the_recipe()
         {
-            Share(TestFile("PrintedRecipe.png"), "image/png");
-            WaitFor(() => Device.TopActivity is RecipeEditShareScanPage);
+            var photos = new List<IParcelable> { Android.Net.Uri.FromFile(new Java.IO.File(BlankPhoto())), Android.Net.Uri.FromFile(new Java.IO.File(TestFile("PrintedRecipe.png"))) };
+            Device.StartActivity(new Intent(Intent.ActionSendMultiple).SetType("image/png").PutParcelableArrayListExtra(Intent.ExtraStream, photos), null, -1);
+            WaitFor(() => Device.TopWindow is AlertDialog);
+            Assert.Equal(AppResources.RecipeScan_FirstRunMessage_MultiplePhotosSelected, ((AlertDialog)Device.TopWindow).Message);
+            PressPositive();
+            var thumbnails = Device.TopActivity.FindViewById<RecyclerView>(Resource.Id.lstScannablePhotos);
+            Assert.Equal(2, thumbnails.GetAdapter().ItemCount);
+            thumbnails.GetRowHolder(1).ItemView.FindViewById(Resource.Id.imgPhoto).PerformClick();
 
-            // The photo is 700 x 420 and all of it is selected at first; the title's line is at the top.
+            // The printed photo is 700 x 420 and all of it is selected at first; the title's line is at the top.
             Drag(700, 420, 700, 65);
             Drag(0, 420, 0, 65);
             ScanSelectionTo(0);
@@ -122,12 +133,7 @@ namespace GarnoLio.Tests
         [TesseractFact]
         public void A_scan_that_fails_or_finds_nothing_shows_the_apps_message_and_opens_no_edit_page()
         {
-            var blank = Path.Combine(Device.Folder("files"), "blank-page.png");
-            using (var file = File.Create(blank))
-            {
-                Android.Graphics.Bitmap.CreateBitmap(400, 300, Android.Graphics.Bitmap.Config.Argb8888).Compress(Android.Graphics.Bitmap.CompressFormat.Png, 100, file);
-            }
-            Share(blank, "image/png");
+            Share(BlankPhoto(), "image/png");
             WaitFor(() => Device.TopActivity is RecipeEditShareScanPage);
 
             ScanAndExpect(AppResources.RecipeScan_No_text_found);
@@ -195,6 +201,19 @@ namespace GarnoLio.Tests
             share.PutExtra(Intent.ExtraStream, Android.Net.Uri.FromFile(new Java.IO.File(file)));
             Device.StartActivity(share, null, -1);
             Device.RunUntilIdle(50);
+        }
+
+        /// <summary>
+        /// A white photo of 400 x 300 with no text.
+        /// </summary>
+        private static string BlankPhoto()
+        {
+            var blank = Path.Combine(Device.Folder("files"), "blank-page.png");
+            using (var file = File.Create(blank))
+            {
+                Android.Graphics.Bitmap.CreateBitmap(400, 300, Android.Graphics.Bitmap.Config.Argb8888).Compress(Android.Graphics.Bitmap.CompressFormat.Png, 100, file);
+            }
+            return blank;
         }
 
         private static string TestFile(string name)
