@@ -202,10 +202,13 @@ namespace GarnoLio
             public const int btnNewCookbook = 0x7f08008f;
             public const int btnNext = 0x7f080182;
             public const int btnNextPage = 0x7f0800d6;
+            public const int btnNextPdfPage = 0x7f08029a;
             public const int btnOverflow = 0x7f08024a;
             public const int btnPreview = 0x7f080088;
             public const int btnPreviewClose = 0x7f08005e;
+            public const int btnPreviewRecipe = 0x7f08029b;
             public const int btnPreviousPage = 0x7f0800d5;
+            public const int btnPreviousPdfPage = 0x7f08029c;
             public const int btnPrint = 0x7f08008a;
             public const int btnPrivacyPolicy = 0x7f080007;
             public const int btnRecipes = 0x7f080081;
@@ -215,6 +218,8 @@ namespace GarnoLio
             public const int btnScaleDown = 0x7f0801ad;
             public const int btnScaleUp = 0x7f0801ae;
             public const int btnScanPhotos = 0x7f08005d;
+            public const int btnScanRecipe = 0x7f08029d;
+            public const int btnScanSelection = 0x7f08029e;
             public const int btnSearch = 0x7f080030;
             public const int btnSelectAll = 0x7f08001e;
             public const int btnSettings = 0x7f080156;
@@ -348,6 +353,7 @@ namespace GarnoLio
             public const int imgNoCookbooksBg = 0x7f080092;
             public const int imgPage = 0x7f0800d7;
             public const int imgPhoto = 0x7f080068;
+            public const int imgScanPhoto = 0x7f08029f;
             public const int imgSelected = 0x7f080134;
             public const int img_search = 0x7f080201;
             public const int img_thumbnail = 0x7f080200;
@@ -360,6 +366,7 @@ namespace GarnoLio
             public const int item_search = 0x7f080001;
             public const int item_share = 0x7f08028c;
             public const int layEdit = 0x7f08009b;
+            public const int layoutPdfPages = 0x7f0802a0;
             public const int lbl = 0x7f080236;
             public const int lblAddSelectedRecipes = 0x7f080073;
             public const int lblAllWords = 0x7f080021;
@@ -502,6 +509,7 @@ namespace GarnoLio
             public const int lnrRecipePhotos = 0x7f0801fd;
             public const int lnrSearch = 0x7f0801a0;
             public const int lnrTitleGradient = 0x7f080135;
+            public const int lstScannablePhotos = 0x7f0802a1;
             public const int lsvItems = 0x7f0800a1;
             public const int lsvRecentSearches = 0x7f0801a2;
             public const int lsvRecipes = 0x7f0801a4;
@@ -579,6 +587,7 @@ namespace GarnoLio
             public const int spnFont = 0x7f080086;
             public const int spnPageOrientation = 0x7f080083;
             public const int spnPageSize = 0x7f080082;
+            public const int spnScanSelectionTo = 0x7f0802a2;
             public const int spnTableOfContents = 0x7f080084;
             public const int spnTextSize = 0x7f080085;
             public const int swCoverPage = 0x7f08007e;
@@ -703,6 +712,7 @@ namespace GarnoLio
             public const int txtPageCount = 0x7f0800d4;
             public const int txtPageDisplayNumber = 0x7f0800d3;
             public const int txtPageTitle = 0x7f08014f;
+            public const int txtPdfPage = 0x7f0802a3;
             public const int txtPrepTime = 0x7f0800ca;
             public const int txtPreparationTime = 0x7f080192;
             public const int txtPreparationTimeLabel = 0x7f080191;
@@ -849,6 +859,7 @@ namespace GarnoLio
             public const int RecipeAddPage = 0x7f0b0057;
             public const int RecipeEditAddFromTextPage = 0x7f0b0088;
             public const int RecipeEditPage = 0x7f0b0058;
+            public const int RecipeEditShareScanPage = 0x7f0b007d;
             public const int RecipeLinkDialog = 0x7f0b0059;
             public const int RecipeListPage = 0x7f0b005a;
             public const int RecipePrintDialogBox = 0x7f0b005b;

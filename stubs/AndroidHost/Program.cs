@@ -19,7 +19,8 @@ namespace AndroidHost
     /// tap &lt;id&gt; (a view, else a menu item by id name or title), tap &lt;id&gt; &lt;list-id&gt; &lt;position&gt; [n],
     /// type &lt;id&gt; &lt;text&gt;, row &lt;id&gt; &lt;position&gt;, item &lt;position&gt;, tab &lt;id&gt; &lt;position&gt;,
     /// move &lt;list-id&gt; &lt;from&gt; &lt;to&gt;, date &lt;YYYY-MM-DD&gt;, time &lt;HH:MM&gt;, button positive|negative|neutral,
-    /// back, link &lt;url&gt;, share &lt;text&gt;, share-file &lt;file&gt;, pick &lt;file&gt;, photo &lt;file&gt;, wait;
+    /// back, link &lt;url&gt;, share &lt;text&gt;, share-file &lt;file&gt;, pick &lt;file&gt;, photo &lt;file&gt;, wait,
+    /// select &lt;id&gt; &lt;start&gt; &lt;end&gt;|&lt;text&gt;, drag &lt;id&gt; &lt;x1&gt; &lt;y1&gt; &lt;x2&gt; &lt;y2&gt;;
     /// # starts a comment. Only shown views and menu items are printed and tapped.
     /// </summary>
     public static class Program
@@ -167,6 +168,9 @@ namespace AndroidHost
                 case "select":
                     Select((TextView)FindView(argument), rest ?? string.Empty);
                     break;
+                case "drag":
+                    Drag(FindView(argument), rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(float.Parse).ToArray());
+                    break;
                 case "pick":
                     Device.PickedDocument = Path.GetFullPath(line.Substring(parts[0].Length).Trim());
                     break;
@@ -285,6 +289,16 @@ namespace AndroidHost
                 throw new ArgumentException("no text \"" + range + "\" in the field");
             }
             field.SetSelection(start, ends.Length == 1 ? end : end + ends[1].Length);
+        }
+
+        /// <summary>
+        /// A finger put down on the view at the first point, moved to the second and lifted there.
+        /// </summary>
+        static void Drag(View view, float[] points)
+        {
+            view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, points[0], points[1]));
+            view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Move, points[2], points[3]));
+            view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, points[2], points[3]));
         }
 
         static void PickRow(View view, int position)
