@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using Android.App;
 using Android.Content;
 using Android.OS;
@@ -7,7 +9,9 @@ using Android.StandIn;
 using Android.Support.Design.Widget;
 using Android.Widget;
 using GarnoLio.Core;
+using GarnoLio.Core.Sync;
 using GarnoLio.Pages;
+using GarnoLioService;
 using Xunit;
 
 namespace GarnoLio.Tests
@@ -19,6 +23,8 @@ namespace GarnoLio.Tests
     /// </summary>
     public abstract class DevicePageTests : IDisposable
     {
+        private readonly string previousServiceAddress = WebServiceClient.BaseAddress;
+
         protected DevicePageTests(CoreFixture fixture)
         {
             // The test's thread runs the device's UI queue, so awaited work comes back to it.
@@ -43,6 +49,39 @@ namespace GarnoLio.Tests
             ServiceLocator.UIDispatcher = new InlineUIDispatcher();
             ServiceLocator.MessageBoxUtils = null;
             ServiceLocator.Licensing = null;
+            WebServiceClient.BaseAddress = previousServiceAddress;
+            SetPro(false);
+        }
+
+        /// <summary>
+        /// The tests of the collection store more recipes than the free version holds, so a test
+        /// that saves one more has the upgrade bought, through the store stand-in's test call.
+        /// </summary>
+        protected internal static void SetPro(bool isPro)
+        {
+            Purchases.BillingClient.GrantPurchaseForTest("garnolio_pro_upgrade", isPro);
+            DataModel.Licensing.Instance.PromptToUpgrade(null).GetAwaiter().GetResult();
+        }
+
+        protected static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        /// <summary>
+        /// Starts the web service's replacement on a free port of this machine and points the app at it.
+        /// </summary>
+        protected static GarnoLioServer StartService(ServiceOptions options)
+        {
+            options.Port = FreePort();
+            var server = new GarnoLioServer(options);
+            server.Start();
+            WebServiceClient.BaseAddress = server.BaseAddress;
+            return server;
         }
 
         protected static string Text(int id)

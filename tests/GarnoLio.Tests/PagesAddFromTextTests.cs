@@ -32,8 +32,9 @@ namespace GarnoLio.Tests
         [Fact]
         public void Shared_text_with_title_ingredients_and_directions_opens_in_the_edit_page_and_is_saved()
         {
-            WithService(() =>
+            using (StartService(new ServiceOptions()))
             {
+                SetPro(true);
                 AppSettings.HasBeenShownAddFromTextRecipeFoundFirstRunMessage = false;
                 Share("Add from text lemon pancakes\nServes 4\nIngredients\n2 eggs\n100 g flour\nMethod\n1. Mix the eggs and flour.\n2. Fry in a pan.");
 
@@ -46,14 +47,15 @@ namespace GarnoLio.Tests
 
                 var saved = RecipeCollection.Instance.List.Single(r => r.Title == "Add from text lemon pancakes");
                 Assert.Equal("Mix the eggs and flour.\nFry in a pan.", saved.Directions);
-            });
+            }
         }
 
         [Fact]
         public void Shared_text_without_directions_gets_them_and_new_ingredients_from_selections_kept_across_recreation()
         {
-            WithService(() =>
+            using (StartService(new ServiceOptions()))
             {
+                SetPro(true);
                 AppSettings.HasBeenShownAddFromTextSetPropertyFirstRunMessage = false;
                 var text = "Add from text barley soup\nIngredients\n100 g barley\n1 onion\nWhat to do\nSimmer the barley with the onion.\nSeason to taste.";
                 Share(text);
@@ -85,14 +87,15 @@ namespace GarnoLio.Tests
                 var saved = RecipeCollection.Instance.List.Single(r => r.Title == "Add from text barley soup");
                 Assert.Equal("100 g barley\n1 onion", saved.Ingredients);
                 Assert.Equal("Simmer the barley with the onion.\nSeason to taste.", saved.Directions);
-            });
+            }
         }
 
         [Fact]
         public void Text_over_the_limit_is_refused_whole_and_the_recipe_is_found_in_a_shorter_selection()
         {
-            WithService(() =>
+            using (StartService(new ServiceOptions()))
             {
+                SetPro(true);
                 AppSettings.HasBeenShownAddFromTextRecipeFoundFirstRunMessage = true;
                 var recipe = "Add from text flapjack\nIngredients\n100 g oats\n50 g butter\nMethod\nMix and bake.";
                 var text = recipe + "\n" + new string('x', RecipeAddFromTextBase.TextMaximumLengthForAddRecipe - recipe.Length);
@@ -109,7 +112,7 @@ namespace GarnoLio.Tests
                 WaitFor(() => Device.TopActivity is RecipeEditPage);
                 Assert.Equal("Add from text flapjack", Text(Resource.Id.txtTitle));
                 Assert.Equal("100 g oats\n50 g butter", Text(Resource.Id.txtIngredients));
-            });
+            }
         }
 
         private static void Share(string text)
@@ -131,28 +134,6 @@ namespace GarnoLio.Tests
             Menu(Resource.Id.menuItem_select);
             ((MenuWindow)Device.TopWindow).Pick(part);
             Device.RunUntilIdle(50);
-        }
-
-        private static void WithService(Action job)
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            using (var server = new GarnoLioServer(new ServiceOptions { Port = port }))
-            {
-                server.Start();
-                var previous = WebServiceClient.BaseAddress;
-                WebServiceClient.BaseAddress = server.BaseAddress;
-                try
-                {
-                    job();
-                }
-                finally
-                {
-                    WebServiceClient.BaseAddress = previous;
-                }
-            }
         }
     }
 }

@@ -74,7 +74,7 @@ namespace GarnoLio.Tests
         [Fact]
         public async Task Registering_on_the_account_page_signs_in_and_syncs_then_the_password_is_changed_and_used_to_sign_in_again()
         {
-            using (var server = StartService())
+            using (var server = StartService(new ServiceOptions { BatchSize = 50 }))
             {
                 BottomBar(Resource.Id.miBottomNavigationSettings);
                 Tap(Resource.Id.lytSyncSettings);
@@ -86,10 +86,9 @@ namespace GarnoLio.Tests
                 Assert.IsType<SyncSettingsPage>(Device.TopActivity);
                 Back();
 
-                Purchases.BillingClient.GrantPurchaseForTest("garnolio_pro_upgrade", true);
+                SetPro(true);
                 try
                 {
-                    await DataModel.Licensing.Instance.PromptToUpgrade(null);
                     Tap(Resource.Id.btnRegister);
                     WaitFor(() => Device.TopActivity is AccountDetailsPage);
                     Type(Resource.Id.edtEmail, "pages@example.com");
@@ -126,8 +125,7 @@ namespace GarnoLio.Tests
                 finally
                 {
                     AccountDetails.Instance.SignOut();
-                    Purchases.BillingClient.GrantPurchaseForTest("garnolio_pro_upgrade", false);
-                    await DataModel.Licensing.Instance.PromptToUpgrade(null);
+                    SetPro(false);
                 }
             }
         }
@@ -264,18 +262,6 @@ namespace GarnoLio.Tests
             Tap(Resource.Id.btnNext);
 
             Assert.IsType<HomePage>(Device.TopActivity);
-        }
-
-        private static GarnoLioServer StartService()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            var server = new GarnoLioServer(new ServiceOptions { Port = port, TokenLifetime = TimeSpan.FromHours(1), BatchSize = 50 });
-            server.Start();
-            WebServiceClient.BaseAddress = server.BaseAddress;
-            return server;
         }
     }
 }

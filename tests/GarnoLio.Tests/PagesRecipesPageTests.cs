@@ -45,13 +45,13 @@ namespace GarnoLio.Tests
             }
 
             Core.ServiceLocator.UIDispatcher = testDispatcher;
-            SetPro(false);
+            DevicePageTests.SetPro(false);
         }
 
         [Fact]
         public void A_recipe_added_on_the_edit_page_is_found_by_the_search_and_opens_in_the_view_page()
         {
-            SetPro(true);
+            DevicePageTests.SetPro(true);
             Open(new Intent(Application.Context, typeof(RecipeEditPage)));
             Type("txtTitle", "Page test barley risotto");
             Type("txtIngredients", "300 g pearl barley");
@@ -196,7 +196,7 @@ namespace GarnoLio.Tests
         [Fact]
         public void A_garnolio_link_to_a_web_page_imports_its_recipe_into_the_edit_page()
         {
-            SetPro(true);
+            DevicePageTests.SetPro(true);
             using (var server = new HttpListener())
             {
                 var address = "http://127.0.0.1:" + FreePort() + "/";
@@ -329,16 +329,6 @@ namespace GarnoLio.Tests
             var activity = Device.TopActivity;
             activity.OnOptionsItemSelected(activity.OptionsMenu.FindItem(ResourceTable.Id("id", idName)));
             Device.RunUntilIdle();
-        }
-
-        /// <summary>
-        /// The tests of the collection store more recipes than the free version holds, so a test
-        /// that saves one more has the upgrade bought.
-        /// </summary>
-        private static void SetPro(bool isPro)
-        {
-            Purchases.BillingClient.GrantPurchaseForTest("garnolio_pro_upgrade", isPro);
-            DataModel.Licensing.Instance.PromptToUpgrade(null).GetAwaiter().GetResult();
         }
 
         private static int FreePort()

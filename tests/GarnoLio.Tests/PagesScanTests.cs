@@ -30,14 +30,12 @@ namespace GarnoLio.Tests
     [Collection("Core")]
     public class PagesScanTests : DevicePageTests, IDisposable
     {
-        private readonly GarnoLioServer server = new GarnoLioServer(new ServiceOptions { Port = FreePort() });
-        private readonly string previousAddress = WebServiceClient.BaseAddress;
+        private readonly GarnoLioServer server;
 
         public PagesScanTests(CoreFixture fixture)
             : base(fixture)
         {
-            server.Start();
-            WebServiceClient.BaseAddress = server.BaseAddress;
+            server = StartService(new ServiceOptions());
             // Each test scans as on the first run, with the first-run messages still to show.
             AppSettings.HasBeenShownRecipeScanRecipeFoundFirstRunMessage = false;
             AppSettings.HasBeenShownRecipeScanSetPropertyFirstRunMessage = false;
@@ -48,7 +46,6 @@ namespace GarnoLio.Tests
         void IDisposable.Dispose()
         {
             Dispose();
-            WebServiceClient.BaseAddress = previousAddress;
             server.Dispose();
         }
 
@@ -225,15 +222,6 @@ namespace GarnoLio.Tests
                 stream.CopyTo(file);
             }
             return path;
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
 
         private sealed class OfflineNetworkUtils : INetworkUtils
