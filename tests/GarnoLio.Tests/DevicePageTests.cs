@@ -63,7 +63,7 @@ namespace GarnoLio.Tests
             DataModel.Licensing.Instance.PromptToUpgrade(null).GetAwaiter().GetResult();
         }
 
-        protected static int FreePort()
+        protected internal static int FreePort()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();

@@ -23,6 +23,7 @@ namespace GarnoLio.Tests
         {
             Assert.Equal("Cookbooks", AppResources.App_Cookbooks_abbreviated);
             Assert.Equal("(3 selected)", string.Format("(" + AppResources.AddToShoppingList_NUMBEROFITEMS_selected + ")", 3));
+            Assert.Equal("No directions selected", string.Format(AppResources.RecipeScan_No_RECIPE_PROPERTY_selected, "directions"));
         }
 
         [Fact]

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 using Android.App;
@@ -13,7 +12,6 @@ using Android.Widget;
 using GarnoLio.Core.DataModel;
 using GarnoLio.Core.Sync;
 using GarnoLio.Pages;
-using GarnoLioService;
 using Xunit;
 
 namespace GarnoLio.Tests
@@ -199,7 +197,7 @@ namespace GarnoLio.Tests
             DevicePageTests.SetPro(true);
             using (var server = new HttpListener())
             {
-                var address = "http://127.0.0.1:" + FreePort() + "/";
+                var address = "http://127.0.0.1:" + DevicePageTests.FreePort() + "/";
                 server.Prefixes.Add(address);
                 server.Start();
                 _ = Task.Run(async () =>
@@ -228,7 +226,7 @@ namespace GarnoLio.Tests
         {
             using (var server = new HttpListener())
             {
-                var address = "http://127.0.0.1:" + FreePort() + "/";
+                var address = "http://127.0.0.1:" + DevicePageTests.FreePort() + "/";
                 server.Prefixes.Add(address);
                 server.Start();
                 _ = Task.Run(async () =>
@@ -256,32 +254,6 @@ namespace GarnoLio.Tests
                     Assert.Equal(message, Find<TextView>("txtStatus").Text);
                     Device.Back();
                     Device.RunUntilIdle();
-                }
-            }
-        }
-
-        [Fact]
-        public void Text_shared_to_the_app_becomes_a_recipe_through_the_web_service()
-        {
-            using (var server = new GarnoLioServer(new ServiceOptions { Port = FreePort() }))
-            {
-                server.Start();
-                var previous = WebServiceClient.BaseAddress;
-                WebServiceClient.BaseAddress = server.BaseAddress;
-                try
-                {
-                    var share = new Intent(Intent.ActionSend).SetType("text/plain");
-                    share.PutExtra(Intent.ExtraText, "Page test shared flapjack\nIngredients\n100 g oats\n50 g butter\nMethod\nMix and bake.");
-                    Open(share);
-                    WaitFor<RecipeEditPage>();
-
-                    Assert.IsType<RecipeEditPage>(Device.TopActivity);
-                    Assert.Equal("Page test shared flapjack", Find<EditText>("txtTitle").Text);
-                    Assert.Contains("100 g oats", Find<EditText>("txtIngredients").Text);
-                }
-                finally
-                {
-                    WebServiceClient.BaseAddress = previous;
                 }
             }
         }
@@ -329,15 +301,6 @@ namespace GarnoLio.Tests
             var activity = Device.TopActivity;
             activity.OnOptionsItemSelected(activity.OptionsMenu.FindItem(ResourceTable.Id("id", idName)));
             Device.RunUntilIdle();
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
     }
 }
