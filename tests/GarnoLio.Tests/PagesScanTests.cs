@@ -71,6 +71,10 @@ namespace GarnoLio.Tests
             Assert.Equal(AppResources.RecipeScan_FirstRunMessage_Ingredients_Android_iOS, ((AlertDialog)Device.TopWindow).Message);
             PressPositive();
 
+            // The page made anew, as when the device turns, keeps the photo chosen, the selection and the title.
+            Device.TopActivity.Recreate();
+            Device.RunUntilIdle(50);
+
             // The ingredients with their heading, which the part leaves out.
             Drag(700, 65, 700, 240);
             Drag(0, 65, 0, 240);
