@@ -184,30 +184,7 @@ namespace GarnoLio.Pages
                 return;
             }
 
-            switch (extractProperty)
-            {
-                case ExtractProperty.Title:
-                    editingRecipe.Title = text;
-                    addFromText.IsTitleSet = true;
-                    break;
-                case ExtractProperty.ServingSize:
-                    editingRecipe.ServingSize = text;
-                    addFromText.IsServingSizeSet = true;
-                    break;
-                case ExtractProperty.Ingredients:
-                    editingRecipe.Ingredients = text;
-                    addFromText.IsIngredientsSet = true;
-                    break;
-                case ExtractProperty.Directions:
-                    editingRecipe.Directions = text;
-                    addFromText.IsDirectionsSet = true;
-                    break;
-                case ExtractProperty.Notes:
-                    editingRecipe.Notes = text;
-                    addFromText.IsNotesSet = true;
-                    break;
-            }
-
+            addFromText.SetScannedProperty(editingRecipe, extractProperty, text);
             await addFromText.ShowFirstRunSetPropertyMessageIfRequired(this, editingRecipe);
         }
 

@@ -251,21 +251,6 @@ namespace GarnoLio.Core.DataModel
         }
 
         /// <summary>
-        /// Puts the accepted text of a part in the recipe and marks the part scanned.
-        /// </summary>
-        public void SetScannedProperty(Recipe recipe, ExtractProperty extractProperty, string text)
-        {
-            switch (extractProperty)
-            {
-                case ExtractProperty.Title: recipe.Title = text; IsTitleSet = true; break;
-                case ExtractProperty.ServingSize: recipe.ServingSize = text; IsServingSizeSet = true; break;
-                case ExtractProperty.Ingredients: recipe.Ingredients = text; IsIngredientsSet = true; break;
-                case ExtractProperty.Directions: recipe.Directions = text; IsDirectionsSet = true; break;
-                case ExtractProperty.Notes: recipe.Notes = text; IsNotesSet = true; break;
-            }
-        }
-
-        /// <summary>
         /// The first time a recipe is found whole, the page tells how to save it
         /// (RecipeFoundFirstRunMessage under RecipeFoundFirstRunMessageTitle) before it opens.
         /// </summary>

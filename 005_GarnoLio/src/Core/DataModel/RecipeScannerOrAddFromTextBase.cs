@@ -204,6 +204,21 @@ namespace GarnoLio.Core.DataModel
         }
 
         /// <summary>
+        /// Puts the accepted text of a part (scanned or selected) in the recipe and marks the part scanned.
+        /// </summary>
+        public void SetScannedProperty(Recipe recipe, ExtractProperty extractProperty, string text)
+        {
+            switch (extractProperty)
+            {
+                case ExtractProperty.Title: recipe.Title = text; IsTitleSet = true; break;
+                case ExtractProperty.ServingSize: recipe.ServingSize = text; IsServingSizeSet = true; break;
+                case ExtractProperty.Ingredients: recipe.Ingredients = text; IsIngredientsSet = true; break;
+                case ExtractProperty.Directions: recipe.Directions = text; IsDirectionsSet = true; break;
+                case ExtractProperty.Notes: recipe.Notes = text; IsNotesSet = true; break;
+            }
+        }
+
+        /// <summary>
         /// Gives the largest length allowed for an extracted value: 100 for short single-line
         /// fields and 20000 for long text. Properties not listed here have no limit (int.MaxValue).
         /// </summary>
