@@ -168,6 +168,26 @@ namespace GarnoLio.Tests
         }
 
         [Fact]
+        public async Task A_viewed_recipe_shows_the_notes_and_nutrition_titles_only_when_it_has_notes_or_nutrition()
+        {
+            var plain = new Recipe { Title = "Page test plain toast", Ingredients = "1 slice bread" };
+            var noted = new Recipe { Title = "Page test noted toast", Ingredients = "1 slice bread", Notes = "Use stale bread." };
+            await plain.AddUpdateRecipe();
+            await noted.AddUpdateRecipe();
+
+            RecipeViewPage.ViewRecipe(Open(new Intent(Application.Context, typeof(RecipeListPage))), plain.Id);
+            Device.RunUntilIdle();
+            Assert.False(Find<TextView>("lblRecipeNotesTitle").IsShown);
+            Assert.False(Find<TextView>("lblRecipeNutritionTitle").IsShown);
+            Device.Back();
+            Device.RunUntilIdle();
+
+            RecipeViewPage.ViewRecipe(Device.TopActivity, noted.Id);
+            Device.RunUntilIdle();
+            Assert.True(Find<TextView>("lblRecipeNotesTitle").IsShown);
+        }
+
+        [Fact]
         public async Task With_quantities_highlighted_a_viewed_recipe_shows_each_ingredients_quantity_in_bold()
         {
             var highlight = AppSettings.HighlightRecipeIngredientQuantities;
