@@ -126,7 +126,8 @@ namespace AndroidHost
                     Tap(line.Substring(parts[0].Length).Trim());
                     break;
                 case "type":
-                    ((TextView)FindView(argument)).Text = rest ?? string.Empty;
+                    // A line break of the typed text is written \n in the script line, as for share.
+                    ((TextView)FindView(argument)).Text = (rest ?? string.Empty).Replace("\\n", "\n");
                     break;
                 case "row":
                     PickRow(FindView(argument), int.Parse(rest));
