@@ -47,6 +47,9 @@ namespace GarnoLio.Tests
                 Assert.Contains(recipes, r => r.Title == sample.Title && r.Ingredients == sample.Ingredients && r.Directions == sample.Directions && r.AddedDate.HasValue);
             }
 
+            Assert.Contains(new CourseRepository().GetAllExceptDeleted(), c => c.Name == AppResources.RecipeCourse_Main_Dish && c.Id == GuidUtils.Create(GuidUtils.IsoOidNamespace, c.Name).ToString());
+            Assert.Contains(new CategoryRepository().GetAllExceptDeleted(), c => c.Name == AppResources.RecipeCategory_Vegetarian);
+
             var mealTypes = new MealTypeRepository().GetAllExceptDeleted();
             foreach (var defaultMealType in MealTypeData.DefaultMealTypes)
             {
@@ -188,9 +191,9 @@ namespace GarnoLio.Tests
         [Fact]
         public async Task Renaming_a_course_renames_it_in_its_recipes_and_deleting_it_removes_it()
         {
-            await Course.AddNew("Brunch");
-            var course = CourseCollection.Instance.List.Single(c => c.Name == "Brunch");
-            var recipe = new Recipe { Title = "Pancakes", Courses = { "Brunch", "Dessert" } };
+            await Course.AddNew("Elevenses");
+            var course = CourseCollection.Instance.List.Single(c => c.Name == "Elevenses");
+            var recipe = new Recipe { Title = "Pancakes", Courses = { "Elevenses", "Dessert" } };
             await recipe.AddUpdateRecipe();
 
             var original = new Course();
@@ -199,7 +202,7 @@ namespace GarnoLio.Tests
             await course.SaveCourseFromEdit(original);
 
             Assert.Contains("Late breakfast", CourseCollection.Instance.Names);
-            Assert.DoesNotContain("Brunch", CourseCollection.Instance.Names);
+            Assert.DoesNotContain("Elevenses", CourseCollection.Instance.Names);
             Assert.Equal(new[] { "Dessert", "Late breakfast" }, new RecipeRepository().GetById(recipe.Id).Courses);
 
             await course.DeleteCourseFromEdit();

@@ -1,3 +1,4 @@
+using GarnoLio.Core.Common;
 using Localization.Core;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -5,7 +6,7 @@ using System.Threading.Tasks;
 namespace GarnoLio.Core.DataModel
 {
     /// <summary>
-    /// The data a new database starts with: the sample recipes, the default meal types and the
+    /// The data a new database starts with: the sample recipes, the default courses, categories and meal types and the
     /// default shopping list categories with the item names that belong to them.
     /// </summary>
     public class RecipeInitialData
@@ -18,6 +19,18 @@ namespace GarnoLio.Core.DataModel
             foreach (var recipe in SampleRecipes())
             {
                 await recipe.AddUpdateRecipe();
+            }
+
+            // The default courses and categories of the strings; like version 6's, their ids are
+            // derived from the name alone.
+            foreach (var name in new[] { AppResources.RecipeCourse_Appetizer, AppResources.RecipeCourse_Beverage, AppResources.RecipeCourse_Breakfast, AppResources.RecipeCourse_Brunch, AppResources.RecipeCourse_Dessert, AppResources.RecipeCourse_Main_Dish, AppResources.RecipeCourse_Side_Dish, AppResources.RecipeCourse_Snack })
+            {
+                await new Course { Id = GuidUtils.Create(GuidUtils.IsoOidNamespace, name).ToString(), Name = name }.SaveChanges();
+            }
+
+            foreach (var name in new[] { AppResources.RecipeCategory_Barbecue, AppResources.RecipeCategory_Beef, AppResources.RecipeCategory_Bread, AppResources.RecipeCategory_Cake, AppResources.RecipeCategory_Casserole, AppResources.RecipeCategory_Chicken, AppResources.RecipeCategory_Chocolate, AppResources.RecipeCategory_Cookie, AppResources.RecipeCategory_Egg, AppResources.RecipeCategory_Fish, AppResources.RecipeCategory_Lamb, AppResources.RecipeCategory_Muffin, AppResources.RecipeCategory_Noodle, AppResources.RecipeCategory_Pasta, AppResources.RecipeCategory_Pie, AppResources.RecipeCategory_Pork, AppResources.RecipeCategory_Rice, AppResources.RecipeCategory_Salad, AppResources.RecipeCategory_Sandwich, AppResources.RecipeCategory_Sauce, AppResources.RecipeCategory_Soup, AppResources.RecipeCategory_Tart, AppResources.RecipeCategory_Vegetable, AppResources.RecipeCategory_Vegetarian })
+            {
+                await new Category { Id = GuidUtils.Create(GuidUtils.IsoOidNamespace, name).ToString(), Name = name }.SaveChanges();
             }
 
             foreach (var defaultMealType in MealTypeData.DefaultMealTypes)
