@@ -47,6 +47,19 @@ namespace GarnoLio.Tests
             Assert.Equal(AppResources.ImportFile_If_you_continue_to_receive_this_error_please_email_our_support_line, message);
         }
 
+        [Fact]
+        public void The_page_shows_no_button_of_an_importer_left_out()
+        {
+            BottomBar(Resource.Id.miBottomNavigationSettings);
+            Tap(Resource.Id.lytImportFile);
+
+            var shown = typeof(Resource.Id).GetFields().Where(f => f.Name.StartsWith("button_ImportFile_FileName"))
+                .Select(f => Device.TopActivity.FindViewById<Android.Widget.Button>((int)f.GetValue(null)))
+                .Where(b => b != null && b.IsShown).ToList();
+            Assert.Equal(26, shown.Count);
+            Assert.All(shown, b => Assert.False(string.IsNullOrEmpty(b.Text)));
+        }
+
         /// <summary>
         /// Opens the import page from the settings tab, taps the button with the file in the
         /// device's picker, confirms the import and gives back the message the page ends with.
