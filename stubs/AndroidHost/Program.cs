@@ -132,6 +132,9 @@ namespace AndroidHost
                 case "row":
                     PickRow(FindView(argument), int.Parse(rest));
                     break;
+                case "long":
+                    LongPress(line.Substring(parts[0].Length).Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
+                    break;
                 case "item":
                     PickDialogItem(int.Parse(argument));
                     break;
@@ -268,6 +271,31 @@ namespace AndroidHost
                 }
             }
             adapterView?.PerformItemClick(row, position, adapterView.RawAdapter.GetItemId(position));
+        }
+
+        /// <summary>
+        /// A long press: on a shown view by id name; with a list's id and a position, on the view with the id in
+        /// that row; given only a list's id and a position, on the row (the list's item long click).
+        /// </summary>
+        static void LongPress(string[] words)
+        {
+            if (words.Length == 2)
+            {
+                var list = (AdapterView)FindView(words[0]);
+                int position = int.Parse(words[1]);
+                list.PerformItemLongClick(list.GetRowView(position), position, list.RawAdapter.GetItemId(position));
+                return;
+            }
+            var view = words.Length == 1 ? FindView(words[0]) : null;
+            if (words.Length == 3)
+            {
+                var recycler = FindView(words[1]) as RecyclerView;
+                var row = recycler != null ? recycler.GetRowHolder(int.Parse(words[2])).ItemView : ((AdapterView)FindView(words[1])).GetRowView(int.Parse(words[2]));
+                var found = new System.Collections.Generic.List<View>();
+                FindShown(row, ResourceTable.Id("id", words[0]), found);
+                view = found.Count > 0 ? found[0] : throw new ArgumentException("no shown view with the id " + words[0] + " in row " + words[2]);
+            }
+            view.PerformLongClick();
         }
 
         /// <summary>
