@@ -30,12 +30,17 @@ namespace Android.StandIn
         }
 
         /// <summary>
-        /// Picks the item (one made in code may have no id of its own).
+        /// Picks the item (one made in code may have no id of its own); an item with a submenu then shows
+        /// the submenu, whose items go to the same owner.
         /// </summary>
         public void Pick(IMenuItem item)
         {
             Dismiss();
             picked?.Invoke(item);
+            if (item.HasSubMenu)
+            {
+                new MenuWindow(Context, (Menu)item.SubMenu, picked).Show();
+            }
         }
     }
 }
