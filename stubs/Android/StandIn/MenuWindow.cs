@@ -30,10 +30,16 @@ namespace Android.StandIn
         }
 
         /// <summary>
-        /// Picks the item (one made in code may have no id of its own).
+        /// Picks the item (one made in code may have no id of its own); an item with a submenu opens it in
+        /// the window instead.
         /// </summary>
         public void Pick(IMenuItem item)
         {
+            if (item.HasSubMenu)
+            {
+                Menu = (Menu)item.SubMenu;
+                return;
+            }
             Dismiss();
             picked?.Invoke(item);
         }
