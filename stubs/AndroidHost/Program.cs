@@ -567,6 +567,10 @@ namespace AndroidHost
                 throw new InvalidOperationException("no dialog with buttons is shown");
             }
             int button = which == "negative" ? (int)DialogButtonType.Negative : which == "neutral" ? (int)DialogButtonType.Neutral : (int)DialogButtonType.Positive;
+            if (dialog.GetButton(button) == null || !dialog.GetButton(button).IsShown)
+            {
+                throw new InvalidOperationException("the dialog shows no " + which + " button");
+            }
             dialog.GetButton(button).PerformClick();
         }
 
@@ -641,6 +645,14 @@ namespace AndroidHost
                 if (alert != null && alert.Message != null)
                 {
                     output.WriteLine("  message: " + alert.Message);
+                }
+                foreach (var buttonName in new[] { "positive", "negative", "neutral" })
+                {
+                    var button = alert == null ? null : alert.GetButton((int)(buttonName == "positive" ? DialogButtonType.Positive : buttonName == "negative" ? DialogButtonType.Negative : DialogButtonType.Neutral));
+                    if (button != null && button.IsShown)
+                    {
+                        output.WriteLine("  button " + buttonName + ": " + button.Text);
+                    }
                 }
                 if (alert != null && alert.Items != null)
                 {
