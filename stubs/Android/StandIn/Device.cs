@@ -175,7 +175,7 @@ namespace Android.StandIn
         /// <summary>
         /// Queues the start of the activity the intent names (directly or by intent filter); an intent for
         /// another app is recorded in ExternalIntents and answered with a cancelled result (the document
-        /// picker with PickedDocument when one is set).
+        /// picker or a gallery, also through a chooser, with PickedDocument when one is set).
         /// </summary>
         public static void StartActivity(Intent intent, Activity caller, int requestCode)
         {
@@ -190,7 +190,9 @@ namespace Android.StandIn
                 ExternalIntents.Add(intent);
                 if (caller != null && requestCode >= 0 && Activities.Contains(caller))
                 {
-                    var picked = intent.Action == Intent.ActionOpenDocument && PickedDocument != null ? new Intent().SetData(Android.Net.Uri.FromFile(new Java.IO.File(PickedDocument))) : null;
+                    // A chooser hands on the intent it wraps; a gallery (GET_CONTENT) picks as the document picker does.
+                    var asked = intent.Action == Intent.ActionChooser ? (Intent)intent.GetParcelableExtra(Intent.ExtraIntent) : intent;
+                    var picked = (asked.Action == Intent.ActionOpenDocument || asked.Action == Intent.ActionGetContent) && PickedDocument != null ? new Intent().SetData(Android.Net.Uri.FromFile(new Java.IO.File(PickedDocument))) : null;
                     caller.OnActivityResult(requestCode, picked != null ? Result.Ok : Result.Canceled, picked);
                 }
                 return;
