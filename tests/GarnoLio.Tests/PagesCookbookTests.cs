@@ -212,6 +212,26 @@ namespace GarnoLio.Tests
             var editPage = Assert.IsType<CookbookEditPage>(Device.TopActivity);
             Assert.Equal(CookbookCoverPageLayout.Middle, editPage.EditingCookbook.CoverPageLayout);
 
+            // The user's own photo, chosen from the gallery, becomes the cover.
+            Device.PickedDocument = Path.Combine(Device.Folder("files"), "cover.png");
+            using (var file = File.Create(Device.PickedDocument))
+            {
+                Android.Graphics.Bitmap.CreateBitmap(400, 300, Android.Graphics.Bitmap.Config.Argb8888).Compress(Android.Graphics.Bitmap.CompressFormat.Png, 100, file);
+            }
+            try
+            {
+                Tap(Resource.Id.btnCoverPagePhoto);
+                Tap(Resource.Id.btnAddPhoto);
+                ((MenuWindow)Device.TopWindow).Pick(1);
+                WaitFor(() => Device.TopActivity is CookbookEditPage);
+            }
+            finally
+            {
+                Device.PickedDocument = null;
+            }
+            Assert.NotNull(editPage.EditingCookbook.CoverPagePhoto);
+            Assert.NotEqual(Cookbook.DefaultCoverPagePhoto, editPage.EditingCookbook.CoverPagePhoto);
+
             Tap(Resource.Id.btnPreview);
             var previewPage = Assert.IsType<CookbookPreviewPage>(Device.TopActivity);
             WaitFor(() => previewPage.PageCount > 0);
