@@ -246,14 +246,16 @@ namespace AndroidHost
         }
 
         /// <summary>
-        /// A finger on a view inside a list's row: the view takes the tap, else the nearest view around it in
-        /// the row that takes taps, else the row itself (the list's item click).
+        /// A finger on a view inside a list's row (or a suggestion of an auto-complete field): the view takes the
+        /// tap, else the nearest view around it in the row that takes taps, else the row itself (the list's item
+        /// click, or the suggestion picked).
         /// </summary>
         static void TapInRow(string idName, View list, int position, int which)
         {
             var recycler = list as RecyclerView;
             var adapterView = list as AdapterView;
-            var row = recycler != null ? recycler.GetRowHolder(position).ItemView : ((AdapterView)list).GetRowView(position);
+            var suggestions = list as AutoCompleteTextView;
+            var row = recycler != null ? recycler.GetRowHolder(position).ItemView : suggestions != null ? suggestions.Adapter.GetView(position, null, list as ViewGroup) : ((AdapterView)list).GetRowView(position);
             var found = new System.Collections.Generic.List<View>();
             FindShown(row, ResourceTable.Id("id", idName), found);
             if (found.Count <= which)
@@ -268,6 +270,7 @@ namespace AndroidHost
                 }
             }
             adapterView?.PerformItemClick(row, position, adapterView.RawAdapter.GetItemId(position));
+            suggestions?.PerformCompletion(position);
         }
 
         /// <summary>
@@ -744,6 +747,13 @@ namespace AndroidHost
                     line.Append(" [disabled]");
                 }
                 output.WriteLine(line.ToString());
+            }
+
+            // The drop-down of an auto-complete field shows its suggestions, which a tap in its rows picks.
+            var suggestions = view as AutoCompleteTextView;
+            for (int i = 0; suggestions != null && suggestions.IsPopupShowing && i < suggestions.Adapter.Count; i++)
+            {
+                output.WriteLine(new string(' ', depth * 2 + 2) + "suggestion " + i + ": " + RowText(suggestions.Adapter.GetView(i, null, null)));
             }
 
             var tabs = view as Android.Support.Design.Widget.TabLayout;
