@@ -313,6 +313,12 @@ namespace AndroidHost
                 spinner.Select(position);
                 return;
             }
+            var suggestions = view as AutoCompleteTextView;
+            if (suggestions != null)
+            {
+                suggestions.PerformCompletion(position);
+                return;
+            }
             var list = view as AdapterView;
             if (list != null)
             {

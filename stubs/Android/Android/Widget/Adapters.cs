@@ -179,7 +179,7 @@ namespace Android.Widget
             }
             if (text != null)
             {
-                text.Text = Convert.ToString(Items[position]);
+                text.Text = Convert.ToString(GetItem(position));
             }
             return view;
         }
