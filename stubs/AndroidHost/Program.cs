@@ -699,7 +699,20 @@ namespace AndroidHost
             {
                 output.WriteLine("toast: " + Device.Toasts[toastsShown]);
             }
+            // What the app hands to another app (a share through the chooser, a link opened), with its text.
+            for (; intentsShown < Device.ExternalIntents.Count; intentsShown++)
+            {
+                var intent = Device.ExternalIntents[intentsShown];
+                var sent = intent.Action == Intent.ActionChooser ? (Intent)intent.GetParcelableExtra(Intent.ExtraIntent) : intent;
+                var text = sent.GetStringExtra(Intent.ExtraText);
+                output.WriteLine("to another app: " + sent.Action + (text == null ? string.Empty : " \"" + text.Replace("\n", "\\n") + "\""));
+            }
         }
+
+        /// <summary>
+        /// How many of the intents handed to other apps are printed.
+        /// </summary>
+        static int intentsShown;
 
         /// <summary>
         /// The shown items of a menu: by id name, else by title.
