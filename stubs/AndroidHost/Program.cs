@@ -249,14 +249,16 @@ namespace AndroidHost
         }
 
         /// <summary>
-        /// A finger on a view inside a list's row: the view takes the tap, else the nearest view around it in
-        /// the row that takes taps, else the row itself (the list's item click).
+        /// A finger on a view inside a list's row (or a suggestion of an auto-complete field): the view takes the
+        /// tap, else the nearest view around it in the row that takes taps, else the row itself (the list's item
+        /// click, or the suggestion picked).
         /// </summary>
         static void TapInRow(string idName, View list, int position, int which)
         {
             var recycler = list as RecyclerView;
             var adapterView = list as AdapterView;
-            var row = recycler != null ? recycler.GetRowHolder(position).ItemView : ((AdapterView)list).GetRowView(position);
+            var suggestions = list as AutoCompleteTextView;
+            var row = recycler != null ? recycler.GetRowHolder(position).ItemView : suggestions != null ? suggestions.Adapter.GetView(position, null, list as ViewGroup) : ((AdapterView)list).GetRowView(position);
             var found = new System.Collections.Generic.List<View>();
             FindShown(row, ResourceTable.Id("id", idName), found);
             if (found.Count <= which)
@@ -271,6 +273,7 @@ namespace AndroidHost
                 }
             }
             adapterView?.PerformItemClick(row, position, adapterView.RawAdapter.GetItemId(position));
+            suggestions?.PerformCompletion(position);
         }
 
         /// <summary>
@@ -336,6 +339,12 @@ namespace AndroidHost
             if (spinner != null)
             {
                 spinner.Select(position);
+                return;
+            }
+            var suggestions = view as AutoCompleteTextView;
+            if (suggestions != null)
+            {
+                suggestions.PerformCompletion(position);
                 return;
             }
             var list = view as AdapterView;
@@ -595,6 +604,10 @@ namespace AndroidHost
                 throw new InvalidOperationException("no dialog with buttons is shown");
             }
             int button = which == "negative" ? (int)DialogButtonType.Negative : which == "neutral" ? (int)DialogButtonType.Neutral : (int)DialogButtonType.Positive;
+            if (dialog.GetButton(button) == null || !dialog.GetButton(button).IsShown)
+            {
+                throw new InvalidOperationException("the dialog shows no " + which + " button");
+            }
             dialog.GetButton(button).PerformClick();
         }
 
@@ -670,6 +683,14 @@ namespace AndroidHost
                 {
                     output.WriteLine("  message: " + alert.Message);
                 }
+                foreach (var buttonName in new[] { "positive", "negative", "neutral" })
+                {
+                    var button = alert == null ? null : alert.GetButton((int)(buttonName == "positive" ? DialogButtonType.Positive : buttonName == "negative" ? DialogButtonType.Negative : DialogButtonType.Neutral));
+                    if (button != null && button.IsShown)
+                    {
+                        output.WriteLine("  button " + buttonName + ": " + button.Text);
+                    }
+                }
                 if (alert != null && alert.Items != null)
                 {
                     for (int i = 0; i < alert.Items.Length; i++)
@@ -706,7 +727,20 @@ namespace AndroidHost
             {
                 output.WriteLine("toast: " + Device.Toasts[toastsShown]);
             }
+            // What the app hands to another app (a share through the chooser, a link opened), with its text.
+            for (; intentsShown < Device.ExternalIntents.Count; intentsShown++)
+            {
+                var intent = Device.ExternalIntents[intentsShown];
+                var sent = intent.Action == Intent.ActionChooser ? (Intent)intent.GetParcelableExtra(Intent.ExtraIntent) : intent;
+                var text = sent.GetStringExtra(Intent.ExtraText);
+                output.WriteLine("to another app: " + sent.Action + (text == null ? string.Empty : " \"" + text.Replace("\n", "\\n") + "\""));
+            }
         }
+
+        /// <summary>
+        /// How many of the intents handed to other apps are printed.
+        /// </summary>
+        static int intentsShown;
 
         /// <summary>
         /// The shown items of a menu: by id name, else by title.
@@ -760,6 +794,13 @@ namespace AndroidHost
                     line.Append(" [disabled]");
                 }
                 output.WriteLine(line.ToString());
+            }
+
+            // The drop-down of an auto-complete field shows its suggestions, which a tap in its rows picks.
+            var suggestions = view as AutoCompleteTextView;
+            for (int i = 0; suggestions != null && suggestions.IsPopupShowing && i < suggestions.Adapter.Count; i++)
+            {
+                output.WriteLine(new string(' ', depth * 2 + 2) + "suggestion " + i + ": " + RowText(suggestions.Adapter.GetView(i, null, null)));
             }
 
             var tabs = view as Android.Support.Design.Widget.TabLayout;
