@@ -69,8 +69,7 @@ namespace GarnoLio.Tests
             var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
             Device.PickedDocument = Path.Combine(folder, fileName);
             File.WriteAllBytes(Device.PickedDocument, content);
-            Purchases.BillingClient.GrantPurchaseForTest("garnolio_pro_upgrade", true);
-            await DataModel.Licensing.Instance.PromptToUpgrade(null);
+            SetPro(true);
             try
             {
                 BottomBar(Resource.Id.miBottomNavigationSettings);
@@ -89,8 +88,7 @@ namespace GarnoLio.Tests
             {
                 Device.PickedDocument = null;
                 Directory.Delete(folder, true);
-                Purchases.BillingClient.GrantPurchaseForTest("garnolio_pro_upgrade", false);
-                await DataModel.Licensing.Instance.PromptToUpgrade(null);
+                SetPro(false);
             }
         }
     }

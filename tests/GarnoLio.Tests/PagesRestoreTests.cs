@@ -56,8 +56,7 @@ namespace GarnoLio.Tests
 
             recipe.Title = "Renamed before the restore";
             await recipe.SaveChanges();
-            Purchases.BillingClient.GrantPurchaseForTest("garnolio_pro_upgrade", true);
-            await DataModel.Licensing.Instance.PromptToUpgrade(null);
+            SetPro(true);
             try
             {
                 // Shared to the app, then picked with the page's restore button.
@@ -74,8 +73,7 @@ namespace GarnoLio.Tests
             finally
             {
                 Device.PickedDocument = null;
-                Purchases.BillingClient.GrantPurchaseForTest("garnolio_pro_upgrade", false);
-                await DataModel.Licensing.Instance.PromptToUpgrade(null);
+                SetPro(false);
             }
 
             Assert.Equal(before, texts());

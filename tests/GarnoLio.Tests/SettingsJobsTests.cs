@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
 using Android.App;
@@ -67,20 +65,13 @@ namespace GarnoLio.Tests
         [Fact]
         public void With_the_upgrade_and_an_account_Alexa_opens_the_services_skill_page_and_keeps_the_chosen_lists()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
             var skillUrl = "https://alexa.example.com/skills/garnolio";
-            using (var server = new GarnoLioServer(new ServiceOptions { Port = port, TokenLifetime = TimeSpan.FromHours(1), BatchSize = 50, AlexaSkillUrl = skillUrl }))
+            using (StartService(new ServiceOptions { BatchSize = 50, AlexaSkillUrl = skillUrl }))
             {
-                server.Start();
-                WebServiceClient.BaseAddress = server.BaseAddress;
-                Purchases.BillingClient.GrantPurchaseForTest("garnolio_pro_upgrade", true);
+                SetPro(true);
                 ShoppingList alexaList = null;
                 try
                 {
-                    Run(DataModel.Licensing.Instance.PromptToUpgrade(null));
                     Run(AccountDetails.Instance.Register("alexa@example.com", "secret1", "secret1", CancellationToken.None));
 
                     BottomBar(Resource.Id.miBottomNavigationSettings);
@@ -114,8 +105,7 @@ namespace GarnoLio.Tests
                         Run(alexaList.DeleteList());
                     }
                     AccountDetails.Instance.SignOut();
-                    Purchases.BillingClient.GrantPurchaseForTest("garnolio_pro_upgrade", false);
-                    Run(DataModel.Licensing.Instance.PromptToUpgrade(null));
+                    SetPro(false);
                 }
             }
         }
