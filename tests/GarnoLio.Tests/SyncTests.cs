@@ -91,6 +91,8 @@ namespace GarnoLio.Tests
             await SyncNow();
             RecipeCollection.Instance.CollectionUpdatedEvent -= onRecipesUpdated;
             Assert.Equal("Lemon Pancakes", new RecipeRepository().GetById(recipe.Id).Title);
+            // Both devices' sample recipes are the same recipes: B keeps one copy of each beside A's.
+            Assert.Equal(RecipeInitialData.SampleRecipes().Count + 1, new RecipeRepository().GetAllExceptDeleted().Count);
             Assert.True(recipesUpdated > 0);
             Assert.Equal("Lemons", new ShoppingListItemRepository().GetById(item.Id).Name);
             Assert.Equal("Dinner", new MealRepository().GetById(meal.Id).MealTypeName);

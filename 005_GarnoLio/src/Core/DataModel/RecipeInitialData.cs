@@ -1,5 +1,6 @@
 using GarnoLio.Core.Common;
 using Localization.Core;
+using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
@@ -16,8 +17,12 @@ namespace GarnoLio.Core.DataModel
         /// </summary>
         public static async Task CreateDatabaseData()
         {
+            var number = 0;
             foreach (var recipe in SampleRecipes())
             {
+                // Like version 2's, the ids are derived from the number and title: every device's samples are the same recipes.
+                recipe.Id = GuidUtils.Create(GuidUtils.IsoOidNamespace, string.Format("{0}_{1}", ++number, recipe.Title)).ToString();
+                recipe.AddedDate = DateTime.UtcNow;
                 await recipe.AddUpdateRecipe();
             }
 
