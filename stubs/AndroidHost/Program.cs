@@ -537,7 +537,7 @@ namespace AndroidHost
 
         /// <summary>
         /// Runs the app until its background work has ended (no web request under way, no progress bar or progress
-        /// popup shown on a page or window, no work queued, twice in a row), within the time limit; false when it is
+        /// popup shown on the shown page or a window, no work queued, twice in a row), within the time limit; false when it is
         /// still busy then.
         /// </summary>
         static bool WaitForWork(out bool wasBusy)
@@ -550,7 +550,7 @@ namespace AndroidHost
                 Device.RunUntilIdle();
                 bool busy = requestsUnderWay > 0
                     || System.Threading.ThreadPool.PendingWorkItemCount > 0
-                    || Device.Activities.Any(a => a.Window.DecorView != null && ShowsProgress(a.Window.DecorView))
+                    || (Device.TopActivity != null && Device.TopActivity.Window.DecorView != null && ShowsProgress(Device.TopActivity.Window.DecorView))
                     || Device.Windows.Any(w => w.ContentView != null && ShowsProgress(w.ContentView));
                 quietChecks = busy ? 0 : quietChecks + 1;
                 wasBusy |= busy;
@@ -783,6 +783,11 @@ namespace AndroidHost
                 if (checkable != null)
                 {
                     line.Append(checkable.Checked ? " [checked]" : " [not checked]");
+                }
+                var ratingBar = view as RatingBar;
+                if (ratingBar != null)
+                {
+                    line.Append(" [rating ").Append(ratingBar.Rating.ToString(System.Globalization.CultureInfo.InvariantCulture)).Append(']');
                 }
                 var spinner = view as Spinner;
                 if (spinner != null && spinner.SelectedItemPosition >= 0)

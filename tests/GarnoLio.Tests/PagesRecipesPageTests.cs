@@ -111,10 +111,11 @@ namespace GarnoLio.Tests
         }
 
         [Fact]
-        public async Task An_advanced_search_lists_the_recipes_with_all_the_words_given()
+        public async Task An_advanced_search_lists_the_recipes_with_all_the_words_given_and_at_least_the_rating_touched()
         {
-            await new Recipe { Title = "Page test advanced fennel tart", Ingredients = "1 fennel bulb" }.AddUpdateRecipe();
-            await new Recipe { Title = "Page test advanced fennel soup", Ingredients = "2 leeks" }.AddUpdateRecipe();
+            await new Recipe { Title = "Page test advanced fennel tart", Ingredients = "1 fennel bulb", Rating = 3 }.AddUpdateRecipe();
+            await new Recipe { Title = "Page test advanced fennel soup", Ingredients = "2 leeks", Rating = 5 }.AddUpdateRecipe();
+            await new Recipe { Title = "Page test advanced fennel bake", Rating = 4 }.AddUpdateRecipe();
 
             Open(new Intent(Application.Context, typeof(AdvancedSearchPage)));
             Type("txtAllWords", "advanced fennel tart");
@@ -124,6 +125,17 @@ namespace GarnoLio.Tests
             Assert.IsType<RecipeListPage>(Device.TopActivity);
             var list = Find<ListView>("lsvRecipes");
             Assert.Equal(1, list.Adapter.Count);
+
+            // A finger lifted on the fourth star: rated 4 or more.
+            Device.Back();
+            Device.RunUntilIdle();
+            Type("txtAllWords", "advanced fennel");
+            Find<RatingBar>("rating").DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, 3.5f * RatingBar.StarWidth, 10));
+            Find<View>("btnSearch").PerformClick();
+            Device.RunUntilIdle();
+            list = Find<ListView>("lsvRecipes");
+            Assert.Equal(new[] { "Page test advanced fennel bake", "Page test advanced fennel soup" },
+                Enumerable.Range(0, list.Adapter.Count).Select(i => list.GetRowView(i).FindViewById<TextView>(Resource.Id.txtDescription).Text).OrderBy(t => t));
         }
 
         [Fact]

@@ -267,10 +267,13 @@ namespace Android.Widget
     }
 
     /// <summary>
-    /// Keeps its rating; a change raises RatingBarChange.
+    /// Keeps its rating; a change raises RatingBarChange. A finger lifted on it sets the rating to the star under it.
     /// </summary>
     public class RatingBar : ProgressBar
     {
+        /// <summary>The width of a star in pixels: nothing is laid out, so each star is as wide as a device's.</summary>
+        public const int StarWidth = 48;
+
         float rating;
 
         public RatingBar(Context context)
@@ -295,6 +298,15 @@ namespace Android.Widget
                 rating = value;
                 RatingBarChange?.Invoke(this, new RatingBarChangeEventArgs(this, value, true));
             }
+        }
+
+        public override bool OnTouchEvent(MotionEvent e)
+        {
+            if (e.Action == MotionEventActions.Up && Enabled)
+            {
+                Rating = Math.Max(0, Math.Min(NumStars, (float)Math.Ceiling(e.GetX() / StarWidth)));
+            }
+            return Enabled;
         }
 
         public class RatingBarChangeEventArgs : EventArgs
