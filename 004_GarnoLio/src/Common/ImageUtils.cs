@@ -107,7 +107,7 @@ namespace GarnoLio.Common
                             options.OutWidth, options.OutHeight, clipX, clipY, clipWidth, clipHeight, maxWidthHeight,
                             out int adjustedClipX, out int adjustedClipY, out int adjustedClipWidth, out int adjustedClipHeight, out int adjustedScaledWidth, out int adjustedScaledHeight);
 
-                        var croppedBitmap = Bitmap.CreateBitmap(imageBitmap, clipX, clipY, clipWidth, clipHeight);
+                        var croppedBitmap = Bitmap.CreateBitmap(imageBitmap, adjustedClipX, adjustedClipY, adjustedClipWidth, adjustedClipHeight);
                         var scaledBitmap = Bitmap.CreateScaledBitmap(croppedBitmap, adjustedScaledWidth, adjustedScaledHeight, false);
 
                         using (var memoryStream = new MemoryStream())
