@@ -49,9 +49,10 @@ namespace GarnoLio.Common
         public static void HideKeyboard(DialogFragment fragment)
         {
             InputMethodManager inputMethodManager = fragment.Context.GetSystemService(Context.InputMethodService) as InputMethodManager;
-            if (inputMethodManager != null && inputMethodManager.IsActive == true)
-                inputMethodManager.ToggleSoftInput(Android.Views.InputMethods.ShowFlags.None,
-                    Android.Views.InputMethods.HideSoftInputFlags.NotAlways);
+            View view = fragment.Dialog?.Window?.DecorView ?? fragment.View;
+            if (inputMethodManager != null && view != null)
+                inputMethodManager.HideSoftInputFromWindow(view.WindowToken,
+                    Android.Views.InputMethods.HideSoftInputFlags.None);
         }
 
         public static void HideKeyboardOnStart(Activity activity)
