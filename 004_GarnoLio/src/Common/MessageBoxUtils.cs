@@ -52,8 +52,8 @@ namespace GarnoLio.Common
         }
 
         /// <summary>
-        /// The task only completes when Close is pressed. Cancelling with back or an outside tap
-        /// leaves it pending forever.
+        /// The task completes with PositiveButton when Close is pressed, and with None when the
+        /// dialog is closed any other way, such as back or an outside tap.
         /// </summary>
         public static Task ShowMessageBox(global::Android.Content.Context context, string message, string caption)
         {
@@ -76,7 +76,14 @@ namespace GarnoLio.Common
                     }
                 });
 
-            builder.Show();
+            var dialog = builder.Show();
+            dialog.DismissEvent += (sender, args) =>
+                {
+                    if (completion.Task.Status == TaskStatus.WaitingForActivation)
+                    {
+                        completion.SetResult(CustomMessageBoxResult.None);
+                    }
+                };
 
             return completion.Task;
         }
