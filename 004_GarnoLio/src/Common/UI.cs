@@ -57,7 +57,7 @@ namespace GarnoLio.Common
             Android.Util.TypedValue typedValue = new Android.Util.TypedValue();
             theme.ResolveAttribute(attributeId, typedValue, true);
             int colorRes = typedValue.ResourceId != 0 ? typedValue.ResourceId : typedValue.Data;
-            return new LColor(Android.Support.V4.Content.ContextCompat.GetColor(context, colorRes));
+            return new LColor(typedValue.ResourceId != 0 ? Android.Support.V4.Content.ContextCompat.GetColor(context, colorRes) : typedValue.Data);
         }
 
         /* Gets an Android Colour from a portable colour. */
@@ -75,7 +75,7 @@ namespace GarnoLio.Common
             {
                 Paint =
                 {
-                    Color = AppTheme.Instance.PrimaryColour
+                    Color = color
                 }
             };
             return drawable;
