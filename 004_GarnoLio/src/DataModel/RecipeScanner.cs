@@ -51,6 +51,12 @@ namespace GarnoLio.DataModel
                 outState.PutInt("RecipeScannerPdfPageNumber", PdfPageNumber);
             }
 
+            if (ScanPageMode == ScanPageMode.Photo)
+            {
+                outState.PutByteArray("RecipeScannerPhoto", Photo);
+                outState.PutByteArray("RecipeScannerScaledPhoto", ScaledPhoto);
+            }
+
             // Four corner points are stored as separate X and Y doubles under indexed keys. These
             // keys must match the ones RestoreInstanceState reads.
             for (int i = 0; i < 4; i++)
