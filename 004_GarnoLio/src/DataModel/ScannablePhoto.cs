@@ -32,19 +32,22 @@ namespace GarnoLio.DataModel
         {
             // Opens the content Uri read-only and scales the image for text scanning to the 2000
             // limit, applying the stored rotation.
-            return ImageUtils.ScaleBitmapForScanning(((Context)sender).ContentResolver.OpenFileDescriptor(Uri, "r").FileDescriptor, 2000, Rotate);
+            using (var pfd = ((Context)sender).ContentResolver.OpenFileDescriptor(Uri, "r"))
+                return ImageUtils.ScaleBitmapForScanning(pfd.FileDescriptor, 2000, Rotate);
         }
 
         public override byte[] GetScaledPhoto(object sender)
         {
-            return ImageUtils.ScaleBitmap(((Context)sender).ContentResolver.OpenFileDescriptor(Uri, "r").FileDescriptor, 960, Rotate);
+            using (var pfd = ((Context)sender).ContentResolver.OpenFileDescriptor(Uri, "r"))
+                return ImageUtils.ScaleBitmap(pfd.FileDescriptor, 960, Rotate);
         }
 
         public override byte[] GetThumbnail(object sender)
         {
             // Thumbnails use the same scanning scaler, sized to 150 dp in pixels, so they match
             // what the scanner sees.
-            return ImageUtils.ScaleBitmapForScanning(((Context)sender).ContentResolver.OpenFileDescriptor(Uri, "r").FileDescriptor, UI.DPtoPx(150), Rotate);
+            using (var pfd = ((Context)sender).ContentResolver.OpenFileDescriptor(Uri, "r"))
+                return ImageUtils.ScaleBitmapForScanning(pfd.FileDescriptor, UI.DPtoPx(150), Rotate);
         }
     }
 }
