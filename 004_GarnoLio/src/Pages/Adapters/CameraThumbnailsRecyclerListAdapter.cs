@@ -51,7 +51,8 @@ public class CameraThumbnailsRecyclerListAdapter : RecyclerView.Adapter
 
         // Decodes and scales on the UI thread each time a row is bound. Rows that scroll back into
         // view are decoded again.
-        byte[] scaled = ImageUtils.ScaleBitmap(context.ContentResolver.OpenFileDescriptor(ph, "r").FileDescriptor,
+        using var pfd = context.ContentResolver.OpenFileDescriptor(ph, "r");
+        byte[] scaled = ImageUtils.ScaleBitmap(pfd.FileDescriptor,
                                                UI.DPtoPx(CameraThumbnailHeight),
                                                MediaUtils.GetImageRotationFromUriExif(context, ph));
         ImageUtils.SetImageViewBitmapFromData(holder.ImgPhoto, scaled, 0, Bitmap.Config.Argb8888);
