@@ -116,14 +116,19 @@ namespace GarnoLio.Pages.Adapters
 		public override View GetView(int position, View convertView, ViewGroup parent)
 		{
 			ViewHolder viewHolder;
-			// Inflates with the current size layout; after UpdateRecipeListViewSize the adapter
-			// depends on the list giving views for the new layout.
+			// Inflates with the current size layout; after UpdateRecipeListViewSize recycled views
+			// inflated with another layout are not reused.
+			if (convertView != null && (convertView.Tag as ViewHolder)?.LayoutId != layoutId)
+			{
+				convertView = null;
+			}
 			if (convertView == null)  // if it's not recycled, initialize some attributes
 			{
 				var layoutInflater = (LayoutInflater)context.GetSystemService(Context.LayoutInflaterService);
 				convertView = layoutInflater.Inflate(layoutId, parent, false);
 
 				viewHolder = new ViewHolder();
+				viewHolder.LayoutId = layoutId;
 				viewHolder.ImgPhoto = convertView.FindViewById<ImageView>(Resource.Id.imgPhoto);
 				viewHolder.TxtDescription = convertView.FindViewById<TextView>(Resource.Id.txtDescription);
 				viewHolder.RtgRating = convertView.FindViewById<RatingBar>(Resource.Id.rtgRating);
@@ -191,6 +196,7 @@ namespace GarnoLio.Pages.Adapters
 			public CheckBox CbxIsChecked;
 			public LinearLayout LnrTitleGradient;
 			public LinearLayout LnrRatingGradient;
+			public int LayoutId;
 
 			public ViewHolder() { }
 		}
