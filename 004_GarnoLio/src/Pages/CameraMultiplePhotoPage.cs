@@ -182,6 +182,9 @@ namespace GarnoLio.Pages
 
         private void TakePhoto_Click(object sender, System.EventArgs e)
         {
+            // Only one capture runs at a time; the button is enabled again when capture mode is
+            // shown or the capture fails.
+            btnTakePhoto.Enabled = false;
             AnimateShutter();
             shutterSound.Play(MediaActionSoundType.ShutterClick);
 
@@ -204,11 +207,15 @@ namespace GarnoLio.Pages
                                 // URI.
                                 PhotoTaken(outputFileResults.SavedUri);
                             }
+                            else
+                            {
+                                btnTakePhoto.Enabled = true;
+                            }
                         },
                         (ImageCaptureException imageCaptureException) =>
                         {
                             // Error
-
+                            btnTakePhoto.Enabled = true;
                         }
                     )
                 );
@@ -264,8 +271,9 @@ namespace GarnoLio.Pages
 
         private void SetImagePreview(Android.Net.Uri photoUri)
         {
+            using var pfd = ContentResolver.OpenFileDescriptor(photoUri, "r");
             var imageData = ImageUtils.ScaleBitmapForMultipleCameraPhotoPreview(
-                ContentResolver.OpenFileDescriptor(photoUri, "r").FileDescriptor,
+                pfd.FileDescriptor,
                 PreviewPhotoSizePixels, 
                 MediaUtils.GetImageRotationFromUriExif(this, photoUri));
 
@@ -333,6 +341,7 @@ namespace GarnoLio.Pages
             btnCapturedClose.Visibility = isTakingPhoto ? ViewStates.Invisible : ViewStates.Visible;
             lvwCameraThumbnails.Visibility = isTakingPhoto ? ViewStates.Invisible : ViewStates.Visible;
             btnTakePhoto.Visibility = isTakingPhoto ? ViewStates.Visible : ViewStates.Invisible;
+            btnTakePhoto.Enabled = true;
             txtRetakePhoto.Visibility = isTakingPhoto ? ViewStates.Invisible : ViewStates.Visible;
             // A set holds at most ten photos. Once it reaches 10, "add another" stays hidden and
             // only retake or scan remain.
