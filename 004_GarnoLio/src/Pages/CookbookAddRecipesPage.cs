@@ -178,7 +178,7 @@ namespace GarnoLio.Pages
         {
             CookbookAddRecipesPageModel.QueryText = txtQueryText.Text;
 
-            // Cancel the previous queryText search executing on the background thread, so we don't repeatedly fire off searches as the user type the query
+            // Cancel the previous queryText search still to finish, so we don't repeatedly fire off searches as the user type the query
             if (searchQueryCts != null)
             {
                 searchQueryCts.Cancel();
@@ -192,24 +192,22 @@ namespace GarnoLio.Pages
 
         private async Task ProcessSearchQuery(CancellationToken token)
         {
-            // Population runs off the UI thread; only the adapter update after the await touches
-            // views.
-            await Task.Run(() =>
+            // Population is queued on the UI thread so the list is never rebuilt while UI
+            // handlers read it.
+            await Task.Factory.StartNew(() =>
             {
                 try
                 {
-                    // Both the background search and UI handlers touch the same model, so
-                    // overlapping calls are possible; exceptions here are swallowed and the list
-                    // stays as it was.
+                    // Exceptions here are swallowed and the list stays as it was.
                     CookbookAddRecipesPageModel.PopulateAddToCookbookItems();
                 }
                 catch // Ignore any page render errors due to threading problems
                 {
 
                 }
-            });
+            }, CancellationToken.None, TaskCreationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
 
-            // The results may have changed during the background rendering of the page, due to repeated calls, so we need to check if the result of the call matches the final page state.
+            // The results may have changed during the rendering of the page, due to repeated calls, so we need to check if the result of the call matches the final page state.
             if (!token.IsCancellationRequested)
             {
                 UpdateAdapterAndSelectedItems(scrollToTop: true);
@@ -288,7 +286,7 @@ namespace GarnoLio.Pages
             bool scrollToTop = !String.IsNullOrEmpty(txtQueryText.Text);
             if (txtQueryText.Text != CookbookAddRecipesPageModel.QueryText)
             {
-                // Assigning Text fires AfterTextChanged, which starts a new background search.
+                // Assigning Text fires AfterTextChanged, which starts a new search.
                 txtQueryText.Text = CookbookAddRecipesPageModel.QueryText;
             }
             UpdateAdapterAndSelectedItems(scrollToTop: scrollToTop);
