@@ -67,6 +67,11 @@ namespace GarnoLio.Pages
         {
             base.OnCreate(bundle);
 
+            if (bundle != null)
+            {
+                this.RestoreInstanceState(bundle);
+            }
+
             SetContentView(Resource.Layout.CookbookSelectCoverPagePhoto);
 
             // set up the Toolbar
@@ -109,8 +114,7 @@ namespace GarnoLio.Pages
 
         /// <summary>
         /// This saves the capture target so OnActivityResult can still find photoFile if the
-        /// activity is recreated while the camera is open. It has no override keyword, so it only
-        /// runs if something calls it.
+        /// activity is recreated while the camera is open; OnSaveInstanceState calls it.
         /// </summary>
         public void SaveInstanceState(Bundle outState)
         {
@@ -123,6 +127,12 @@ namespace GarnoLio.Pages
             {
                 outState.PutString("photoFileName", this.photoFile.Path);
             }
+        }
+
+        protected override void OnSaveInstanceState(Bundle outState)
+        {
+            base.OnSaveInstanceState(outState);
+            this.SaveInstanceState(outState);
         }
 
         public virtual void RestoreInstanceState(Bundle savedInstanceState)
@@ -382,6 +392,11 @@ namespace GarnoLio.Pages
                     }
                     else
                     {
+                        if (photoFile == null)
+                        {
+                            return;
+                        }
+
                         backUri = Android.Net.Uri.FromFile(photoFile);
                         rotation = this.GetImageRotationFromFileExif(photoFile.AbsolutePath);
                     }
@@ -389,7 +404,8 @@ namespace GarnoLio.Pages
                     // Decodes the photo at a target size of 3300 and applies the EXIF rotation. A
                     // null result means the source was too small, and then nothing happens and the
                     // page stays open.
-                    byte[] backPhotoBytes = ImageUtils.ScaleBitmapForCookbookCoverPage(ContentResolver.OpenFileDescriptor(backUri, "r").FileDescriptor, 3300, rotation);
+                    using var pfd = ContentResolver.OpenFileDescriptor(backUri, "r");
+                    byte[] backPhotoBytes = ImageUtils.ScaleBitmapForCookbookCoverPage(pfd.FileDescriptor, 3300, rotation);
 
                     // get the photo from the ScaleBitmapForCookbookCoverPage result -- it will return null if the source photo is too small
                     if (backPhotoBytes != null)
