@@ -86,8 +86,8 @@ namespace GarnoLio.Pages
                 }
 				else if (intent.Action == Intent.ActionSendMultiple)
 				{
-					// Non-Uri entries are dropped; an empty list still sets sharePhotoUris, which
-					// makes the index 0 read below throw.
+					// Non-Uri entries are dropped; an empty list still sets sharePhotoUris, so the
+					// reads below check that it holds at least one Uri.
 					var list = intent.GetParcelableArrayListExtra(Intent.ExtraStream);
 					if (list != null)
 					{
@@ -101,7 +101,7 @@ namespace GarnoLio.Pages
 					}
 				}
 
-				if (this.sharePhotoUris != null)
+				if (this.sharePhotoUris != null && this.sharePhotoUris.Count > 0)
 				{
 					// The first Uri seeds the ClipData and the rest are appended, so every photo
 					// gets the read grant, not just the first.
@@ -139,7 +139,7 @@ namespace GarnoLio.Pages
 					NavigationHelper.Navigate(this, intentOut);
 				}
             }
-			else if (this.sharePhotoUris != null)
+			else if (this.sharePhotoUris != null && this.sharePhotoUris.Count > 0)
             {
 				var intentOut = new Intent(this, typeof(RecipeEditShareScanPage));
 				intentOut.PutParcelableArrayListExtra("SharePhotoUris", this.sharePhotoUris.ToArray());
