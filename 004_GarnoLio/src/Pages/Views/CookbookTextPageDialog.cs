@@ -16,7 +16,7 @@ namespace GarnoLio.Pages.Views
     /// Dialog for adding or editing a cookbook text page; an index of -1 means add, any index of 0
     /// or more means edit.
     /// </summary>
-    public class CookbookTextPageDialog : DialogFragment
+    public class CookbookTextPageDialog : Android.Support.V4.App.DialogFragment
     {
         public const string DialogTag = "CookbookTextPageDialog";
 
