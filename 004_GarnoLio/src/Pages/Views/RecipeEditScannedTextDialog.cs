@@ -22,6 +22,7 @@ namespace GarnoLio.Pages.Views
         private TextView lblScannedText;
         private EditText txtScannedText;
         private ScaleImageView imgPhoto;
+        private bool photoRecycled;
 
         private string pageTitleText;
         public string PageTitleText { get { return pageTitleText; } set { pageTitleText = value; } }
@@ -211,15 +212,22 @@ namespace GarnoLio.Pages.Views
         public override void OnStart()
         {
             base.OnStart();
+
+            if (this.photoRecycled && this.imgPhoto != null)
+            {
+                ImageUtils.SetImageViewBitmapFromData(this.imgPhoto, this.Photo, 0, Android.Graphics.Bitmap.Config.Argb8888);
+                this.photoRecycled = false;
+            }
         }
 
         public override void OnStop()
         {
             base.OnStop();
 
-            // Bitmap is released when the dialog stops; it is decoded again only when the dialog
-            // is rebuilt.
+            // Bitmap is released when the dialog stops; it is decoded again when the dialog
+            // starts again.
             BitmapUtils.RecycleBitmap(this.imgPhoto);
+            this.photoRecycled = true;
         }
 
         private void AcceptButtonPressed(Object s, DialogClickEventArgs e)
