@@ -18,7 +18,7 @@ namespace GarnoLio.Pages.Views
     /// <summary>
     /// Dialog for linking the given recipe to another recipe whose title is typed in exactly.
     /// </summary>
-    public class RecipeLinkDialog : DialogFragment
+    public class RecipeLinkDialog : Android.Support.V4.App.DialogFragment
     {
         public const string DialogTag = "RecipeLinkDialog";
 
