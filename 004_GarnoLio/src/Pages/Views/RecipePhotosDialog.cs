@@ -61,13 +61,13 @@ namespace GarnoLio.Pages.Views
             // Only the recipe id travels in the arguments; the recipe is reloaded from the
             // repository on each create.
             this.recipe = new RecipeRepository().GetById(this.Arguments.GetString(ArgumentRecipeId));
-            this.photoIndex = this.Arguments.GetInt(ArgumentPhotoIndex);
+            this.photoIndex = (savedInstanceState ?? this.Arguments).GetInt(ArgumentPhotoIndex);
         }
 
         public override void OnSaveInstanceState(Bundle outState)
         {
-            // The current photo is saved under the same key as the argument, but OnCreate reads
-            // Arguments, not the saved state.
+            // The current photo is saved under the same key as the argument; OnCreate reads the
+            // saved state when there is one, otherwise Arguments.
             outState.PutInt(ArgumentPhotoIndex, RecipeIndex);
             base.OnSaveInstanceState(outState);
         }
