@@ -82,6 +82,7 @@ namespace GarnoLio.Pages.Views
 			// Buttons exist only once the dialog is shown, so this cannot move into
 			// OnCreateDialog.
 			var positiveButton = (Dialog as AlertDialog).GetButton ((int)DialogButtonType.Positive);
+			positiveButton.Click -= PositiveButtonPressed;
 			positiveButton.Click += PositiveButtonPressed;
 
 			var neutralButton = (Dialog as AlertDialog).GetButton ((int)DialogButtonType.Neutral);
@@ -132,7 +133,7 @@ namespace GarnoLio.Pages.Views
 		{
 			var result = await MealPlannerSharing.ShareMealPlanner (Context, mealPlanner, TimeZoneInfo.Local.Id);
 
-			if (!result)
+			if (!result || Dialog == null)
 				return;
 
 			// Refreshes the text and turns the positive button into Share, matching the IsShared
