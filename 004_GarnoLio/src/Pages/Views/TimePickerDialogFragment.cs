@@ -20,7 +20,7 @@ namespace GarnoLio.Pages.Views
 
 		public TimePickerDialogFragment(Context context, string dialogTitle, TimeSpan time, Action<int, int> callback)
 		{
-			this.context = context;
+			this.context = context.ApplicationContext;
 			this.dialogTitle = dialogTitle;
 			this.time = time;
 			this.callback = callback;
@@ -40,11 +40,11 @@ namespace GarnoLio.Pages.Views
 			// use the default theme.
 			if ((Build.VERSION.SdkInt == BuildVersionCodes.Lollipop) || (Build.VERSION.SdkInt == BuildVersionCodes.LollipopMr1))
 			{
-				dialog = new TimePickerDialog(context, Android.App.AlertDialog.ThemeHoloLight, this, time.Hours, time.Minutes, true);
+				dialog = new TimePickerDialog(Activity, Android.App.AlertDialog.ThemeHoloLight, this, time.Hours, time.Minutes, true);
 			}
 			else
 			{
-				dialog = new TimePickerDialog(context, this, time.Hours, time.Minutes, true);
+				dialog = new TimePickerDialog(Activity, this, time.Hours, time.Minutes, true);
 			}
 
 			dialog.SetTitle(dialogTitle);
