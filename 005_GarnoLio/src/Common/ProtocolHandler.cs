@@ -133,11 +133,11 @@ namespace GarnoLio.Common
         public static bool TryParseUri(Uri uri, out ProtocolHandler protocolHandler)
         {
             string uriPath = uri.AbsolutePath;
-            if (uriPath.StartsWith(editParams))
+            Uri target;
+            if (uriPath.StartsWith(editParams) && Uri.TryCreate(uriPath.Remove(0, editParams.Length), UriKind.Absolute, out target))
             {
-                // new Uri throws on a remainder that is not an absolute URI, instead of returning
-                // false.
-                protocolHandler = new EditRecipeProtocolHandler(new Uri(uriPath.Remove(0, editParams.Length)));
+                // A remainder that is not an absolute URI makes this return false.
+                protocolHandler = new EditRecipeProtocolHandler(target);
                 return true;
             }
 
@@ -165,9 +165,10 @@ namespace GarnoLio.Common
         public static bool TryParseUri(Uri uri, out ProtocolHandler protocolHandler)
         {
             string uriPath = uri.AbsolutePath;
-            if (uriPath.StartsWith(addParams))
+            Uri target;
+            if (uriPath.StartsWith(addParams) && Uri.TryCreate(uriPath.Remove(0, addParams.Length), UriKind.Absolute, out target))
             {
-                protocolHandler = new AddRecipeProtocolHandler(new Uri(uriPath.Remove(0, addParams.Length)));
+                protocolHandler = new AddRecipeProtocolHandler(target);
                 return true;
             }
 
@@ -206,13 +207,13 @@ namespace GarnoLio.Common
                 foreach (var p in queryParams)
                 {
                     var split = p.Split('=');
-                    if (split[0] == "index")
+                    if (split[0] == "index" && split.Length > 1)
                     {
-                        // Throws on a missing or non-numeric value; a parameter without "=" also
-                        // throws on split[1].
-                        index = int.Parse(split[1]);
+                        // An empty or non-numeric value gives index 0; a parameter without "=" is
+                        // skipped.
+                        int.TryParse(split[1], out index);
                     }
-                    else if (split[0] == "id")
+                    else if (split[0] == "id" && split.Length > 1)
                     {
                         ids.Add(split[1]);
                     }
