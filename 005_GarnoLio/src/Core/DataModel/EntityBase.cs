@@ -87,11 +87,13 @@ namespace GarnoLio.Core.DataModel
 
         /// <summary>
         /// Returns the stored row before the update, or null for an insert or a missing row. Any
-        /// exception is swallowed, so failure also returns null.
+        /// exception is passed to the caller after Id and VersionNo are restored.
         /// </summary>
         public TEntityBase InsertOrUpdate(ISQLiteConnection db)
         {
             TEntityBase previousItem = null;
+            var originalId = Id;
+            var originalVersionNo = VersionNo;
 
             try
             {
@@ -121,6 +123,9 @@ namespace GarnoLio.Core.DataModel
             }
             catch (Exception)
             {
+                Id = originalId;
+                VersionNo = originalVersionNo;
+                throw;
             }
 
             return previousItem;
@@ -128,7 +133,7 @@ namespace GarnoLio.Core.DataModel
 
         /// <summary>
         /// Returns the stored row before deletion so listeners can see the old value; exceptions
-        /// are swallowed and give null.
+        /// are passed to the caller.
         /// </summary>
         public TEntityBase Delete(ISQLiteConnection db)
         {
@@ -145,6 +150,7 @@ namespace GarnoLio.Core.DataModel
             }
             catch (Exception)
             {
+                throw;
             }
 
             return previousItem;
