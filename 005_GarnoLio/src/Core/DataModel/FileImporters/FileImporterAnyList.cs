@@ -120,6 +120,11 @@ namespace GarnoLio.Core.DataModel.FileImporters
         {
             // https://developers.google.com/protocol-buffers/docs/encoding
             int key = stream.ReadByte();
+            if (key == -1)
+            {
+                throw new Exception("End of stream");
+            }
+
             // Example: key 0x4A gives wire type 2 and field number 9, the photo.
             int fieldType = key & 7;
             int fieldNumber = key >> 3;
@@ -159,11 +164,10 @@ namespace GarnoLio.Core.DataModel.FileImporters
                 return;
             }
 
-            // Wire type 0 is treated as a varint length followed by that many bytes to skip.
+            // Wire type 0 is a varint value, which is read and skipped.
             if (fieldType == 0)
             {
-                int length = ReadVarInt(stream);
-                ReadBytes(stream, length);
+                ReadVarInt(stream);
                 return;
             }
 
