@@ -64,15 +64,14 @@ namespace GarnoLio.Core.DataModel.FileImporters
                 // type "s".
                 string[] sharedStrings = stringsXml.Root
                     .Elements(ns + "si")
-                    .Select(e => e.Element(ns + "t").Value)
+                    .Select(e => e.Element(ns + "t") != null ? e.Element(ns + "t").Value : string.Concat(e.Elements(ns + "r").Select(r => r.Element(ns + "t")?.Value)))
                     .ToArray();
                 
                 // The first row holds column titles; data rows follow.
                 XElement headerRowCells = sheet1Xml.Root.Element(ns + "sheetData").Elements(ns + "row").First();
-                // Maps header text to column letter, ignoring case. Only the first character of
-                // the reference is kept, so columns past Z collapse to one letter; a repeated
-                // header throws.
-                Dictionary<string, string> colDict = headerRowCells.Elements(ns + "c").ToDictionary(c => GetInlineOrSharedStringValue(c, sharedStrings), c => c.Attribute("r").Value.Substring(0, 1), StringComparer.OrdinalIgnoreCase);
+                // Maps header text to column letters, ignoring case. The leading letters of the
+                // reference are kept; a repeated header throws.
+                Dictionary<string, string> colDict = headerRowCells.Elements(ns + "c").ToDictionary(c => GetInlineOrSharedStringValue(c, sharedStrings), c => new string(c.Attribute("r").Value.TakeWhile(char.IsLetter).ToArray()), StringComparer.OrdinalIgnoreCase);
 
                 // Rows are read lazily, and rows with an empty title are skipped.
                 foreach (var recipe in sheet1Xml.Root.Element(ns + "sheetData").Elements(ns + "row").Skip(1).WithCancellation(cancellationToken).Select(e => ConvertToRecipe(e, colDict, sharedStrings)).Where(r => !string.IsNullOrEmpty(r.Title)))
@@ -142,9 +141,9 @@ namespace GarnoLio.Core.DataModel.FileImporters
         /// </summary>
         private static string GetStringValue(XElement element, string column, string[] sharedStrings)
         {
-            // Matches by prefix of the cell reference, such as "B" against "B12"; cells absent
-            // from a row give an empty string.
-            return column != null ? GetInlineOrSharedStringValue(element.Elements(ns + "c").Where(n => n.Attribute("r").Value.StartsWith(column)).FirstOrDefault(), sharedStrings) : string.Empty;
+            // Matches by the column letters of the cell reference, such as "B" against "B12";
+            // cells absent from a row give an empty string.
+            return column != null ? GetInlineOrSharedStringValue(element.Elements(ns + "c").Where(n => new string(n.Attribute("r").Value.TakeWhile(char.IsLetter).ToArray()) == column).FirstOrDefault(), sharedStrings) : string.Empty;
         }
 
         /// <summary>
@@ -152,7 +151,7 @@ namespace GarnoLio.Core.DataModel.FileImporters
         /// </summary>
         private static int GetIntValue(XElement element, string column, string[] sharedStrings)
         {
-            int.TryParse(column != null ? GetInlineOrSharedStringValue(element.Elements(ns + "c").Where(n => n.Attribute("r").Value.StartsWith(column)).FirstOrDefault(), sharedStrings) : string.Empty, out int value);
+            int.TryParse(column != null ? GetInlineOrSharedStringValue(element.Elements(ns + "c").Where(n => new string(n.Attribute("r").Value.TakeWhile(char.IsLetter).ToArray()) == column).FirstOrDefault(), sharedStrings) : string.Empty, out int value);
             return value;
         }
 
