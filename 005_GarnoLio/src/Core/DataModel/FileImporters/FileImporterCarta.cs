@@ -55,6 +55,10 @@ namespace GarnoLio.Core.DataModel.FileImporters
             // starts at the title line.
             var iHeaderIngredients = lines.IndexOf("* Ingrediënten");
             var iHeaderDirections = lines.IndexOf("* Bereiding");
+            if (iHeaderDirections < 0 && iHeaderIngredients >= 0)
+            {
+                iHeaderDirections = lines.Count;
+            }
             // Tabs are removed without a replacement, so "2\tel suiker" becomes "2el suiker".
             recipe.Ingredients = string.Join(Environment.NewLine, lines
                 .Skip(iHeaderIngredients + 1).Take(iHeaderDirections - iHeaderIngredients - 1)
