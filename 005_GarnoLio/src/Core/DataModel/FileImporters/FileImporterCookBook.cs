@@ -122,11 +122,26 @@ namespace GarnoLio.Core.DataModel.FileImporters
                             .Where(c => c.GetAttributeValue("itemprop", "") == "image")
                             .Select(n => n.GetAttributeValue("src", ""))
                             .FirstOrDefault();
-            // The photo is fetched from its src only when photos are requested; a null result
-            // leaves the recipe without a photo.
+            // The photo is loaded only when photos are requested: from the archive when src names
+            // an entry in it, otherwise fetched from its src; a null result leaves the recipe
+            // without a photo.
             if (loadPhotos && !String.IsNullOrEmpty(photoUrl))
             {
-                var bytes = FileImporter.ConvertPhotoFromUrlSyncOrAsync(photoUrl);
+                var photoEntry = zf != null ? zf.GetEntry(photoUrl) : null;
+                byte[] bytes;
+                if (photoEntry != null && photoEntry.IsFile)
+                {
+                    using (var entryStream = zf.GetInputStream(photoEntry))
+                    using (var ms = new MemoryStream())
+                    {
+                        entryStream.CopyTo(ms);
+                        bytes = ServiceLocator.ImageUtils.GetScaledImageFromBytes(ms.ToArray(), 720);
+                    }
+                }
+                else
+                {
+                    bytes = FileImporter.ConvertPhotoFromUrlSyncOrAsync(photoUrl);
+                }
                 if (bytes != null)
                 {
                     recipe.AddPhoto(bytes);
