@@ -59,7 +59,7 @@ namespace GarnoLio.Core.DataModel.FileImporters
                 ++lineIndex;
             }
             // At most one blank line before the ingredients is skipped.
-            if (String.IsNullOrEmpty(lines[lineIndex]))
+            if (lineIndex < lines.Count && String.IsNullOrEmpty(lines[lineIndex]))
             {
                 ++lineIndex;
             }
