@@ -147,7 +147,10 @@ namespace GarnoLio.Core.DataModel.FileImporters
                 var unit = cooknUnit.FirstOrDefault(u => u.Id == i.AmountUnit);
                 // The singular name is used when the quantity is 1 or less, so 0.5 gives "cup" and
                 // 2 gives "cups". FirstOrDefault means an unmatched unit id leaves unit null here.
-                sb.Append((i.AmountQty <= 1 ? unit.Name : unit.PluralName) + " ");
+                if (unit != null)
+                {
+                    sb.Append((i.AmountQty <= 1 ? unit.Name : unit.PluralName) + " ");
+                }
             }
 
             if (!string.IsNullOrEmpty(i.PreQualifier))
@@ -160,7 +163,10 @@ namespace GarnoLio.Core.DataModel.FileImporters
                 var food = cooknFood.FirstOrDefault(f => f.Id == i.IngredientFoodId);
                 // When the food has no plural name, the singular is used even for quantities above
                 // 1.
-                sb.Append((i.AmountQty <= 1 || string.IsNullOrEmpty(food.PluralName) ? food.Name : food.PluralName));
+                if (food != null)
+                {
+                    sb.Append((i.AmountQty <= 1 || string.IsNullOrEmpty(food.PluralName) ? food.Name : food.PluralName));
+                }
             }
 
             if (!string.IsNullOrEmpty(i.PostQualifier))
@@ -235,8 +241,7 @@ namespace GarnoLio.Core.DataModel.FileImporters
             public string PrepTime_String { get; set; }
 
             /// <summary>
-            /// Convert.ToInt32 throws on an empty time column, including one that was "[null]".
-            /// That ends the import for the whole file, not just this recipe.
+            /// An empty time column, including one that was "[null]", is read as 0.
             /// </summary>
             public CooknRecipe(string[] columns)
             {
@@ -245,9 +250,9 @@ namespace GarnoLio.Core.DataModel.FileImporters
                 Serves = columns[2];
                 Yield = columns[3];
                 Rank = columns[4];
-                CookTime = Convert.ToInt32(columns[5]);
+                CookTime = string.IsNullOrEmpty(columns[5]) ? 0 : Convert.ToInt32(columns[5]);
                 CookTime_String = columns[6];
-                PrepTime = Convert.ToInt32(columns[7]);
+                PrepTime = string.IsNullOrEmpty(columns[7]) ? 0 : Convert.ToInt32(columns[7]);
                 PrepTime_String = columns[8];
             }
         }
