@@ -78,8 +78,8 @@ namespace GarnoLio.Core.DataModel.FileImporters
                                         Title = dbRecipe.ZNAME,
                                         Courses = new List<string> { dbRecipeTags.FirstOrDefault(rt => rt.Z_PK == dbTags.FirstOrDefault(t => t.Z_8RECIPES == dbRecipe.Z_PK)?.Z_9TAGS)?.ZTAGNAME },
                                         Ingredients = string.Join(Environment.NewLine,
-                                            dbIngredients.Where(i => i.ZINGREDIENTGROUP ==
-                                                dbGroupedIngredients.First(gi => gi.ZRECIPE == dbRecipe.Z_PK).Z_PK).Select(gi => dbIngredients.First(i => i.Z_PK == gi.Z_PK)).OrderBy(i => i.ZINDEXORDER)
+                                            dbIngredients.Where(i => dbGroupedIngredients.Any(gi => gi.ZRECIPE == dbRecipe.Z_PK &&
+                                                gi.Z_PK == i.ZINGREDIENTGROUP)).Select(gi => dbIngredients.First(i => i.Z_PK == gi.Z_PK)).OrderBy(i => i.ZINDEXORDER)
                                             .Select(i => GetIngredient(i))),
                                         Directions = string.Join(Environment.NewLine + Environment.NewLine, dbProcedures.Where(p => p.ZRECIPE == dbRecipe.Z_PK).OrderBy(p => p.ZINDEXORDER).Select(p => p.ZINSTRUCTION)),
                                         Notes = dbRecipe.ZMYNOTES,
