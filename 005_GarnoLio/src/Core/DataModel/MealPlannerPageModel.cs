@@ -43,6 +43,7 @@ namespace GarnoLio.Core.DataModel
                 OnPropertyChanged("IsCopyMoveMealButtonVisible");
                 OnPropertyChanged("IsShareButtonVisible");
                 OnPropertyChanged("IsPrintButtonVisible");
+                OnPropertyChanged("IsOverflowButtonVisible");
                 OnPropertyChanged("IsCheckboxVisible");
                 OnPropertyChanged("IsAddButtonEnabled");
                 OnPropertyChanged("AddButtonText");
