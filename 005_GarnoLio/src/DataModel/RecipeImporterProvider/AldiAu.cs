@@ -38,9 +38,9 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
                 HtmlNode imageNode = articleNode.Descendants("img").FirstOrDefault();
                 if (imageNode != null)
                 {
-                    // Indexing Attributes by name gives null for an img without "src", so Value
-                    // then throws.
-                    var src = imageNode.Attributes["src"].Value;
+                    // Indexing Attributes by name gives null for an img without "src", so the
+                    // value is read with an empty default.
+                    var src = imageNode.GetAttributeValue("src", "");
                     if (!string.IsNullOrEmpty(src))
                         await LoadImage(uri, recipe, loadImage, src);
                 }
