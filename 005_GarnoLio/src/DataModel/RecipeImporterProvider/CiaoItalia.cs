@@ -22,9 +22,9 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
             var directionNode = htmlDoc.DocumentNode.Descendants().Where(c => c.GetAttributeValue("class", "") == "directions").FirstOrDefault();
             if (directionNode != null)
             {
-                // Both p and div elements are taken, so nested ones can repeat text: a div holding
-                // a p gives the same text twice, once per element.
-                var directions = directionNode.Descendants().Where(c => c.Name.ToLower() == "p" || c.Name.ToLower() == "div").Select(n => n.InnerText);
+                // Both p and div elements are taken, but only innermost ones, so a div holding
+                // a p gives its text once.
+                var directions = directionNode.Descendants().Where(c => (c.Name.ToLower() == "p" || c.Name.ToLower() == "div") && !c.Descendants().Any(d => d.Name.ToLower() == "p" || d.Name.ToLower() == "div")).Select(n => n.InnerText);
                 recipe.Directions = global::GarnoLio.Core.Common.Utils.ConvertListToNumberedLines(directions.Select(s => global::GarnoLio.Core.Common.Utils.CleanWhiteSpace(s)), AddDirectionLineNumbers);
             }
 
