@@ -24,9 +24,9 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
             List<string> directions = new List<string>();
             foreach (var row in rows)
             {
-                // Each text node becomes its own direction, so text split by br tags or inline
+                // Each non-blank text node becomes its own direction, so text split by br tags or inline
                 // elements yields separate lines.
-                directions.AddRange(row.Where(n => n.Name == "#text").Select(n => n.InnerText));
+                directions.AddRange(row.Where(n => n.Name == "#text").Select(n => n.InnerText.Trim()).Where(t => t.Length > 0));
             }
 
             recipe.Directions = directions.ConvertListToNumberedLines(AddDirectionLineNumbers);
