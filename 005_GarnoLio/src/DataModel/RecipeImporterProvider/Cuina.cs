@@ -47,9 +47,9 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
                 var imageNode = imageFigure.Descendants("img").FirstOrDefault();
                 if (imageNode != null)
                 {
-                    // Attributes["src"] gives null when the img has no src, and reading Value on
-                    // it then throws before the empty check.
-                    var imageUrl = imageNode.Attributes["src"].Value;
+                    // Attributes["src"] gives null when the img has no src, so Value is read
+                    // only when the attribute is present.
+                    var imageUrl = imageNode.Attributes["src"]?.Value;
                     if (!string.IsNullOrEmpty(imageUrl))
                     {
                         await LoadImage(uri, recipe, loadImage, imageUrl);
