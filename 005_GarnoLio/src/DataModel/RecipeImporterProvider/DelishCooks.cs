@@ -37,9 +37,9 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
                                  where c.Name == "p"
                                  select c.InnerHtml.Split(new string[] { "<br>" }, StringSplitOptions.None))
                                 .FirstOrDefault();
-            // Throws when no "Instructions" paragraph is found, because directionsDiv is then
-            // null.
-            var directions = (from d2 in directionsDiv
+            // When no "Instructions" paragraph is found, directionsDiv is null and no directions
+            // are produced.
+            var directions = (from d2 in directionsDiv ?? new string[0]
                               select d2.Trim()).Where(d => !string.IsNullOrWhiteSpace(d));
             recipe.Directions = Utils.ConvertListToNumberedLines(directions, AddDirectionLineNumbers);
 
