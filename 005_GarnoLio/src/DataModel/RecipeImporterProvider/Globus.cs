@@ -39,7 +39,7 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
                 recipe.Directions = Utils.ConvertListToNumberedLines(directions.Select(s => Utils.CleanWhiteSpace(s)), AddDirectionLineNumbers);
             }
 
-            string image = recipeNode.Descendants().Where(c => c.GetAttributeValue("class", "").Split(' ').Contains("mzg-delicuisine-recipe-detail-image")).FirstOrDefault().Descendants("img").Select(n => n.GetAttributeValue("src", "")).FirstOrDefault();
+            string image = recipeNode.Descendants().Where(c => c.GetAttributeValue("class", "").Split(' ').Contains("mzg-delicuisine-recipe-detail-image")).FirstOrDefault()?.Descendants("img").Select(n => n.GetAttributeValue("src", "")).FirstOrDefault();
             // A missing image attribute yields an empty string rather than null, which still
             // reaches LoadImage.
             if (image != null)
