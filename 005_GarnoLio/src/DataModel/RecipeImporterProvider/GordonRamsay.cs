@@ -34,7 +34,7 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
                 // set before is kept otherwise.
                 recipe.Directions = Utils.ConvertListToNumberedLines(directions.Select(s => Utils.CleanWhiteSpace(s)), AddDirectionLineNumbers);
             }
-            string image = recipeNode.Descendants().Where(c => c.GetAttributeValue("class", "").Split(' ').Contains("hero-image-recipe")).FirstOrDefault().Descendants("img").Select(n => n.GetAttributeValue("src", "")).FirstOrDefault();
+            string image = recipeNode.Descendants().Where(c => c.GetAttributeValue("class", "").Split(' ').Contains("hero-image-recipe")).FirstOrDefault()?.Descendants("img").Select(n => n.GetAttributeValue("src", "")).FirstOrDefault();
             // An img without src gives an empty string, not null, so it still passes this check.
             if (image != null)
             {
