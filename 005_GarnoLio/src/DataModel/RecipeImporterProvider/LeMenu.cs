@@ -32,7 +32,7 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
                 recipe.Directions = Utils.ConvertListToNumberedLines(instructions.Select(s => Utils.CleanWhiteSpace(s)), AddDirectionLineNumbers);
             }
 
-            string image = recipeNode.Descendants().Where(c => c.GetAttributeValue("class", "").Split(' ').Contains("image-header-recipe")).FirstOrDefault().Descendants("img").Select(n => n.GetAttributeValue("src", "")).FirstOrDefault();
+            string image = recipeNode.Descendants().Where(c => c.GetAttributeValue("class", "").Split(' ').Contains("image-header-recipe")).FirstOrDefault()?.Descendants("img").Select(n => n.GetAttributeValue("src", "")).FirstOrDefault();
             // The src default is an empty string, so this check only skips when no img exists at
             // all.
             if (image != null)
