@@ -35,7 +35,7 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
             }
 
             // The first sow-image-container on the page supplies the image.
-            string image = recipeNode.Descendants().Where(c => c.GetAttributeValue("class", "").Split(' ').Contains("sow-image-container")).FirstOrDefault().Descendants("img").Select(n => n.GetAttributeValue("src", "")).FirstOrDefault();
+            string image = recipeNode.Descendants().Where(c => c.GetAttributeValue("class", "").Split(' ').Contains("sow-image-container")).FirstOrDefault()?.Descendants("img").Select(n => n.GetAttributeValue("src", "")).FirstOrDefault();
             if (image != null)
             {
                 await LoadImage(uri, recipe, loadImage, image);
