@@ -34,18 +34,18 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
             // a step.
             var instructions = htmlDoc.DocumentNode.Descendants("p")
                 .Where(c => c.InnerText.Trim().StartsWith("METHOD", StringComparison.OrdinalIgnoreCase))
-                .FirstOrDefault().ParentNode.Descendants("p")
+                .FirstOrDefault()?.ParentNode.Descendants("p")
                 .SkipWhile(c => !c.InnerText.Trim().StartsWith("METHOD", StringComparison.OrdinalIgnoreCase))
                 .Skip(1);  // skip first because it's "METHOD" text
-            // Skip never returns null, so this branch always runs, and an empty result still
-            // replaces Directions.
+            // Without a "METHOD" paragraph this is null and Directions is left alone; otherwise
+            // an empty result still replaces Directions.
             if (instructions != null)
             {
                 var directions = instructions.Select(n => n.InnerText);
                 recipe.Directions = Utils.ConvertListToNumberedLines(directions.Select(s => Utils.CleanWhiteSpace(s)), AddDirectionLineNumbers);
             }
 
-            string image = recipeNode.Descendants().Where(c => c.GetAttributeValue("class", "").Split(' ').Contains("pf-content")).FirstOrDefault().Descendants("img").Select(n => n.GetAttributeValue("src", "")).FirstOrDefault();
+            string image = recipeNode.Descendants().Where(c => c.GetAttributeValue("class", "").Split(' ').Contains("pf-content")).FirstOrDefault()?.Descendants("img").Select(n => n.GetAttributeValue("src", "")).FirstOrDefault();
             if (image != null)
             {
                 await LoadImage(uri, recipe, loadImage, image);
