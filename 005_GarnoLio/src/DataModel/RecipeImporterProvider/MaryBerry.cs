@@ -54,9 +54,12 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
                 var directionList = instructionNode.Descendants("ol").FirstOrDefault()
                     ?.Descendants("li")
                     .Select(d => d.InnerText);
-                recipe.Directions = Utils.ConvertListToNumberedLines(
-                    directionList.Select(s => Utils.CleanWhiteSpace(s)), AddDirectionLineNumbers
-                );
+                if (directionList != null)
+                {
+                    recipe.Directions = Utils.ConvertListToNumberedLines(
+                        directionList.Select(s => Utils.CleanWhiteSpace(s)), AddDirectionLineNumbers
+                    );
+                }
             }
 
             // Unlike the token matching in other providers, this requires the class attribute to
