@@ -33,9 +33,10 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
             {
                 // Nodes are skipped until one whose text starts with "Ingredients". The first ol
                 // after that holds the list. If there is no ol, FirstOrDefault returns null and
-                // the call throws.
-                var ingredients = recipesNode.Descendants().SkipWhile(c => !c.InnerText.StartsWith("Ingredients", StringComparison.CurrentCultureIgnoreCase)).Where(n => n.Name == "ol").FirstOrDefault().Descendants("li").Select(n => n.InnerText);
-                recipe.Ingredients = ConvertListToSeparateLines(ingredients.Select(s => CleanWhiteSpace(s)));
+                // the ingredients are left as they are.
+                var ingredients = recipesNode.Descendants().SkipWhile(c => !c.InnerText.StartsWith("Ingredients", StringComparison.CurrentCultureIgnoreCase)).Where(n => n.Name == "ol").FirstOrDefault()?.Descendants("li").Select(n => n.InnerText);
+                if (ingredients != null)
+                    recipe.Ingredients = ConvertListToSeparateLines(ingredients.Select(s => CleanWhiteSpace(s)));
             }
 
             // Similar to Ingredients above. However, there is no known div/class for directions
