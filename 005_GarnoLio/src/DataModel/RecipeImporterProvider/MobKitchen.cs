@@ -38,7 +38,7 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
             {
                 // The first ul inside the container gives the ingredients.
                 var ingredientList = editorNode.Descendants("ul")
-                    .FirstOrDefault()?.Descendants("li").Select(n => n.InnerText);
+                    .FirstOrDefault()?.Descendants("li").Select(n => n.InnerText) ?? Enumerable.Empty<string>();
 
                 recipe.Ingredients = Utils.ConvertListToSeparateLines(
                         ingredientList.Select(s => Utils.CleanWhiteSpace(s))
@@ -46,7 +46,7 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
 
                 // The first ol inside the same container gives the numbered steps.
                 var preparationList = editorNode.Descendants("ol")
-                    .FirstOrDefault()?.Descendants("li").Select(n => n.InnerText);
+                    .FirstOrDefault()?.Descendants("li").Select(n => n.InnerText) ?? Enumerable.Empty<string>();
 
                 recipe.Directions = Utils.ConvertListToNumberedLines(
                     preparationList.Select(s => Utils.CleanWhiteSpace(s)), AddDirectionLineNumbers
