@@ -25,9 +25,8 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
         {
             //Header Information
             recipe.Title = recipeNode.Descendants().Where(c => c.GetAttributeValue("class", "") == "post-title").Select(d => d.InnerText).FirstOrDefault();
-            // Title is dereferenced here, so a page without a "post-title" element throws instead
-            // of leaving the title empty.
-            if (recipe.Title.EndsWith(" | Recipe"))
+            // A page without a "post-title" element leaves the title empty.
+            if (recipe.Title != null && recipe.Title.EndsWith(" | Recipe"))
                 recipe.Title = recipe.Title.Substring(0, recipe.Title.Length - " | Recipe".Length);
 
             //Assuming this website to be somewhat consistent right now and not very good html.
