@@ -63,12 +63,12 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
             if (imgNode != null)
             {
                 var nodeImage = imgNode
-                    .Descendants("img")
+                    .DescendantsAndSelf("img")
                     .FirstOrDefault();
 
                 if (nodeImage != null)
                 {
-                    var value = nodeImage.Attributes["src"].Value;
+                    var value = nodeImage.GetAttributeValue("src", "");
                     // An empty src would give no image address, so loading is skipped.
                     if (!String.IsNullOrEmpty(value))
                     {
