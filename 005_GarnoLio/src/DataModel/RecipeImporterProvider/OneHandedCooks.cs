@@ -26,8 +26,8 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
                 recipe.Ingredients = Utils.ConvertListToSeparateLines(ingredients.Select(s => Utils.CleanWhiteSpace(s)));
 
                 // Descendants() does not include the container itself, so only nested
-                // "instructions" elements become steps.
-                var steps = instructionsNode.Descendants().Where(c => c.GetAttributeValue("class", "").Split(' ').Contains("instructions")).Select(n => n.InnerText);
+                // "instruction" elements become steps.
+                var steps = instructionsNode.Descendants().Where(c => c.GetAttributeValue("class", "").Split(' ').Contains("instruction")).Select(n => n.InnerText);
                 recipe.Directions = Utils.ConvertListToNumberedLines(steps.Select(s => Utils.CleanWhiteSpace(s)), AddDirectionLineNumbers);
             }
             return Task.FromResult(true);
