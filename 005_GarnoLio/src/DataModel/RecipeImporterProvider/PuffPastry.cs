@@ -46,9 +46,9 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
                 var imgNode = recipeImageNode.Descendants("img").FirstOrDefault();
                 if (imgNode != null)
                 {
-                    // The indexer is used directly, so an img with no src attribute is not covered
-                    // by the empty check below.
-                    var imageUri = imgNode.Attributes["src"].Value;
+                    // An img with no src attribute reads as empty and is skipped by the check
+                    // below.
+                    var imageUri = imgNode.GetAttributeValue("src", "");
                     if (!string.IsNullOrEmpty(imageUri))
                     {
                         // The src may be relative; the page uri is passed so LoadImage has the
