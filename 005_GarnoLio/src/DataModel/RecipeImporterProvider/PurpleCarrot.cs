@@ -31,10 +31,10 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
                 .Where(c => (c.GetAttributeValue("class", "")).Split(' ').Contains("c-recipe-step"))
                 .Select(n => n.Descendants("p"));
 
-            // First() throws when a step block has no paragraph, so a block without one stops the
+            // A step block without a paragraph is skipped, so it does not stop the
             // whole parse.
             recipe.Directions = Utils.ConvertListToNumberedLines(directions
-                .Where(n => n.First().Name.ToLower() == "p")
+                .Where(n => n.Any() && n.First().Name.ToLower() == "p")
                 .Select(s => Utils.CleanWhiteSpace(s.First().InnerText)), AddDirectionLineNumbers);
             return Task.FromResult(true);
         }
