@@ -30,7 +30,7 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
                 var instructions = json.SelectToken("recipeInstructions");
                 if (instructions != null)
                 {
-                    var list = instructions.SelectToken("itemListElement");
+                    var list = instructions.SelectToken("itemListElement") ?? instructions;
                     // Each list element is wrapped in a div and parsed as HTML so markup inside a
                     // step is dropped and only its text, with whitespace cleaned, becomes a
                     // numbered line.
