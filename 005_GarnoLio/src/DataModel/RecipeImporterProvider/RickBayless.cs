@@ -54,8 +54,8 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
                                               FirstOrDefault();
             if (imageNode != null)
             {
-                // The src attribute is read without a null check on the attribute itself.
-                string imageUri = imageNode.Attributes["src"].Value;
+                // A missing src attribute is read as an empty string.
+                string imageUri = imageNode.GetAttributeValue("src", "");
                 if (!string.IsNullOrEmpty(imageUri))
                 {
                     await LoadImage(uri, recipe, loadImage, imageUri);
