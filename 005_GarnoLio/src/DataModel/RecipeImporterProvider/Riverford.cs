@@ -39,7 +39,7 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
                     var child = li.Descendants("h4").FirstOrDefault();
                     if (child != null)
                     {
-                        li.RemoveChild(child);
+                        child.ParentNode.RemoveChild(child);
                     }
                     directionList.Add(li.InnerText);
                 }
