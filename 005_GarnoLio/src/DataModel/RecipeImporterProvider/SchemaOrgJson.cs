@@ -161,7 +161,7 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
                         else if (instructionslist is JValue)
                         {
                             string instructions = (string)instructionslist;
-                            if (instructionslist != null)
+                            if (instructions != null)
                             {
                                 // String saved in Ordered list format
                                 if (instructions.StartsWith("<ol"))
@@ -377,9 +377,11 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
                         {
                             result.Add((section["name"]).ToString());
                         }
-                        // A section without itemListElement passes null and throws on the Any
-                        // call.
-                        result.AddRange(GetJsonArrayHowToDirections(section["itemListElement"]));
+                        // A section without itemListElement adds only its name.
+                        if (section["itemListElement"] != null)
+                        {
+                            result.AddRange(GetJsonArrayHowToDirections(section["itemListElement"]));
+                        }
                     }
                 }
             }
