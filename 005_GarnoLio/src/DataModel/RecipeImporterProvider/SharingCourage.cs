@@ -44,7 +44,7 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
 
             var imageUri = recipeNode
                 .Descendants().Where(c => c.GetAttributeValue("class", "").Split(' ').Contains("recipe-intro"))
-                .FirstOrDefault().Descendants("img")
+                .FirstOrDefault()?.Descendants("img")
                 .Select(n => n.GetAttributeValue("src", ""))
                 .FirstOrDefault();
 
