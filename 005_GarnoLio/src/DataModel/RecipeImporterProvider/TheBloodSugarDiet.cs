@@ -27,7 +27,8 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
 				.Where(c => c.GetAttributeValue("class", "").Split(' ').Contains("ingredients"))
 				.FirstOrDefault()
 				?.Descendants("p")
-				.Select(n => n.InnerText);
+				.Select(n => n.InnerText)
+				?? Enumerable.Empty<string>();
 
 			// One paragraph can hold several ingredients. Splitting on CR and LF and dropping
 			// blank pieces and literal "<br />" text gives one entry per line, so "a\r\nb" yields
@@ -48,7 +49,8 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
 					.Where(c => c.GetAttributeValue("class", "").Split(' ').Contains("method"))
 					.FirstOrDefault()
 					?.Descendants("p")
-					.Select(n => n.InnerText);
+					.Select(n => n.InnerText)
+					?? Enumerable.Empty<string>();
 
 			var directions = allDirectionText
 				.SelectMany(
