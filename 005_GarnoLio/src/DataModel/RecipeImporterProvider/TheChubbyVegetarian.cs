@@ -23,7 +23,7 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
 
             // Each text node under the recipeList paragraphs is split on line breaks, so lines
             // separated by br tags become separate ingredients.
-            var ingredients = from all in recipeNode.Descendants().Where(c => c.GetAttributeValue("class", "").Split(' ').Contains("recipeList")).FirstOrDefault()?.Descendants("p")
+            var ingredients = from all in (recipeNode.Descendants().Where(c => c.GetAttributeValue("class", "").Split(' ').Contains("recipeList")).FirstOrDefault()?.Descendants("p") ?? Enumerable.Empty<HtmlNode>())
                               from ingredient in all.Descendants("#text").SelectMany(n2 => n2.InnerText.Split('\n', '\r')
                               .Select(d => Utils.CleanWhiteSpace(d))
                               .Where(s => !String.IsNullOrWhiteSpace(s) && s != "<br />")
@@ -44,7 +44,7 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
             // The photo is searched across the whole document, not just inside recipeNode.
             var imageUri = htmlDoc.DocumentNode
                 .Descendants().Where(c => c.GetAttributeValue("class", "") == "image").FirstOrDefault()
-                .Descendants("img")
+                ?.Descendants("img")
                 .Select(n => n.GetAttributeValue("src", ""))
                 .FirstOrDefault();
 
