@@ -44,9 +44,9 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
             if (!string.IsNullOrEmpty(json))
             {
                 var parsedJson = JObject.Parse(json);
-                // Chains indexers with no null checks, so a missing intermediate key throws before
-                // the itemStruct null test runs.
-                JToken itemStruct = parsedJson["__DEFAULT_SCOPE__"]["webapp.video-detail"]["itemInfo"]["itemStruct"];
+                // Chains indexers with null-conditional access, so a missing intermediate key yields
+                // null for the itemStruct null test.
+                JToken itemStruct = parsedJson["__DEFAULT_SCOPE__"]?["webapp.video-detail"]?["itemInfo"]?["itemStruct"];
                 if (itemStruct != null)
                 {
                     string description = WebUtility.HtmlDecode((string)itemStruct["desc"]);
