@@ -28,8 +28,9 @@ namespace GarnoLio.DataModel.RecipeImporterProvider
 							.Select(s => s)),
 					(all, ingredient) => { return ingredient; });
 
-			recipe.Ingredients = Utils.ConvertListToSeparateLines(
-				ingredients.Select(s => Utils.CleanWhiteSpace(s)));
+			if (ingredients != null)
+				recipe.Ingredients = Utils.ConvertListToSeparateLines(
+					ingredients.Select(s => Utils.CleanWhiteSpace(s)));
 
 			var directionNodes = recipeNode.Descendants()
 				.Where(c => c.GetAttributeValue("class", "").Split(' ').Contains("recipe-instructions"))
