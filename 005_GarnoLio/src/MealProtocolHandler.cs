@@ -23,9 +23,13 @@ public class MealProtocolHandler : ProtocolHandler
         {
             // The id is the text after the first '=', whatever the parameter name, and ends at the
             // next '='.
-            string mealId = query.TrimStart('?').Split('=')[1];
-            protocolHandler = new MealProtocolHandler(mealId);
-            return true;
+            string[] parts = query.TrimStart('?').Split('=');
+            if (parts.Length > 1)
+            {
+                string mealId = parts[1];
+                protocolHandler = new MealProtocolHandler(mealId);
+                return true;
+            }
         }
 
         protocolHandler = null;
