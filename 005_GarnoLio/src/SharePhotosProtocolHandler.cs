@@ -18,12 +18,13 @@ public class SharePhotosProtocolHandler : ProtocolHandler
     {
         string path = uri.AbsolutePath;
         string query = uri.Query;
+        string[] queryParts = query.TrimStart('?').Split('=');
 
-        if (path == sharePhotosPath)
+        if (path == sharePhotosPath && queryParts.Length > 1)
         {
             // The id is the text after the first '=', so only the first query parameter is used,
             // whatever its name.
-            string sharedPhotosId = query.TrimStart('?').Split('=')[1];
+            string sharedPhotosId = queryParts[1];
             protocolHandler = new SharePhotosProtocolHandler(sharedPhotosId);
             return true;
         }
