@@ -33,6 +33,10 @@ public class ShoppingListProtocolHandler : ProtocolHandler
             foreach (var param in parameters)
             {
                 var split = param.Split('=');
+                if (split.Length < 2)
+                {
+                    continue;
+                }
                 if (split[0] == "id")
                 {
                     shoppingListId = split[1];
