@@ -27,7 +27,13 @@ public class MealPlannerProtocolHandler : ProtocolHandler
             {
                 // For example, "?date=05032024" gives 5 March 2024; the name before '=' is not
                 // checked, and the format never depends on the device culture.
-                date = DateTime.ParseExact(query.TrimStart('?').Split('=')[1], "ddMMyyyy", System.Globalization.CultureInfo.InvariantCulture);
+                // A query without '=' or with another date format is not a planner link.
+                string[] parts = query.TrimStart('?').Split('=');
+                if (parts.Length < 2 || !DateTime.TryParseExact(parts[1], "ddMMyyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out date))
+                {
+                    protocolHandler = null;
+                    return false;
+                }
             }
 
             protocolHandler = new MealPlannerProtocolHandler(date);
