@@ -18,7 +18,7 @@ namespace GarnoLio.Pages.Views
     /// Dialog for renaming or deleting a category; it saves and deletes through the category
     /// itself, not through a listener.
     /// </summary>
-    public class CategoryEditDialog : DialogFragment
+    public class CategoryEditDialog : Android.Support.V4.App.DialogFragment
     {
         public const string DialogTag = "CategoryEditDialog";
 

@@ -18,7 +18,7 @@ namespace GarnoLio.Pages.Views
     /// Dialog for renaming or deleting a collection; it saves and deletes through the collection
     /// itself.
     /// </summary>
-    public class CollectionEditDialog : DialogFragment
+    public class CollectionEditDialog : Android.Support.V4.App.DialogFragment
     {
         public const string DialogTag = "CollectionEditDialog";
 

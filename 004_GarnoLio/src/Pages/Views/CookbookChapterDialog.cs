@@ -18,7 +18,7 @@ namespace GarnoLio.Pages.Views
     /// Dialog for adding or editing a cookbook chapter; an index of -1 means add, any index of 0 or
     /// more means edit.
     /// </summary>
-    public class CookbookChapterDialog : DialogFragment
+    public class CookbookChapterDialog : Android.Support.V4.App.DialogFragment
     {
         public const string DialogTag = "CookbookChapterDialog";
 
