@@ -234,6 +234,68 @@ namespace GarnoLio.Tests
             Assert.Equal(string.Join(NL, "2 cups flour, sifted", "1 tsp salt", "yeast"), recipe.Ingredients);
         }
 
+        [Fact]
+        public void Recipes_without_times_ingredients_or_a_directions_header_do_not_stop_an_import()
+        {
+            var cookn = new MemoryStream(ImportFiles.Zip(
+                ("temp_recipe.dsv", ImportFiles.ArchiveCooknTable("r1||||Boil them.||||2||||[null]||||0||||[null]||||[null]||||[null]||||[null]")),
+                ("temp_recipe_desc.dsv", ImportFiles.ArchiveCooknTable("r1||||Cookn eggs||||Quick.||||c1||||1||||[null]||||[null]")),
+                ("temp_ingredient.dsv", ImportFiles.ArchiveCooknTable("i1||||2||||2||||u9||||[null]||||[null]||||f1||||[null]||||[null]||||1||||r1")),
+                ("temp_food.dsv", ImportFiles.ArchiveCooknTable("f1||||egg||||eggs||||[null]||||[null]||||[null]")),
+                ("temp_unit.dsv", ImportFiles.ArchiveCooknTable()),
+                ("temp_chapter.dsv", ImportFiles.ArchiveCooknTable()),
+                ("temp_media.dsv", ImportFiles.ArchiveCooknTable())));
+            var eggs = Assert.Single(Import(FileImporterCookn.ImportFromFileStream, cookn));
+            Assert.Equal(("Cookn eggs", "2 eggs", 0), (eggs.Title, eggs.Ingredients, eggs.CookingTime));
+
+            var pad = new MemoryStream(ImportFiles.RecipePadBackup(db =>
+            {
+                db.Insert(new FileImporterRecipePad.RPRecipe { Z_PK = "1", ZNAME = "Plain toast" });
+                db.Insert(new FileImporterRecipePad.RPRecipe { Z_PK = "2", ZNAME = "Layer cake" });
+                db.Insert(new FileImporterRecipePad.GroupedIngredients { Z_PK = "10", ZRECIPE = "2" });
+                db.Insert(new FileImporterRecipePad.GroupedIngredients { Z_PK = "11", ZRECIPE = "2" });
+                db.Insert(new FileImporterRecipePad.Ingredients { Z_PK = "20", ZINDEXORDER = 1, ZINGREDIENTGROUP = "10", ZQUANTITY = "2", ZUNIT = "cups", ZINGREDIENT = "flour" });
+                db.Insert(new FileImporterRecipePad.Ingredients { Z_PK = "21", ZINDEXORDER = 2, ZINGREDIENTGROUP = "11", ZQUANTITY = "1", ZUNIT = "cup", ZINGREDIENT = "cream" });
+            }));
+            var padRecipes = Import(FileImporterRecipePad.ImportFromFileStream, pad);
+            Assert.Equal(new[] { "Plain toast", "Layer cake" }, padRecipes.Select(r => r.Title));
+            Assert.Equal("2 cups flour" + NL + "1 cup cream", padRecipes[1].Ingredients);
+
+            var carta = new MemoryStream(Encoding.Latin1.GetBytes("Plain soep\r\n\r\n* Ingrediënten\r\n1 ui\r\n2 wortels\r\n"));
+            var soep = Assert.Single(Import(FileImporterCarta.ImportFromFileStream, carta));
+            Assert.Equal(("1 ui" + NL + "2 wortels", ""), (soep.Ingredients, soep.Directions ?? ""));
+        }
+
+        [Fact]
+        public void A_Bento_workbook_with_formatted_text_and_columns_past_Z_gives_each_cell()
+        {
+            const string main = "http://schemas.openxmlformats.org/spreadsheetml/2006/main";
+            var file = new MemoryStream(ImportFiles.Zip(
+                ("xl/sharedStrings.xml", $@"<sst xmlns=""{main}""><si><t>Recipe Name</t></si><si><t>Ingredients</t></si><si><r><t xml:space=""preserve"">Bold </t></r><r><t>bean salad</t></r></si></sst>"),
+                ("xl/worksheets/sheet1.xml", $@"<worksheet xmlns=""{main}""><sheetData>
+<row r=""1""><c r=""A1"" t=""s""><v>0</v></c><c r=""AA1"" t=""s""><v>1</v></c></row>
+<row r=""2""><c r=""A2"" t=""s""><v>2</v></c><c r=""AA2"" t=""inlineStr""><is><t>1 can beans</t></is></c></row>
+</sheetData></worksheet>")));
+
+            var recipe = Assert.Single(Import(FileImporterBento.ImportFromFileStream, file));
+
+            Assert.Equal(("Bold bean salad", "1 can beans"), (recipe.Title, recipe.Ingredients));
+        }
+
+        [Fact]
+        public void A_CookBook_archive_gives_the_photo_it_holds()
+        {
+            var photo = new MemoryStream();
+            Android.Graphics.Bitmap.CreateBitmap(40, 30, Android.Graphics.Bitmap.Config.Argb8888).Compress(Android.Graphics.Bitmap.CompressFormat.Png, 100, photo);
+            var file = new MemoryStream(ImportFiles.Zip(
+                ("Book salad.html", Encoding.UTF8.GetBytes("<html><body><h1 itemprop=\"name\">Book salad</h1><img itemprop=\"image\" src=\"images/salad.png\"><li itemprop=\"recipeIngredient\">1 lettuce</li></body></html>")),
+                ("images/salad.png", photo.ToArray())));
+
+            var recipe = Assert.Single(Import(FileImporterCookBook.ImportFromFileStream, file));
+
+            Assert.True(recipe.HasPhoto);
+        }
+
         private static List<Recipe> Import(Func<string, Stream, Func<string, Task<MemoryStream>>, bool, CancellationToken, IEnumerable<Recipe>> importer, Stream file)
         {
             file.Position = 0;

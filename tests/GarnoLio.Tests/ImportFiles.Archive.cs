@@ -116,7 +116,7 @@ namespace GarnoLio.Tests
         /// <summary>
         /// A Cook'n table: a header record, then the rows, each ended by the record marker.
         /// </summary>
-        private static string ArchiveCooknTable(params string[] rows)
+        internal static string ArchiveCooknTable(params string[] rows)
         {
             return "header!@#%^&*()" + string.Concat(Array.ConvertAll(rows, r => r + "!@#%^&*()"));
         }

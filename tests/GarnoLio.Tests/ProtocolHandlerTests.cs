@@ -37,6 +37,21 @@ namespace GarnoLio.Tests
         }
 
         [Fact]
+        public void Links_missing_a_value_give_no_handler_or_leave_the_value_out()
+        {
+            Assert.False(ProtocolHandler.TryParse(new Uri("garnolio:meal"), out _));
+            Assert.False(ProtocolHandler.TryParse(new Uri("garnolio:mealplanner?date"), out _));
+            Assert.False(ProtocolHandler.TryParse(new Uri("garnolio:sharephotos"), out _));
+            Assert.False(ProtocolHandler.TryParse(new Uri("garnolio:adduri=recipe"), out _));
+
+            Assert.True(ProtocolHandler.TryParse(new Uri("garnolio:recipe?index&id=a"), out var recipe));
+            Assert.Equal(0, ((RecipeProtocolHandler)recipe).Index);
+            Assert.Equal(new[] { "a" }, ((RecipeProtocolHandler)recipe).RecipeIds);
+            Assert.True(ProtocolHandler.TryParse(new Uri("garnolio:shoppinglist?id"), out var list));
+            Assert.Equal("", ((ShoppingListProtocolHandler)list).ShoppingListId);
+        }
+
+        [Fact]
         public void A_view_link_reads_back_its_recipe_id()
         {
             var uri = new ViewRecipeProtocolHandler("abc-1").LaunchUri();

@@ -78,6 +78,19 @@ namespace GarnoLio.Tests
         }
 
         [Fact]
+        public async Task A_section_of_the_instructions_without_steps_keeps_its_name()
+        {
+            AddPage("/recipes/pie.html", @"<html><head><script type=""application/ld+json"">{""@context"": ""https://schema.org"", ""@type"": ""Recipe"", ""name"": ""Apple Pie"",
+ ""recipeIngredient"": [""4 apples""], ""recipeInstructions"": [{""@type"": ""HowToSection"", ""name"": ""Serving""},
+ {""@type"": ""HowToStep"", ""text"": ""Bake the pie.""}]}</script></head><body></body></html>");
+
+            var recipe = await new RecipeImporter().ImportRecipe(new Uri(baseAddress + "recipes/pie.html"), false, CancellationToken.None);
+
+            Assert.Contains("Serving", recipe.Directions);
+            Assert.Contains("Bake the pie.", recipe.Directions);
+        }
+
+        [Fact]
         public async Task Pages_of_two_providers_are_parsed_by_their_own_rules()
         {
             var riverfordUri = new Uri("https://www.riverford.co.uk/recipes/leek-gratin");
