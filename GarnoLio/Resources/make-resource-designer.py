@@ -8,7 +8,7 @@ their names are mapped back). A name already in Resource.designer.cs keeps its v
 moving a view in its layout changes no id; a new name whose aapt value is taken gets the next free
 one. Run it again after changing a resource:
 
-    python3 004_GarnoLio/Resources/make-resource-designer.py
+    python3 GarnoLio/Resources/make-resource-designer.py
 """
 import os
 import re
