@@ -97,7 +97,7 @@ namespace GarnoLio.Pages
                 // set the thumbnail for this cookbook in the model
                 cookbookCoverPagePhotoItemWithCookbook.Cookbook.CoverPagePhotoThumbnail = cookbookCoverPagePhotoItemWithCookbook.CookbookCoverPagePhotoItem.HasPhoto
                     ? ImageUtils.ScaleBitmapForCookbookCoverPagePhotoThumbnail(
-                        ImageUtils.GetCookbookCoverPagePhoto(cookbookCoverPagePhotoItemWithCookbook.CookbookCoverPagePhotoItem.Filename), 500) // path to a large photo -- scaled in this method call
+                        ImageUtils.GetCookbookCoverPagePhoto(cookbookCoverPagePhotoItemWithCookbook.CookbookCoverPagePhotoItem.Filename), Cookbook.CookbookCoverPagePhotoThumbnailMaxWidthHeight) // path to a large photo -- scaled in this method call
                     : null;
             }
 
@@ -405,7 +405,7 @@ namespace GarnoLio.Pages
                     // null result means the source was too small, and then nothing happens and the
                     // page stays open.
                     using var pfd = ContentResolver.OpenFileDescriptor(backUri, "r");
-                    byte[] backPhotoBytes = ImageUtils.ScaleBitmapForCookbookCoverPage(pfd.FileDescriptor, 3300, rotation);
+                    byte[] backPhotoBytes = ImageUtils.ScaleBitmapForCookbookCoverPage(pfd.FileDescriptor, Cookbook.CookbookCoverPagePhotoMaxWidthHeight, rotation);
 
                     // get the photo from the ScaleBitmapForCookbookCoverPage result -- it will return null if the source photo is too small
                     if (backPhotoBytes != null)
