@@ -56,8 +56,7 @@ namespace GarnoLio.Common
             // is looked up through the context, so colour state lists resolve too.
             Android.Util.TypedValue typedValue = new Android.Util.TypedValue();
             theme.ResolveAttribute(attributeId, typedValue, true);
-            int colorRes = typedValue.ResourceId != 0 ? typedValue.ResourceId : typedValue.Data;
-            return new LColor(typedValue.ResourceId != 0 ? Android.Support.V4.Content.ContextCompat.GetColor(context, colorRes) : typedValue.Data);
+            return new LColor(typedValue.ResourceId != 0 ? Android.Support.V4.Content.ContextCompat.GetColor(context, typedValue.ResourceId) : typedValue.Data);
         }
 
         /* Gets an Android Colour from a portable colour. */

@@ -13,21 +13,19 @@ namespace GarnoLio.Pages.Views
 	/// </summary>
 	public class TimePickerDialogFragment : Android.Support.V4.App.DialogFragment, TimePickerDialog.IOnTimeSetListener
 	{
-		private readonly Context context;
 		private string dialogTitle;
 		private TimeSpan time;
 		private readonly Action<int, int> callback;
 
 		public TimePickerDialogFragment(Context context, string dialogTitle, TimeSpan time, Action<int, int> callback)
 		{
-			this.context = context.ApplicationContext;
 			this.dialogTitle = dialogTitle;
 			this.time = time;
 			this.callback = callback;
 
 			if (Build.VERSION.SdkInt >= BuildVersionCodes.Honeycomb)
 			{
-				// Keeps this fragment instance across configuration changes, so the context,
+				// Keeps this fragment instance across configuration changes, so the
 				// title, time and callback set in the constructor survive a rotation.
 				RetainInstance = true;
 			}
