@@ -168,6 +168,21 @@ namespace GarnoLio.Tests
         }
 
         [Fact]
+        public async Task A_recipe_saved_while_a_sync_writes_waits_for_the_syncs_commit()
+        {
+            using (var sync = ServiceLocator.SQLiteConnectionFactory.Create(DatabaseManager.DatabasePath))
+            {
+                sync.Execute("begin immediate");
+                var commit = Task.Delay(1500).ContinueWith(_ => sync.Execute("commit"));
+
+                var recipe = new Recipe { Title = "Saved while syncing" };
+                await recipe.AddUpdateRecipe();
+                await commit;
+                Assert.Equal("Saved while syncing", new RecipeRepository().GetById(recipe.Id).Title);
+            }
+        }
+
+        [Fact]
         public async Task Converting_a_recipe_to_metric_rewrites_its_amounts_and_leaves_other_numbers()
         {
             var recipe = new Recipe

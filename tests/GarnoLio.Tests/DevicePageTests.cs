@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using Android.App;
 using Android.Content;
 using Android.OS;
@@ -46,6 +47,11 @@ namespace GarnoLio.Tests
             }
             Device.Windows.Clear();
             Device.RunUntilIdle(50);
+            // A sync that signing in started runs on after the test; it ends before the next test
+            // writes to the database, or the two writers lock each other out.
+            var sync = typeof(SyncManager).GetField("runningSyncQueueItem", BindingFlags.NonPublic | BindingFlags.Instance);
+            var queued = typeof(SyncManager).GetField("pendingSyncQueueItem", BindingFlags.NonPublic | BindingFlags.Instance);
+            WaitFor(() => sync.GetValue(SyncManager.Instance) == null && queued.GetValue(SyncManager.Instance) == null);
             ServiceLocator.UIDispatcher = new InlineUIDispatcher();
             ServiceLocator.MessageBoxUtils = null;
             ServiceLocator.Licensing = null;

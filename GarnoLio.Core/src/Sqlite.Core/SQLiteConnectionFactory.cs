@@ -1,3 +1,5 @@
+using System;
+
 namespace Sqlite.Core
 {
     /// <summary>
@@ -20,6 +22,9 @@ namespace Sqlite.Core
         public SQLiteCoreConnection(string path)
             : base(path)
         {
+            // Each repository call opens its own connection and the sync writes in the background
+            // while pages save, so a connection waits for the other's commit instead of failing.
+            BusyTimeout = TimeSpan.FromSeconds(10);
         }
     }
 }
