@@ -47,8 +47,8 @@ namespace GarnoLio.Tests
             }
             Device.Windows.Clear();
             Device.RunUntilIdle(50);
-            // A sync that signing in started runs on after the test; it ends before the next test
-            // writes to the database, or the two writers lock each other out.
+            // A sync that signing in started runs on after the test; it ends here, so that it does
+            // not change the data of the next test.
             var sync = typeof(SyncManager).GetField("runningSyncQueueItem", BindingFlags.NonPublic | BindingFlags.Instance);
             var queued = typeof(SyncManager).GetField("pendingSyncQueueItem", BindingFlags.NonPublic | BindingFlags.Instance);
             WaitFor(() => sync.GetValue(SyncManager.Instance) == null && queued.GetValue(SyncManager.Instance) == null);
