@@ -168,6 +168,19 @@ namespace GarnoLio.Tests
         }
 
         [Fact]
+        public async Task Sharing_the_planner_keeps_the_stamp_the_server_gave_it()
+        {
+            var synced = new MealPlanner { Id = MealPlanner.GetDefaultMealPlanner().Id, LastModified = new DateTime(2020, 1, 1) };
+            await synced.InsertOrUpdateFromSync();
+
+            await MealPlanner.GetDefaultMealPlanner().CreateShareId("UTC");
+            var shared = MealPlanner.GetDefaultMealPlanner();
+            await shared.RemoveShareId();
+
+            Assert.Equal(new DateTime(2020, 1, 1), shared.LastModified);
+        }
+
+        [Fact]
         public async Task A_recipe_saved_while_a_sync_writes_waits_for_the_syncs_commit()
         {
             using (var sync = ServiceLocator.SQLiteConnectionFactory.Create(DatabaseManager.DatabasePath))

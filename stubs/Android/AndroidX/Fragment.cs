@@ -39,6 +39,8 @@ namespace AndroidX.Fragment.App
 
         public FragmentActivity Activity { get; internal set; }
 
+        public Fragment ParentFragment { get; internal set; }
+
         public Context Context
         {
             get { return Activity; }
@@ -55,7 +57,7 @@ namespace AndroidX.Fragment.App
 
         public FragmentManager ChildFragmentManager
         {
-            get { return childFragmentManager ?? (childFragmentManager = new FragmentManager(Activity)); }
+            get { return childFragmentManager ?? (childFragmentManager = new FragmentManager(Activity) { Parent = this }); }
         }
 
         public LayoutInflater LayoutInflater
@@ -129,6 +131,7 @@ namespace AndroidX.Fragment.App
         {
             FragmentManager = manager;
             Activity = manager.Activity;
+            ParentFragment = manager.Parent;
             Tag = tag;
             IsAdded = true;
             manager.Added.Add(this);
@@ -266,6 +269,7 @@ namespace AndroidX.Fragment.App
         {
             FragmentManager = manager;
             Activity = manager.Activity;
+            ParentFragment = manager.Parent;
             Tag = tag;
             IsAdded = true;
             manager.Added.Add(this);
@@ -319,6 +323,8 @@ namespace AndroidX.Fragment.App
         }
 
         internal FragmentActivity Activity { get; private set; }
+
+        internal Fragment Parent { get; set; }
 
         public IList<Fragment> Fragments
         {

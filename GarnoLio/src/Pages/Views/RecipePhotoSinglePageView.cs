@@ -23,7 +23,7 @@ namespace GarnoLio.Pages.Views
 
         /// <summary>
         /// Parameterless constructor used when the fragment manager recreates the page; the photo
-        /// then comes from the saved state.
+        /// is then read again from the dialog's recipe at the saved index.
         /// </summary>
         public RecipePhotoSinglePageView()
         {
@@ -43,8 +43,8 @@ namespace GarnoLio.Pages.Views
             // available.
             if (savedInstanceState != null)
             {
-                this.Photo = savedInstanceState.GetByteArray("Photo");
                 this.PhotoIndex = savedInstanceState.GetInt("PhotoIndex");
+                this.Photo = RecipePhotoDataModel.GetCurrentPhoto(((RecipePhotosDialog)this.ParentFragment).Recipe, this.PhotoIndex);
             }
 
             return view;
@@ -68,9 +68,7 @@ namespace GarnoLio.Pages.Views
 
         public override void OnSaveInstanceState(Bundle outState)
         {
-            // The whole photo bytes go into the saved state, so a large photo makes the Bundle
-            // large.
-            outState.PutByteArray("Photo", this.Photo);
+            // Only the index is saved: three pages of photo bytes would pass the binder's limit.
             outState.PutInt("PhotoIndex", this.PhotoIndex);
             base.OnSaveInstanceState(outState);
         }

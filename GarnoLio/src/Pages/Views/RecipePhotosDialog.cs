@@ -24,6 +24,8 @@ namespace GarnoLio.Pages.Views
         private ViewPager viewPager;
         private int viewPagerSelectedIndex = 0;
 
+        public Recipe Recipe => this.recipe;
+
         /// <summary>
         /// Null until the view is created, or when the selected position is past the adapter's
         /// views.

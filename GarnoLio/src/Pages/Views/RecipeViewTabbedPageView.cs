@@ -301,12 +301,12 @@ namespace GarnoLio.Pages.Views
 				if (Recipe.Photo != null)
 				{
 					imageView.SetImageViewBitmapFromData(Recipe.Photo, displayPhotoSizePixels, Bitmap.Config.Argb8888);
-					view.FindViewById<LinearLayout>(Resource.Id.lblNoPhoto).Visibility = ViewStates.Visible;
+					view.FindViewById<LinearLayout>(Resource.Id.lblNoPhoto).Visibility = ViewStates.Invisible;
 				}
 				else
 				{
 					imageView.SetImageBitmap((Bitmap)Recipe.DefaultLargeImage);
-					view.FindViewById<LinearLayout>(Resource.Id.lblNoPhoto).Visibility = ViewStates.Invisible;
+					view.FindViewById<LinearLayout>(Resource.Id.lblNoPhoto).Visibility = ViewStates.Visible;
 				}
 			}
 
