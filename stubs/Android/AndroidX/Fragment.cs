@@ -39,7 +39,7 @@ namespace AndroidX.Fragment.App
 
         public FragmentActivity Activity { get; internal set; }
 
-        public Fragment ParentFragment { get; internal set; }
+        public Fragment ParentFragment => FragmentManager?.Parent;
 
         public Context Context
         {
@@ -131,7 +131,6 @@ namespace AndroidX.Fragment.App
         {
             FragmentManager = manager;
             Activity = manager.Activity;
-            ParentFragment = manager.Parent;
             Tag = tag;
             IsAdded = true;
             manager.Added.Add(this);
@@ -269,7 +268,6 @@ namespace AndroidX.Fragment.App
         {
             FragmentManager = manager;
             Activity = manager.Activity;
-            ParentFragment = manager.Parent;
             Tag = tag;
             IsAdded = true;
             manager.Added.Add(this);
